@@ -1,0 +1,11 @@
+using TelmeDor;
+
+namespace MiriRel
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    internal class Language
+    {
+    }
+}

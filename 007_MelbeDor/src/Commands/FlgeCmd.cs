@@ -1,0 +1,27 @@
+using TelmeDor;
+using MelbeDor.PlcInterpreter;
+
+namespace MelbeDor.Commands
+{
+    /// <summary>
+    /// Floating-point compare relay emitting FLGE; pushes one value on the stack.
+    /// </summary>
+    public class FlgeCmd : FloatingCompareRelayBaseCommand
+    {
+        public FlgeCmd(bool iTail, PlcArg addr, PlcArg arg1, int nrLine) : base(iTail, addr, arg1, nrLine)
+        {
+            fDeltaSp = 1;
+        }
+
+        public override void InterpreterCode(CommandArg ca)
+        {
+            int c = FLGE;
+            CreateCode(ca, c);
+        }
+
+        public override string MnemonicCommandName
+        {
+            get { return "FLGE"; }
+        }
+    }
+}

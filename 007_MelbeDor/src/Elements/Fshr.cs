@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using MelbeDor.PlcDiagram;
+using MelbeDor.Commands;
+
+namespace MelbeDor.Elements
+{
+  /// <summary>
+  /// Right shift element; it uses the same argument layout as Fshl.
+  /// </summary>
+  class Fshr : EvvinorShiftBase
+  {
+    public Fshr(LadderDiagramCtrl par) : base(par)
+    {
+      ArgumentNames.Clear();
+      ArgumentNames.Add("Value to be shifted");
+      ArgumentNames.Add("Nr. of shift op.");
+      // Lets this element also be used in its differentiated form, which is passed on as
+      // RightHandDifu.
+      fHasDifferentiatedForm = true;
+    }
+    protected override object CloneImpl(object clone)
+    {
+      if(clone != null)
+      {
+        throw new ApplicationException("clone != null");
+      }
+      clone = new Fshr(ParentDiagram);
+      return base.CloneImpl(clone);
+    }
+    
+    public override List<PlcCommand> CommandList
+    {
+      get
+      {
+        // The differentiated flag travels with the command so it can act on an edge.
+        return new List<PlcCommand> { new FshrCmd(Tail.Value, fName, arg1, LineNumber, RightHandDifu) };
+      }
+    }
+  }
+}
