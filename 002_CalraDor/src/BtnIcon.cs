@@ -188,7 +188,7 @@ namespace CalraDor
 			int imWd = 0;
 			int imHt = 0;
 			int defOffs = 0;
-			if (TelmeDor.Display.CurrentStyle.StyleFlat > 0)
+			if (Display.CurrentStyle.StyleFlat > 0)
 			{
 				if (down || fStayDown)
 				{
@@ -318,7 +318,7 @@ namespace CalraDor
 					{
 						// ievelk bildi visa butonina platiba
 						defOffs = 0;
-						if (TelmeDor.Display.CurrentStyle.StyleFlat > 0)
+						if (Display.CurrentStyle.StyleFlat > 0)
 						{
 							if (down || fStayDown)
 							{
