@@ -77,7 +77,7 @@ namespace MelbeDor
 					|| (fNewText.Length > 4 && fNewText.Length < 2 && fNewText[0] == '#')  ){
 					string LFN = Convert.ToString(fNewText.Length);
 					if (VELRETORMessageBox.Show(this, "Address length is:" + LFN, "Format error",
-						VELRETORMessageBoxButtons.OK | VELRETORMessageBoxButtons.Cancel, VELRETORMessageBoxIcon.Hand, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Cancel)
+						VELRETORMessageBoxButtons.OKCancel, VELRETORMessageBoxIcon.Hand, VELRETORMessageBoxDefaultButton.Button2) == VELRETORDialogResult.Cancel)
 					{
 						return "";
 					}

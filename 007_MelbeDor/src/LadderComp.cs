@@ -172,10 +172,10 @@ public class LadderComp : VELRETORFormPanel
 
             PCVersion = iPCVersion;
             ChannelIndex = -1;
-            PLC_Language.Culture = Language.Culture;
+            PLC_Language.Culture = TelmeDor.Language.Culture;
 
             ServiceWindow = true;
-            PLC_Language.Culture = Language.Culture;
+            PLC_Language.Culture = TelmeDor.Language.Culture;
             isTouchForm = false;
             SetMultiChannel = false;
             MultiChannel = false;
@@ -184,7 +184,7 @@ public class LadderComp : VELRETORFormPanel
             {
                 ControlBox = true;
                 FormBorderStyle = FormBorderStyle.Sizable;
-                Config.EnableButtonClick = AudioByClick.XP;
+                Config.EnableButtonClick = AudioByClick.None;
 
                 OffsetSoftkeyHeight = -4;
                 OffsetStatusHeight = -4;

@@ -272,9 +272,9 @@ namespace MelbeDor
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.OKButton = new CalraDor.CancelAcceptButton();
-            this.CancelBut = new CalraDor.CancelAcceptButton();
-            this.SymView = new CalraDor.SymbolicListView();
+            this.OKButton = new MelbeDor.CancelAcceptButton();
+            this.CancelBut = new MelbeDor.CancelAcceptButton();
+            this.SymView = new MelbeDor.SymbolicListView();
             this.EditButton = new System.Windows.Forms.Button();
             this.ClientPanel.SuspendLayout();
             this.SuspendLayout();

@@ -176,7 +176,7 @@ namespace MelbeDor
                     {
                         if (State.NCAccessProtect[0] == true)
                         {
-                            VELRETORMessageBox.Show(ParentForm, Language.AccessPlc + "\r\n" + Language.AccessPlc00_DIR);
+                            VELRETORMessageBox.Show(ParentForm, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                             return;
                         }
                     }

@@ -43,7 +43,7 @@ namespace MelbeDor
 		public SelectionControlItem[,] Elements
 		{
 			get {return (SelectionControlItem[,])base.Elements;}
-			set {ScrollableControl.ScrElement[,] ls = value; base.Elements = ls;}
+			set {global::ScrollableControl.ScrElement[,] ls = value; base.Elements = ls;}
 		}
 
 		public SelectionControl()

@@ -107,7 +107,7 @@ namespace MelbeDor
                     {
 
                         c = Convert.ToInt32(saw[0]);
-                        rd = PLC.PLCStates.PlcMemory[c];
+                        rd = AlnoTo.PLC.PLCStates.PlcMemory[c];
                         if (saw.Length > 1)
                         {
                             v.IntNumber = rd;
@@ -132,7 +132,7 @@ namespace MelbeDor
                                 }
                                 else
                                 {
-                                    int rd2 = PLC.PLCStates.PlcMemory[c + 1];
+                                    int rd2 = AlnoTo.PLC.PLCStates.PlcMemory[c + 1];
                                     FloatConverter fc = new TelmeDor.FloatConverter(rd, rd2);
                                     // Comma decimal separators from the current culture become
                                     // dots.

@@ -142,7 +142,7 @@ namespace PlcSymb
             {
                 try
                 {
-                    System.Object NCsym = PLC_NCSymb.ResourceManager.GetObject(Name, Language.Culture);
+                    System.Object NCsym = PLC_NCSymb.ResourceManager.GetObject(Name, TelmeDor.Language.Culture);
                     if (NCsym != null)
                     {
                         Comment = NCsym.ToString();
@@ -940,14 +940,14 @@ namespace PlcSymb
                 string descName = "";
                 int address = 0;
                 int type = 0;
-                MelbeDor.PLC_NCSymb.Culture = Language.Culture;
+                MelbeDor.PLC_NCSymb.Culture = TelmeDor.Language.Culture;
 
                 while (result != 0)
                 {
                     result = (byte)AlnoTo.Direct.PLC.PLCStates.GetPlcSymb(index, ref var_name, ref address, ref type, ref descName);
                     if (result != 0)
                     {
-                        System.Object NCsym = PLC_NCSymb.ResourceManager.GetObject(var_name, Language.Culture);
+                        System.Object NCsym = PLC_NCSymb.ResourceManager.GetObject(var_name, TelmeDor.Language.Culture);
                         if (NCsym != null)
                         {
                             descName = NCsym.ToString();

@@ -19,7 +19,7 @@ namespace ServiceApps
             String sSymbolName = "";
             for (int i = 0; i < iNbrOfSymb; i++)
             {
-                AlnoTo.Direct.Service.Oscilloscope.GetSymbNameRtScope(i, ref sSymbolName);
+                AlnoTo.Direct.Service.Oscilloscope.GetSymbNameRtScope(i, out sSymbolName);
                 TelmeDor.Config.ListPlcScopeSymb.Add(sSymbolName);
             }
         }
