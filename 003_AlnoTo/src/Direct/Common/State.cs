@@ -657,7 +657,11 @@ namespace AlnoTo.Direct.Common
       BuffFull = -52,
 
       // -53 - "Error at Init of Buffer"
-      InitError = -53
+      InitError = -53,
+
+      // Names the licence-file polling (CalraDor StyleForm) uses for running and finished.
+      BUSY = CmdRun,
+      RESULT = CmdFinish
     }
 
     public enum eResultVal
@@ -683,7 +687,23 @@ namespace AlnoTo.Direct.Common
 
       RES_InternalError = -99, // Внутренняя ошибка выполнения в NCKernel
       RES_NotImplemented = -100, // Команда не реализована
-      RES_InitVal = -99999 // Начало/ Инициализация переменной с Результатом
+      RES_InitVal = -99999, // Начало/ Инициализация переменной с Результатом
+
+      // Results of a licence-file command as the StyleForm security tab names them. SUCCESS is
+      // RES_Success; the other three values are not given by any file: they are distinct
+      // placeholders, not the machine's codes.
+      SUCCESS = RES_Success,
+      WRONGSECFILE = -93,
+      WRONGCUSTSECFILE = -94,
+      ALSECGOOD = -95
+    }
+
+    /// <summary>
+    /// Message index of the current language (first argument of EventSetMsgFromCSharpFire).
+    /// </summary>
+    public enum Language
+    {
+      CUR = 0
     }
 
     /// <summary>
