@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using TelmeDor;
 using AlnoTo;
+using Common = AlnoTo.Common;
 
 namespace CalraDor
 {
@@ -333,7 +334,7 @@ namespace CalraDor
 
                         // For a descending name sort, drives are inserted at the top, so they end
                         // up in reverse order above the fixed folders.
-                        if ((sortby == SortByClass.SortBy.NAME) && (bIncr == false)) { theListView.Items.Insert(0, item); }
+                        if ((sortby == SortByClass.SortBy.Name) && (bIncr == false)) { theListView.Items.Insert(0, item); }
                         else theListView.Items.Add(item);
 
                         if ((strPrevDir.Length > 0) && (drive == strPrevDir))
@@ -343,7 +344,7 @@ namespace CalraDor
                             // position after the loop. Example: with 3 fixed folders and 4 drives,
                             // the second drive is matched at count 5, and 7 - 5 = 2 is its final
                             // position.
-                            if ((sortby == SortByClass.SortBy.NAME) && (bIncr == false)) { index = theListView.Items.Count; }
+                            if ((sortby == SortByClass.SortBy.Name) && (bIncr == false)) { index = theListView.Items.Count; }
                         }
                         subDirIndex++;
 
@@ -362,7 +363,7 @@ namespace CalraDor
                         }
                     }
                 }
-                if ((sortby == SortByClass.SortBy.NAME) && (bIncr == false)) { index = theListView.Items.Count - index; }
+                if ((sortby == SortByClass.SortBy.Name) && (bIncr == false)) { index = theListView.Items.Count - index; }
                 str.Clear();
             }
 
@@ -405,7 +406,7 @@ namespace CalraDor
                                     else item.SubItems.Add("USB-DISC");
                                 }
                                 else
-                                    item.SubItems.Add(subDir.LastWriteTime.ToString(Language.GetDateTimeFormat));
+                                    item.SubItems.Add(subDir.LastWriteTime.ToString(TelmeDor.Language.GetDateTimeFormat));
                             }
                             #pragma warning disable 168
                             catch (Exception exd)
@@ -472,7 +473,7 @@ namespace CalraDor
 
                                 item.SubItems.Add(fileName.Extension);
                                 item.SubItems.Add(fileName.Length.ToString("N0", Config.DirNumberFormat));
-                                item.SubItems.Add(fileName.LastWriteTime.ToString(Language.GetDateTimeFormat));
+                                item.SubItems.Add(fileName.LastWriteTime.ToString(TelmeDor.Language.GetDateTimeFormat));
                             }
                             #pragma warning disable 168
                             catch (Exception exd)

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using TelmeDor;
-using static AlnoTo.Direct.Common;
+using AlnoTo.Direct.Common;
 
 namespace CalraDor
 {
@@ -208,7 +208,7 @@ namespace CalraDor
 			// velretorLabel1
 			// 
 			this.velretorLabel1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-			this.velretorLabel1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Default;
+			this.velretorLabel1.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
 			this.velretorLabel1.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
 			this.velretorLabel1.Location = new System.Drawing.Point(3, 6);
 			this.velretorLabel1.MultiLine = false;

@@ -89,7 +89,7 @@ namespace CalraDor
 			base.MultiChannel = false;
 			this.AutoDrawCaption = false;
 
-			this.FormClass = FormClassEnum.StyleForm;
+			this.FormClass = FormClassEnum.FSettigs;
 			((Control)comboCodepage).EnabledChanged += new EventHandler(ComboCodepage_EnabledChanged);
 
 			if (!TelmeDor.Config.GetPlatformCE)

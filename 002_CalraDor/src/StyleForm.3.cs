@@ -7,9 +7,6 @@ using System.Windows.Forms;
 using AlnoTo.Direct;
 using AlnoTo.Direct.Common;
 using TelmeDor;
-using TelmeDor.IODevices.USB;
-using TelmeDor.Zip;
-using CalraDor.Resources;
 
 namespace CalraDor
 {

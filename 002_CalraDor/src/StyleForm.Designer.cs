@@ -333,56 +333,56 @@ namespace CalraDor
             // 
             this.miTouchCal.MenuImage = null;
             this.miTouchCal.Text = "Touch Calibration";
-            this.miTouchCal.Type = TelmeDor.VelretorMenuItem.tItemMode.CLICK;
+            this.miTouchCal.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             this.miTouchCal.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miTouchCal_Command);
             // 
             // menuItem2
             // 
             this.menuItem2.MenuImage = null;
             this.menuItem2.Text = "";
-            this.menuItem2.Type = TelmeDor.VelretorMenuItem.tItemMode.CLICK;
+            this.menuItem2.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem3
             // 
             this.menuItem3.MenuImage = null;
             this.menuItem3.Text = "";
-            this.menuItem3.Type = TelmeDor.VelretorMenuItem.tItemMode.CLICK;
+            this.menuItem3.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem4
             // 
             this.menuItem4.MenuImage = null;
             this.menuItem4.Text = "";
-            this.menuItem4.Type = TelmeDor.VelretorMenuItem.tItemMode.CLICK;
+            this.menuItem4.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem5
             // 
             this.menuItem5.MenuImage = null;
             this.menuItem5.Text = "";
-            this.menuItem5.Type = TelmeDor.VelretorMenuItem.tItemMode.CLICK;
+            this.menuItem5.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem6
             // 
             this.menuItem6.MenuImage = null;
             this.menuItem6.Text = "";
-            this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.CLICK;
+            this.menuItem6.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem7
             // 
             this.menuItem7.MenuImage = null;
             this.menuItem7.Text = "";
-            this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.CLICK;
+            this.menuItem7.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem8
             // 
             this.menuItem8.MenuImage = null;
             this.menuItem8.Text = "";
-            this.menuItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.CLICK;
+            this.menuItem8.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // menuItem1
             // 
             this.menuItem1.MenuImage = null;
             this.menuItem1.Text = "";
-            this.menuItem1.Type = TelmeDor.VelretorMenuItem.tItemMode.CLICK;
+            this.menuItem1.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
             // 
             // SettingsTab
             // 
@@ -1421,7 +1421,7 @@ namespace CalraDor
             // labelXmlIcons
             // 
             this.labelXmlIcons.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10, TelmeDor.Config.FontStyleText);
-            this.labelXmlIcons.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.labelXmlIcons.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.labelXmlIcons.Location = new System.Drawing.Point(2, 3);
             this.labelXmlIcons.Name = "labelXmlIcons";
             this.labelXmlIcons.Size = new System.Drawing.Size(130, 20);
@@ -2000,7 +2000,7 @@ namespace CalraDor
             // labelOpTime
             // 
             this.labelOpTime.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.labelOpTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.labelOpTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.labelOpTime.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10, TelmeDor.Config.FontStyleText);
             this.labelOpTime.Location = new System.Drawing.Point(8, 286);
             this.labelOpTime.MultiLine = true;
@@ -2009,7 +2009,7 @@ namespace CalraDor
             this.labelOpTime.Size = new System.Drawing.Size(222, 43);
             this.labelOpTime.TabIndex = 11;
             this.labelOpTime.Text = "O.S. Time:";
-            this.labelOpTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.labelOpTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.labelOpTime.VisibleAllText = true;
             // 
             // btnCancel3
@@ -2122,7 +2122,7 @@ namespace CalraDor
             // labelMemInfoS
             // 
             this.labelMemInfoS.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.labelMemInfoS.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.labelMemInfoS.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.labelMemInfoS.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10, TelmeDor.Config.FontStyleText);
             this.labelMemInfoS.Location = new System.Drawing.Point(288, 90);
             this.labelMemInfoS.MultiLine = true;
@@ -2131,7 +2131,7 @@ namespace CalraDor
             this.labelMemInfoS.Size = new System.Drawing.Size(202, 76);
             this.labelMemInfoS.TabIndex = 5;
             this.labelMemInfoS.Text = "Memory:";
-            this.labelMemInfoS.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TOPRIGHT;
+            this.labelMemInfoS.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TopRight;
             this.labelMemInfoS.VisibleAllText = true;
             // 
             // trackMem
@@ -2145,7 +2145,7 @@ namespace CalraDor
             // labelMemInfo
             // 
             this.labelMemInfo.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.labelMemInfo.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.labelMemInfo.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.labelMemInfo.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10, TelmeDor.Config.FontStyleText);
             this.labelMemInfo.Location = new System.Drawing.Point(6, 90);
             this.labelMemInfo.MultiLine = true;
@@ -2154,7 +2154,7 @@ namespace CalraDor
             this.labelMemInfo.Size = new System.Drawing.Size(272, 76);
             this.labelMemInfo.TabIndex = 9;
             this.labelMemInfo.Text = "Memory:";
-            this.labelMemInfo.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TOPLEFT;
+            this.labelMemInfo.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TopLeft;
             this.labelMemInfo.VisibleAllText = true;
             // 
             // labelMem
@@ -2488,7 +2488,7 @@ namespace CalraDor
             // 
             // labelMailTUserName
             // 
-            this.labelMailTUserName.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.SINGLE;
+            this.labelMailTUserName.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.labelMailTUserName.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10, TelmeDor.Config.FontStyleText);
             this.labelMailTUserName.Location = new System.Drawing.Point(142, 145);
             this.labelMailTUserName.Name = "labelMailTUserName";
@@ -2517,7 +2517,7 @@ namespace CalraDor
             // 
             // labelMailTPassword
             // 
-            this.labelMailTPassword.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.SINGLE;
+            this.labelMailTPassword.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.labelMailTPassword.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10, TelmeDor.Config.FontStyleText);
             this.labelMailTPassword.Location = new System.Drawing.Point(142, 175);
             this.labelMailTPassword.Name = "labelMailTPassword";
@@ -2546,13 +2546,13 @@ namespace CalraDor
             // 
             // labelMailTSendTo
             // 
-            this.labelMailTSendTo.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.SINGLE;
+            this.labelMailTSendTo.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.labelMailTSendTo.Font = new System.Drawing.Font(TelmeDor.Config.FontNameForm, 10, TelmeDor.Config.FontStyleText);
             this.labelMailTSendTo.Location = new System.Drawing.Point(142, 205);
             this.labelMailTSendTo.Name = "labelMailTSendTo";
             this.labelMailTSendTo.Size = new System.Drawing.Size(100, 23);
             this.labelMailTSendTo.Text = "";
-            this.labelMailTSendTo.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.labelMailTSendTo.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             // 
             // panelMailAuto
             // 
@@ -2716,7 +2716,7 @@ namespace CalraDor
             this.imageNetStatus.Location = new System.Drawing.Point(142, 66);
             this.imageNetStatus.ImageFirstPart = true;
             this.imageNetStatus.ImageFromTwoBitmap = true;
-            this.imageNetStatus.TextAlignVert = TelmeDor.TextAlignH.LEFT;
+            this.imageNetStatus.TextAlignVert = TelmeDor.TextAlignH.Left;
             this.imageNetStatus.Name = "imageNetStatus";
             this.imageNetStatus.Size = new System.Drawing.Size(127, 18);
             this.imageNetStatus.Text = "";
@@ -3192,7 +3192,7 @@ namespace CalraDor
             // label_AddTime
             // 
             this.label_AddTime.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.label_AddTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.label_AddTime.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.label_AddTime.Font = new System.Drawing.Font("Tahoma", 10, TelmeDor.Config.FontStyleText);
             this.label_AddTime.Location = new System.Drawing.Point(3, 3);
             this.label_AddTime.MultiLine = false;
@@ -3201,7 +3201,7 @@ namespace CalraDor
             this.label_AddTime.Size = new System.Drawing.Size(130, 18);
             this.label_AddTime.TabIndex = 12;
             this.label_AddTime.Text = "Additional Time";
-            this.label_AddTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.CENTER;
+            this.label_AddTime.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
             this.label_AddTime.VisibleAllText = true;
             // 
             // buttonDelay
@@ -3242,7 +3242,7 @@ namespace CalraDor
             // labelOptMod
             // 
             this.labelOptMod.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.labelOptMod.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.labelOptMod.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.labelOptMod.Font = new System.Drawing.Font("Tahoma", 8, TelmeDor.Config.FontStyleText);
             this.labelOptMod.Location = new System.Drawing.Point(3, 3);
             this.labelOptMod.MultiLine = false;
@@ -3252,7 +3252,7 @@ namespace CalraDor
             this.labelOptMod.TabIndex = 11;
             this.labelOptMod.TabStop = false;
             this.labelOptMod.Text = "File operations:";
-            this.labelOptMod.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.labelOptMod.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.labelOptMod.VisibleAllText = true;
             // 
             // buttonGenerate
@@ -3280,7 +3280,7 @@ namespace CalraDor
             // labelProgress
             // 
             this.labelProgress.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.labelProgress.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.NONE;
+            this.labelProgress.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.None;
             this.labelProgress.Font = new System.Drawing.Font("Tahoma", 8, TelmeDor.Config.FontStyleText);
             this.labelProgress.Location = new System.Drawing.Point(5, 64);
             this.labelProgress.MultiLine = false;
@@ -3290,7 +3290,7 @@ namespace CalraDor
             this.labelProgress.TabIndex = 6;
             this.labelProgress.TabStop = false;
             this.labelProgress.Text = "Progress...";
-            this.labelProgress.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.LEFT;
+            this.labelProgress.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleLeft;
             this.labelProgress.VisibleAllText = true;
             // 
             // comboPermType
@@ -3329,7 +3329,7 @@ namespace CalraDor
             // textPermissions
             // 
             this.textPermissions.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.textPermissions.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.SINGLE;
+            this.textPermissions.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             this.textPermissions.Font = new System.Drawing.Font("Tahoma", 8, TelmeDor.Config.FontStyleText);
             this.textPermissions.Location = new System.Drawing.Point(6, 7);
             this.textPermissions.MultiLine = true;
@@ -3338,7 +3338,7 @@ namespace CalraDor
             this.textPermissions.Size = new System.Drawing.Size(493, 226);
             this.textPermissions.TabIndex = 11;
             this.textPermissions.TabStop = false;
-            this.textPermissions.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TOPLEFT;
+            this.textPermissions.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.TopLeft;
             this.textPermissions.VisibleAllText = true;
             // 
             // textBoxDescr

@@ -67,7 +67,7 @@ namespace CalraDor
             this.SetMyFormStyle();
 
             // get update when the stuyle is changed.
-            AlnoTo.Display.StyleChanged += new EventHandler(Display_StyleChanged);
+            Display.StyleChanged += new EventHandler(Display_StyleChanged);
         }
 
         protected Pen borderPen = new Pen(Color.Silver);
@@ -475,7 +475,7 @@ namespace CalraDor
 
             // OnClosed may already have unsubscribed. A new EventHandler on the same method and
             // target removes the existing one, because delegates compare by target and method.
-            if (bWasCallRemove == false) AlnoTo.Display.StyleChanged -= new EventHandler(Display_StyleChanged);
+            if (bWasCallRemove == false) Display.StyleChanged -= new EventHandler(Display_StyleChanged);
 
             if (borderPen != null) borderPen.Dispose();
             borderPen = null;
@@ -551,7 +551,7 @@ namespace CalraDor
             // Display.StyleChanged is static and holds this form. The flag makes DisposeAll skip a
             // second removal.
             bWasCallRemove = true;
-            AlnoTo.Display.StyleChanged -= new EventHandler(Display_StyleChanged);
+            Display.StyleChanged -= new EventHandler(Display_StyleChanged);
 
             base.OnClosed(e);
         }

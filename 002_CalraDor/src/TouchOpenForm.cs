@@ -280,26 +280,26 @@ namespace CalraDor {
       /// </summary>
       private void theListView_ButtonClickEventValue(object sender, System.EventArgs e) {
       	if(sender == theListView.theHeaderBar.buttons[0]) {
-            if(SortBy != SortByClass.SortBy.SortByFileName)
-               SortBy = SortByClass.SortBy.SortByFileName;
+            if(SortBy != SortByClass.SortBy.Name)
+               SortBy = SortByClass.SortBy.Name;
                else
                Increase = !Increase;
       	}
       	if(sender == theListView.theHeaderBar.buttons[1]) {
-            if (SortBy != SortByClass.SortBy.SortByFileExt)
-               SortBy = SortByClass.SortBy.SortByFileExt;
+            if (SortBy != SortByClass.SortBy.Extension)
+               SortBy = SortByClass.SortBy.Extension;
             else
                Increase = !Increase;
       	}
          if (sender == theListView.theHeaderBar.buttons[2]) {
-            if (SortBy != SortByClass.SortBy.SortByFileSize)
-               SortBy = SortByClass.SortBy.SortByFileSize;
+            if (SortBy != SortByClass.SortBy.Size)
+               SortBy = SortByClass.SortBy.Size;
             else
                Increase = !Increase;
          }
          if (sender == theListView.theHeaderBar.buttons[3]) {
-            if (SortBy != SortByClass.SortBy.SortByFileDate)
-               SortBy = SortByClass.SortBy.SortByFileDate;
+            if (SortBy != SortByClass.SortBy.Date)
+               SortBy = SortByClass.SortBy.Date;
             else
                Increase = !Increase;
          }
@@ -619,7 +619,7 @@ namespace CalraDor {
             else {
                if(fileExists) {
                   if(VELRETORMessageBox.Show(this, name + "\r\n" + ResourceMain.CopyExistsFile, ResourceMain.CopyOverwrite + "?",
-                    VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question) == VELRETORDialogResult.Yes)
+                    VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Question, VELRETORMessageBoxDefaultButton.Button1) == VELRETORDialogResult.Yes)
                      this.DialogResult = DialogResult.OK;
                } else
                   this.DialogResult = DialogResult.OK;
@@ -1411,14 +1411,14 @@ namespace CalraDor {
          // 
          this.miOK.MenuImage = null;
          this.miOK.Text = "OK";
-         this.miOK.Type = TelmeDor.VelretorMenuItem.tItemMode.ModeMenu;
+         this.miOK.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
          this.miOK.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miOK_Command);
          // 
          // miCancel
          // 
          this.miCancel.MenuImage = null;
          this.miCancel.Text = "Cancel";
-         this.miCancel.Type = TelmeDor.VelretorMenuItem.tItemMode.ModeMenu;
+         this.miCancel.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
          this.miCancel.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miCancel_Command);
          // 
          // buttonBack
