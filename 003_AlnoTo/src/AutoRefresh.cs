@@ -384,8 +384,8 @@ namespace AlnoTo
       {
         Config.HMIClientMode = false;
         if((Environment.OSVersion.Platform != PlatformID.WinCE))
-          SystemStart.SetConfigFolderPath(iConfigPath, iProgramPath, iSystemMacrosPath);
-        SystemStart.StartMsgLog();
+          Direct.Common.SystemStart.SetConfigFolderPath(iConfigPath, iProgramPath, iSystemMacrosPath);
+        Direct.Common.SystemStart.StartMsgLog();
       }
       else
       {
@@ -405,7 +405,7 @@ namespace AlnoTo
 
         bool b = false;
         // A failed query is treated as server not running.
-        if(!SystemStart.GetServerIsRun(ref b))
+        if(!Direct.Common.SystemStart.GetServerIsRun(ref b))
           b = false;
         Config.HMIClientRun = b;
       }

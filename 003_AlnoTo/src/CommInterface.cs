@@ -514,7 +514,7 @@ namespace AlnoTo
                     {
                         // The process is loaded when the handle is bad or does not name a
                         // real-time process.
-                        if (ntxAPI.NTX_BAD_NTXHANDLE == ntxRtProcess || ntxAPI.GetType(ntxRtProcess) != (ushort)ntxAPI.entxType.NTX_TYPE_RT_PROCESS)
+                        if (ntxAPI.NTX_BAD_NTXHANDLE == ntxRtProcess || ntxAPI.GetType(ntxRtProcess) != ntxAPI.NTX_TYPE_RT_PROCESS)
                         {
                             // Looks for NCTrt.rta next to the executing assembly first, with a
                             // trailing backslash added, so "C:\App" becomes "C:\App\NCTrt.rta".
@@ -1150,19 +1150,19 @@ namespace AlnoTo
         {
             InterfaceConfig.sProcessRegLocal RegistData = new InterfaceConfig.sProcessRegLocal
             {
-                MethodID = new InterfaceConfig.sMethodHead
+                MethodID = new InterfaceConfig.sBuffData
                 {
                     MethodID = (uint)InterfaceConfig.eIPC_MethodID_local.IPC_AP_REG_CALLBACK,
                     NumOfParams = 2
                 },
                 ProcId_Data = Process.GetCurrentProcess().Id,
-                ProcId_Head = new InterfaceConfig.sDataHead
+                ProcId_Head = new InterfaceConfig.sParData
                 {
                     Dir = InterfaceConfig.eDataDir.d_in,
                     Length = Marshal.SizeOf<Int32>(new Int32())
                 },
                 Return_Data = 0,
-                Return_Head = new InterfaceConfig.sDataHead
+                Return_Head = new InterfaceConfig.sParData
                 {
                     Dir = InterfaceConfig.eDataDir.d_ret,
                     Length = Marshal.SizeOf<byte>(new byte())
@@ -1192,19 +1192,19 @@ namespace AlnoTo
         {
             InterfaceConfig.sProcessRegLocal RegistData = new InterfaceConfig.sProcessRegLocal
             {
-                MethodID = new InterfaceConfig.sMethodHead
+                MethodID = new InterfaceConfig.sBuffData
                 {
                     MethodID = (uint)InterfaceConfig.eIPC_MethodID_local.IPC_AP_UNREG_CALLBACK,
                     NumOfParams = 2
                 },
                 ProcId_Data = Process.GetCurrentProcess().Id,
-                ProcId_Head = new InterfaceConfig.sDataHead
+                ProcId_Head = new InterfaceConfig.sParData
                 {
                     Dir = InterfaceConfig.eDataDir.d_in,
                     Length = Marshal.SizeOf<Int32>(new Int32())
                 },
                 Return_Data = 0,
-                Return_Head = new InterfaceConfig.sDataHead
+                Return_Head = new InterfaceConfig.sParData
                 {
                     Dir = InterfaceConfig.eDataDir.d_ret,
                     Length = Marshal.SizeOf<byte>(new byte())

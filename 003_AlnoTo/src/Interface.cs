@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading;
-using Language;
 using System.ServiceProcess;
 using System.Reflection;
 using System.Windows.Forms;

@@ -178,6 +178,17 @@ namespace AlnoTo
 		public const int M_GetRemoteProgPathCE = 51;
 
 		public const int M_NCTrtCloseProcess = 49;
+
+		/// <summary>
+		/// Local method IDs of the callback registration (RegProcToServer/UnregProcToServer). No
+		/// file gives their numbers; these are distinct from the M_ IDs above, not the server's.
+		/// </summary>
+		public enum eIPC_MethodID_local : uint
+		{
+			IPC_AP_REG_CALLBACK = 1,
+
+			IPC_AP_UNREG_CALLBACK = 2
+		}
 		
 		/// <summary>
 		/// Intended as a 5-byte wire header, a 4-byte Length and a 1-byte Dir. Sizeof always

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using System.Threading;
-using Language;
 using System.ServiceProcess;
 
 namespace AlnoTo

@@ -1,5 +1,4 @@
 using System;
-using AlnoTo.Direct.Platform;
 using AlnoTo.Direct;
 using AlnoTo.Direct.Channel;
 
@@ -145,12 +144,12 @@ namespace AlnoTo.Channel
                     // as a nonzero return.
                     if ((AlnoTo.Interface.CommInterfaceType == AlnoTo.Interface.eVELRETORRtType.INtimeLocal))
                     {
-                        AlnoTo.Direct.Channel.State.StateInternal.GetGCodes(ChIndex, ref chGCode);
+                        AlnoTo.Channel.StateInternal.GetGCodes(ChIndex, ref chGCode);
                         // Dereferencing copies each struct by value, so the rest of the pass works
                         // on one consistent snapshot even while the controller keeps writing.
-                        tMcode = *(AlnoTo.Direct.Channel.State.StateInternal.GetPtrMCodes(ChIndex));
-                        TimersCounters = *(AlnoTo.Direct.Channel.State.StateInternal.GetPtrCounters(ChIndex));
-                        ChState = *(AlnoTo.Direct.Channel.State.StateInternal.GetPtrChState(ChIndex));
+                        tMcode = *(AlnoTo.Channel.StateInternal.GetPtrMCodes(ChIndex));
+                        TimersCounters = *(AlnoTo.Channel.StateInternal.GetPtrCounters(ChIndex));
+                        ChState = *(AlnoTo.Channel.StateInternal.GetPtrChState(ChIndex));
                         ret = 1;
                     }
                     else

@@ -1,12 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-using AlnoTo.Global;
-using AlnoTo.Direct.Axis;
-using AlnoTo.Direct.MachineProperties.Axis;
-using AlnoTo.Direct.MachineProperties.AxisAssign;
-using AlnoTo.Direct.Channel.GraphicsLine;
-using AlnoTo.Direct.Channel.State.Temp;
+using static AlnoTo.Direct.Channel.GraphicsLine;
 
 
 namespace AlnoTo.Channel
@@ -49,6 +44,17 @@ namespace AlnoTo.Channel
                 return (Direct.Channel.State.tChState*)(void*)(ptrState + ChAllStateSize * iChannel);
             }
             return null;
+        }
+
+        /// <summary>
+        /// Copies the G code block of the channel; outside INtimeLocal mode oGCodes stays as it is.
+        /// </summary>
+        public static void GetGCodes(int iChannel, ref Direct.Channel.State.ChGCode oGCodes)
+        {
+            if (Interface.CommInterfaceType == Interface.eVELRETORRtType.INtimeLocal)
+            {
+                oGCodes = (Direct.Channel.State.ChGCode)Marshal.PtrToStructure(ptrGCodes + ChAllStateSize * iChannel, typeof(Direct.Channel.State.ChGCode));
+            }
         }
 
         public static unsafe Direct.Channel.State.tMCode* GetPtrMCodes(int iChannel)

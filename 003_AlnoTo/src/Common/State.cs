@@ -1,6 +1,6 @@
 using static AlnoTo.Direct.Common.State;
 using static AlnoTo.Direct.Common.SystemStart;
-using AlnoTo.Direct.Math;
+using static AlnoTo.Direct.Math;
 using System;
 using System.Windows.Forms;
 

@@ -1,5 +1,4 @@
 using INtime;
-using VELRETORInternal;
 using System;
 using System.ComponentModel;
 using System.Threading;
@@ -26,7 +25,7 @@ namespace AlnoTo.Common
 
         private static bool DoStartRt = false;
 
-        private static VELRETORInternal.CommInterface.eLoadSt  LastLoadState = VELRETORInternal.CommInterface.eLoadSt.NoLoad;
+        private static CommInterface.eLoadSt  LastLoadState = CommInterface.eLoadSt.NoLoad;
         /// <summary>
         /// Tick count (100 ns units) at which the wait for the INtime location is expected to end.
         /// It is used only to show the remaining seconds.
@@ -127,7 +126,7 @@ namespace AlnoTo.Common
         {
             bool lRes = false;
 
-            if (VELRETORInternal.Interface.CommInterfaceType == VELRETORInternal.Interface.eVELRETORRtType.INtimeLocal)
+            if (AlnoTo.Interface.CommInterfaceType == AlnoTo.Interface.eVELRETORRtType.INtimeLocal)
             {
                 try
                 {
@@ -816,9 +815,9 @@ namespace AlnoTo.Common
        
         private static void GetRtStartState(ref string oMessage)
         {
-            if (VELRETORInternal.Interface.CommInterfaceType == VELRETORInternal.Interface.eVELRETORRtType.INtimeLocal)
+            if (AlnoTo.Interface.CommInterfaceType == AlnoTo.Interface.eVELRETORRtType.INtimeLocal)
             {
-                VELRETORInternal.CommInterface.eLoadSt lLdSt = VELRETORInternal.Interface.LoadState;
+                CommInterface.eLoadSt lLdSt = VELRETORInternal.Interface.LoadState;
 
                 if (LastLoadState != lLdSt)
                 {

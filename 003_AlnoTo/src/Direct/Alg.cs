@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 
-using AlnoTo.Direct.GCode;
 
 namespace AlnoTo.Direct
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using AlnoTo;
-using VELRETORInternal;
 
 namespace AlnoTo.Direct
 {

@@ -174,6 +174,14 @@ namespace INtime
         /// and above flag parameter and call errors, and 0x1001 to 0x1100 come from the NTX layer
         /// itself.
         /// </summary>
+        public enum eRtNodeStatus : ushort
+        {
+            /// <summary>
+            /// ntxGetRtStatus answers E_OK when the node's kernel runs.
+            /// </summary>
+            NTX_RT_NODE_RUNNING = (ushort)entxError.E_OK
+        }
+
         public enum entxError : ushort
         {
             /// <summary>
@@ -219,7 +227,8 @@ namespace INtime
             /// <summary>
             /// Marks a value that did not come from the NTX layer.
             /// </summary>
-            E_NOT_AN_NTX_ERROR = 0x1100
+            E_NOT_AN_NTX_ERROR = 0x1100,
+            NTX_ERR_NONE = E_OK
 
         };
 

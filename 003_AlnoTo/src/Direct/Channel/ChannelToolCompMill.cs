@@ -1,6 +1,4 @@
 using System;
-using VELRETORInternal;
-using VELRETORDataType;
 using System.Runtime.InteropServices;
 namespace AlnoTo.Direct.Channel {
   /// <summary>
@@ -64,7 +62,7 @@ namespace AlnoTo.Direct.Channel {
 
   /// <summary>
   /// Server-side counterpart of ToolCompMillDLL. Each method packs its arguments into a fixed
-  /// request struct, sends it through Interface.TransferData and unpacks the reply. The signatures
+  /// request struct, sends it through VELRETORInternal.Interface.TransferData and unpacks the reply. The signatures
   /// match the DLL imports so that either path can serve a call.
   /// </summary>
   internal class ToolCompMillSerialize {

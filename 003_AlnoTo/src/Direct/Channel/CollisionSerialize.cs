@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using VELRETORInternal;
 
 namespace AlnoTo.Direct.Channel
 {
@@ -24,7 +23,7 @@ namespace AlnoTo.Direct.Channel
             s.OutElem.Coords = new float[16];
             // Every failed transfer in this class returns -1, which callers must keep apart from
             // the kernel's own return codes.
-            if (!Interface.TransferCollisionData<s_71601>(ref s))
+            if (!VELRETORInternal.Interface.TransferCollisionData<s_71601>(ref s))
                 return -1;
 
             pOutElem = s.OutElem;
@@ -39,7 +38,7 @@ namespace AlnoTo.Direct.Channel
             s.chIdx_Data = ichIndex;
             s.LastElemCollision = iLastElemCollision;
             s.PointID = iPointID;
-            if (!Interface.TransferCollisionData<s_71602>(ref s))
+            if (!VELRETORInternal.Interface.TransferCollisionData<s_71602>(ref s))
                 return -1;
 
             return s.Return_Data;
@@ -53,7 +52,7 @@ namespace AlnoTo.Direct.Channel
             s.Init();
             s.chIdx_Data = ichIndex;
             // The timer calls go through the status channel rather than the collision channel.
-            if (!Interface.TransferStatusData<s_71603>(ref s))
+            if (!VELRETORInternal.Interface.TransferStatusData<s_71603>(ref s))
                 return -1;
 
             oLastTimeBtw2Read = s.LastTimeBtw2Read;
@@ -72,7 +71,7 @@ namespace AlnoTo.Direct.Channel
             s_71604 s = new s_71604();
             s.Init();
             s.chIdx_Data = ichIndex;
-            if (!Interface.TransferStatusData<s_71604>(ref s))
+            if (!VELRETORInternal.Interface.TransferStatusData<s_71604>(ref s))
                 return -1;
 
             return s.Return_Data;
@@ -87,7 +86,7 @@ namespace AlnoTo.Direct.Channel
             // Only the element count is sent; OutElem is left null here, and the transfer layer is
             // relied on to fill it.
             s.NumbOfElements = pOutElem.Length;
-            if (!Interface.TransferCollisionData<s_71605>(ref s))
+            if (!VELRETORInternal.Interface.TransferCollisionData<s_71605>(ref s))
                 return -1;
 
             // Same copy rules as the direct path: from 1 up to the limit copies that many, 0
@@ -112,9 +111,9 @@ namespace AlnoTo.Direct.Channel
             s.chIdx_Data = chIndex;
             // The count sent is capped by the array length, but CollisionResult itself must still
             // have exactly NumbOfMultiVectors entries for the fixed-size marshal.
-            s.NumbOfElements = Math.Min(iCollResult.Length, iNumbOfValidItems);
+            s.NumbOfElements = System.Math.Min(iCollResult.Length, iNumbOfValidItems);
             s.CollisionResult = iCollResult;
-            if (!Interface.TransferCollisionData<s_71606>(ref s))
+            if (!VELRETORInternal.Interface.TransferCollisionData<s_71606>(ref s))
                 return -1;
 
             return s.Return_Data;

@@ -1,7 +1,7 @@
 using System;
 
 using System.Runtime.InteropServices;
-using InterfaceConfig;
+using static AlnoTo.InterfaceConfig;
 
 namespace AlnoTo.Direct.Channel
 {

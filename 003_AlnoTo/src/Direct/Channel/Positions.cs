@@ -9,6 +9,14 @@ namespace AlnoTo.Direct.Channel
 	/// </summary>
 	public class Positions
 	{
+		/// <summary>
+		/// Result codes of the calls below (GetAxisPosition lists them): 1 = executed.
+		/// </summary>
+		public enum eChError
+		{
+			NoError = 1
+		}
+
 		/// <summary>Returns axis offsets (common offset and exact stop offset)</summary>
 		/// <param name="ax">logical axis number</param>
 		/// <param name="oAxisCoords"> structure containting axes offsets and remaind </param>

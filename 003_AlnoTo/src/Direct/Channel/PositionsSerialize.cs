@@ -701,7 +701,7 @@ namespace AlnoTo.Direct.Channel
 		/// </summary>
 		public static int[] GetAxisPosition(int[] iChIdx, int[] iAxIdx, ref Positions.sAxisData[] oAxPositions)
 		{
-			int iCount = Math.Min(iChIdx.Length, Math.Min(iAxIdx.Length, oAxPositions.Length));
+			int iCount = System.Math.Min(iChIdx.Length, System.Math.Min(iAxIdx.Length, oAxPositions.Length));
 			s_70209[] msg = new s_70209[iCount];
 			for (int i = 0; i < iCount; i++)
 			{

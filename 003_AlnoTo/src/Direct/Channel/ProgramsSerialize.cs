@@ -604,7 +604,7 @@ namespace AlnoTo.Direct.Channel
             //aut
             s.aut_Data = aut;
             //path
-            if (!Config.Conv_ClientToServer(path, out s.path_Data))
+            if (!Config.Conv_ClientToServer(path, ref s.path_Data))
                 s.path_Data = path;
             //filename
             s.filename_Data = filename;
@@ -644,14 +644,14 @@ namespace AlnoTo.Direct.Channel
 
             // The request goes out from i and the reply is decoded into o, which is why the two
             // structs share their leading layout.
-            if (!VELRETORInternal.Interface.TransferStatusData(i, out o))
+            if (!VELRETORInternal.Interface.TransferStatusData(i, ref o))
                 return 0;
             // out
             level = o.level_Data;
             String Sprogram = "";
             // The program name is converted back to the client form, and the server text is kept
             // as it is if conversion fails.
-            if (!Config.Conv_ServerToClient(o.program_Data, out Sprogram))
+            if (!Config.Conv_ServerToClient(o.program_Data, ref Sprogram))
                 Sprogram = o.program_Data;
             program = Sprogram;
             CharNumber = o.CharNumber_Data;
@@ -696,7 +696,7 @@ namespace AlnoTo.Direct.Channel
                 return 0;
             // out
             String Sprogram = "";
-            if (!Config.Conv_ServerToClient(s.program_Data, out Sprogram))
+            if (!Config.Conv_ServerToClient(s.program_Data, ref Sprogram))
                 Sprogram = s.program_Data;
             program = Sprogram;
             CharNumber = s.CharNumber_Data;

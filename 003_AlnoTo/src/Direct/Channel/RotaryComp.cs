@@ -33,8 +33,8 @@ namespace AlnoTo.Direct.Channel
             /// Euclidean norm converted from radians to degrees. Example: X=0.01, Y=0, Z=2.0 gives
             /// sqrt(0.0001)*57.2958 = about 0.573.
             /// </summary>
-            public double Rot1_Err { get { double res = 0; if (Math.Abs(Rot1_X) < 0.9) res += Rot1_X * Rot1_X; if (Math.Abs(Rot1_Y) < 0.9) res += Rot1_Y * Rot1_Y; if (Math.Abs(Rot1_Z) < 0.9) res += Rot1_Z * Rot1_Z; return Math.Sqrt(res) * 180.0 / Math.PI; } }
-            public double Rot2_Err { get { double res = 0; if (Math.Abs(Rot2_X) < 0.9) res += Rot2_X * Rot2_X; if (Math.Abs(Rot2_Y) < 0.9) res += Rot2_Y * Rot2_Y; if (Math.Abs(Rot2_Z) < 0.9) res += Rot2_Z * Rot2_Z; return Math.Sqrt(res) * 180.0 / Math.PI; } }
+            public double Rot1_Err { get { double res = 0; if (System.Math.Abs(Rot1_X) < 0.9) res += Rot1_X * Rot1_X; if (System.Math.Abs(Rot1_Y) < 0.9) res += Rot1_Y * Rot1_Y; if (System.Math.Abs(Rot1_Z) < 0.9) res += Rot1_Z * Rot1_Z; return System.Math.Sqrt(res) * 180.0 / System.Math.PI; } }
+            public double Rot2_Err { get { double res = 0; if (System.Math.Abs(Rot2_X) < 0.9) res += Rot2_X * Rot2_X; if (System.Math.Abs(Rot2_Y) < 0.9) res += Rot2_Y * Rot2_Y; if (System.Math.Abs(Rot2_Z) < 0.9) res += Rot2_Z * Rot2_Z; return System.Math.Sqrt(res) * 180.0 / System.Math.PI; } }
         }
         /// <summary>
         /// One table row; layout must stay eight doubles in this order to match the native and

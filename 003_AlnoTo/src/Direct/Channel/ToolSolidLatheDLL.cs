@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using AlnoTo.Server;
 
 namespace AlnoTo.Direct.Channel
 {

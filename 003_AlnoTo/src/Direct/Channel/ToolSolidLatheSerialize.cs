@@ -81,15 +81,15 @@ namespace AlnoTo.Direct.Channel
                 // Counts the four parameter slots: channel, offset, value and return.
                 MethodID.NumOfParams = 4;
                 chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                chIndex_Head.Length = (uint)sizeof(int);
+                chIndex_Head.Length = sizeof(int);
                 offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                offsetIndex_Head.Length = (uint)sizeof(int);
+                offsetIndex_Head.Length = sizeof(int);
                 Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                Value_Head.Length = (uint)sizeof(int);
+                Value_Head.Length = sizeof(int);
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 // The return header declares the length of a bool although Return_Data is an int.
                 // The controller's reply length is defined by this header, not by the field.
-                Return_Head.Length = (uint)sizeof(bool);
+                Return_Head.Length = sizeof(bool);
                 // Preset to -1, so a reply that never writes the return slot still reads as a
                 // failure code.
                 Return_Data = -1;
@@ -128,13 +128,13 @@ namespace AlnoTo.Direct.Channel
             {
                 MethodID.NumOfParams = 4;
                 chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                chIndex_Head.Length = (uint)sizeof(int);
+                chIndex_Head.Length = sizeof(int);
                 offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                offsetIndex_Head.Length = (uint)sizeof(int);
+                offsetIndex_Head.Length = sizeof(int);
                 Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                Value_Head.Length = (uint)sizeof(int);
+                Value_Head.Length = sizeof(int);
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                Return_Head.Length = (uint)sizeof(bool);
+                Return_Head.Length = sizeof(bool);
                 Return_Data = -1;
             }
         };
@@ -170,13 +170,13 @@ namespace AlnoTo.Direct.Channel
             {
                 MethodID.NumOfParams = 4;
                 chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                chIndex_Head.Length = (uint)sizeof(int);
+                chIndex_Head.Length = sizeof(int);
                 offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                offsetIndex_Head.Length = (uint)sizeof(int);
+                offsetIndex_Head.Length = sizeof(int);
                 Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                Value_Head.Length = (uint)sizeof(int);
+                Value_Head.Length = sizeof(int);
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                Return_Head.Length = (uint)sizeof(bool);
+                Return_Head.Length = sizeof(bool);
                 Return_Data = -1;
             }
         };
@@ -301,14 +301,14 @@ namespace AlnoTo.Direct.Channel
             {
                 MethodID.NumOfParams = 4;
                 chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                chIndex_Head.Length = (uint)sizeof(int);
+                chIndex_Head.Length = sizeof(int);
                 offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                offsetIndex_Head.Length = (uint)sizeof(int);
+                offsetIndex_Head.Length = sizeof(int);
                 Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 // Eight bytes, matching the double in Value_Data; the integer messages use four.
-                Value_Head.Length = (uint)sizeof(double);
+                Value_Head.Length = sizeof(double);
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                Return_Head.Length = (uint)sizeof(bool);
+                Return_Head.Length = sizeof(bool);
                 Return_Data = -1;
             }
         };
@@ -361,33 +361,33 @@ namespace AlnoTo.Direct.Channel
                 // Fourteen slots: channel, offset, the eleven values and the return.
                 MethodID.NumOfParams = 14;
                 chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                chIndex_Head.Length = (uint)sizeof(int);
+                chIndex_Head.Length = sizeof(int);
                 offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                offsetIndex_Head.Length = (uint)sizeof(int);
+                offsetIndex_Head.Length = sizeof(int);
                 ToolType_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                ToolType_Head.Length = (uint)sizeof(int);
+                ToolType_Head.Length = sizeof(int);
                 ToolDir_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                ToolDir_Head.Length = (uint)sizeof(int);
+                ToolDir_Head.Length = sizeof(int);
                 ToolTypeSub_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                ToolTypeSub_Head.Length = (uint)sizeof(int);
+                ToolTypeSub_Head.Length = sizeof(int);
                 Thickness_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                Thickness_Head.Length = (uint)sizeof(double);
+                Thickness_Head.Length = sizeof(double);
                 Diameter_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                Diameter_Head.Length = (uint)sizeof(double);
+                Diameter_Head.Length = sizeof(double);
                 FormAngle_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                FormAngle_Head.Length = (uint)sizeof(double);
+                FormAngle_Head.Length = sizeof(double);
                 CutWidth_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                CutWidth_Head.Length = (uint)sizeof(double);
+                CutWidth_Head.Length = sizeof(double);
                 CutLength_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                CutLength_Head.Length = (uint)sizeof(double);
+                CutLength_Head.Length = sizeof(double);
                 LengthC_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                LengthC_Head.Length = (uint)sizeof(double);
+                LengthC_Head.Length = sizeof(double);
                 LengthD_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                LengthD_Head.Length = (uint)sizeof(double);
+                LengthD_Head.Length = sizeof(double);
                 LengthE_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                LengthE_Head.Length = (uint)sizeof(double);
+                LengthE_Head.Length = sizeof(double);
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                Return_Head.Length = (uint)sizeof(bool);
+                Return_Head.Length = sizeof(bool);
                 Return_Data = -1;
             }
             /// <summary>
@@ -443,9 +443,9 @@ namespace AlnoTo.Direct.Channel
                 MethodID.MethodID = M_SetToolSolidLathe_ImportStartStop;
                 MethodID.NumOfParams = 4;
                 Stop_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                Stop_Head.Length = (uint)sizeof(bool);
+                Stop_Head.Length = sizeof(bool);
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                Return_Head.Length = (uint)sizeof(bool);
+                Return_Head.Length = sizeof(bool);
                 Return_Data = -1;
             }
         };

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using VELRETORInternal;
 
 namespace AlnoTo.Direct.Channel
 {
@@ -34,7 +33,7 @@ namespace AlnoTo.Direct.Channel
             // The incoming Value is sent along, so callers should pass an initialised variable
             // even though it is overwritten on success.
             _Data_s_71101.Value_Data = Value;
-            if (!Interface.TransferData(ref _Data_s_71101))
+            if (!VELRETORInternal.Interface.TransferData(ref _Data_s_71101))
                 return -1;
             Value = _Data_s_71101.Value_Data;
             return _Data_s_71101.Return_Data;
@@ -47,7 +46,7 @@ namespace AlnoTo.Direct.Channel
             _Data_s_71102.offsetIndex_Data = offsetIndex;
             _Data_s_71102.AxIndex_Data = AxIndex;
             _Data_s_71102.Value_Data = Value;
-            if (!Interface.TransferData(ref _Data_s_71102))
+            if (!VELRETORInternal.Interface.TransferData(ref _Data_s_71102))
                 return -1;
             return _Data_s_71102.Return_Data;
         }
@@ -64,7 +63,7 @@ namespace AlnoTo.Direct.Channel
             _Data_s_71103.PlaneIndex_Data = PlaneIndex;
             _Data_s_71103.ChIndex_Data = ChIndex;
             _Data_s_71103.Value_Data = Value;
-            if (!Interface.TransferData(ref _Data_s_71103))
+            if (!VELRETORInternal.Interface.TransferData(ref _Data_s_71103))
                 return -1;
             Value = _Data_s_71103.Value_Data;
             return _Data_s_71103.Return_Data;
@@ -78,7 +77,7 @@ namespace AlnoTo.Direct.Channel
             _Data_s_71104.PlaneIndex_Data = PlaneIndex;
             _Data_s_71104.ChIndex_Data = ChIndex;
             _Data_s_71104.Value_Data = Value;
-            if (!Interface.TransferData(ref _Data_s_71104))
+            if (!VELRETORInternal.Interface.TransferData(ref _Data_s_71104))
                 return -1;
             return _Data_s_71104.Return_Data;
         }
@@ -93,7 +92,7 @@ namespace AlnoTo.Direct.Channel
             _Data_s_71105.Init();
             _Data_s_71105.offsetIndex_Data = offsetIndex;
             _Data_s_71105.ChIndex_Data = ChIndex;
-            if (!Interface.TransferData(ref _Data_s_71105))
+            if (!VELRETORInternal.Interface.TransferData(ref _Data_s_71105))
                 return -1;
             Value = _Data_s_71105.Value_Data;
             return _Data_s_71105.Return_Data;
@@ -111,7 +110,7 @@ namespace AlnoTo.Direct.Channel
             _Data_s_71106.offsetIndex_Data = offsetIndex;
             _Data_s_71106.ChIndex_Data = ChIndex;
             _Data_s_71106.Value_Data = Value;
-            if (!Interface.TransferData(ref _Data_s_71106))
+            if (!VELRETORInternal.Interface.TransferData(ref _Data_s_71106))
                 return -1;
             return _Data_s_71106.Return_Data;
         }
@@ -127,7 +126,7 @@ namespace AlnoTo.Direct.Channel
             // iArrayLen is sent to the service, but the returned arrays always hold 106 entries
             // because of the fixed SizeConst, whatever length is requested.
             _Data_s_71107.iArrayLen = iArrayLen;
-            if (!Interface.TransferData(ref _Data_s_71107))
+            if (!VELRETORInternal.Interface.TransferData(ref _Data_s_71107))
                 return 0;
             // These assignments replace the caller's arrays with the marshalled ones instead of
             // copying into them.
@@ -154,7 +153,7 @@ namespace AlnoTo.Direct.Channel
                 _Data_s_71108.iCommentFileName = iCommentFileName;
             // Uses TransferStatusData rather than TransferData, unlike every other call in this
             // class.
-            if (!Interface.TransferStatusData(ref _Data_s_71108))
+            if (!VELRETORInternal.Interface.TransferStatusData(ref _Data_s_71108))
                 return 0;
             return _Data_s_71108.Return_Data;
         }
@@ -167,7 +166,7 @@ namespace AlnoTo.Direct.Channel
             _Data_s_71109.Init();
             _Data_s_71109.offsetIndex_Data = offsetIndex;
             _Data_s_71109.ChIndex_Data = ChIndex;
-            if (!Interface.TransferData(ref _Data_s_71109))
+            if (!VELRETORInternal.Interface.TransferData(ref _Data_s_71109))
                 return -1;
             // On success the caller receives exactly 32 offset values and 3 rotation values, fixed
             // by the SizeConst below, whatever the machine's axis count.

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using static AlnoTo.Direct.Common.InterfaceConfig;
-using static AlnoTo.Direct.Common.VELRETORInternal;
+using static AlnoTo.InterfaceConfig;
 
 namespace AlnoTo.Direct.Common
 {
@@ -488,7 +487,7 @@ namespace AlnoTo.Direct.Common
 
             // On a failed transfer this reports zero messages instead of an error, so list loops
             // simply do nothing.
-            if (!Interface.TransferData<s_10403>(ref Pars))
+            if (!VELRETORInternal.Interface.TransferData<s_10403>(ref Pars))
                 return 0;
 
             return Pars.Return_Data;
@@ -502,7 +501,7 @@ namespace AlnoTo.Direct.Common
             // The index travels as input. The message struct is filled by the server on return.
             Pars.Index_Data = iIndex;
 
-            if (!Interface.TransferData<s_10404>(ref Pars))
+            if (!VELRETORInternal.Interface.TransferData<s_10404>(ref Pars))
                 return -1;
 
             // Copied out only after a successful transfer. On failure oMessage keeps its previous
@@ -519,7 +518,7 @@ namespace AlnoTo.Direct.Common
             Pars.Init();
             Pars.Message_Data = iMessage;
 
-            if (!Interface.TransferData<s_10405>(ref Pars))
+            if (!VELRETORInternal.Interface.TransferData<s_10405>(ref Pars))
                 return -1;
 
             return Pars.Return_Data;
@@ -537,7 +536,7 @@ namespace AlnoTo.Direct.Common
             Pars.Ind_Data = Ind;
             Pars.Cancel_Data = Cancel;
 
-            if (!Interface.TransferData<s_10406>(ref Pars))
+            if (!VELRETORInternal.Interface.TransferData<s_10406>(ref Pars))
                 return -1;
 
             return Pars.Return_Data;
@@ -549,7 +548,7 @@ namespace AlnoTo.Direct.Common
 
             Pars.Init();
 
-            if (!Interface.TransferData<s_10407>(ref Pars))
+            if (!VELRETORInternal.Interface.TransferData<s_10407>(ref Pars))
                 return -1;
 
             // The path is given as the server sees it. If it cannot be mapped to a client path,
@@ -577,7 +576,7 @@ namespace AlnoTo.Direct.Common
             Pars.Index_Data = iIndex;
             Pars.Set_Data = setval;
 
-            if (!Interface.TransferData<s_10408>(ref Pars))
+            if (!VELRETORInternal.Interface.TransferData<s_10408>(ref Pars))
                 return -1;
 
             return Pars.Return_Data;

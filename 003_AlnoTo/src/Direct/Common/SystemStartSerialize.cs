@@ -1,6 +1,5 @@
 using INtime;
 using AlnoTo;
-using VELRETORInternal;
 using System;
 using System.Runtime.InteropServices;
 
@@ -8,7 +7,7 @@ namespace AlnoTo.Direct.Common
 {
 	/// <summary>
 	/// Each public method builds one fixed binary record, a method header followed by a header and
-	/// a data field per parameter, and sends it through Interface.TransferData, which fills the
+	/// a data field per parameter, and sends it through VELRETORInternal.Interface.TransferData, which fills the
 	/// data fields in place.
 	/// </summary>
 	internal class SystemStartSerialize

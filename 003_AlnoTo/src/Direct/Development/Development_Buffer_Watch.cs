@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using VELRETORInternal;
 
 namespace AlnoTo.Direct.Development
 {
@@ -189,7 +188,7 @@ namespace AlnoTo.Direct.Development
             S100101.pushIndex_Data = pushIndex;
             S100101.ChannelNumb_Data = ChannelNumb;
 
-            if (!Interface.TransferData<s_100101>(ref S100101))
+            if (!VELRETORInternal.Interface.TransferData<s_100101>(ref S100101))
                 return;
             else
             {
@@ -214,7 +213,7 @@ namespace AlnoTo.Direct.Development
             S100102.iChecked_Data = iChecked;
             S100102.ChannelNumb_Data = ChannelNumb;
             
-            if (!Interface.TransferData<s_100102>(ref S100102))
+            if (!VELRETORInternal.Interface.TransferData<s_100102>(ref S100102))
                 return (byte)0;
             else
             {
@@ -237,7 +236,7 @@ namespace AlnoTo.Direct.Development
             S100103.data_Data = Marshal.PtrToStringBSTR(data);
             S100103.iBuffLength_Data = iBuffLength;
 
-            if (!Interface.TransferData<s_100103>(ref S100103))
+            if (!VELRETORInternal.Interface.TransferData<s_100103>(ref S100103))
                 return 0;
             else
             {

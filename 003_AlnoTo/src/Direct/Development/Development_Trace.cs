@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using VELRETORInternal;
 
 namespace AlnoTo.Direct.Development
 {
@@ -281,7 +280,7 @@ namespace AlnoTo.Direct.Development
             // init it
             S50801.Init();
 
-            Interface.TransferData<s_50801>(ref S50801);
+            VELRETORInternal.Interface.TransferData<s_50801>(ref S50801);
         }
 
         public static void Start()
@@ -291,7 +290,7 @@ namespace AlnoTo.Direct.Development
             // init it
             S50802.Init();
 
-            Interface.TransferData<s_50802>(ref S50802);
+            VELRETORInternal.Interface.TransferData<s_50802>(ref S50802);
         }
 
         public static byte IsRunning()
@@ -302,7 +301,7 @@ namespace AlnoTo.Direct.Development
             S50803.Init();
 
             // A failed transfer returns 0, which reads the same as trace not running.
-            if (!Interface.TransferData<s_50803>(ref S50803))
+            if (!VELRETORInternal.Interface.TransferData<s_50803>(ref S50803))
                 return (byte)0;
             else
                 return S50803.Return_Data;
@@ -315,7 +314,7 @@ namespace AlnoTo.Direct.Development
             // init it
             S50804.Init();
 
-            if (!Interface.TransferData<s_50804>(ref S50804))
+            if (!VELRETORInternal.Interface.TransferData<s_50804>(ref S50804))
                 return 0;
             else
                 return S50804.Return_Data;
@@ -328,7 +327,7 @@ namespace AlnoTo.Direct.Development
             // init it
             S50805.Init();
 
-            if (!Interface.TransferData<s_50805>(ref S50805))
+            if (!VELRETORInternal.Interface.TransferData<s_50805>(ref S50805))
                 return 0;
             else
                 return S50805.Return_Data;
@@ -347,7 +346,7 @@ namespace AlnoTo.Direct.Development
             S50806.P2_Data = P2;
 
             // On failure the ref parameters are left untouched and 0 is returned.
-            if (!Interface.TransferData<s_50806>(ref S50806))
+            if (!VELRETORInternal.Interface.TransferData<s_50806>(ref S50806))
                 return 0;
             else
             {
@@ -369,7 +368,7 @@ namespace AlnoTo.Direct.Development
             
             S50807.param_Data = param;
 
-            Interface.TransferData<s_50807>(ref S50807);
+            VELRETORInternal.Interface.TransferData<s_50807>(ref S50807);
         }
     }
 }

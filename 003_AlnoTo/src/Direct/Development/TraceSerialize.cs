@@ -1,11 +1,10 @@
 using System.Runtime.InteropServices;
-using VELRETORInternal;
 
 namespace AlnoTo.Direct.Development
 {
     /// <summary>
     /// Remote-client counterpart of TraceDLL: each call packs a method ID and parameter headers
-    /// into a sequential struct and hands it to Interface.TransferData.
+    /// into a sequential struct and hands it to VELRETORInternal.Interface.TransferData.
     /// </summary>
     class TraceSerialize
     {
@@ -18,7 +17,7 @@ namespace AlnoTo.Direct.Development
         {
             s_100201 s = new s_100201();
             s.Init();
-            Interface.TransferData<s_100201>(ref s);
+            VELRETORInternal.Interface.TransferData<s_100201>(ref s);
         }
 
         static uint M_TracerStop = 100202;
@@ -26,7 +25,7 @@ namespace AlnoTo.Direct.Development
         {
             s_100202 s = new s_100202();
             s.Init();
-            Interface.TransferData<s_100202>(ref s);
+            VELRETORInternal.Interface.TransferData<s_100202>(ref s);
         }
 
         static uint M_TracerIsRunning = 100203;
@@ -37,7 +36,7 @@ namespace AlnoTo.Direct.Development
 
             // A failed transfer reads as "not running", so the caller cannot tell a stopped tracer
             // from a lost connection.
-            if (!Interface.TransferData<s_100203>(ref s))
+            if (!VELRETORInternal.Interface.TransferData<s_100203>(ref s))
                 return 0;
 
             return s.Return_Data;
@@ -50,7 +49,7 @@ namespace AlnoTo.Direct.Development
             s.Init();
             
             // A failed transfer returns 0, the same value as a genuine index of zero.
-            if (!Interface.TransferData<s_100204>(ref s))
+            if (!VELRETORInternal.Interface.TransferData<s_100204>(ref s))
                 return 0;
 
             return s.Return_Data;
@@ -62,7 +61,7 @@ namespace AlnoTo.Direct.Development
             s_100205 s = new s_100205();
             s.Init();
             
-            if (!Interface.TransferData<s_100205>(ref s))
+            if (!VELRETORInternal.Interface.TransferData<s_100205>(ref s))
                 return 0;
 
             return s.Return_Data;
@@ -84,7 +83,7 @@ namespace AlnoTo.Direct.Development
             s.P1_Data = P1;
             s.P2_Data = P2;
 
-            if (!Interface.TransferData<s_100206>(ref s))
+            if (!VELRETORInternal.Interface.TransferData<s_100206>(ref s))
                 return 0;
 
             Time = s.Time_Data;
@@ -103,7 +102,7 @@ namespace AlnoTo.Direct.Development
             s_100207 s = new s_100207();
             s.Init();
             s.param_Data = param;
-            Interface.TransferData<s_100207>(ref s);
+            VELRETORInternal.Interface.TransferData<s_100207>(ref s);
         }
 
 //-----------------------------------------------------Local structures------------------------

@@ -4,7 +4,6 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.ServiceProcess;
-using VELRETORInternal;
 
 namespace AlnoTo.Direct.EtherCAT
 {
@@ -434,7 +433,7 @@ namespace AlnoTo.Direct.EtherCAT
     }
 
     /// <summary>
-    /// Client-mode implementation. Each call fills a sequential struct, and Interface.TransferData
+    /// Client-mode implementation. Each call fills a sequential struct, and VELRETORInternal.Interface.TransferData
     /// sends it to the server and copies the reply back into the same struct.
     /// </summary>
     class StateSerialize
@@ -679,7 +678,7 @@ namespace AlnoTo.Direct.EtherCAT
             S50101.hwtype_Data = hwtype;
             S50101.oNeedOldLoad_Data = oNeedOldLoad;
 
-            if (!Interface.TransferData<s_50101>(ref S50101))
+            if (!VELRETORInternal.Interface.TransferData<s_50101>(ref S50101))
             {
                 num = 0;
                 return 1;
@@ -705,7 +704,7 @@ namespace AlnoTo.Direct.EtherCAT
             S50102.frnum_Data = ifrnum;
             S50102.frCnt_Data = iofrCnt;
 
-            if (!Interface.TransferData<s_50102>(ref S50102))
+            if (!VELRETORInternal.Interface.TransferData<s_50102>(ref S50102))
                 return false;
             else
             {
@@ -726,7 +725,7 @@ namespace AlnoTo.Direct.EtherCAT
             S50103.stat_Data = stat;
             S50103.err_Data = err;
 
-            if (!Interface.TransferData<s_50103>(ref S50103))
+            if (!VELRETORInternal.Interface.TransferData<s_50103>(ref S50103))
                 return;
             else
             {
@@ -746,7 +745,7 @@ namespace AlnoTo.Direct.EtherCAT
             S50104.stat_Data = stat;
             S50104.errClr_Data = errClr;
 
-            Interface.TransferData<s_50104>(ref S50104);
+            VELRETORInternal.Interface.TransferData<s_50104>(ref S50104);
         }
 
 
@@ -762,7 +761,7 @@ namespace AlnoTo.Direct.EtherCAT
 
             S50105.diagN_Data = iodiagN;
 
-            if (!Interface.TransferData<s_50105>(ref S50105))
+            if (!VELRETORInternal.Interface.TransferData<s_50105>(ref S50105))
                 return 0;
             else
             {
@@ -783,7 +782,7 @@ namespace AlnoTo.Direct.EtherCAT
             // init it
             S50106.Init();
 
-            Interface.TransferData<s_50106>(ref S50106);
+            VELRETORInternal.Interface.TransferData<s_50106>(ref S50106);
         }
 
 
@@ -797,7 +796,7 @@ namespace AlnoTo.Direct.EtherCAT
             // init it
             S50107.Init();
 
-            Interface.TransferData<s_50107>(ref S50107);
+            VELRETORInternal.Interface.TransferData<s_50107>(ref S50107);
         }
 
 
@@ -811,7 +810,7 @@ namespace AlnoTo.Direct.EtherCAT
             // init it
             S50108.Init();
 
-            Interface.TransferData<s_50108>(ref S50108);
+            VELRETORInternal.Interface.TransferData<s_50108>(ref S50108);
         }
 
 
@@ -827,7 +826,7 @@ namespace AlnoTo.Direct.EtherCAT
 
             // Scanning uses the longer overload with 10000 for the last two arguments, unlike the
             // other calls. Keep these values in mind when changing how long a scan may take.
-            Interface.TransferData<s_50109, s_50109>(S50109,
+            VELRETORInternal.Interface.TransferData<s_50109, s_50109>(S50109,
                                             ref S50109,
                                             true,
                                             10000,

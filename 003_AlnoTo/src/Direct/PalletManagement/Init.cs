@@ -1,4 +1,3 @@
-using VELRETORInternal;
 using AlnoTo;
 
 namespace AlnoTo.Direct.PalletManagement

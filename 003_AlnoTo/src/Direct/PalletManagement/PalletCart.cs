@@ -1,5 +1,4 @@
 using System;
-using VELRETORInternal;
 
 namespace AlnoTo.Direct.PalletManagement
 {

@@ -1,4 +1,3 @@
-using VELRETORInternal;
 using System.Runtime.InteropServices;
 
 namespace AlnoTo.Direct.PalletManagement
@@ -34,7 +33,7 @@ namespace AlnoTo.Direct.PalletManagement
 
             n_Data.Init();
 
-            if (Interface.TransferData(ref n_Data))
+            if (VELRETORInternal.Interface.TransferData(ref n_Data))
             {
                 return n_Data.Return_Data;
             }
@@ -78,7 +77,7 @@ namespace AlnoTo.Direct.PalletManagement
             n_Data.Init();
             n_Data.n_Data = n;
 
-            if (Interface.TransferData(ref n_Data))
+            if (VELRETORInternal.Interface.TransferData(ref n_Data))
             {
                 return n_Data.Return_Data;
             }
@@ -115,7 +114,7 @@ namespace AlnoTo.Direct.PalletManagement
 
             n_Data.Init();
 
-            if (Interface.TransferData(ref n_Data))
+            if (VELRETORInternal.Interface.TransferData(ref n_Data))
             {
                 return n_Data.Return_Data;
             }
@@ -153,7 +152,7 @@ namespace AlnoTo.Direct.PalletManagement
 
             n_Data.Init();
 
-            if (Interface.TransferData(ref n_Data))
+            if (VELRETORInternal.Interface.TransferData(ref n_Data))
             {
                 return n_Data.Return_Data;
             }
@@ -197,7 +196,7 @@ namespace AlnoTo.Direct.PalletManagement
             n_Data.CartID_Data = iCartID;
             n_Data.PlaceID_Data = iPlaceID;
 
-            if (Interface.TransferData(ref n_Data))
+            if (VELRETORInternal.Interface.TransferData(ref n_Data))
             {
                 return n_Data.Return_Data;
             }
@@ -251,7 +250,7 @@ namespace AlnoTo.Direct.PalletManagement
             n_Data.oStartIndex_Data = oStartIndex;
             n_Data.oEndIndex_Data = oEndIndex;
 
-            if (Interface.TransferData(ref n_Data))
+            if (VELRETORInternal.Interface.TransferData(ref n_Data))
             {
                 oStartIndex = n_Data.oStartIndex_Data;
                 oEndIndex = n_Data.oEndIndex_Data;
@@ -307,7 +306,7 @@ Return_Head.Length = 4;
             n_Data.data_Data = data;
             n_Data.UseMutex_Data = UseMutex;
 
-            if (Interface.TransferData(ref n_Data))
+            if (VELRETORInternal.Interface.TransferData(ref n_Data))
             {
                 return n_Data.Return_Data;
             }
@@ -343,7 +342,7 @@ Return_Head.Length = 4;
 
             n_Data.Init();
 
-            if (Interface.TransferData(ref n_Data))
+            if (VELRETORInternal.Interface.TransferData(ref n_Data))
             {
                 return n_Data.Return_Data;
             }
@@ -401,7 +400,7 @@ Return_Head.Length = 4;
             n_Data.iToolRowId_Data = iRowId;
             n_Data.UseMutex_Data = UseMutex;
 
-            if (Interface.TransferData(ref n_Data))
+            if (VELRETORInternal.Interface.TransferData(ref n_Data))
             {
                 return n_Data.Return_Data;
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using static AlnoTo.InterfaceConfig;
-using static VELRETORInternal.Interface;
 
 using ePalletSt = AlnoTo.Direct.PalletManagement.PalletTable.ePalletSt;
 
@@ -287,7 +286,7 @@ namespace AlnoTo.Direct.PalletManagement
         {
             s_110001 Tmp = new s_110001();
             Tmp.Init();
-            bool result = TransferData(ref Tmp);
+            bool result = VELRETORInternal.Interface.TransferData(ref Tmp);
             if (!result)
                 return 0;   // means failed
             return Tmp.Return_Data;
@@ -297,7 +296,7 @@ namespace AlnoTo.Direct.PalletManagement
         {
             s_110002 Tmp = new s_110002();
             Tmp.Init();
-            bool result = TransferData(ref Tmp);
+            bool result = VELRETORInternal.Interface.TransferData(ref Tmp);
             if (!result)
                 return 0;   // means failed
             return Tmp.Return_Data;
@@ -395,7 +394,7 @@ namespace AlnoTo.Direct.PalletManagement
             Tmp.Init();
             Tmp.iPalletsErrLen = iPalletsErrLen;
             Tmp.iCartErrLen = iCartErrLen;
-            bool result = TransferData(ref Tmp);
+            bool result = VELRETORInternal.Interface.TransferData(ref Tmp);
             if (!result)
                 return 0;   // means failed
             oPalletReadErr      = Tmp.oPalletReadErr;
@@ -432,7 +431,7 @@ namespace AlnoTo.Direct.PalletManagement
             Tmp.Init();
             // Uses the overload that takes the request by value and the reply by ref, with the
             // extra flag set and explicit timeouts.
-            bool result = TransferData( Tmp, ref Tmp, true, Waitime1, Waitime2 );
+            bool result = VELRETORInternal.Interface.TransferData( Tmp, ref Tmp, true, Waitime1, Waitime2 );
             if (!result)
                 return 0;   // means failed
             return Tmp.Return_Data;
@@ -465,7 +464,7 @@ namespace AlnoTo.Direct.PalletManagement
         {
             s_110007 Tmp = new s_110007();
             Tmp.Init();
-            bool result = TransferData(ref Tmp);
+            bool result = VELRETORInternal.Interface.TransferData(ref Tmp);
             if (!result)
                 return 0;   // means failed
             return Tmp.Return_Data;

@@ -2,9 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using InterfaceConfig;
-using Params;
-using VELRETORInternal;
+using static AlnoTo.InterfaceConfig;
+using static AlnoTo.Direct.Parameters.Params;
 
 
 namespace AlnoTo.Direct.Parameters
@@ -12,7 +11,7 @@ namespace AlnoTo.Direct.Parameters
     /// <summary>
     /// Every call follows the same pattern. A message struct is built, Init fills its method ID and
     /// the direction and length of each parameter, the inputs are filled in, and the whole struct
-    /// goes through Interface.TransferData by ref. Results are read back from the same struct after
+    /// goes through VELRETORInternal.Interface.TransferData by ref. Results are read back from the same struct after
     /// a successful transfer.
     /// </summary>
     class ParamsSerialize
@@ -631,7 +630,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.Index_Data = Index;
             InterfaceData.Value_Data = Value;
             // On a failed transfer this returns 0 at once and skips the copy-back.
-            if (!(Interface.TransferData(ref InterfaceData))) return 0;
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return 0;
             Value = InterfaceData.Value_Data;
             return InterfaceData.Return_Data;
         }
@@ -642,7 +641,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.Init();
             InterfaceData.Index_Data = Index;
             InterfaceData.Value_Data = Value;
-            if (!(Interface.TransferData(ref InterfaceData))) return 0;
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return 0;
             return InterfaceData.Return_Data;
         }
         /// <summary>
@@ -655,7 +654,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.Init();
             InterfaceData.Index_Data = Index;
             InterfaceData.Value_Data = Value;
-            if (!(Interface.TransferData(ref InterfaceData))) return 0;
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return 0;
             Value = InterfaceData.Value_Data;
             return InterfaceData.Return_Data;
         }
@@ -666,7 +665,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.Init();
             InterfaceData.Index_Data = Index;
             InterfaceData.Value_Data = Value;
-            if (!(Interface.TransferData(ref InterfaceData))) return 0;
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return 0;
             return InterfaceData.Return_Data;
         }
         /// <summary>
@@ -681,7 +680,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.Index_Data = Index;
             InterfaceData.Value_Data = Value;
             InterfaceData.ArrayIndex_Data = ArrayIndex;
-            if (!(Interface.TransferData(ref InterfaceData))) return 0;
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return 0;
             Value = InterfaceData.Value_Data;
             return InterfaceData.Return_Data;
         }
@@ -696,7 +695,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.Index_Data = Index;
             InterfaceData.Value_Data = Value;
             InterfaceData.ArrayIndex_Data = ArrayIndex;
-            if (!(Interface.TransferData(ref InterfaceData))) return 0;
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return 0;
             return InterfaceData.Return_Data;
         }
         /// <summary>
@@ -711,7 +710,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.number_Data = number;
             InterfaceData.idx_Data = idx;
             InterfaceData.nb_Data = nb;
-            if (!(Interface.TransferData(ref InterfaceData))) return 0;
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return 0;
             number = InterfaceData.number_Data;
             idx = InterfaceData.idx_Data;
             return InterfaceData.Return_Data;
@@ -724,7 +723,7 @@ namespace AlnoTo.Direct.Parameters
 
             s_20108 InterfaceData = new s_20108();
             InterfaceData.Init();
-            Interface.TransferData(ref InterfaceData);
+            VELRETORInternal.Interface.TransferData(ref InterfaceData);
         }
         /// <summary>
         /// Only oData is filled from the reply. It is assigned only when the transfer succeeds, so
@@ -737,7 +736,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.Number = iNumber;
             // -1 is the same value Init presets, so a failed transfer and a remote error look
             // alike to the caller.
-            if (!(Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
             oData = InterfaceData.Data;
             return InterfaceData.Return_Data;
         }
@@ -750,7 +749,7 @@ namespace AlnoTo.Direct.Parameters
             s_20111 InterfaceData = new s_20111();
             InterfaceData.Init();
             InterfaceData.Number = iNumber;
-            if (!(Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
             oNumbOfParsInGroup = InterfaceData.NumbOfParsInGroup;
             oHelpTOCIdx = InterfaceData.HelpTOCIdx;
             oSaved = InterfaceData.Saved;
@@ -767,7 +766,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.PrmNum = iPrmNum;
             InterfaceData.Index = iIndex;
             InterfaceData.Source = iSource;
-            if (!(Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
             oData = InterfaceData.Data;
             oType = InterfaceData.Type;
             return InterfaceData.Return_Data;
@@ -779,7 +778,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.PrmNum = iPrmNum;
             InterfaceData.Index = iIndex;
             InterfaceData.Source = iSource;
-            if (!(Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
             oData = InterfaceData.Data;
             return InterfaceData.Return_Data;
         }
@@ -794,7 +793,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.PrmNum = iPrmNum;
             InterfaceData.Index = iIndex;
             InterfaceData.Source = iSource;
-            if (!(Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
             oData = InterfaceData.Data;
             // Return_Data is the controller's result once the transfer itself has succeeded.
             return InterfaceData.Return_Data;
@@ -812,7 +811,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.Type = iType;
             InterfaceData.Caller = iCaller;
             InterfaceData.Data = iData;
-            if (!(Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
             return InterfaceData.Return_Data;
         }
         public static int SetDouble(UInt32 iPrmNum, UInt32 iIndex, ePrmCaller iCaller, double iData)
@@ -823,7 +822,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.Index = iIndex;
             InterfaceData.Caller = iCaller;
             InterfaceData.Data = iData;
-            if (!(Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
             return InterfaceData.Return_Data;
         }
         /// <summary>
@@ -836,7 +835,7 @@ namespace AlnoTo.Direct.Parameters
             InterfaceData.PrmNum = iPrmNum;
             InterfaceData.Index = iIndex;
             InterfaceData.Data = iData;
-            if (!(Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
             return InterfaceData.Return_Data;
         }
         /// <summary>
@@ -846,7 +845,7 @@ namespace AlnoTo.Direct.Parameters
         {
             s_20118 InterfaceData = new s_20118();
             InterfaceData.Init();
-            if (!(Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
             return InterfaceData.Return_Data;
         }
         /// <summary>
@@ -858,7 +857,7 @@ namespace AlnoTo.Direct.Parameters
             s_20119 InterfaceData = new s_20119();
             InterfaceData.Init();
             InterfaceData.Start_Data = iStart;
-            if (!(Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
+            if (!(VELRETORInternal.Interface.TransferData(ref InterfaceData))) return -1; //Error_Value
             return InterfaceData.Return_Data;
         }
     } //ParametersSerialize

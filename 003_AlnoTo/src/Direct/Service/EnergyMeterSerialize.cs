@@ -1,5 +1,3 @@
-using AlnoTo.Direct.Common.Interface;
-using VELRETORInternal;
 using System;
 using System.Runtime.InteropServices;
 
@@ -167,7 +165,7 @@ namespace AlnoTo.Direct.Service
 
             // This uses TransferData, not TransferServiceData as in the NVRAM calls. A failure
             // returns 0, which is not a defined PWRRESULT.
-            if (!Interface.TransferData(ref sStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref sStruct))
                 return default(EnergyMeter.PWRRESULT);
 
             return sStruct.Return_Data;
@@ -187,7 +185,7 @@ namespace AlnoTo.Direct.Service
             sStruct.oData_Data = oData;
             sStruct.oIndex_Data = oIndex;
 
-            if (!Interface.TransferData(ref sStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref sStruct))
                 return default(EnergyMeter.PWRRESULT);
 
             oData = sStruct.oData_Data;
@@ -209,7 +207,7 @@ namespace AlnoTo.Direct.Service
             sStruct.oRdMut_Data = oRdMut;
             sStruct.oWrMut_Data = oWrMut;
 
-            if (!Interface.TransferData(ref sStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref sStruct))
                 return default(EnergyMeter.PWRRESULT);
 
             oRdMut = sStruct.oRdMut_Data;
@@ -231,7 +229,7 @@ namespace AlnoTo.Direct.Service
             // The time value is copied in so that, on failure, oTime keeps what the caller passed.
             sStruct.oTime_Data = oTime;
 
-            if (!Interface.TransferData(ref sStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref sStruct))
                 return default(EnergyMeter.PWRRESULT);
 
             oTime = sStruct.oTime_Data;
@@ -252,7 +250,7 @@ namespace AlnoTo.Direct.Service
             // oVal is sent out and replaced only if the transfer succeeds.
             sStruct.oVal_Data = oVal;
 
-            if (!Interface.TransferData(ref sStruct))
+            if (!VELRETORInternal.Interface.TransferData(ref sStruct))
                 return default(EnergyMeter.PWRRESULT);
 
             oVal = sStruct.oVal_Data;
@@ -274,7 +272,7 @@ namespace AlnoTo.Direct.Service
 
             // The transfer result is ignored because the call returns void, so a failure is not
             // reported to the caller.
-            Interface.TransferData(ref sStruct);
+            VELRETORInternal.Interface.TransferData(ref sStruct);
         }
 
         #endregion

@@ -69,6 +69,7 @@ namespace AlnoTo.Direct.Service
             WriteRequest = -3, // Request na zapis, ktory jest este neni probiehajici
             CommError = -1, //Komunikacni chyba (chyba spojeni nebo NVRAM)
             ReqRun = 0, // Prebieha spracovanie requestu
+            Init = ReqRun, // the older name of ReqRun (Service.NVRAM polls while Init)
             ReadFinish = 1, // Dokonceni pozadavku na cteni NVRAM
             WriteFinish = 2 // Dokonceni pozadavku na zapis do NVRAM
         }

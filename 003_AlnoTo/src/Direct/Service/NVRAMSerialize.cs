@@ -1,6 +1,4 @@
-using AlnoTo.Direct.Common.Interface;
-using AlnoTo.Direct.Common.State;
-using VELRETORInternal;
+using static AlnoTo.Direct.Common.State;
 using System;
 using System.Runtime.InteropServices;
 
@@ -89,7 +87,7 @@ namespace AlnoTo.Direct.Service
             sStruct.DataType = iDataType;
 
             // On a transfer failure the method returns -1 and leaves oDetails untouched.
-            if (!Interface.TransferServiceData(ref sStruct))
+            if (!VELRETORInternal.Interface.TransferServiceData(ref sStruct))
                 return -1;
 
             // oDetails is assigned only after a successful transfer.
@@ -176,7 +174,7 @@ namespace AlnoTo.Direct.Service
             sStruct.NumbOfData = iNumbOfData;
 
             // On failure the method returns -1 without touching oReqID.
-            if (!Interface.TransferServiceData(ref sStruct))
+            if (!VELRETORInternal.Interface.TransferServiceData(ref sStruct))
                 return -1;
 
             // The request ID handed back here is what GetRequestState and GetData later take as
@@ -324,7 +322,7 @@ namespace AlnoTo.Direct.Service
             sStructOut.Init();
 
             // The input layout is sent and the reply is read into the separate output struct.
-            if (!Interface.TransferServiceData(sStructIn, ref sStructOut))
+            if (!VELRETORInternal.Interface.TransferServiceData(sStructIn, ref sStructOut))
                 return -1;
 
             // oReqID is set only when the transfer succeeds. On failure it keeps the caller's
@@ -386,7 +384,7 @@ namespace AlnoTo.Direct.Service
 
             // A transport failure maps to CommError, which keeps it distinct from states reported
             // by the service.
-            if (!Interface.TransferServiceData(ref sStruct))
+            if (!VELRETORInternal.Interface.TransferServiceData(ref sStruct))
                 return NVRAM.eNVHMISt.CommError;
 
             // oResult is written only on a successful transfer.
@@ -527,7 +525,7 @@ namespace AlnoTo.Direct.Service
             sStructOut.Data = new byte[5120];
 
             // On failure the method returns -1 and leaves oData and oCRCOK as they were.
-            if (!Interface.TransferServiceData(sStructIn, ref sStructOut))
+            if (!VELRETORInternal.Interface.TransferServiceData(sStructIn, ref sStructOut))
                 return -1;
 
             // The caller receives the full 5120-byte buffer, not just iNumbOfData times

@@ -1,5 +1,4 @@
 using System;
-using AlnoTo.Notify;
 using System.Runtime.InteropServices;
 
 namespace AlnoTo.Direct.Service

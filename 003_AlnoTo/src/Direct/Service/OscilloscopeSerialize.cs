@@ -1,6 +1,4 @@
 using System.Runtime.InteropServices;
-using InterfaceEnums;
-using VELRETORInternal;
 
 namespace AlnoTo.Direct.Service
 {
@@ -23,7 +21,7 @@ namespace AlnoTo.Direct.Service
 			s_90301			b = default(s_90301);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90301>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90301>(ref b))
 				return 0;
 
 			return b.Return_Data;
@@ -56,7 +54,7 @@ namespace AlnoTo.Direct.Service
 			s_90302			b = default(s_90302);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90302>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90302>(ref b))
 				return 0;
 
 			return b.Return_Data;
@@ -89,7 +87,7 @@ namespace AlnoTo.Direct.Service
 			// returned.
 			b.ret_Data						= ret			;// ret
 
-			if (!Interface.TransferServiceData<s_90303>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90303>(ref b))
 				return false;
 
 			ret = b.ret_Data;
@@ -132,7 +130,7 @@ namespace AlnoTo.Direct.Service
 			ret = 0;
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90304>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90304>(ref b))
 				return;
 
 			ret = b.ret_Data;
@@ -167,7 +165,7 @@ namespace AlnoTo.Direct.Service
 
 			b.value_Data					= value			;// value
 
-			if (!Interface.TransferServiceData<s_90305>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90305>(ref b))
 				return false;
 
 			return b.Return_Data;
@@ -196,7 +194,7 @@ namespace AlnoTo.Direct.Service
 			ret = 0;
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90306>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90306>(ref b))
 				return;
 
 			ret = b.ret_Data;
@@ -225,7 +223,7 @@ namespace AlnoTo.Direct.Service
 			ret = 0;
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90307>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90307>(ref b))
 				return;
 
 			ret = b.ret_Data;
@@ -258,7 +256,7 @@ namespace AlnoTo.Direct.Service
 
 			b.value_Data					= value			;// value
 
-			Interface.TransferServiceData<s_90308>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90308>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90308					// 4byte allignment checked by datasize
@@ -283,7 +281,7 @@ namespace AlnoTo.Direct.Service
 			s_90309			b = default(s_90309);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90309>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90309>(ref b))
 				return 0;
 
 			return b.Return_Data;
@@ -309,7 +307,7 @@ namespace AlnoTo.Direct.Service
 			s_90310			b = default(s_90310);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90310>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90310>(ref b))
 				return 0;
 
 			return b.Return_Data;
@@ -336,7 +334,7 @@ namespace AlnoTo.Direct.Service
 			ret = 0;
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90311>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90311>(ref b))
 				return;
 
 			ret = b.ret_Data;
@@ -374,7 +372,7 @@ namespace AlnoTo.Direct.Service
 			b.param2_Data					= param2		;// param2
 
 			// Result ignored: no failure is reported to the caller.
-			Interface.TransferServiceData<s_90312>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90312>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90312					// 4byte allignment checked by datasize
@@ -409,7 +407,7 @@ namespace AlnoTo.Direct.Service
 			s_90313			b = default(s_90313);
 			b.Init();
 
-			Interface.TransferServiceData<s_90313>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90313>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90313					// 4byte allignment cheched by datasize
@@ -432,7 +430,7 @@ namespace AlnoTo.Direct.Service
 			s_90314			b = default(s_90314);
 			b.Init();
 
-			Interface.TransferServiceData<s_90314>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90314>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90314					// 4byte allignment cheched by datasize
@@ -457,7 +455,7 @@ namespace AlnoTo.Direct.Service
 
 			b.ch_Data						= ch			;// ch
 
-			Interface.TransferServiceData<s_90315>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90315>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90315					// 4byte allignment checked by datasize
@@ -485,7 +483,7 @@ namespace AlnoTo.Direct.Service
 			s_90316			b = default(s_90316);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90316>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90316>(ref b))
 				return 0;
 
 			return b.Return_Data;
@@ -513,7 +511,7 @@ namespace AlnoTo.Direct.Service
 
 			b.level_Data					= level			;// level
 
-			Interface.TransferServiceData<s_90317>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90317>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90317					// 4byte allignment checked by datasize
@@ -538,7 +536,7 @@ namespace AlnoTo.Direct.Service
 			s_90318			b = default(s_90318);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90318>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90318>(ref b))
 				return 0;
 
 			return b.Return_Data;
@@ -564,7 +562,7 @@ namespace AlnoTo.Direct.Service
 			s_90319			b = default(s_90319);
 			b.Init();
 
-			Interface.TransferServiceData<s_90319>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90319>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90319					// 4byte allignment checked by datasize
@@ -587,7 +585,7 @@ namespace AlnoTo.Direct.Service
 			s_90320			b = default(s_90320);
 			b.Init();
 
-			Interface.TransferServiceData<s_90320>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90320>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90320					// 4byte allignment cheched by datasize
@@ -612,7 +610,7 @@ namespace AlnoTo.Direct.Service
 
 			b.value_Data					= value			;// value
 
-			Interface.TransferServiceData<s_90321>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90321>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90321					// 4byte allignment checked by datasize
@@ -642,7 +640,7 @@ namespace AlnoTo.Direct.Service
 
 			b.value_Data					= value			;// value
 
-			Interface.TransferServiceData<s_90322>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90322>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90322					// 4byte allignment checked by datasize
@@ -671,7 +669,7 @@ namespace AlnoTo.Direct.Service
 			s_90323			b = default(s_90323);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90323>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90323>(ref b))
 				return false;
 
 			return b.Return_Data;
@@ -699,7 +697,7 @@ namespace AlnoTo.Direct.Service
 
 			b.value_Data					= value			;// value
 
-			Interface.TransferServiceData<s_90324>(ref b);
+			VELRETORInternal.Interface.TransferServiceData<s_90324>(ref b);
 		}
 		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)] 			
 		struct s_90324					// 4byte allignment checked by datasize
@@ -727,7 +725,7 @@ namespace AlnoTo.Direct.Service
 			s_90325			b = default(s_90325);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90325>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90325>(ref b))
 				return 0;
 
 			return b.Return_Data;
@@ -754,7 +752,7 @@ namespace AlnoTo.Direct.Service
 			s_90326			b = default(s_90326);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90326>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90326>(ref b))
 				return false;
 
 			return b.Return_Data;
@@ -781,7 +779,7 @@ namespace AlnoTo.Direct.Service
 			s_90327			b = default(s_90327);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90327>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90327>(ref b))
 				return false;
 
 			return b.Return_Data;
@@ -812,7 +810,7 @@ namespace AlnoTo.Direct.Service
 
 			b.symbName_Data					= symbName		;// symbName
 
-			if (!Interface.TransferServiceData<s_90328>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90328>(ref b))
 				return 0;
 
 			return b.Return_Data;
@@ -845,7 +843,7 @@ namespace AlnoTo.Direct.Service
 			s_90329			b = default(s_90329);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90329>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90329>(ref b))
 				return 0;
 
 			return b.Return_Data;
@@ -875,7 +873,7 @@ namespace AlnoTo.Direct.Service
 
 			b.id_Data						= id			;// id
 
-			if (!Interface.TransferServiceData<s_90330>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90330>(ref b))
 				return;
 
 			Symb = b.symb_Data;
@@ -917,7 +915,7 @@ namespace AlnoTo.Direct.Service
 			b.param2_Data					= param2		;// param2
 			b.ret_Data						= ret			;// ret
 
-			if (!Interface.TransferServiceData<s_90331>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90331>(ref b))
 				return;
 
 			ret = b.ret_Data;
@@ -954,7 +952,7 @@ namespace AlnoTo.Direct.Service
 
 			b.ch_Data						= ch			;// ch
 
-			if (!Interface.TransferServiceData<s_90332>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90332>(ref b))
 				return false;
 
 			return b.Return_Data;
@@ -988,7 +986,7 @@ namespace AlnoTo.Direct.Service
 			b.ch_Data						= ch			;// ch
 			b.value_Data					= value			;// value
 
-			if (!Interface.TransferServiceData<s_90333>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90333>(ref b))
 				return;
 
 			value = b.value_Data;
@@ -1024,7 +1022,7 @@ namespace AlnoTo.Direct.Service
 
 			b.id_Data						= id			;// id
 
-			if (!Interface.TransferServiceData<s_90334>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90334>(ref b))
 				return 0;
 
 			symbname = b.symbname_Data;
@@ -1075,7 +1073,7 @@ namespace AlnoTo.Direct.Service
 			s_90335			b = default(s_90335);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90335>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90335>(ref b))
 				return 0;
 
 			return b.Return_Data;
@@ -1107,7 +1105,7 @@ namespace AlnoTo.Direct.Service
 
 			b.ret_Data						= ret			;// ret
 
-			if (!Interface.TransferServiceData<s_90336>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90336>(ref b))
 				return 0;
 
 			ret = b.ret_Data;
@@ -1142,7 +1140,7 @@ namespace AlnoTo.Direct.Service
 			b.set_Data						= set			;// set
 
 			// Only the success flag comes back; the written value is not read back.
-			if (!Interface.TransferServiceData<s_90337>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90337>(ref b))
 				return false;
 
 			return b.Return_Data;
@@ -1179,7 +1177,7 @@ namespace AlnoTo.Direct.Service
 			s_90338			b = default(s_90338);
 			b.Init();
 
-			if (!Interface.TransferServiceData<s_90338>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90338>(ref b))
 				return -1;
 
 			oUsedChs = b.UsedChs;
@@ -1249,7 +1247,7 @@ namespace AlnoTo.Direct.Service
 			// zero or more.
 			b.NumbOfData = (uint)ioNumbOfData;
 
-			if (!Interface.TransferServiceData<s_90339>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90339>(ref b))
 				return -1;
 
 			// oData and oLastMin are replaced by the arrays built from the answer, so any array
@@ -1328,7 +1326,7 @@ namespace AlnoTo.Direct.Service
 			// values; iNumbOfData tells the service how many of them count.
 			b.Data = iData;
 
-			if (!Interface.TransferServiceData<s_90340>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90340>(ref b))
 				return -1;
 
 			return b.Return_Data;
@@ -1376,7 +1374,7 @@ namespace AlnoTo.Direct.Service
 			b.index_Data					= index			;// index
 			b.set_Data						= setvalue		;// setvalue
 
-			if (!Interface.TransferServiceData<s_90341>(ref b))
+			if (!VELRETORInternal.Interface.TransferServiceData<s_90341>(ref b))
 				return 0;
 
 			return b.Return_Data;

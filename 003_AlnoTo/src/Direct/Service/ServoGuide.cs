@@ -1,4 +1,3 @@
-using VELRETORInternal;
 
 namespace AlnoTo.Direct.Service
 {

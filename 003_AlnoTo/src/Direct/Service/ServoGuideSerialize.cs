@@ -1,4 +1,3 @@
-using VELRETORInternal;
 using System.Runtime.InteropServices;
 
 namespace AlnoTo.Direct.Service

@@ -1,5 +1,4 @@
 using System;
-using VELRETORInternal;
 using System.Runtime.InteropServices;
 
 namespace AlnoTo.Direct.ToolManagement
@@ -288,7 +287,7 @@ namespace AlnoTo.Direct.ToolManagement
 			Data.Init();
 
 			// A failed transfer gives 0, so 0 cannot be told apart from a successful result of 0.
-			if (!Interface.TransferData<s_80001>(ref Data))
+			if (!VELRETORInternal.Interface.TransferData<s_80001>(ref Data))
 				return 0;
 			else
 				return Data.Return_Data;
@@ -298,7 +297,7 @@ namespace AlnoTo.Direct.ToolManagement
 			s_80002 Data = new s_80002();
 			Data.Init();
 
-			if (!Interface.TransferData<s_80002>(ref Data))
+			if (!VELRETORInternal.Interface.TransferData<s_80002>(ref Data))
 				return 0;
 			else
 				return Data.Return_Data;
@@ -315,7 +314,7 @@ namespace AlnoTo.Direct.ToolManagement
 			if (!Config.Conv_ClientToServer(iCartFileName, ref Data.iCartFileName))
 				Data.iCartFileName = iCartFileName;
 
-			if (!Interface.TransferData<s_80003>(ref Data))
+			if (!VELRETORInternal.Interface.TransferData<s_80003>(ref Data))
 				return 0;
 			else
 				return Data.Return_Data;
@@ -330,7 +329,7 @@ namespace AlnoTo.Direct.ToolManagement
 			Data.iCartErrLen = iCartErrLen;
 
 			// On a failed transfer 0 is returned and the caller's arrays are left as they were.
-			if (!Interface.TransferData<s_80004>(ref Data))
+			if (!VELRETORInternal.Interface.TransferData<s_80004>(ref Data))
 				return 0;
 			else
 			{
@@ -349,7 +348,7 @@ namespace AlnoTo.Direct.ToolManagement
 			s_80005 Data = new s_80005();
 			Data.Init();
 
-			if (!Interface.TransferData<s_80005>(ref Data))
+			if (!VELRETORInternal.Interface.TransferData<s_80005>(ref Data))
 				return 0;
 			else
 				return Data.Return_Data;
@@ -362,7 +361,7 @@ namespace AlnoTo.Direct.ToolManagement
 			// Unlike the other requests, this one passes the request and reply buffers separately
 			// and uses explicit wait values of 10000 and 30000, because clearing the tool table
 			// can take much longer than a normal transfer.
-			if (!Interface.TransferData<s_80006, s_80006>(Data, ref Data, true, 10000, 30000))
+			if (!VELRETORInternal.Interface.TransferData<s_80006, s_80006>(Data, ref Data, true, 10000, 30000))
 				return 0;
 			else
 				return Data.Return_Data;
@@ -372,7 +371,7 @@ namespace AlnoTo.Direct.ToolManagement
 			s_80007 Data = new s_80007();
 			Data.Init();
 
-			if (!Interface.TransferData<s_80007>(ref Data))
+			if (!VELRETORInternal.Interface.TransferData<s_80007>(ref Data))
 				return 0;
 			else
 				return Data.Return_Data;
@@ -382,7 +381,7 @@ namespace AlnoTo.Direct.ToolManagement
 			s_80008 Data = new s_80008();
 			Data.Init();
 
-			if (!Interface.TransferData<s_80008>(ref Data))
+			if (!VELRETORInternal.Interface.TransferData<s_80008>(ref Data))
 			{
 				// A failed transfer returns -1 here, while every other forwarded call returns 0 on
 				// failure; callers must check for -1 and must not read oError, which is left

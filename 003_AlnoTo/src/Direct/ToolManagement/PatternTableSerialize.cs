@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 
-using VELRETOR_Interface_Trunk.VELRETOR;
 
 namespace AlnoTo.Direct.ToolManagement
 {

@@ -1,4 +1,3 @@
-using VELRETOR_Interface_Trunk.VELRETOR;
 
 namespace AlnoTo.Direct.ToolManagement
 {

@@ -1,12 +1,11 @@
 using System;
 using System.Runtime.InteropServices;
-using VELRETORInternal;
 
 namespace AlnoTo.Direct.ToolManagement {
 	#pragma warning disable 1591
 
 	/// <summary>
-	/// Each public method fills one request struct, hands it to Interface.TransferData by
+	/// Each public method fills one request struct, hands it to VELRETORInternal.Interface.TransferData by
 	/// reference, and reads any result back out of that same struct. A failed transfer never throws
 	/// here; it shows up only as the fallback return value of the method.
 	/// </summary>
@@ -19,75 +18,75 @@ namespace AlnoTo.Direct.ToolManagement {
 		/// does nothing rather than reading rows that are not there.
 		/// </summary>
 		public static int getToolTableLength() { getToolTableLengthS e = default(getToolTableLengthS); e.Init();
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		/// <summary>
 		/// Like the other int getters, a failed transfer gives 0, which cannot be told apart from a
 		/// controller that really reports zero.
 		/// </summary>
 		public static int getNumbUsedUserData() { getNumbUsedUserDataS e = default(getNumbUsedUserDataS); e.Init();
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		/// <summary>
 		/// n selects the row and is passed through unchecked, so any range check on it is up to the
 		/// controller.
 		/// </summary>
 		public static int getToolRow_Id(int n) { getToolRow_IdS e = default(getToolRow_IdS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		/// <summary>
 		/// On a failed transfer oData keeps the value the caller passed in, so callers should set
 		/// it to a known value first if they need to detect failure.
 		/// </summary>
 		public static void getToolRow_NickName(int n, ref string oData) { getToolRow_NickNameS e = default(getToolRow_NickNameS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return; oData = e.data_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return; oData = e.data_Data; }
 
 		/// <summary>
 		/// Life counters come back as unsigned 32-bit values, and 0 is also the result of a failed
 		/// transfer.
 		/// </summary>
 		public static uint getToolRow_LifeCount(int n) { getToolRow_LifeCountS e = default(getToolRow_LifeCountS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static uint getToolRow_LifeMax(int n) { getToolRow_LifeMaxS e = default(getToolRow_LifeMaxS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static uint getToolRow_LifeNotice(int n) { getToolRow_LifeNoticeS e = default(getToolRow_LifeNoticeS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int getToolRow_LifeState(int n) { getToolRow_LifeStateS e = default(getToolRow_LifeStateS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int getToolRow_Info(int n) { getToolRow_InfoS e = default(getToolRow_InfoS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int getToolRow_Width(int n) { getToolRow_WidthS e = default(getToolRow_WidthS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int getToolRow_Hindex(int n) { getToolRow_HindexS e = default(getToolRow_HindexS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int getToolRow_Dindex(int n) { getToolRow_DindexS e = default(getToolRow_DindexS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int getToolRow_Gindex(int n) { getToolRow_GindexS e = default(getToolRow_GindexS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int getToolRow_Windex(int n) { getToolRow_WindexS e = default(getToolRow_WindexS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int getToolRow_SpindleSpeed(int n) { getToolRow_SpindleSpeedS e = default(getToolRow_SpindleSpeedS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		/// <summary>
 		/// The boolean result and oFeed are only meaningful together. On a failed transfer this
 		/// returns false and leaves oFeed untouched.
 		/// </summary>
 		public static bool getToolRow_FeedRate(int n, ref double oFeed) { getToolRow_FeedRateS e = default(getToolRow_FeedRateS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return false; oFeed = e.oFeed; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return false; oFeed = e.oFeed; return e.Return_Data; }
 
 		public static int getToolRow_UserBit(int n) { getToolRow_UserBitS e = default(getToolRow_UserBitS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		/// <summary>
 		/// oData is both sent in the request and overwritten with the reply, but it is only copied
@@ -95,20 +94,20 @@ namespace AlnoTo.Direct.ToolManagement {
 		/// stays as it was.
 		/// </summary>
 		public static int getToolRow_UserDouble(int n, int iIndex, ref double oData) { getToolRow_UserDoubleS e = default(getToolRow_UserDoubleS); e.Init(); e.n_Data = n;  e.iIndex_Data = iIndex; e.oData_Data = oData;
-			if (!Interface.TransferData(ref e)) return 0; oData = e.oData_Data; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; oData = e.oData_Data; return e.Return_Data; }
 
         public static int getToolRow_CartridgeId(int n) { getToolRow_CartridgeIdS e = default(getToolRow_CartridgeIdS); e.Init(); e.n_Data = n; 
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
         public static int getToolRow_PotId(int n) { getToolRow_PotIdS e = default(getToolRow_PotIdS); e.Init(); e.n_Data = n; 
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
         /// <summary>
         /// This returns -1, not 0, on a failed transfer, which matches the -1 preset in the
         /// struct's Init. On failure oData is left as the caller passed it.
         /// </summary>
         public static int getToolRow_AllData(int n, ref ToolTable.sRowTransfer oData) { getToolRow_AllDataS e = default(getToolRow_AllDataS); e.Init(); e.n_Data = n;
-			if (!Interface.TransferData(ref e)) return -1; oData = e.ToolData; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return -1; oData = e.ToolData; return e.Return_Data; }
         #endregion
 
         #region Setter
@@ -118,7 +117,7 @@ namespace AlnoTo.Direct.ToolManagement {
         /// </summary>
         public static int setToolRow_Id(int n, int data, bool UseMutex) {setToolRow_IdS e = default(setToolRow_IdS);
                         e.Init(); e.n_Data = n; e.data_Data = data; e.UseMutex_Data = UseMutex;
-                        if (!Interface.TransferData(ref e)) return 0;return e.Return_Data; }
+                        if (!VELRETORInternal.Interface.TransferData(ref e)) return 0;return e.Return_Data; }
 
 		/// <summary>
 		/// The name travels in a fixed 512-character field, so text longer than the field is cut
@@ -126,7 +125,7 @@ namespace AlnoTo.Direct.ToolManagement {
 		/// </summary>
 		public static int setToolRow_NickName(int n, [MarshalAs(UnmanagedType.LPWStr)]  string data, bool UseMutex) {setToolRow_NickNameS e = default(setToolRow_NickNameS);
 				e.Init(); e.n_Data = n; e.data_Data = data; e.UseMutex_Data = UseMutex;
-				if (!Interface.TransferData(ref e)) return 0;return e.Return_Data; }
+				if (!VELRETORInternal.Interface.TransferData(ref e)) return 0;return e.Return_Data; }
 
 
 		/// <summary>
@@ -135,55 +134,55 @@ namespace AlnoTo.Direct.ToolManagement {
 		/// </summary>
 		public static int setToolRow_LifeCount(int n, uint data, bool UseMutex) {setToolRow_LifeCountS e = default(setToolRow_LifeCountS);
                         e.Init(); e.n_Data = n; e.data_Data = data; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0;return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0;return e.Return_Data; }
 
 		public static int setToolRow_LifeMax(int n, uint data, bool UseMutex) {setToolRow_LifeMaxS e = default(setToolRow_LifeMaxS);
 			e.Init(); e.n_Data = n; e.data_Data = data; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0;return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0;return e.Return_Data; }
 
 		public static int setToolRow_LifeNotice(int n, uint data, bool UseMutex) {setToolRow_LifeNoticeS e = default(setToolRow_LifeNoticeS);
 			e.Init(); e.n_Data = n; e.data_Data = data; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0;return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0;return e.Return_Data; }
 
 		public static int setToolRow_LifeState(int n, int data, bool UseMutex) {setToolRow_LifeStateS e = default(setToolRow_LifeStateS);
 			e.Init(); e.n_Data = n; e.data_Data = data; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0;return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0;return e.Return_Data; }
 
 		public static int setToolRow_Info(int n, int data, bool UseMutex) {setToolRow_InfoS e = default(setToolRow_InfoS);
 			e.Init(); e.n_Data = n; e.data_Data = data; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0;return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0;return e.Return_Data; }
 
 		public static int setToolRow_Width(int n, int data, bool UseMutex) {setToolRow_WidthS e = default(setToolRow_WidthS);
 			e.Init(); e.n_Data = n; e.data_Data = data; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0;return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0;return e.Return_Data; }
 
 		public static int setToolRow_Hindex(int n, int iHindex , bool UseMutex) {setToolRow_HindexS e = default(setToolRow_HindexS);
                         e.Init(); e.n_Data = n; e.iHindex_Data = iHindex ; e.UseMutex_Data= UseMutex;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int setToolRow_Dindex(int n, int iDindex , bool UseMutex){setToolRow_DindexS e = default(setToolRow_DindexS);
 			e.Init(); e.n_Data = n; e.iDindex_Data = iDindex; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int setToolRow_Gindex(int n, int iGindex, bool UseMutex){setToolRow_GindexS e = default(setToolRow_GindexS);
 			e.Init(); e.n_Data = n; e.iGindex_Data = iGindex; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int setToolRow_Windex(int n, int iWindex, bool UseMutex){setToolRow_WindexS e = default(setToolRow_WindexS);
 			e.Init(); e.n_Data = n; e.iWindex_Data = iWindex; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data;}
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data;}
 
 		public static int setToolRow_SpindleSpeed(int n, int iSpeed, bool UseMutex){setToolRow_SpindleSpeedS e = default(setToolRow_SpindleSpeedS);
 			e.Init(); e.n_Data = n; e.iSpeed_Data = iSpeed; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int setToolRow_FeedRate(int n, double iFeed, bool UseMutex){setToolRow_FeedRateS e = default(setToolRow_FeedRateS);
 			e.Init(); e.n_Data = n; e.iFeed_Data = iFeed; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		public static int setToolRow_UserBit(int n, int iData, bool UseMutex) {setToolRow_UserBitS e = default(setToolRow_UserBitS);
 			e.Init(); e.n_Data = n; e.iData_Data = iData; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
 		/// <summary>
 		/// iIndex selects which user value of row n is written. It is passed through unchecked,
@@ -191,7 +190,7 @@ namespace AlnoTo.Direct.ToolManagement {
 		/// </summary>
 		public static int setToolRow_UserDouble(int n, int iIndex, double iData, bool UseMutex) {setToolRow_UserDoubleS e = default(setToolRow_UserDoubleS);
 			e.Init(); e.n_Data = n; e.iIndex_Data = iIndex; e.iData_Data = iData; e.UseMutex_Data = UseMutex;
-			if (!Interface.TransferData(ref e)) return 0; return e.Return_Data; }
+			if (!VELRETORInternal.Interface.TransferData(ref e)) return 0; return e.Return_Data; }
 
         /// <summary>
         /// This returns -1 on a failed transfer, matching the -1 preset in its struct, unlike the
@@ -200,7 +199,7 @@ namespace AlnoTo.Direct.ToolManagement {
         public static int setToolRow_ClearAllData(int n, bool UseMutex) { setToolRow_ClearAllDataS e = default(setToolRow_ClearAllDataS);
             e.Init(); e.n_Data = n;
             e.UseMutex_Data = UseMutex;
-            if (!Interface.TransferData(ref e)) return -1; return e.Return_Data;
+            if (!VELRETORInternal.Interface.TransferData(ref e)) return -1; return e.Return_Data;
         }
 		#endregion
 
