@@ -69,7 +69,7 @@ namespace MiriRel
         public static List<tMessage> MessageList = new List<tMessage>();
 
         public static FGlobalErrorWindow FError = null;
-        public static FLog flog = null;
+        public static LogViewerControl flog = null;
         //=================================  
         public static string LogFileFullName = "";
         #endregion
@@ -677,11 +677,11 @@ namespace MiriRel
                     lMessage.T = (tMsgT)iStream.ReadByte();
                     // The begin and end markers carry only a 4-byte tick value. It is read so the
                     // stream moves past it, and its value is not used.
-                    if (lMessage.T == tMsgT.et_warning_log_begin)
+                    if (lMessage.T == tMsgT.WlgStart)
                     {
                         int tmpTicks = iStream.ReadInt32();
                     }
-                    else if (lMessage.T == tMsgT.et_warning_log_end)
+                    else if (lMessage.T == tMsgT.WlgEnd)
                     {
                         uint tmpTicks1 = iStream.ReadUInt32();
                     }
@@ -720,12 +720,12 @@ namespace MiriRel
                     }
 
                     bool tmpOut = false;
-                    if (lMessage.T == tMsgT.et_warning_log_begin)
+                    if (lMessage.T == tMsgT.WlgStart)
                     {
                         oMsgText = tmpDate.ToString("yyyy.MM.dd HH:mm:ss.ffff") + " -----------------LOG START----------------";
                         tmpOut = true;
                     }
-                    else if (lMessage.T == tMsgT.et_warning_log_end)
+                    else if (lMessage.T == tMsgT.WlgEnd)
                     {
                         oMsgText = tmpDate.ToString("yyyy.MM.dd HH:mm:ss.ffff") + " ------------------LOG END-----------------";
                         tmpOut = true;
@@ -742,11 +742,11 @@ namespace MiriRel
                         }
 
                         string tmpAW = "";
-                        if (tMsgT.et_info == lMessage.T)
+                        if (tMsgT.SetAlr == lMessage.T)
                         {
                             tmpAW = "A";
                         }
-                        else if (lMessage.T == tMsgT.et_warning)
+                        else if (lMessage.T == tMsgT.SetWlg)
                         {
                             tmpAW = "W";
                         }
@@ -1047,12 +1047,12 @@ namespace MiriRel
                                                                             tmpDate = tmpDate.ToLocalTime();
                                                                         }
                                                                         lastMessage.T = (tMsgT)lReader.ReadByte();
-                                                                        if (lastMessage.T == tMsgT.et_warning_log_begin)
+                                                                        if (lastMessage.T == tMsgT.WlgStart)
                                                                         {
                                                                             int tmpTicks = lReader.ReadInt32();
 
                                                                         }
-                                                                        else if (lastMessage.T == tMsgT.et_warning_log_end)
+                                                                        else if (lastMessage.T == tMsgT.WlgEnd)
                                                                         {
                                                                             uint tmpTicks1 = lReader.ReadUInt32();
                                                                         }

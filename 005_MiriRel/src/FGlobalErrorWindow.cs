@@ -43,7 +43,7 @@ namespace MiriRel
     /// Konstruktor
     /// </summary>
     /// <param name="iFatherform"></param>
-    public FGlobalErrorWindow(VELRETORStatusForm iFatherform)
+    public FGlobalErrorWindow(VELRETORFormPanelBase iFatherform)
     {
       // The window belongs to no single channel, and this is set before InitializeComponent runs.
       ChannelIndex     = -1;

@@ -67,7 +67,7 @@ namespace MiriRel
                         if (ii != num_block) messageBuf += "; ";
                     }
                     messageBuf += ")";
-                    sw.WriteLine(comSpace + Language.Text_Log + " " +
+                    sw.WriteLine(comSpace + MiriRel_Language.Text_Log + " " +
                         TickFrom.Year.ToString() + "." +
                         TickFrom.Month.ToString().PadLeft(2, '0') + "." +
                         TickFrom.Day.ToString().PadLeft(2, '0') + "->" +
@@ -78,7 +78,7 @@ namespace MiriRel
                         );
 
                     string str = "";
-                    VELRETORProgressBarBox.Show((VELRETORFormBase)GetParentForm, Language.Text_Log + " " + Language.ErrExp);
+                    VELRETORProgressBarBox.Show((VELRETORFormBase)GetParentForm, MiriRel_Language.Text_Log + " " + MiriRel_Language.ErrExp);
                     for (int i = 0; i < velretorViewer1.Lines.Count; i++)
                     {
                         // Count is at least 1 inside the loop, so the division cannot fail. A true
@@ -245,7 +245,7 @@ namespace MiriRel
                  SetDateViewClear();
                  velretorViewer1.Lines.Clear();
 
-                 VELRETORProgressBarBox.Show(GetParentRect(), Language.All_logs_read);
+                 VELRETORProgressBarBox.Show(GetParentRect(), MiriRel_Language.All_logs_read);
                  using (Graphics g = velretorViewer1.CreateGraphics())
                  {
                      bAllLoaded = ReadLogFile(nameFile, g, false, ref bNeedProgress);
@@ -278,7 +278,7 @@ namespace MiriRel
                      // only.
                      if (errorDayNr > 0)
                      {
-                         VELRETORMessageBox.Show(GetParentRect(), string.Format(Language.SettingDate, errorDayNr, strErrDay));
+                         VELRETORMessageBox.Show(GetParentRect(), string.Format(MiriRel_Language.SettingDate, errorDayNr, strErrDay));
                      }
 
                      if (Dbeg > Dend)
@@ -486,12 +486,12 @@ namespace MiriRel
 
                             msg.T = (Common.Messages.tMsgT)br.ReadByte();
 
-                            if (msg.T == Common.Messages.tMsgT.MSG_START)
+                            if (msg.T == Common.Messages.tMsgT.WlgStart)
                             {
                                 // Read only to move past the field that follows a start record.
                                 int num = br.ReadInt32();
                             }
-                            else if (msg.T == Common.Messages.tMsgT.MSG_END)
+                            else if (msg.T == Common.Messages.tMsgT.WlgEnd)
                             {
                                 uint old = br.ReadUInt32();
                             }
@@ -530,14 +530,14 @@ namespace MiriRel
                             // groups hidden by bitsBut. Only the text list is filtered.
                             ReadBinDataForDiagram(msg, DTime);
 
-                            if (msg.T == Common.Messages.tMsgT.MSG_START)
+                            if (msg.T == Common.Messages.tMsgT.WlgStart)
                             {
                                 CurrentLine = new ViewerStruct();
                                 string strTimeInfo = DTime.ToString("yyyy.MM.dd HH:mm:ss.ffff") + " ";
                                 CurrentLine.strLine = strTimeInfo + "-----------------LOG START----------------";
                                 bAddLine = true;
                             }
-                            else if (msg.T == Common.Messages.tMsgT.MSG_END)
+                            else if (msg.T == Common.Messages.tMsgT.WlgEnd)
                             {
                                 CurrentLine = new ViewerStruct();
                                 string strTimeInfo = DTime.ToString("yyyy.MM.dd HH:mm:ss.ffff") + " ";
@@ -556,11 +556,11 @@ namespace MiriRel
                                     msg.Prior = (byte)priorActive;
                                 }
                                 string strA = "";
-                                if (Common.Messages.tMsgT.MSG_INFO == msg.T)
+                                if (Common.Messages.tMsgT.SetAlr == msg.T)
                                 {
                                     strA = "A";
                                 }
-                                else if (msg.T == Common.Messages.tMsgT.MSG_INTERPRETER)
+                                else if (msg.T == Common.Messages.tMsgT.SetWlg)
                                 {
                                     strA = "W";
                                 }
@@ -664,7 +664,7 @@ namespace MiriRel
             else
             {
                 velretorViewer1.SetScrollBar();
-                VELRETORMessageBox.Show(GetParentRect(), Language.No_Logs);
+                VELRETORMessageBox.Show(GetParentRect(), MiriRel_Language.No_Logs);
             }
             SetDateViewFinish();
 
@@ -744,7 +744,7 @@ namespace MiriRel
             ((List<TimeLogDiagram.TimeLogItem>)timeLogDiagram.Items).Clear();
             for (int nn = 0; nn < this.lastState.Length; nn++)
             {
-                lastState[nn] = TimeLogDiagram.TimeLogState.Begin;
+                lastState[nn] = TimeLogDiagram.TimeLogState.None;
             }
             // new DateTime() is DateTime.MinValue, and all timing fields are reset to it.
             timeValLast = new DateTime();
@@ -876,7 +876,7 @@ namespace MiriRel
 
             if (LogFilesByTime.Count > 0)
             {
-                VELRETORProgressBarBox.Show((VELRETORFormBase)GetParentForm, Language.All_logs_read);
+                VELRETORProgressBarBox.Show((VELRETORFormBase)GetParentForm, MiriRel_Language.All_logs_read);
             }
             for (int i = 0; i < LogFilesByTime.Count; i++)
             {
@@ -1030,7 +1030,7 @@ namespace MiriRel
             }
             if (bError)
             {
-                VELRETORMessageBox.Show(GetParentRect(), Language.ErrorinFiles);
+                VELRETORMessageBox.Show(GetParentRect(), MiriRel_Language.ErrorinFiles);
             }
             if (!bFind)
             {
@@ -1038,7 +1038,7 @@ namespace MiriRel
                 {
                     velretorViewer1.SetScrollBar();
                 }
-                VELRETORMessageBox.Show(GetParentRect(), Language.No_Logs);
+                VELRETORMessageBox.Show(GetParentRect(), MiriRel_Language.No_Logs);
             }
             else
             {

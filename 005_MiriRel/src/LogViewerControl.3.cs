@@ -1,4 +1,4 @@
-using AlnoTo.Direct.Common.Messages;
+using static AlnoTo.Direct.Common.Messages;
 using TelmeDor;
 using System;
 using System.IO;
@@ -211,11 +211,11 @@ namespace MiriRel
                                         // bytes; every other type carries priority, code, P, Pd
                                         // and two flagged strings.
                                         tMessage.T = (AlnoTo.Direct.Common.Messages.tMsgT)binaryReader.ReadByte();
-                                        if (tMessage.T == AlnoTo.Direct.Common.Messages.tMsgT.msLogS)
+                                        if (tMessage.T == AlnoTo.Direct.Common.Messages.tMsgT.WlgStart)
                                         {
                                             binaryReader.ReadInt32();
                                         }
-                                        else if (tMessage.T == AlnoTo.Direct.Common.Messages.tMsgT.msLogE)
+                                        else if (tMessage.T == AlnoTo.Direct.Common.Messages.tMsgT.WlgEnd)
                                         {
                                             binaryReader.ReadUInt32();
                                         }
@@ -259,12 +259,12 @@ namespace MiriRel
                                             // Diagram data is fed before the group filter, so
                                             // records of hidden groups still reach the diagram.
                                             ReadBinDataForDiagram(tMessage, msgTime);
-                                            if (tMessage.T == AlnoTo.Direct.Common.Messages.tMsgT.msLogS)
+                                            if (tMessage.T == AlnoTo.Direct.Common.Messages.tMsgT.WlgStart)
                                             {
                                                 CurrentLine.strLine = msgTime.ToString("yyyy.MM.dd HH:mm:ss.ffff") + " -----------------LOG START----------------";
                                                 addLine = true;
                                             }
-                                            else if (tMessage.T == AlnoTo.Direct.Common.Messages.tMsgT.msLogE)
+                                            else if (tMessage.T == AlnoTo.Direct.Common.Messages.tMsgT.WlgEnd)
                                             {
                                                 CurrentLine = default(ViewerStruct);
                                                 CurrentLine.strLine = msgTime.ToString("yyyy.MM.dd HH:mm:ss.ffff") + " ------------------LOG END-----------------";
@@ -282,11 +282,11 @@ namespace MiriRel
                                                     tMessage.Prior = (byte)priority;
                                                 }
                                                 string typeTag = "";
-                                                if (AlnoTo.Direct.Common.Messages.tMsgT.msAlarm == tMessage.T)
+                                                if (AlnoTo.Direct.Common.Messages.tMsgT.SetAlr == tMessage.T)
                                                 {
                                                     typeTag = "A";
                                                 }
-                                                else if (tMessage.T == AlnoTo.Direct.Common.Messages.tMsgT.msFail)
+                                                else if (tMessage.T == AlnoTo.Direct.Common.Messages.tMsgT.SetWlg)
                                                 {
                                                     typeTag = "W";
                                                 }

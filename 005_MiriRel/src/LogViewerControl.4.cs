@@ -2,6 +2,7 @@ using TelmeDor;
 using System;
 using System.Globalization;
 using System.Windows.Forms;
+using CMath = AlnoTo.Direct.Math;
 
 namespace MiriRel
 {
@@ -159,7 +160,7 @@ namespace MiriRel
                     // A line other than a log start or "900000" arriving before any state is known
                     // opens the first day. Channel 0 gets an undefined segment from midnight to
                     // this line, and every channel starts off from here.
-                    if (type != "------" && type != "900000" && lastState[0] == TimeLogDiagram.TimeLogState.undefined)
+                    if (type != "------" && type != "900000" && lastState[0] == TimeLogDiagram.TimeLogState.None)
                     {
                         timeLogDiagram.Items.Add(timeVal.ToString("yyyy.MM.dd"), timeVal.DayOfWeek == DayOfWeek.Sunday);
                         timeAct[0] = new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0);
@@ -167,13 +168,13 @@ namespace MiriRel
                         for (int j = 1; j <= Config.NumberOfChannels; j++)
                         {
                             timeAct[j] = timeVal;
-                            lastState[j] = TimeLogDiagram.TimeLogState.off;
+                            lastState[j] = TimeLogDiagram.TimeLogState.PowerOn;
                         }
                         // Durations are passed in milliseconds. Ticks are 100 ns, so dividing by
                         // 10000 turns one hour (36,000,000,000 ticks) into 3,600,000.
                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
                         timeAct[0] = timeVal;
-                        lastState[0] = TimeLogDiagram.TimeLogState.off;
+                        lastState[0] = TimeLogDiagram.TimeLogState.PowerOn;
                     }
                 }
                 // Time went back by more than 50,000,000 ticks (5 s); smaller backward steps are
@@ -183,7 +184,7 @@ namespace MiriRel
                 // timeActfirst restarts here.
                 if (timeValLast.Ticks > timeVal.Ticks && timeValLast.Ticks - timeVal.Ticks > 50000000L)
                 {
-                    if (lastState[0] != TimeLogDiagram.TimeLogState.NC_ready)
+                    if (lastState[0] != TimeLogDiagram.TimeLogState.PowerOff)
                     {
                         for (int i = 1; i <= Config.NumberOfChannels; i++)
                         {
@@ -194,10 +195,10 @@ namespace MiriRel
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeValLast.Ticks - timeAct[i].Ticks) / 10000L, height);
                             }
                             timeAct[i] = timeValLast;
-                            lastState[i] = TimeLogDiagram.TimeLogState.NC_ready;
+                            lastState[i] = TimeLogDiagram.TimeLogState.PowerOff;
                         }
                         timeAct[0] = timeValLast;
-                        lastState[0] = TimeLogDiagram.TimeLogState.NC_ready;
+                        lastState[0] = TimeLogDiagram.TimeLogState.PowerOff;
                     }
                     // The diagram restarts at midnight of the new date. timeValLast also moves
                     // back, so the next line is compared against the new time.
@@ -224,25 +225,25 @@ namespace MiriRel
                         // (blogNCside false), means the machine was off between the last line and
                         // this one. All channels are closed at timeValLast and set to NC_ready, so
                         // the loop below leaves the days in between empty.
-                        if ((type == "------" && lastState[0] != TimeLogDiagram.TimeLogState.NC_ready) || (!blogNCside && type == "900000" && lastState[0] != TimeLogDiagram.TimeLogState.NC_ready))
+                        if ((type == "------" && lastState[0] != TimeLogDiagram.TimeLogState.PowerOff) || (!blogNCside && type == "900000" && lastState[0] != TimeLogDiagram.TimeLogState.PowerOff))
                         {
                             // While the controller row is stopped, only channel 0 gets the closing
                             // segment; the channel rows are not drawn.
-                            if (lastState[0] == TimeLogDiagram.TimeLogState.stop)
+                            if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm)
                             {
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeValLast.Ticks - timeAct[0].Ticks) / 10000L, height);
                             }
                             for (int k = 1; k <= Config.NumberOfChannels; k++)
                             {
-                                if (k <= Config.NumberOfRealChannels && lastState[0] != TimeLogDiagram.TimeLogState.stop)
+                                if (k <= Config.NumberOfRealChannels && lastState[0] != TimeLogDiagram.TimeLogState.Alarm)
                                 {
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)k, lastState[k], (timeValLast.Ticks - timeAct[k].Ticks) / 10000L, height);
                                 }
                                 timeAct[k] = timeValLast;
-                                lastState[k] = TimeLogDiagram.TimeLogState.NC_ready;
+                                lastState[k] = TimeLogDiagram.TimeLogState.PowerOff;
                             }
                             timeAct[0] = timeValLast;
-                            lastState[0] = TimeLogDiagram.TimeLogState.NC_ready;
+                            lastState[0] = TimeLogDiagram.TimeLogState.PowerOff;
                         }
                         // One pass runs per day crossed. Open segments are cut at each midnight
                         // and a day row is added, so a gap of several days adds one row per day.
@@ -253,9 +254,9 @@ namespace MiriRel
                             // above NC_ready nothing is drawn across the boundary; only the start
                             // times move to the new midnight. A stopped controller draws only its
                             // own row.
-                            if (lastState[0] == TimeLogDiagram.TimeLogState.stop || lastState[0] <= TimeLogDiagram.TimeLogState.NC_ready)
+                            if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm || lastState[0] <= TimeLogDiagram.TimeLogState.PowerOff)
                             {
-                                if (lastState[0] == TimeLogDiagram.TimeLogState.stop)
+                                if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm)
                                 {
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeActNextDaystart.Ticks - timeAct[0].Ticks) / 10000L, height);
                                 }
@@ -292,11 +293,11 @@ namespace MiriRel
                         timeAct[readch] = new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0);
                         if (readch == 0)
                         {
-                            if (lastState[readch] != TimeLogDiagram.TimeLogState.off)
+                            if (lastState[readch] != TimeLogDiagram.TimeLogState.PowerOn)
                             {
-                                if (lastState[readch] <= TimeLogDiagram.TimeLogState.NC_ready)
+                                if (lastState[readch] <= TimeLogDiagram.TimeLogState.PowerOff)
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, TimeLogDiagram.TimeLogState.undefined, (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, TimeLogDiagram.TimeLogState.None, (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
                                 }
                                 else
                                 {
@@ -305,7 +306,7 @@ namespace MiriRel
                             }
                             for (int n = 1; n <= Config.NumberOfChannels; n++)
                             {
-                                if (lastState[readch] == TimeLogDiagram.TimeLogState.off)
+                                if (lastState[readch] == TimeLogDiagram.TimeLogState.PowerOn)
                                 {
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)n, lastState[n], (timeVal.Ticks - timeAct[n].Ticks) / 10000L, height);
                                 }
@@ -342,7 +343,7 @@ namespace MiriRel
                             // The previous log ended without an NC_ready line. Its open segments
                             // are closed at the last time of that log, and the channels restart in
                             // edit.
-                            if (lastState[0] != TimeLogDiagram.TimeLogState.NC_ready && lastState[0] != TimeLogDiagram.TimeLogState.undefined)
+                            if (lastState[0] != TimeLogDiagram.TimeLogState.PowerOff && lastState[0] != TimeLogDiagram.TimeLogState.None)
                             {
                                 if (timeLogDiagram.Items.Count == 0)
                                 {
@@ -357,10 +358,10 @@ namespace MiriRel
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeValLast.Ticks - timeAct[i].Ticks) / 10000L, height);
                                     }
                                     timeAct[i] = timeValLast;
-                                    lastState[i] = TimeLogDiagram.TimeLogState.edit;
+                                    lastState[i] = TimeLogDiagram.TimeLogState.Edit;
                                 }
                                 timeAct[0] = timeValLast;
-                                lastState[0] = TimeLogDiagram.TimeLogState.NC_ready;
+                                lastState[0] = TimeLogDiagram.TimeLogState.PowerOff;
                             }
                             // This resets the parts filter, so the first count after a restart is
                             // recorded even if it repeats the last one.
@@ -381,14 +382,14 @@ namespace MiriRel
                             }
                             // The time since the last segment start on channel 0, including any
                             // gap between logs, is drawn as undefined.
-                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.undefined, (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
+                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.None, (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
                             timeAct[0] = timeVal;
-                            lastState[0] = TimeLogDiagram.TimeLogState.NC_ready;
+                            lastState[0] = TimeLogDiagram.TimeLogState.PowerOff;
                             timeActstart = new DateTime(timeAct[0].Year, timeAct[0].Month, timeAct[0].Day, 0, 0, 0);
                             for (int i = 1; i <= Config.NumberOfChannels; i++)
                             {
                                 timeAct[i] = timeAct[0];
-                                lastState[i] = TimeLogDiagram.TimeLogState.edit;
+                                lastState[i] = TimeLogDiagram.TimeLogState.Edit;
                             }
                             // This clears the saved 8951 index whose bits 0 and 1 feed the next
                             // hex status word.
@@ -417,7 +418,7 @@ namespace MiriRel
                             // This is the same close-out as for a log start. If the controller row
                             // was stopped or undefined, only that row gets the segment; otherwise
                             // each real channel does.
-                            if (lastState[0] != TimeLogDiagram.TimeLogState.NC_ready)
+                            if (lastState[0] != TimeLogDiagram.TimeLogState.PowerOff)
                             {
                                 if (timeLogDiagram.Items.Count == 0)
                                 {
@@ -425,7 +426,7 @@ namespace MiriRel
                                     timeAct[0] = new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0);
                                 }
                                 bool channelZeroAdded = true;
-                                if (lastState[0] == TimeLogDiagram.TimeLogState.stop || lastState[0] == TimeLogDiagram.TimeLogState.undefined)
+                                if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm || lastState[0] == TimeLogDiagram.TimeLogState.None)
                                 {
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeValLast.Ticks - timeAct[0].Ticks) / 10000L, height);
                                 }
@@ -440,10 +441,10 @@ namespace MiriRel
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeValLast.Ticks - timeAct[i].Ticks) / 10000L, height);
                                     }
                                     timeAct[i] = timeValLast;
-                                    lastState[i] = TimeLogDiagram.TimeLogState.edit;
+                                    lastState[i] = TimeLogDiagram.TimeLogState.Edit;
                                 }
                                 timeAct[0] = timeValLast;
-                                lastState[0] = TimeLogDiagram.TimeLogState.NC_ready;
+                                lastState[0] = TimeLogDiagram.TimeLogState.PowerOff;
                             }
                             lastPartscount = -1;
                             if (timeLogDiagram.Items.Count == 0)
@@ -479,23 +480,23 @@ namespace MiriRel
                             // is drawn as undefined, and skipped when it has zero length.
                             if (blogStartMess)
                             {
-                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.stop, (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.Alarm, (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
                             }
                             else
                             {
                                 if (timeVal.Ticks != timeAct[0].Ticks)
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.undefined, (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.None, (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
                                 }
                                 blogNCready = false;
                             }
                             timeAct[0] = timeVal;
-                            lastState[0] = TimeLogDiagram.TimeLogState.stop;
+                            lastState[0] = TimeLogDiagram.TimeLogState.Alarm;
                             timeActstart = new DateTime(timeAct[0].Year, timeAct[0].Month, timeAct[0].Day, 0, 0, 0);
                             for (int i = 1; i <= Config.NumberOfChannels; i++)
                             {
                                 timeAct[i] = timeAct[0];
-                                lastState[i] = TimeLogDiagram.TimeLogState.edit;
+                                lastState[i] = TimeLogDiagram.TimeLogState.Edit;
                             }
                             bitStartSave.IntNumber = 0;
                             break;
@@ -519,15 +520,15 @@ namespace MiriRel
                             // Only channels in MC_start, work or manual, with or without running,
                             // react. Group '0' means none of these, and the line is ignored.
                             char group = '0';
-                            if (lastState[readch] == TimeLogDiagram.TimeLogState.MC_start || lastState[readch] == (TimeLogDiagram.TimeLogState.MC_start | TimeLogDiagram.TimeLogState.running))
+                            if (lastState[readch] == TimeLogDiagram.TimeLogState.Auto || lastState[readch] == (TimeLogDiagram.TimeLogState.Auto | TimeLogDiagram.TimeLogState.Start))
                             {
                                 group = '1';
                             }
-                            if (lastState[readch] == TimeLogDiagram.TimeLogState.work || lastState[readch] == (TimeLogDiagram.TimeLogState.work | TimeLogDiagram.TimeLogState.running))
+                            if (lastState[readch] == TimeLogDiagram.TimeLogState.MDi || lastState[readch] == (TimeLogDiagram.TimeLogState.MDi | TimeLogDiagram.TimeLogState.Start))
                             {
                                 group = '2';
                             }
-                            if (lastState[readch] == TimeLogDiagram.TimeLogState.manual || lastState[readch] == (TimeLogDiagram.TimeLogState.manual | TimeLogDiagram.TimeLogState.running))
+                            if (lastState[readch] == TimeLogDiagram.TimeLogState.Moving || lastState[readch] == (TimeLogDiagram.TimeLogState.Moving | TimeLogDiagram.TimeLogState.Start))
                             {
                                 group = '3';
                             }
@@ -542,11 +543,11 @@ namespace MiriRel
                             TimeLogDiagram.TimeLogState newState;
                             if (intBits[0])
                             {
-                                newState = (group == '1') ? (TimeLogDiagram.TimeLogState.MC_start | TimeLogDiagram.TimeLogState.running) : ((group == '2') ? (TimeLogDiagram.TimeLogState.work | TimeLogDiagram.TimeLogState.running) : (TimeLogDiagram.TimeLogState.manual | TimeLogDiagram.TimeLogState.running));
+                                newState = (group == '1') ? (TimeLogDiagram.TimeLogState.Auto | TimeLogDiagram.TimeLogState.Start) : ((group == '2') ? (TimeLogDiagram.TimeLogState.MDi | TimeLogDiagram.TimeLogState.Start) : (TimeLogDiagram.TimeLogState.Moving | TimeLogDiagram.TimeLogState.Start));
                             }
                             else
                             {
-                                newState = (group == '1') ? TimeLogDiagram.TimeLogState.MC_start : ((group == '2') ? TimeLogDiagram.TimeLogState.work : TimeLogDiagram.TimeLogState.manual);
+                                newState = (group == '1') ? TimeLogDiagram.TimeLogState.Auto : ((group == '2') ? TimeLogDiagram.TimeLogState.MDi : TimeLogDiagram.TimeLogState.Moving);
                             }
                             // Repeating the current state draws nothing.
                             if (lastState[readch] == newState)
@@ -600,21 +601,21 @@ namespace MiriRel
                             CMath.IntBits bits = new CMath.IntBits(readindex);
                             if (!bits[0])
                             {
-                                newState = TimeLogDiagram.TimeLogState.stop;
+                                newState = TimeLogDiagram.TimeLogState.Alarm;
                             }
                             else
                             {
-                                newState = TimeLogDiagram.TimeLogState.off;
+                                newState = TimeLogDiagram.TimeLogState.PowerOn;
                             }
                             if (!bits[1])
                             {
-                                if (lastState[readch] != TimeLogDiagram.TimeLogState.NC_ready)
+                                if (lastState[readch] != TimeLogDiagram.TimeLogState.PowerOff)
                                 {
-                                    newState = TimeLogDiagram.TimeLogState.stop;
+                                    newState = TimeLogDiagram.TimeLogState.Alarm;
                                 }
                                 else
                                 {
-                                    newState = TimeLogDiagram.TimeLogState.NC_ready;
+                                    newState = TimeLogDiagram.TimeLogState.PowerOff;
                                 }
                             }
                             // unchanged is used by the bit 1 handling below.
@@ -656,13 +657,13 @@ namespace MiriRel
                                 // all channels restart at this line.
                                 if (readch == 0)
                                 {
-                                    if (lastState[readch] != TimeLogDiagram.TimeLogState.off)
+                                    if (lastState[readch] != TimeLogDiagram.TimeLogState.PowerOn)
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
                                     }
                                     for (int i = 1; i <= Config.NumberOfChannels; i++)
                                     {
-                                        if (lastState[readch] == TimeLogDiagram.TimeLogState.off)
+                                        if (lastState[readch] == TimeLogDiagram.TimeLogState.PowerOn)
                                         {
                                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / 10000L, height);
                                         }
@@ -689,7 +690,7 @@ namespace MiriRel
                                 blogNCready = bits[1];
                                 if (!bits[1])
                                 {
-                                    if (readch == 0 & unchanged && lastState[0] == TimeLogDiagram.TimeLogState.stop)
+                                    if (readch == 0 & unchanged && lastState[0] == TimeLogDiagram.TimeLogState.Alarm)
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
                                         timeAct[readch] = timeVal;
@@ -751,35 +752,35 @@ namespace MiriRel
                                 // unchanged.
                                 if (ncBits[2])
                                 {
-                                    newState = TimeLogDiagram.TimeLogState.manual;
+                                    newState = TimeLogDiagram.TimeLogState.Moving;
                                 }
                                 if (ncBits[3])
                                 {
-                                    newState = TimeLogDiagram.TimeLogState.manual;
+                                    newState = TimeLogDiagram.TimeLogState.Moving;
                                 }
                                 if (ncBits[4])
                                 {
-                                    newState = TimeLogDiagram.TimeLogState.manual;
+                                    newState = TimeLogDiagram.TimeLogState.Moving;
                                 }
                                 if (ncBits[5])
                                 {
-                                    newState = TimeLogDiagram.TimeLogState.manual;
+                                    newState = TimeLogDiagram.TimeLogState.Moving;
                                 }
                                 if (ncBits[6])
                                 {
-                                    newState = TimeLogDiagram.TimeLogState.edit;
+                                    newState = TimeLogDiagram.TimeLogState.Edit;
                                 }
                                 if (ncBits[7])
                                 {
-                                    newState = ncBits[0] ? (TimeLogDiagram.TimeLogState.MC_start | TimeLogDiagram.TimeLogState.running) : TimeLogDiagram.TimeLogState.MC_start;
+                                    newState = ncBits[0] ? (TimeLogDiagram.TimeLogState.Auto | TimeLogDiagram.TimeLogState.Start) : TimeLogDiagram.TimeLogState.Auto;
                                 }
                                 if (ncBits[8])
                                 {
-                                    newState = ncBits[0] ? (TimeLogDiagram.TimeLogState.work | TimeLogDiagram.TimeLogState.running) : TimeLogDiagram.TimeLogState.work;
+                                    newState = ncBits[0] ? (TimeLogDiagram.TimeLogState.MDi | TimeLogDiagram.TimeLogState.Start) : TimeLogDiagram.TimeLogState.MDi;
                                 }
                                 if (ncBits[15])
                                 {
-                                    newState = TimeLogDiagram.TimeLogState.test_operation;
+                                    newState = TimeLogDiagram.TimeLogState.Test;
                                 }
                             }
                             // Mode changes come with index 0 or 1. Index 3 is handled further down
@@ -822,7 +823,7 @@ namespace MiriRel
                                             text = text.Replace(" TESZT", " TEST");
                                             if (text.IndexOf(" TEST") != -1)
                                             {
-                                                newState = TimeLogDiagram.TimeLogState.test_operation;
+                                                newState = TimeLogDiagram.TimeLogState.Test;
                                                 text = "";
                                             }
                                         }
@@ -842,22 +843,22 @@ namespace MiriRel
                                     {
                                         case "EMG":
                                         case "VÉSZ":
-                                            newState = TimeLogDiagram.TimeLogState.stop;
+                                            newState = TimeLogDiagram.TimeLogState.Alarm;
                                             break;
                                         case "MON":
                                         case "GÉP":
-                                            newState = TimeLogDiagram.TimeLogState.off;
+                                            newState = TimeLogDiagram.TimeLogState.PowerOn;
                                             break;
                                         case "EDIT":
                                         case "SZERK":
-                                            newState = TimeLogDiagram.TimeLogState.edit;
+                                            newState = TimeLogDiagram.TimeLogState.Edit;
                                             break;
                                         case "AUTM":
-                                            newState = TimeLogDiagram.TimeLogState.MC_start;
+                                            newState = TimeLogDiagram.TimeLogState.Auto;
                                             break;
                                         case "MDI":
                                         case "KABV":
-                                            newState = TimeLogDiagram.TimeLogState.work;
+                                            newState = TimeLogDiagram.TimeLogState.MDi;
                                             break;
                                         case "JOG":
                                         case "REF":
@@ -866,7 +867,7 @@ namespace MiriRel
                                         case "MOZGAT":
                                         case "KZKRK":
                                         case "INKR":
-                                            newState = TimeLogDiagram.TimeLogState.manual;
+                                            newState = TimeLogDiagram.TimeLogState.Moving;
                                             break;
                                     }
                                 }
@@ -914,13 +915,13 @@ namespace MiriRel
                                     }
                                     // While channel 0 is stopped, the other channels' segments are
                                     // not drawn, but their start time still moves to this line.
-                                    if (readch == 0 || lastState[0] != TimeLogDiagram.TimeLogState.stop)
+                                    if (readch == 0 || lastState[0] != TimeLogDiagram.TimeLogState.Alarm)
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
                                     }
                                     timeAct[readch] = timeVal;
                                     lastState[readch] = newState;
-                                    if (readch == 1 && lastState[0] != TimeLogDiagram.TimeLogState.stop)
+                                    if (readch == 1 && lastState[0] != TimeLogDiagram.TimeLogState.Alarm)
                                     {
                                         timeAct[0] = timeVal;
                                     }
@@ -929,7 +930,7 @@ namespace MiriRel
                             // Index 3 applies only to channels in MC_start. A first word of START
                             // sets running, and any other word clears it. For a hex word, the
                             // state computed above is used.
-                            if (readindex != 3 || (lastState[readch] != TimeLogDiagram.TimeLogState.MC_start && lastState[readch] != (TimeLogDiagram.TimeLogState.MC_start | TimeLogDiagram.TimeLogState.running)))
+                            if (readindex != 3 || (lastState[readch] != TimeLogDiagram.TimeLogState.Auto && lastState[readch] != (TimeLogDiagram.TimeLogState.Auto | TimeLogDiagram.TimeLogState.Start)))
                             {
                                 break;
                             }
@@ -954,11 +955,11 @@ namespace MiriRel
                                 }
                                 if (text.Length == 5 && text == "START")
                                 {
-                                    newState = TimeLogDiagram.TimeLogState.MC_start | TimeLogDiagram.TimeLogState.running;
+                                    newState = TimeLogDiagram.TimeLogState.Auto | TimeLogDiagram.TimeLogState.Start;
                                 }
                                 else
                                 {
-                                    newState = TimeLogDiagram.TimeLogState.MC_start;
+                                    newState = TimeLogDiagram.TimeLogState.Auto;
                                 }
                             }
                             if (lastState[readch] == newState)
@@ -1005,7 +1006,7 @@ namespace MiriRel
                         {
                             blogStartMess = false;
                             // A channel already in NC_ready ignores repeated lines.
-                            if (lastState[readch] == TimeLogDiagram.TimeLogState.NC_ready)
+                            if (lastState[readch] == TimeLogDiagram.TimeLogState.PowerOff)
                             {
                                 break;
                             }
@@ -1031,9 +1032,9 @@ namespace MiriRel
                                 {
                                     if (i <= Config.NumberOfRealChannels)
                                     {
-                                        if (lastState[0] == TimeLogDiagram.TimeLogState.stop)
+                                        if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm)
                                         {
-                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, TimeLogDiagram.TimeLogState.stop, (timeVal.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, TimeLogDiagram.TimeLogState.Alarm, (timeVal.Ticks - timeAct[i].Ticks) / 10000L, height);
                                         }
                                         else
                                         {
@@ -1045,7 +1046,7 @@ namespace MiriRel
                             }
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
                             timeAct[readch] = timeVal;
-                            lastState[readch] = TimeLogDiagram.TimeLogState.NC_ready;
+                            lastState[readch] = TimeLogDiagram.TimeLogState.PowerOff;
                             break;
                         }
                     case "9148":
@@ -1054,7 +1055,7 @@ namespace MiriRel
                             // Parts are only recorded for channels in MC_start. In any other state
                             // the line only advances days and, if nothing is known yet, ends the
                             // undefined state.
-                            if (lastState[readch] == TimeLogDiagram.TimeLogState.MC_start || lastState[readch] == (TimeLogDiagram.TimeLogState.MC_start | TimeLogDiagram.TimeLogState.running))
+                            if (lastState[readch] == TimeLogDiagram.TimeLogState.Auto || lastState[readch] == (TimeLogDiagram.TimeLogState.Auto | TimeLogDiagram.TimeLogState.Start))
                             {
                                 if (timeVal.Ticks > timeActstart.AddDays(1.0).Ticks)
                                 {
@@ -1168,7 +1169,7 @@ namespace MiriRel
                                     while (timeVal.Ticks > timeActstart.AddDays(1.0).Ticks)
                                     {
                                         timeActNextDaystart = timeActstart.AddDays(1.0);
-                                        if (lastState[0] == TimeLogDiagram.TimeLogState.stop)
+                                        if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm)
                                         {
                                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeActNextDaystart.Ticks - timeAct[0].Ticks) / 10000L, height);
                                             for (int i = 1; i <= Config.NumberOfChannels; i++)
@@ -1199,17 +1200,17 @@ namespace MiriRel
                                 }
                                 // The first such line while the controller row is still undefined
                                 // closes the undefined stretch, and every channel starts off here.
-                                if (lastState[0] == TimeLogDiagram.TimeLogState.undefined && timeLogDiagram.Items.Count > 0)
+                                if (lastState[0] == TimeLogDiagram.TimeLogState.None && timeLogDiagram.Items.Count > 0)
                                 {
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
                                     timeAct[0] = timeVal;
-                                    lastState[0] = TimeLogDiagram.TimeLogState.off;
+                                    lastState[0] = TimeLogDiagram.TimeLogState.PowerOn;
                                     for (int i = 1; i <= Config.NumberOfChannels; i++)
                                     {
                                         timeAct[i] = timeVal;
-                                        if (lastState[i] == TimeLogDiagram.TimeLogState.undefined)
+                                        if (lastState[i] == TimeLogDiagram.TimeLogState.None)
                                         {
-                                            lastState[i] = TimeLogDiagram.TimeLogState.off;
+                                            lastState[i] = TimeLogDiagram.TimeLogState.PowerOn;
                                         }
                                     }
                                 }
@@ -1220,7 +1221,7 @@ namespace MiriRel
                         {
                             // While the controller row is undefined, it ends that state the same
                             // way, creating the first day row if needed.
-                            if (lastState[0] == TimeLogDiagram.TimeLogState.undefined)
+                            if (lastState[0] == TimeLogDiagram.TimeLogState.None)
                             {
                                 if (timeLogDiagram.Items.Count == 0)
                                 {
@@ -1230,17 +1231,17 @@ namespace MiriRel
                                     for (int i = 1; i <= Config.NumberOfChannels; i++)
                                     {
                                         timeAct[i] = timeVal;
-                                        lastState[i] = TimeLogDiagram.TimeLogState.off;
+                                        lastState[i] = TimeLogDiagram.TimeLogState.PowerOn;
                                     }
                                 }
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
                                 timeAct[0] = timeVal;
-                                lastState[0] = TimeLogDiagram.TimeLogState.off;
+                                lastState[0] = TimeLogDiagram.TimeLogState.PowerOn;
                             }
                             // A tool change is booked as automatic when the channel is in
                             // MC_start, with or without running. The day index is computed as for
                             // parts.
-                            bool autoMode = lastState[readch] == TimeLogDiagram.TimeLogState.MC_start || lastState[readch] == (TimeLogDiagram.TimeLogState.MC_start | TimeLogDiagram.TimeLogState.running);
+                            bool autoMode = lastState[readch] == TimeLogDiagram.TimeLogState.Auto || lastState[readch] == (TimeLogDiagram.TimeLogState.Auto | TimeLogDiagram.TimeLogState.Start);
                             TimeSpan dayOffset = timeActstart.Subtract(timeActfirst);
                             timeLogDiagram.ToolNext(readch, autoMode, (int)dayOffset.TotalDays + errorDayNr);
                             break;

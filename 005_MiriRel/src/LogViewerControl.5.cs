@@ -88,12 +88,12 @@ namespace MiriRel
                             for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                             {
                                 timeAct[i] = timeVal;
-                                lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.Ready;
+                                lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                             }
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
                                 (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
                             timeAct[0] = timeVal;
-                            lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.Ready;
+                            lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                         }
                     }
                 }
@@ -105,7 +105,7 @@ namespace MiriRel
                     // This is skipped when the machine is already StartHand, so the restart mark
                     // is not applied twice. Otherwise the real channels are closed at timeValLast,
                     // the last time before the jump.
-                    if (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.StartHand)
+                    if (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.PowerOff)
                     {
                         for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                         {
@@ -115,10 +115,10 @@ namespace MiriRel
                                     (timeValLast.Ticks - timeAct[i].Ticks) / 10000, k);
                             }
                             timeAct[i] = timeValLast;
-                            lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.StartHand;
+                            lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOff;
                         }
                         timeAct[0] = timeValLast;
-                        lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.StartHand;
+                        lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOff;
                     }
                     timeAct[0] = (new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0));
                     // The timeline restarts at midnight of the new date. ItemClear(-1) is called,
@@ -148,31 +148,31 @@ namespace MiriRel
                     // blogNCside is false; case 8952 sets it true and nothing in this method sets
                     // it back. Open segments are closed at timeValLast and every channel is marked
                     // StartHand.
-                    if (((iMessage.Gr == 0) && (iMessage.Nr == 0) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.StartHand)) ||
-                        (!blogNCside && (iMessage.Gr == 9) && (iMessage.Nr == 0) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.StartHand)))
+                    if (((iMessage.Gr == 0) && (iMessage.Nr == 0) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.PowerOff)) ||
+                        (!blogNCside && (iMessage.Gr == 9) && (iMessage.Nr == 0) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.PowerOff)))
                     {// CNC ready vagy PLC ready (csak normál PLC üzemben) változik és nem indítás van
                         // While the machine is NotReady, only the channel 0 segment is written.
                         // The channel segments are skipped at the next check, but their start
                         // times still move.
-                        if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.NotReady)
+                        if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm)
                         {
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
                                   (timeValLast.Ticks - timeAct[0].Ticks) / 10000, k);
                         }
                         for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                         {
-                            if ((i <= TelmeDor.Config.NumberOfRealChannels) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.NotReady))
+                            if ((i <= TelmeDor.Config.NumberOfRealChannels) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.Alarm))
                             {
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
                                       (timeValLast.Ticks - timeAct[i].Ticks) / 10000, k);
                             }
                             timeAct[i] = timeValLast;
 
-                            lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.StartHand;
+                            lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOff;
                         }
                         timeAct[0] = timeValLast;
 
-                        lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.StartHand;
+                        lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOff;
                     }
                     // Each pass handles one midnight crossed. It closes segments at that midnight,
                     // restarts them there and appends the next day item. Example: timeActstart is
@@ -184,9 +184,9 @@ namespace MiriRel
                         // For NotReady or state value 0 or 1, channel segments are not written.
                         // Their starts are still moved to the new midnight, so no segment spans
                         // two days.
-                        if ((lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.NotReady) || ((int)lastState[0] <= 1))
+                        if ((lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm) || ((int)lastState[0] <= 1))
                         {
-                            if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.NotReady)
+                            if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm)
                             {
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
                                    (timeActNextDaystart.Ticks - timeAct[0].Ticks) / 10000, k);
@@ -229,11 +229,11 @@ namespace MiriRel
                     // own segment.
                     if (iMessage.Ch == 0)
                     {
-                        if (lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.Ready)
+                        if (lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.PowerOn)
                         {
                             if ((int)lastState[iMessage.Ch] <= 1)
                             {
-                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, TelmeDor.TimeLogDiagram.TimeLogState.Off,
+                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, TelmeDor.TimeLogDiagram.TimeLogState.None,
                                     (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
                             }
                             else
@@ -244,7 +244,7 @@ namespace MiriRel
                         }
                         for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                         {
-                            if (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.Ready)
+                            if (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.PowerOn)
                             {
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
                                         (timeVal.Ticks - timeAct[i].Ticks) / 10000, k);
@@ -277,26 +277,26 @@ namespace MiriRel
                             blogStartMess = false;
                             TelmeDor.TimeLogDiagram.TimeLogState ss2;
                             ss2 = lastState[iMessage.Ch];
-                            TelmeDor.CMath.IntBits ic1;
-                            ic1 = new TelmeDor.CMath.IntBits(readindex);
+                            AlnoTo.Direct.Math.IntBits ic1;
+                            ic1 = new AlnoTo.Direct.Math.IntBits(readindex);
 
                             if (!ic1[0])
                             {
-                                ss2 = TelmeDor.TimeLogDiagram.TimeLogState.NotReady;
+                                ss2 = TelmeDor.TimeLogDiagram.TimeLogState.Alarm;
                             }
                             else
                             {
-                                ss2 = TelmeDor.TimeLogDiagram.TimeLogState.Ready;
+                                ss2 = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                             }
                             if (!ic1[1])
                             {
-                                if (lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.StartHand)
+                                if (lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.PowerOff)
                                 {
-                                    ss2 = TelmeDor.TimeLogDiagram.TimeLogState.NotReady;
+                                    ss2 = TelmeDor.TimeLogDiagram.TimeLogState.Alarm;
                                 }
                                 else
                                 {
-                                    ss2 = TelmeDor.TimeLogDiagram.TimeLogState.StartHand;
+                                    ss2 = TelmeDor.TimeLogDiagram.TimeLogState.PowerOff;
                                 }
                             }
                             bool ivan;
@@ -347,14 +347,14 @@ namespace MiriRel
                                 {
                                     // The machine segment is written unless the machine was Ready.
                                     // The channel segments are written only when it was Ready.
-                                    if (lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.Ready)
+                                    if (lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.PowerOn)
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[iMessage.Ch],
                                         (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
                                     }
                                     for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                                     {
-                                        if (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.Ready)
+                                        if (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.PowerOn)
                                         {
                                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
                                                 (timeVal.Ticks - timeAct[i].Ticks) / 10000, k);
@@ -389,7 +389,7 @@ namespace MiriRel
                                 // If the state did not change on channel 0 and the machine is
                                 // NotReady, only the machine segment is closed. The channel starts
                                 // are moved without writing segments for them.
-                                if (((iMessage.Ch == 0)) & (ivan) && (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.NotReady))
+                                if (((iMessage.Ch == 0)) & (ivan) && (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm))
                                 {// csak a startot nullázzuk újra másnál
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
                                                    (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
@@ -423,8 +423,8 @@ namespace MiriRel
                             }
                             // The block runs only when the machine is not already StartHand. For
                             // Gr 0 it additionally requires a state value other than 0.
-                            if ((iMessage.Gr == 9) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.StartHand) ||
-                                (iMessage.Gr == 0) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.StartHand) && ((int)lastState[0] != 0))
+                            if ((iMessage.Gr == 9) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.PowerOff) ||
+                                (iMessage.Gr == 0) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.PowerOff) && ((int)lastState[0] != 0))
                             {// CNC ready változik és nem indítás-e. PLC ready változik és nem indítás-e. NCready-nél ready változik
                                 if (timeLogDiagram.Items.Count == 0) // akkor éppen új az időszelet
                                 {// majd biztos lesz indítás!!!  azért ez most így van
@@ -437,7 +437,7 @@ namespace MiriRel
                                 // If the machine was NotReady or in state 0, only its own segment
                                 // is closed (ivan true) and the channel segments are skipped.
                                 // Otherwise the channel segments are closed instead.
-                                if ((lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.NotReady) || ((int)lastState[0] == 0))
+                                if ((lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm) || ((int)lastState[0] == 0))
                                 {// nem volt indítás előtte
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
                                        (timeValLast.Ticks - timeAct[0].Ticks) / 10000, k);
@@ -461,7 +461,7 @@ namespace MiriRel
                                 }
                                 timeAct[0] = timeValLast;
 
-                                lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.StartHand;
+                                lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOff;
                             }
                             if (timeLogDiagram.Items.Count == 0) // akkor éppen új az időszelet
                             {// majd biztos lesz indítás!!!  azért ez most így van
@@ -506,7 +506,7 @@ namespace MiriRel
                             // zero-length gap is skipped.
                             if (iMessage.Gr == 0)
                             {// NC-t kell piszkálni
-                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TelmeDor.TimeLogDiagram.TimeLogState.Off,
+                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TelmeDor.TimeLogDiagram.TimeLogState.None,
                                    (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
                             }
                             else
@@ -515,12 +515,12 @@ namespace MiriRel
                                 {
                                     if (blogStartMess)
                                     {
-                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TelmeDor.TimeLogDiagram.TimeLogState.NotReady,
+                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TelmeDor.TimeLogDiagram.TimeLogState.Alarm,
                                        (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
                                     }
                                     else
                                     {
-                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TelmeDor.TimeLogDiagram.TimeLogState.Off,
+                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TelmeDor.TimeLogDiagram.TimeLogState.None,
                                            (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
                                     }
                                 }
@@ -529,10 +529,10 @@ namespace MiriRel
                             // handled case, except 8604 and unknown keys, clears it.
                             blogStartMess = (iMessage.Gr == 0);
                             timeAct[0] = timeVal;
-                            lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.NotReady;
+                            lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.Alarm;
                             if (blogStartMess)
                             {
-                                lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.StartHand;
+                                lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOff;
                             }
                             // The day start follows the restart time, so the next midnight check
                             // measures from this day.
@@ -560,15 +560,15 @@ namespace MiriRel
                             }
                             char hcs;
                             hcs = '0';
-                            if ((lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.Auto) || (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.AutoMemo))
+                            if ((lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.Auto) || (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.AutoStart))
                             {
                                 hcs = '1';
                             }
-                            if ((lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.MDI) || (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.MDIMemo))
+                            if ((lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.MDi) || (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.MDiStart))
                             {
                                 hcs = '2';
                             }
-                            if ((lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.Tech) || (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.TechMemo))
+                            if ((lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.Moving) || (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.MovingStart))
                             {
                                 hcs = '3';
                             }
@@ -576,21 +576,21 @@ namespace MiriRel
                             {
                                 break;
                             }
-                            TelmeDor.CMath.IntBits ic02; TelmeDor.TimeLogDiagram.TimeLogState icur03; ic02 = new TelmeDor.CMath.IntBits(readindex);
+                            AlnoTo.Direct.Math.IntBits ic02; TelmeDor.TimeLogDiagram.TimeLogState icur03; ic02 = new AlnoTo.Direct.Math.IntBits(readindex);
                             icur03 = lastState[iMessage.Ch];
                             if (ic02[0])
                             {
                                 if (hcs == '1')
                                 {
-                                    icur03 = TelmeDor.TimeLogDiagram.TimeLogState.AutoMemo;
+                                    icur03 = TelmeDor.TimeLogDiagram.TimeLogState.AutoStart;
                                 }
                                 else if (hcs == '2')
                                 {
-                                    icur03 = TelmeDor.TimeLogDiagram.TimeLogState.MDIMemo;
+                                    icur03 = TelmeDor.TimeLogDiagram.TimeLogState.MDiStart;
                                 }
                                 else
                                 {
-                                    icur03 = TelmeDor.TimeLogDiagram.TimeLogState.TechMemo;
+                                    icur03 = TelmeDor.TimeLogDiagram.TimeLogState.MovingStart;
                                 }
                             }
                             else
@@ -601,11 +601,11 @@ namespace MiriRel
                                 }
                                 else if (hcs == '2')
                                 {
-                                    icur03 = TelmeDor.TimeLogDiagram.TimeLogState.MDI;
+                                    icur03 = TelmeDor.TimeLogDiagram.TimeLogState.MDi;
                                 }
                                 else
                                 {
-                                    icur03 = TelmeDor.TimeLogDiagram.TimeLogState.Tech;
+                                    icur03 = TelmeDor.TimeLogDiagram.TimeLogState.Moving;
                                 }
                             }
                             // No segment is written when the flavour is already the one requested.
@@ -668,7 +668,7 @@ namespace MiriRel
                             {
                                 blogNCside = true;
                                 ss1 = true;
-                                TelmeDor.CMath.IntBits ic01; ic01 = new TelmeDor.CMath.IntBits(iMessage.P);
+                                AlnoTo.Direct.Math.IntBits ic01; ic01 = new AlnoTo.Direct.Math.IntBits(iMessage.P);
                                 // Bits 0 and 1 are replaced by those saved from the last 8951.
                                 // After a restart they are 0, because bitStartSave is cleared in
                                 // case 0/9000.
@@ -680,19 +680,19 @@ namespace MiriRel
                                 // set, the state stays unchanged.
                                 if (ic01[2])
                                 {
-                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Tech;
+                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Moving;
                                 }
                                 if (ic01[3])
                                 {
-                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Tech;
+                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Moving;
                                 }
                                 if (ic01[4])
                                 {
-                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Tech;
+                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Moving;
                                 }
                                 if (ic01[5])
                                 {
-                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Tech;
+                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Moving;
                                 }
                                 if (ic01[6])
                                 {
@@ -702,7 +702,7 @@ namespace MiriRel
                                 {
                                     if (ic01[0])
                                     {
-                                        rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.AutoMemo;
+                                        rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.AutoStart;
                                     }
                                     else
                                     {
@@ -713,16 +713,16 @@ namespace MiriRel
                                 {
                                     if (ic01[0])
                                     {
-                                        rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.MDIMemo;
+                                        rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.MDiStart;
                                     }
                                     else
                                     {
-                                        rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.MDI;
+                                        rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.MDi;
                                     }
                                 }
                                 if (ic01[15])
                                 {
-                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Hand;
+                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Test;
                                 }
                             }
                             // Ind 0 or 1 carries the mode text. Only the first two words are
@@ -747,7 +747,7 @@ namespace MiriRel
                                             ss = ss.Replace(" TESZT", " TEST");
                                             if (ss.IndexOf(" TEST") != -1)
                                             {
-                                                rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Hand;
+                                                rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Test;
                                                 ss = "";
                                             }
                                         }
@@ -762,11 +762,11 @@ namespace MiriRel
                                     {
                                         case "EMG":
                                         case "VÉSZ":
-                                            rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.NotReady;
+                                            rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Alarm;
                                             break;
                                         case "MON":
                                         case "GÉP":
-                                            rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Ready;
+                                            rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                                             break;
                                         case "EDIT":
                                         case "SZERK":
@@ -777,7 +777,7 @@ namespace MiriRel
                                             break;
                                         case "MDI":
                                         case "KABV":
-                                            rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.MDI;
+                                            rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.MDi;
                                             break;
                                         case "JOG":
                                         case "REF":
@@ -786,7 +786,7 @@ namespace MiriRel
                                         case "MOZGAT":
                                         case "KZKRK":
                                         case "INKR":
-                                            rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Tech;
+                                            rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.Moving;
                                             break;
                                     }
                                 }
@@ -843,14 +843,14 @@ namespace MiriRel
                                     }
                                     // While the machine is NotReady, a channel's own segment is
                                     // not written, but its start still moves to timeVal.
-                                    if ((iMessage.Ch == 0) || (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.NotReady))
+                                    if ((iMessage.Ch == 0) || (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.Alarm))
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[iMessage.Ch],
                                             (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
                                     }
                                     timeAct[iMessage.Ch] = timeVal;
                                     lastState[iMessage.Ch] = rsz1;
-                                    if ((iMessage.Ch == 1) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.NotReady))
+                                    if ((iMessage.Ch == 1) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.Alarm))
                                     {
                                         timeAct[0] = timeVal;
                                     }
@@ -864,7 +864,7 @@ namespace MiriRel
                                 break;
                             }
 
-                            if ((lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.Auto) && (lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.AutoMemo))
+                            if ((lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.Auto) && (lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.AutoStart))
                             {
                                 break;
                             }
@@ -881,7 +881,7 @@ namespace MiriRel
                                 }
                                 if ((ss.Length == 5) && (ss == "START"))
                                 {
-                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.AutoMemo;
+                                    rsz1 = TelmeDor.TimeLogDiagram.TimeLogState.AutoStart;
                                 }
                                 else
                                 {
@@ -939,7 +939,7 @@ namespace MiriRel
                     case (9009):
                         {
                             blogStartMess = false;
-                            if (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.StartHand)
+                            if (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.PowerOff)
                             {
                                 break;
                             }
@@ -965,9 +965,9 @@ namespace MiriRel
                                 {
                                     if (i <= TelmeDor.Config.NumberOfRealChannels)
                                     {
-                                        if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.NotReady)
+                                        if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm)
                                         {
-                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, TelmeDor.TimeLogDiagram.TimeLogState.NotReady,
+                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, TelmeDor.TimeLogDiagram.TimeLogState.Alarm,
                                                 (timeVal.Ticks - timeAct[i].Ticks) / 10000, k);
                                         }
                                         else
@@ -982,7 +982,7 @@ namespace MiriRel
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[iMessage.Ch],
                                         (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
                             timeAct[iMessage.Ch] = timeVal;
-                            lastState[iMessage.Ch] = TelmeDor.TimeLogDiagram.TimeLogState.StartHand;
+                            lastState[iMessage.Ch] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOff;
                             break;
                         }
                     // The message is counted as a tool change through ToolNext, with whether the
@@ -1000,16 +1000,16 @@ namespace MiriRel
                                     for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                                     {
                                         timeAct[i] = timeVal;
-                                        lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.Ready;
+                                        lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                                     }
                                 }
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
                                             (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
                                 timeAct[0] = timeVal;
-                                lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.Ready;
+                                lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                             }
                             bool bauto;
-                            bauto = (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.Auto) || (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.AutoMemo);
+                            bauto = (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.Auto) || (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.AutoStart);
                             TimeSpan tstart;
                             // Example: timeActfirst is midnight of day D and timeActstart is
                             // midnight of D+2, so TotalDays is 2. With errorDayNr 1 the index
@@ -1025,7 +1025,7 @@ namespace MiriRel
                             blogStartMess = false;
                             if (
                                 (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.Auto)
-                                || (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.AutoMemo)
+                                || (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.AutoStart)
                                 )
                             {
                                 if (timeVal.Ticks > timeActstart.AddDays(1).Ticks) // volt hiba a dátum beírásánál?
@@ -1137,7 +1137,7 @@ namespace MiriRel
                                 while (timeVal.Ticks > timeActstart.AddDays(1).Ticks)
                                 {
                                     timeActNextDaystart = timeActstart.AddDays(1);
-                                    if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.NotReady)
+                                    if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm)
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
                                            (timeActNextDaystart.Ticks - timeAct[0].Ticks) / 10000, k);
@@ -1181,13 +1181,13 @@ namespace MiriRel
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
                                         (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
                             timeAct[0] = timeVal;
-                            lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.Ready;
+                            lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                             for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                             {
                                 timeAct[i] = timeVal;
                                 if ((int)lastState[i] == 0)
                                 {
-                                    lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.Ready;
+                                    lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                                 }
                             }
                             break;

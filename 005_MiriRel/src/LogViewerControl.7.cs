@@ -14,13 +14,13 @@ namespace MiriRel
         public delegate void EventItemsClickDelegate(int senderInd, bool dclick, EventArgs e);
 
         /// <summary>
-        /// Layout and captions load from FLog's resources; all soft keys share btn_Click,
+        /// Layout and captions load from LogViewerControl's resources; all soft keys share btn_Click,
         /// distinguished by IndexItemNr.
         /// </summary>
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FLog));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LogViewerControl));
             this.LDateFrom = new TelmeDor.VELRETORLabel();
             this.LDateTo = new TelmeDor.VELRETORLabel();
             this.monthCalendar1 = new System.Windows.Forms.MonthCalendar();
@@ -50,7 +50,7 @@ namespace MiriRel
             // LDateFrom
             // 
             this.LDateFrom.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LDateFrom.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.FixedSingle;
+            this.LDateFrom.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             resources.ApplyResources(this.LDateFrom, "LDateFrom");
             this.LDateFrom.MultiLine = false;
             this.LDateFrom.Name = "LDateFrom";
@@ -64,7 +64,7 @@ namespace MiriRel
             // LDateTo
             // 
             this.LDateTo.BorderColor = System.Drawing.SystemColors.GrayText;
-            this.LDateTo.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.FixedSingle;
+            this.LDateTo.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
             resources.ApplyResources(this.LDateTo, "LDateTo");
             this.LDateTo.MultiLine = false;
             this.LDateTo.Name = "LDateTo";

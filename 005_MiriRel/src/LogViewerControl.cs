@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using TelmeDor;
 using CalraDor;
+using CMath = AlnoTo.Direct.Math;
 
 namespace MiriRel
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using CalraDor;
 using AlnoTo.Direct.Common;
-using AlnoTo.Direct.Functions;
 using TelmeDor;
 
 namespace MiriRel

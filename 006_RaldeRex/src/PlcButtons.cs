@@ -1506,7 +1506,7 @@ namespace RaldeRex
             Row row = new Row();
             if (row.MsgNumber == null)
                 row.MsgNumber = new VELRETORLabel();
-            row.MsgNumber.BorderStyle = VELRETORLabel.tBorderStyle.Fixed3D;
+            row.MsgNumber.BorderStyle = VELRETORLabel.tBorderStyle.Lowered;
             row.MsgNumber.Name = "MsgNumber_" + i.ToString();
             row.MsgNumber.Text = "F" + (i + 1 + vScroll.Value).ToString().PadLeft(2, '0');
             row.MsgNumber.Enabled = !EditDisabled;

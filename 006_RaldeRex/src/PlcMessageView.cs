@@ -1321,7 +1321,7 @@ namespace RaldeRex
             Row row = new Row();
             if (row.MsgNumber == null)
                 row.MsgNumber = new VELRETORLabel();
-            row.MsgNumber.BorderStyle = VELRETORLabel.tBorderStyle.FixedSingle;
+            row.MsgNumber.BorderStyle = VELRETORLabel.tBorderStyle.Single;
             row.MsgNumber.Name = "MsgNumber_" + RowIndex.ToString();
             row.MsgNumber.Text = ((RowIndex + vScroll.Value).ToString()).PadLeft(3, '0');
             // EditDisabled asks the callback; with no callback set, new rows start disabled.

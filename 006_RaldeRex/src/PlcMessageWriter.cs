@@ -87,7 +87,7 @@ namespace RaldeRex
 						rowStruct.RowLabel = new TelmeDor.VELRETORLabel();
 						rowStruct.RowTb = new TelmeDor.NumericTextBox();
 						rowStruct.RowTb.AllEnabled = true;
-						rowStruct.RowLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.FixedSingle;
+						rowStruct.RowLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
 						rowStruct.RowTb.BorderStyle = BorderStyle.FixedSingle;
 						rowStruct.RowTb.GotFocus += RowTb_GotFocus;
 						rowStruct.RowTb.TextChanged += RowTb_TextChanged;
@@ -96,7 +96,7 @@ namespace RaldeRex
 						rowStruct.VarLabel = new TelmeDor.VELRETORLabel();
 						rowStruct.RowTb2 = new TelmeDor.NumericTextBox();
 						rowStruct.RowTb2.AllEnabled = true;
-						rowStruct.VarLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.FixedSingle;
+						rowStruct.VarLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
 						rowStruct.RowTb2.BorderStyle = BorderStyle.FixedSingle;
 						rowStruct.RowTb2.GotFocus += RowTb_GotFocus;
 						rowStruct.RowTb2.TextChanged += RowTb_TextChanged;
@@ -141,7 +141,7 @@ namespace RaldeRex
 			plcMessageNumber = physicalindex;
 			LVariable.Text = MSG_Language.MSG_Var;
 			LTexts.Text = MSG_Language.MSG_MTexts;
-			LTexts.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Rectangle;
+			LTexts.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
 			LNumber.Text = MSG_Language.MSG_MNumber;
 			LPriority.Text = MSG_Language.MSG_Group;
 			for (int i = 0; i < PlcMessageView.ComboBoxText.Length; i++)
@@ -609,7 +609,7 @@ namespace RaldeRex
 			comboBox1.TabIndex = 2;
 			comboBox1.SelectedIndexChanged += comboBox1_SelectedIndexChanged;
 			MsgNrLabel.BorderColor = SystemColors.GrayText;
-			MsgNrLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Fixed3D;
+			MsgNrLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Lowered;
 			MsgNrLabel.Location = new Point(33, 34);
 			MsgNrLabel.MultiLine = false;
 			MsgNrLabel.Name = "MsgNrLabel";
@@ -620,7 +620,7 @@ namespace RaldeRex
 			MsgNrLabel.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
 			MsgNrLabel.VisibleAllText = true;
 			MsgFullLabel.BorderColor = SystemColors.GrayText;
-			MsgFullLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.FixedSingle;
+			MsgFullLabel.BorderStyle = TelmeDor.VELRETORLabel.tBorderStyle.Single;
 			MsgFullLabel.Location = new Point(33, 64);
 			MsgFullLabel.MultiLine = false;
 			MsgFullLabel.Name = "MsgFullLabel";
