@@ -12,6 +12,9 @@ namespace AlnoTo.Parameters
             None = 0,
             Lathe = 1,
             Mill = 2,
+            // Type of a form that serves every channel (VELRETORFormBase's default), no machine
+            // type.
+            Operation = 3,
         }
         #endregion Enums
 
