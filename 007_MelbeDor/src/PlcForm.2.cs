@@ -7,9 +7,7 @@ using CalraDor;
 using TelmeDor;
 using RaldeRex;
 using AlnoTo;
-using MelbeDor.Forms.PropertiesForm;
 using MelbeDor.Icons;
-using MelbeDor.Lines;
 using MelbeDor.PlcInterpreter;
 using System.IO;
 using Microsoft.Win32;
@@ -63,7 +61,7 @@ namespace MelbeDor
                 for (int i = 0; i < TelmeDor.Config.LanguageStrings.Length; i++)
                 {
                     VelretorMenuItem si = new VelretorMenuItem();
-                    si.Type = VelretorMenuItem.tItemMode.Exclusive;
+                    si.Type = VelretorMenuItem.tItemMode.Radio;
                     if (idx == i)
                         si.Checked = true;
                     si.Command += miLangSub_Command;

@@ -10,23 +10,12 @@ using CalraDor;
 using RaldeRex;
 using AlnoTo;
 using AlnoTo.Direct;
-using AlnoTo.Direct.Record.Data;
-using AlnoTo.Record.Data;
-using AlnoTo.HNCControl;
 using AlnoTo.Direct.PLC;
 using AlnoTo.Common;
-using AlnoTo.Event;
-using AlnoTo.Class;
-using AlnoTo.HMI.CNCDataCommunication;
-using AlnoTo.Parameter;
-using AlnoTo.Parameter.Ladder;
-using AlnoTo.Parameter.Discrete;
-using AlnoTo.Data.PLC;
-using AlnoTo.Direct.PLC.CycleTimeMonitoring;
-using AlnoTo.Direct.PLC.Monitors;
 using MelbeDor.Undo;
 using MelbeDor.Elements;
 using Config = TelmeDor.Config;
+using Language = AlnoTo.Language;
 
 
 namespace MelbeDor

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using MelbeDor.Utilities;
-using MelbeDor.Dialogs;
 using MelbeDor.Elements;
 using MelbeDor.Undo;
 using System.Drawing.Drawing2D;
@@ -13,7 +11,6 @@ using PlcSymb;
 using TelmeDor;
 using CalraDor;
 using AlnoTo.Direct.PLC;
-using AlnoTo.Interpreter;
 using RaldeRex;
 
 namespace MelbeDor

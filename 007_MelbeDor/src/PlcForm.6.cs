@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using VELRETOR;
 using MelbeDor.Elements;
 using MelbeDor.Undo;
 using System.IO;
@@ -12,8 +11,7 @@ using CalraDor;
 using RaldeRex;
 using AlnoTo.Common;
 using AlnoTo;
-using MelbeDor.Exp;
-using MelbeDor.PlcVarious;
+using Language = AlnoTo.Language;
 
 namespace MelbeDor
 {

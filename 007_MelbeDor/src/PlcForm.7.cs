@@ -10,6 +10,7 @@ using TelmeDor;
 
 using MelbeDor.Undo;
 using MelbeDor.Elements;
+using MelbeDor.Icons;
 using CalraDor;
 
 namespace MelbeDor

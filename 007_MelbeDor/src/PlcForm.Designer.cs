@@ -1,3 +1,4 @@
+using MelbeDor.Icons;
 namespace MelbeDor
 {
 	partial class PlcForm
@@ -207,42 +208,42 @@ namespace MelbeDor
 			// miNew
 			// 
 			resources.ApplyResources(this.miNew, "miNew");
-			this.miNew.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miNew.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miNew.Click += new System.EventHandler(this.miNew_Click);
 			// 
 			// miOpen
 			// 
 			resources.ApplyResources(this.miOpen, "miOpen");
-			this.miOpen.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miOpen.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miOpen.Click += new System.EventHandler(this.miOpen_Click);
 			// 
 			// miExportPlc
 			// 
 			resources.ApplyResources(this.miExportPlc, "miExportPlc");
-			this.miExportPlc.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miExportPlc.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miExportPlc.Click += new System.EventHandler(this.miExportPlc_Click);
 			// 
 			// miSave
 			// 
 			resources.ApplyResources(this.miSave, "miSave");
-			this.miSave.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miSave.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miSave.Click += new System.EventHandler(this.miSave_Click);
 			// 
 			// miSaveAs
 			// 
 			resources.ApplyResources(this.miSaveAs, "miSaveAs");
-			this.miSaveAs.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miSaveAs.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miSaveAs.Click += new System.EventHandler(this.miSaveAs_Click);
 			// 
 			// miRow0
 			// 
 			resources.ApplyResources(this.miRow0, "miRow0");
-			this.miRow0.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miRow0.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			// 
 			// miExport
 			// 
 			resources.ApplyResources(this.miExport, "miExport");
-			this.miExport.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miExport.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miExport.Click += new System.EventHandler(this.miExport_Click);
 			// 
 			// miExport_xls
@@ -253,7 +254,7 @@ namespace MelbeDor
 			// miImport
 			// 
 			resources.ApplyResources(this.miImport, "miImport");
-			this.miImport.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miImport.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miImport.Click += new System.EventHandler(this.miImport_Click);
 			// 
 			// miImport_xls
@@ -264,77 +265,77 @@ namespace MelbeDor
 			// exportNCSymbols
 			// 
 			resources.ApplyResources(this.exportNCSymbols, "exportNCSymbols");
-			this.exportNCSymbols.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.exportNCSymbols.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.exportNCSymbols.Click += new System.EventHandler(this.exportNCSymbols_Click);
 			// 
 			// importNCSymbols
 			// 
 			resources.ApplyResources(this.importNCSymbols, "importNCSymbols");
-			this.importNCSymbols.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.importNCSymbols.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.importNCSymbols.Click += new System.EventHandler(this.importNCSymbols_Click);
 			// 
 			// exportScopeSymbols
 			// 
 			resources.ApplyResources(this.exportScopeSymbols, "exportScopeSymbols");
-			this.exportScopeSymbols.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.exportScopeSymbols.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.exportScopeSymbols.Click += new System.EventHandler(this.exportScopeSymbols_Click);
 			// 
 			// importScopeSymbols
 			// 
 			resources.ApplyResources(this.importScopeSymbols, "importScopeSymbols");
-			this.importScopeSymbols.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.importScopeSymbols.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.importScopeSymbols.Click += new System.EventHandler(this.importScopeSymbols_Click);
 			// 
 			// menuItem3
 			// 
 			resources.ApplyResources(this.menuItem3, "menuItem3");
-			this.menuItem3.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.menuItem3.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
 			// 
 			// resetRemarkItem
 			// 
 			resources.ApplyResources(this.resetRemarkItem, "resetRemarkItem");
-			this.resetRemarkItem.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.resetRemarkItem.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.resetRemarkItem.Click += new System.EventHandler(this.resetRemarkItem_Click);
 			// 
 			// miRefreshInterVal
 			// 
 			resources.ApplyResources(this.miRefreshInterVal, "miRefreshInterVal");
-			this.miRefreshInterVal.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miRefreshInterVal.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miRefreshInterVal.Click += new System.EventHandler(this.miRefreshInterVal_Click);
 			// 
 			// miImpSymDefRef
 			// 
 			resources.ApplyResources(this.miImpSymDefRef, "miImpSymDefRef");
-			this.miImpSymDefRef.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miImpSymDefRef.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miImpSymDefRef.Click += new System.EventHandler(this.miImpSymDefRef_Click);
 			// 
 			// miExportLadder
 			// 
 			resources.ApplyResources(this.miExportLadder, "miExportLadder");
-			this.miExportLadder.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miExportLadder.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miExportLadder.Click += new System.EventHandler(this.miExportLadder_Click);
 			// 
 			// miImportLadder
 			// 
 			resources.ApplyResources(this.miImportLadder, "miImportLadder");
-			this.miImportLadder.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miImportLadder.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miImportLadder.Click += new System.EventHandler(this.miImportLadder_Click);
 			// 
 			// miRow1
 			// 
 			resources.ApplyResources(this.miRow1, "miRow1");
-			this.miRow1.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miRow1.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			// 
 			// miRecent
 			// 
 			resources.ApplyResources(this.miRecent, "miRecent");
-			this.miRecent.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miRecent.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			// 
 			// miRow2
 			// 
 			resources.ApplyResources(this.miRow2, "miRow2");
-			this.miRow2.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miRow2.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			// 
 			// miEdit
 			// 
@@ -357,79 +358,79 @@ namespace MelbeDor
 			// miEditCut
 			// 
 			resources.ApplyResources(this.miEditCut, "miEditCut");
-			this.miEditCut.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miEditCut.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miEditCut.Click += new System.EventHandler(this.miEditCut_Click);
 			// 
 			// miCopy
 			// 
 			resources.ApplyResources(this.miCopy, "miCopy");
-			this.miCopy.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miCopy.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miCopy.Click += new System.EventHandler(this.miCopy_Click);
 			// 
 			// miPaste
 			// 
 			resources.ApplyResources(this.miPaste, "miPaste");
-			this.miPaste.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miPaste.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miPaste.Click += new System.EventHandler(this.miPaste_Click);
 			// 
 			// miUndo
 			// 
 			resources.ApplyResources(this.miUndo, "miUndo");
-			this.miUndo.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miUndo.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miUndo.Click += new System.EventHandler(this.miUndo_Click);
 			// 
 			// miRedo
 			// 
 			resources.ApplyResources(this.miRedo, "miRedo");
-			this.miRedo.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miRedo.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miRedo.Click += new System.EventHandler(this.miRedo_Click);
 			// 
 			// miDelete
 			// 
 			resources.ApplyResources(this.miDelete, "miDelete");
-			this.miDelete.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miDelete.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miDelete.Click += new System.EventHandler(this.miDelete_Click);
 			// 
 			// miFind
 			// 
 			resources.ApplyResources(this.miFind, "miFind");
-			this.miFind.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miFind.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miFind.Click += new System.EventHandler(this.miFind_Click);
 			// 
 			// miDeleteSelectedLines
 			// 
 			resources.ApplyResources(this.miDeleteSelectedLines, "miDeleteSelectedLines");
-			this.miDeleteSelectedLines.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miDeleteSelectedLines.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miDeleteSelectedLines.Click += new System.EventHandler(this.miDeleteSelectedLines_Click);
 			// 
 			// miCreateLinesAndPaste
 			// 
 			resources.ApplyResources(this.miCreateLinesAndPaste, "miCreateLinesAndPaste");
-			this.miCreateLinesAndPaste.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miCreateLinesAndPaste.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miCreateLinesAndPaste.Click += new System.EventHandler(this.miCreateLinesAndPaste_Click);
 			// 
 			// miInvertCondition
 			// 
 			resources.ApplyResources(this.miInvertCondition, "miInvertCondition");
-			this.miInvertCondition.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miInvertCondition.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miInvertCondition.Click += new System.EventHandler(this.miInvertCondition_Click);
 			// 
 			// itemSelect
 			// 
 			resources.ApplyResources(this.itemSelect, "itemSelect");
-			this.itemSelect.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.itemSelect.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.itemSelect.Click += new System.EventHandler(this.itemSelect_Click);
 			// 
 			// itemGo
 			// 
 			resources.ApplyResources(this.itemGo, "itemGo");
-			this.itemGo.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.itemGo.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.itemGo.Click += new System.EventHandler(this.itemGo_Click);
 			// 
 			// miCompare
 			// 
 			resources.ApplyResources(this.miCompare, "miCompare");
-			this.miCompare.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miCompare.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miCompare.Click += new System.EventHandler(this.miCompare_Click);
 			// 
 			// menuItem1
@@ -450,61 +451,61 @@ namespace MelbeDor
 			// miSymFindAllRef
 			// 
 			resources.ApplyResources(this.miSymFindAllRef, "miSymFindAllRef");
-			this.miSymFindAllRef.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miSymFindAllRef.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miSymFindAllRef.Click += new System.EventHandler(this.miSymFindAllRef_Click);
 			// 
 			// miSymDelete
 			// 
 			resources.ApplyResources(this.miSymDelete, "miSymDelete");
-			this.miSymDelete.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miSymDelete.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miSymDelete.Click += new System.EventHandler(this.miSymDelete_Click);
 			// 
 			// miSymEdit
 			// 
 			resources.ApplyResources(this.miSymEdit, "miSymEdit");
-			this.miSymEdit.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miSymEdit.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miSymEdit.Click += new System.EventHandler(this.miSymEdit_Click);
 			// 
 			// miSymAdd
 			// 
 			resources.ApplyResources(this.miSymAdd, "miSymAdd");
-			this.miSymAdd.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miSymAdd.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miSymAdd.Click += new System.EventHandler(this.miSymAdd_Click);
 			// 
 			// miSymCheck
 			// 
 			resources.ApplyResources(this.miSymCheck, "miSymCheck");
-			this.miSymCheck.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miSymCheck.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miSymCheck.Click += new System.EventHandler(this.miSymCheck_Click);
 			// 
 			// miSymSortBySym
 			// 
 			resources.ApplyResources(this.miSymSortBySym, "miSymSortBySym");
-			this.miSymSortBySym.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miSymSortBySym.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miSymSortBySym.Click += new System.EventHandler(this.miSymSortBySym_Click);
 			// 
 			// miSymSortByPhys
 			// 
 			resources.ApplyResources(this.miSymSortByPhys, "miSymSortByPhys");
-			this.miSymSortByPhys.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miSymSortByPhys.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miSymSortByPhys.Click += new System.EventHandler(this.miSymSortByPhys_Click);
 			// 
 			// miLoadNC
 			// 
 			resources.ApplyResources(this.miLoadNC, "miLoadNC");
-			this.miLoadNC.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miLoadNC.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miLoadNC.Click += new System.EventHandler(this.miLoadNC_Click);
 			// 
 			// menuItemDelNC
 			// 
 			resources.ApplyResources(this.menuItemDelNC, "menuItemDelNC");
-			this.menuItemDelNC.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.menuItemDelNC.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.menuItemDelNC.Click += new System.EventHandler(this.menuItemDelNC_Click);
 			// 
 			// menuDelImported
 			// 
 			resources.ApplyResources(this.menuDelImported, "menuDelImported");
-			this.menuDelImported.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.menuDelImported.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.menuDelImported.Click += new System.EventHandler(this.menuDelImported_Click);
 			// 
 			// miRun
@@ -523,54 +524,54 @@ namespace MelbeDor
 			// miDelLine
 			// 
 			resources.ApplyResources(this.miDelLine, "miDelLine");
-			this.miDelLine.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miDelLine.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miDelLine.Click += new System.EventHandler(this.miDelLine_Click);
 			// 
 			// miInsLine
 			// 
 			resources.ApplyResources(this.miInsLine, "miInsLine");
-			this.miInsLine.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miInsLine.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miInsLine.Click += new System.EventHandler(this.miInsLine_Click);
 			// 
 			// miInsertColumn
 			// 
 			resources.ApplyResources(this.miInsertColumn, "miInsertColumn");
-			this.miInsertColumn.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miInsertColumn.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miInsertColumn.Click += new System.EventHandler(this.miInsertColumn_Click);
 			// 
 			// itNavBck
 			// 
 			resources.ApplyResources(this.itNavBck, "itNavBck");
-			this.itNavBck.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.itNavBck.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.itNavBck.Click += new System.EventHandler(this.itNavBck_Click);
 			// 
 			// itNavFor
 			// 
 			resources.ApplyResources(this.itNavFor, "itNavFor");
-			this.itNavFor.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.itNavFor.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.itNavFor.Click += new System.EventHandler(this.itNavFor_Click);
 			// 
 			// miCurrElem
 			// 
 			resources.ApplyResources(this.miCurrElem, "miCurrElem");
-			this.miCurrElem.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miCurrElem.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			// 
 			// menuItem4
 			// 
 			this.menuItem4.MenuItems.Add(this.mihelp);
 			this.menuItem4.MenuItems.Add(this.miversion);
 			resources.ApplyResources(this.menuItem4, "menuItem4");
-			this.menuItem4.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.menuItem4.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			// 
 			// mihelp
 			// 
 			resources.ApplyResources(this.mihelp, "mihelp");
-			this.mihelp.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.mihelp.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			// 
 			// miversion
 			// 
 			resources.ApplyResources(this.miversion, "miversion");
-			this.miversion.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miversion.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miversion.Click += new System.EventHandler(this.miversion_Click);
 			this.miversion.Command += new TelmeDor.VelretorMenuItem.tCommand(this.miversion_Command);
 			// 
@@ -582,19 +583,19 @@ namespace MelbeDor
 			// miComp
 			// 
 			resources.ApplyResources(this.miComp, "miComp");
-			this.miComp.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miComp.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miComp.Click += new System.EventHandler(this.miComp_Click);
 			// 
 			// miStart
 			// 
 			resources.ApplyResources(this.miStart, "miStart");
-			this.miStart.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miStart.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miStart.Click += new System.EventHandler(this.miStart_Click);
 			// 
 			// miStop
 			// 
 			resources.ApplyResources(this.miStop, "miStop");
-			this.miStop.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.miStop.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.miStop.Click += new System.EventHandler(this.miStop_Click);
 			// 
 			// miCodeBox
@@ -606,7 +607,7 @@ namespace MelbeDor
 			// MiGreenEn
 			// 
 			resources.ApplyResources(this.MiGreenEn, "MiGreenEn");
-			this.MiGreenEn.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.MiGreenEn.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			this.MiGreenEn.Click += new System.EventHandler(this.MiGreenEn_Click);
 			this.MiGreenEn.Command += new TelmeDor.VelretorMenuItem.tCommand(this.MiGreenEn_Command);
 			// 
@@ -618,7 +619,7 @@ namespace MelbeDor
 			// menuItem2
 			// 
 			resources.ApplyResources(this.menuItem2, "menuItem2");
-			this.menuItem2.Type = TelmeDor.VelretorMenuItem.tItemMode.Action;
+			this.menuItem2.Type = TelmeDor.VelretorMenuItem.tItemMode.Command;
 			// 
 			// textBox1
 			// 

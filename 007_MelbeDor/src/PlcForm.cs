@@ -9,9 +9,8 @@ using RaldeRex;
 using TelmeDor;
 using CalraDor;
 using MelbeDor.PlcInterpreter;
-using MelbeDor.PlcInterpreter.parser;
-using MelbeDor.SqlServer;
 using MelbeDor.Undo;
+using MelbeDor.Icons;
 using System.Collections.Generic;
 using AlnoTo.PLC;
 using AlnoTo.Direct.PLC;
@@ -22,6 +21,30 @@ namespace MelbeDor
     public partial class PlcForm : TouchForm
 	{
 		#region Fileds-Properties
+        public delegate void tWriteToStatusDelegate(string iText);
+        public delegate bool PerformLoadPlcDelegate(string plcName, bool ladderOnly);
+        public delegate void PrintDelegate();
+        public delegate bool EnableCallBack();
+
+        /// <summary>
+        /// True in the offline PC editor. Static, because the dialogs and the ladder read it
+        /// without a form.
+        /// </summary>
+        public static bool PCVersion = false;
+        /// <summary>
+        /// Settings are read from and written to the registry while set. PCForm switches it off
+        /// with /noreg.
+        /// </summary>
+        static bool fSaveRegistry = true;
+        /// <summary>
+        /// Held while the Shift key is down, for range selection in the ladder.
+        /// </summary>
+        public static bool SHIFTKey = false;
+        /// <summary>
+        /// Cursor handles, indexed by the *_cur constants below.
+        /// </summary>
+        static IntPtr[] Custom_cursors = new IntPtr[NumbOfCursors];
+
         private  EnableCallBack enablecallback; 
 
 		private string WorkPath = "";
@@ -389,6 +412,14 @@ namespace MelbeDor
         }
 
         void newKeyboard_Eventmodify(EventArgs e)
+        {
+            this.Modified = true;
+        }
+
+        /// <summary>
+        /// The summary is saved with the program, so an edit marks the program modified.
+        /// </summary>
+        private void summaryBox_TextChanged(object sender, EventArgs e)
         {
             this.Modified = true;
         }
