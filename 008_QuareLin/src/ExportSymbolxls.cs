@@ -48,6 +48,88 @@ namespace QuareLin
         private CheckBox SelectedItems;
         private Label label3;
 
+        /// <summary>
+        /// Opens the workbook, or creates it at once so that Save and Close write to file, and
+        /// makes the sheet named after the file; an existing sheet of that name is emptied only if
+        /// the user agrees, else a new sheet is added. x and y are the centre of the calling form,
+        /// where the dialog is placed.
+        /// </summary>
+        public ExportSymbolxls(string file, Application app, MelbeDor.SymbolicListView list, int x, int y)
+        {
+            InitializeComponent();
+            App = app;
+            SymbList = list;
+            FullPath.Text = file;
+            Text = QuareLin_Language.Btn_Export + ": " + System.IO.Path.GetFileName(file);
+            label2.Text = QuareLin_Language.WorkSheet_name;
+            checkBox1.Text = QuareLin_Language.Excel_Visible;
+            btnExport.Text = QuareLin_Language.Btn_Export;
+            radioButton1.Text = QuareLin_Language.EPLAN_format + "\r\n[" + QuareLin_Language.SymCol2 + ", " + QuareLin_Language.SymCol1 + ", " + QuareLin_Language.SymCol3 + ", " + QuareLin_Language.SymCol7 + "]";
+            radioButton2.Text = QuareLin_Language.VELRETOR_format + "\r\n[" + QuareLin_Language.SymCol1 + ", " + QuareLin_Language.SymCol2 + ", " + QuareLin_Language.SymCol3 + ", " + QuareLin_Language.SymCol7 + "]";
+            radioButton3.Text = QuareLin_Language.VELRETOR_format + "\r\n[" + QuareLin_Language.SymCol1 + ", " + QuareLin_Language.SymCol2 + ", " + QuareLin_Language.SymCol3 + ", " + QuareLin_Language.SymCol4 + ", " + QuareLin_Language.SymCol5 + ", " + QuareLin_Language.SymCol6 + ", " + QuareLin_Language.SymCol7 + "]";
+            label1.Text = QuareLin_Language.Exporting_groups;
+            chkNCSymbols.Text = QuareLin_Language.NC_smybols;
+            chkNormalSymbols.Text = QuareLin_Language.Normal_symbols;
+            chkImportedSymbols.Text = QuareLin_Language.Imported_smybols;
+            SelectedItems.Text = QuareLin_Language.selected_items;
+            rdSortByPhys.Text = QuareLin_Language.sort_by_physical;
+            rdSortBySymb.Text = QuareLin_Language.sort_by_name;
+            label3.Text = QuareLin_Language.sort_by_select;
+            newLocation = new Point(x - Width / 2, y - Height / 2);
+
+            bool newFile = !System.IO.File.Exists(file);
+            try
+            {
+                if (newFile)
+                {
+                    WorkBook = App.Workbooks.Add();
+                    WorkBook.SaveAs(file);
+                }
+                else
+                {
+                    // Fails when the file is read-only or held open by another program.
+                    using (new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite)) { }
+                    WorkBook = App.Workbooks.Open(file);
+                }
+            }
+            catch
+            {
+                throw new Exception(QuareLin_Language.Handled_string + QuareLin_Language.file_write_access_error + ": " + file);
+            }
+            WorkBook.BeforeClose += WorkBook_BeforeClose;
+
+            // Excel allows at most 31 characters in a sheet name.
+            string name = System.IO.Path.GetFileNameWithoutExtension(file);
+            if (name.Length > 31)
+                name = name.Substring(0, 31);
+            int index = ExistWorkSheet(WorkBook, name);
+            if (newFile)
+            {
+                WorkSheet = (Worksheet)WorkBook.Worksheets[1];
+                WorkSheet.Name = name;
+            }
+            else if (index > 0 && TelmeDor.VELRETORDialogResult.Yes == TelmeDor.VELRETORMessageBox.Show(new Rectangle(newLocation, Size),
+                QuareLin_Language.Ask_overwrite_sheet_1 + " \"" + name + "\" " + QuareLin_Language.Ask_overwrite_sheet_2, "",
+                TelmeDor.VELRETORMessageBoxButtons.YesNo, TelmeDor.VELRETORMessageBoxIcon.Question, TelmeDor.VELRETORMessageBoxDefaultButton.Button2))
+            {
+                WorkSheet = (Worksheet)WorkBook.Worksheets[index];
+                WorkSheet.Cells.Clear();
+            }
+            else
+            {
+                WorkSheet = (Worksheet)WorkBook.Worksheets.Add(Type.Missing, WorkBook.Worksheets[WorkBook.Worksheets.Count]);
+                if (index < 0)
+                    WorkSheet.Name = name;
+            }
+            WorkSheet.Activate();
+            tbWorkSheet.Text = WorkSheet.Name;
+
+            radioButton2.Checked = true;
+            rdSortBySymb.Checked = true;
+            chkNormalSymbols.Checked = true;
+            chkImportedSymbols.Checked = true;
+        }
+
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
@@ -148,9 +230,9 @@ namespace QuareLin
                     SymbList.PlcSymbTable.GetBySymbNext(ref mySymb) ;
                 }
     
-                if ((mySymb.Group == PlcSymb.tPlcSymb.GroupEnum.IMPORTED & ImportSymbols) ||
-                    (mySymb.Group == PlcSymb.tPlcSymb.GroupEnum.RALBENIX & NCsymbols) ||
-                    (mySymb.Group == PlcSymb.tPlcSymb.GroupEnum.NORMAL & NormalSymbols))
+                if ((mySymb.Group == PlcSymb.tPlcSymb.GroupEnum.Import & ImportSymbols) ||
+                    (mySymb.Group == PlcSymb.tPlcSymb.GroupEnum.NC & NCsymbols) ||
+                    (mySymb.Group == PlcSymb.tPlcSymb.GroupEnum.Normal & NormalSymbols))
                 {
                     // The row counter advances only for exported symbols. Rows therefore start at
                     // 1 and skipped symbols leave no gaps.
@@ -245,7 +327,7 @@ namespace QuareLin
     
             Rectangle rect = new Rectangle(Location, Size);
             TelmeDor.VELRETORMessageBox.Show(rect, QuareLin_Language.do_exported_symbols + ": " + exportedSymbols, "",
-                TelmeDor.VELRETORMessageBoxButtons.OK, TelmeDor.VELRETORMessageBoxIcon.Information, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
+                TelmeDor.VELRETORMessageBoxButtons.OK, TelmeDor.VELRETORMessageBoxIcon.Asterisk, TelmeDor.VELRETORMessageBoxDefaultButton.Button1);
             Close();
         }
 

@@ -103,6 +103,43 @@ namespace QuareLin
 
         public event ImportSymbolxls.Import_SymbolEvent do_ImportEvent;
 
+        /// <summary>
+        /// Opens the workbook, lists its sheets in sheet order and reads the active one. x and y are
+        /// the centre of the calling form, where the dialog is placed.
+        /// </summary>
+        public ImportSymbolxls(string file, Application app, SymbolicListView list, int x, int y)
+        {
+            this.InitializeComponent();
+            this.App = app;
+            this.SymbList = list;
+            this.FullPath.Text = file;
+            this.Text = QuareLin_Language.Import_from + ": " + System.IO.Path.GetFileName(file);
+            this.label2.Text = QuareLin_Language.WorkSheet;
+            this.checkBox1.Text = QuareLin_Language.Excel_Visible;
+            this.radioButton1.Text = QuareLin_Language.EPLAN_format + "\r\n[" + QuareLin_Language.SymCol2 + ", " + QuareLin_Language.SymCol1 + ", " + QuareLin_Language.SymCol3 + "]";
+            this.radioButton2.Text = QuareLin_Language.VELRETOR_format + "\r\n[" + QuareLin_Language.SymCol1 + ", " + QuareLin_Language.SymCol2 + ", " + QuareLin_Language.SymCol3 + "]";
+            this.radioButton3.Text = QuareLin_Language.VELRETOR_format + "\r\n[" + QuareLin_Language.SymCol1 + ", " + QuareLin_Language.SymCol2 + ", " + QuareLin_Language.SymCol3 + ", " + QuareLin_Language.SymCol4 + ", " + QuareLin_Language.SymCol5 + ", " + QuareLin_Language.SymCol6 + "]";
+            this.label7.Text = QuareLin_Language.Column;
+            this.label8.Text = QuareLin_Language.Row;
+            this.label9.Text = QuareLin_Language.First;
+            this.label10.Text = QuareLin_Language.Last;
+            this.button1.Text = QuareLin_Language.Btn_Import;
+            this.button2.Text = QuareLin_Language.Btn_Refresh;
+            this.WorkBook = this.App.Workbooks.Open(file);
+            this.WorkBook.NewSheet += new WorkbookEvents_NewSheetEventHandler(this.WorkBook_NewSheet);
+            this.WorkBook.BeforeClose += new WorkbookEvents_BeforeCloseEventHandler(this.WorkBook_BeforeClose);
+            this.App.SheetActivate += new AppEvents_SheetActivateEventHandler(this.App_SheetActivate);
+            this.App.SheetChange += new AppEvents_SheetChangeEventHandler(this.App_SheetChange);
+            foreach (Worksheet sheet in this.WorkBook.Worksheets)
+            {
+                this.comboBox1.Items.Add(sheet.Name);
+            }
+            this.radioButton2.Checked = true;
+            // Selecting the active sheet reads its used range into the row and column boxes.
+            this.comboBox1.SelectedIndex = ((Worksheet)this.WorkBook.ActiveSheet).Index - 1;
+            this.newLocation = new Point(x - base.Width / 2, y - base.Height / 2);
+        }
+
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);

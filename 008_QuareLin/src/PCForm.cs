@@ -125,7 +125,7 @@ namespace QuareLin
 			
 			PCVersion = true;
 		
-			Config.EnableButtonClick = AudioByClick.NORMAL_OPERATION;
+			Config.EnableButtonClick = AudioByClick.Down;
 			
 			//for Windows Default + mainmenu
 			OffsetSoftkeyHeight = -4;  //NO annimation
@@ -380,7 +380,7 @@ namespace QuareLin
 			str1 += "\r\n" + fileInfo.LastWriteTime.ToString(Language.GetDateTimeFormat);
 			str1 += "\r\n" + "PLC editor version: " + 33.ToString();
             str1 += "\r\n" + "PLC file version: " + this.PlcProgram.FileVersion.ToString();
-            TelmeDor.VELRETORMessageBox.Show(this, str1, VerLang, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Information, VELRETORMessageBoxDefaultButton.Button1);
+            TelmeDor.VELRETORMessageBox.Show(this, str1, VerLang, VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Asterisk, VELRETORMessageBoxDefaultButton.Button1);
 		}
 
         protected override void MenuItemEnabled()
@@ -678,21 +678,21 @@ namespace QuareLin
 			
 			
 			//GROUP value
-			tPlcSymb.GroupEnum eGroup = tPlcSymb.GroupEnum.RO; //default group	
+			tPlcSymb.GroupEnum eGroup = tPlcSymb.GroupEnum.Normal; //default group	
 			
-			// An empty group column falls back to RO. Symbols in group NC are never imported. Any
+			// An empty group column falls back to Normal. Symbols in group NC are never imported. Any
 			// other unknown non-empty group skips the row without asking.
 			if(ReadGroup)//Optional question (Metal control)
 			{
 				if(sNewSymb.Length > 3) // make sure there is a group definition BEFORE calling
 				{
-					if(sNewSymb[3] == tPlcSymb.GroupEnum.RO.ToString()) 
+					if(sNewSymb[3] == tPlcSymb.GroupEnum.Normal.ToString()) 
 					{
-						eGroup = tPlcSymb.GroupEnum.RO;   //RO
+						eGroup = tPlcSymb.GroupEnum.Normal;   //Normal
 					}
-					else if(sNewSymb[3] == tPlcSymb.GroupEnum.RW.ToString())
+					else if(sNewSymb[3] == tPlcSymb.GroupEnum.Import.ToString())
 					{
-						eGroup = tPlcSymb.GroupEnum.RW;   //RW
+						eGroup = tPlcSymb.GroupEnum.Import;   //Import
 					}
 					else if(sNewSymb[3] == tPlcSymb.GroupEnum.NC.ToString())
 					{
@@ -985,7 +985,7 @@ namespace QuareLin
 
 						break;
 					case VELRETORDialogResult.CANCEL: //Overwrite dont ask again
-						AskUser = AskUser & ~(eAskUsr.Show_SymbOwr);
+						AskUser = AskUser & ~(eAskUsr.Ask_Overwrite);
 						break;
 				}
 			}

@@ -82,6 +82,30 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
+        /// <summary>
+        /// Removes the values and formats of the range's cells.
+        /// </summary>
+        public void Clear()
+        {
+            for (int r = Row1; r <= Row2 && r - 1 <= Sheet.Sheet.LastRowNum; r++)
+            {
+                IRow row = Sheet.Sheet.GetRow(r - 1);
+                if (row == null)
+                    continue;
+                if (Col1 == 1 && Col2 == Worksheet.MaxColumns)
+                {
+                    Sheet.Sheet.RemoveRow(row);
+                    continue;
+                }
+                for (int c = Col1; c <= Col2; c++)
+                {
+                    ICell cell = row.GetCell(c - 1);
+                    if (cell != null)
+                        row.RemoveCell(cell);
+                }
+            }
+        }
+
         private ICell GetCell(int r, int c, bool create)
         {
             IRow row = Sheet.Sheet.GetRow(r - 1);
