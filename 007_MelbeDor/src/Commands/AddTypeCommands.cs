@@ -50,9 +50,10 @@ namespace MelbeDor.Commands
 
     /// <summary>
     /// Two-operand instructions that are not placed as right-hand commands and do not change the
-    /// stack depth.
+    /// stack depth. They work on the condition in front of them, so they are joined to it without
+    /// an AND LD.
     /// </summary>
-    public class AddTypeButNotRightHand : AddTypeCommands
+    public class AddTypeButNotRightHand : AddTypeCommands, AndType
     {
         public AddTypeButNotRightHand(bool iTail, PlcArg addr,
 			PlcArg arg1, PlcArg arg2, int nrLine)

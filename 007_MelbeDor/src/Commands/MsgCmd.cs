@@ -1,0 +1,28 @@
+using MelbeDor.PlcInterpreter;
+
+namespace MelbeDor.Commands
+{
+    /// <summary>
+    /// Four-argument message-style instruction that leaves the stack depth unchanged.
+    /// </summary>
+    public class MsgCmd : MsgBase4ArgCmd
+    {
+        public MsgCmd(bool iTail, PlcArg addr,
+                        PlcArg arg1, PlcArg arg2, PlcArg arg3,
+                        int nrLine)
+            : base(iTail, addr, arg1, arg2, arg3, nrLine)
+        {
+            this.fDeltaSp = 0;
+        }
+
+        /// <summary>
+        /// The MSG code is used for all arguments.
+        /// </summary>
+        public override void InterpreterCode(CommandArg ca)
+        {
+            CreateCode(ca, MSG);
+        }
+
+        public override string MnemonicCommandName { get { return "MSG"; } }
+    }
+}

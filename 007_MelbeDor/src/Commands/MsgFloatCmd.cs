@@ -1,0 +1,28 @@
+using MelbeDor.PlcInterpreter;
+
+namespace MelbeDor.Commands
+{
+    /// <summary>
+    /// Four-argument message-style instruction that leaves the stack depth unchanged.
+    /// </summary>
+    public class MsgFloatCmd : MsgBase4ArgCmd
+    {
+        public MsgFloatCmd(bool iTail, PlcArg addr,
+                        PlcArg arg1, PlcArg arg2, PlcArg arg3,
+                        int nrLine)
+            : base(iTail, addr, arg1, arg2, arg3, nrLine)
+        {
+            this.fDeltaSp = 0;
+        }
+
+        /// <summary>
+        /// The MSGF code is used for all arguments.
+        /// </summary>
+        public override void InterpreterCode(CommandArg ca)
+        {
+            CreateCode(ca, MSGF);
+        }
+
+        public override string MnemonicCommandName { get { return "MSGF"; } }
+    }
+}

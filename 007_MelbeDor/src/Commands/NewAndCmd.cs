@@ -1,0 +1,27 @@
+using MelbeDor.PlcInterpreter;
+
+namespace MelbeDor.Commands
+{
+    /// <summary>
+    /// Two-operand instruction that leaves the stack depth unchanged.
+    /// </summary>
+    public sealed class NewAndCmd : AddTypeButNotRightHand, InsertDrainIfNoTailCmd
+    {
+        public NewAndCmd(bool iTail, PlcArg addr,
+			    PlcArg arg1, PlcArg arg2, int nrLine)
+            : base(iTail, addr, arg1, arg2, nrLine)
+        {
+            this.fDeltaSp = 0;
+        }
+
+        public override string MnemonicCommandName { get { return "AND"; } }
+
+        /// <summary>
+        /// The NEWAND code is used whatever the operand kinds are.
+        /// </summary>
+        public override void InterpreterCode(CommandArg ca)
+        {
+            CreateCode(ca, NEWAND);
+        }
+    }
+}
