@@ -1024,7 +1024,7 @@ namespace CalraDor {
              NetPasswordNoError = false;
          // If the free-space query fails, the header shows zeros instead of the previous folder's
          // figures.
-         if(!WinCEAPI.GetDiskFreeSpaceEx(fFolder, ref freeBytesAvail, ref totalNumOfBytes, ref totalNumOfFreeBytes)) {
+         if(!WinCEAPI.GetDiskFreeSpaceEx(fFolder, out freeBytesAvail, out totalNumOfBytes, out totalNumOfFreeBytes)) {
             theListView.theHeaderBar.NumberOfBytesFreeAvail = 0;
             theListView.theHeaderBar.NumberOfBytesTotal = 0;
             theListView.theHeaderBar.NumberOfBytesTotalFree = 0;
