@@ -2,7 +2,6 @@ using TelmeDor;
 using System;
 using System.Globalization;
 using System.Windows.Forms;
-using CMath = AlnoTo.Direct.Math;
 
 namespace MiriRel
 {

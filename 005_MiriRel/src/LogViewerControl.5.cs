@@ -277,8 +277,8 @@ namespace MiriRel
                             blogStartMess = false;
                             TelmeDor.TimeLogDiagram.TimeLogState ss2;
                             ss2 = lastState[iMessage.Ch];
-                            AlnoTo.Direct.Math.IntBits ic1;
-                            ic1 = new AlnoTo.Direct.Math.IntBits(readindex);
+                            TelmeDor.CMath.IntBits ic1;
+                            ic1 = new TelmeDor.CMath.IntBits(readindex);
 
                             if (!ic1[0])
                             {
@@ -576,7 +576,7 @@ namespace MiriRel
                             {
                                 break;
                             }
-                            AlnoTo.Direct.Math.IntBits ic02; TelmeDor.TimeLogDiagram.TimeLogState icur03; ic02 = new AlnoTo.Direct.Math.IntBits(readindex);
+                            TelmeDor.CMath.IntBits ic02; TelmeDor.TimeLogDiagram.TimeLogState icur03; ic02 = new TelmeDor.CMath.IntBits(readindex);
                             icur03 = lastState[iMessage.Ch];
                             if (ic02[0])
                             {
@@ -668,7 +668,7 @@ namespace MiriRel
                             {
                                 blogNCside = true;
                                 ss1 = true;
-                                AlnoTo.Direct.Math.IntBits ic01; ic01 = new AlnoTo.Direct.Math.IntBits(iMessage.P);
+                                TelmeDor.CMath.IntBits ic01; ic01 = new TelmeDor.CMath.IntBits(iMessage.P);
                                 // Bits 0 and 1 are replaced by those saved from the last 8951.
                                 // After a restart they are 0, because bitStartSave is cleared in
                                 // case 0/9000.

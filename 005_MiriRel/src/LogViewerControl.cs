@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using TelmeDor;
 using CalraDor;
-using CMath = AlnoTo.Direct.Math;
 
 namespace MiriRel
 {

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using TelmeDor;
 using CalraDor;
 using AlnoTo;
+using Language = TelmeDor.Language;
 #endregion
 
 namespace RaldeRex
