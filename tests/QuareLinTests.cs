@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MelbeDor;
+using PlcSymb;
+using QuareLin;
+using TelmeDor;
+using Xunit;
+using ExcelApp = Microsoft.Office.Interop.Excel.Application;
+using Range = Microsoft.Office.Interop.Excel.Range;
+using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
+
+namespace Tests
+{
+    public class QuareLinTests
+    {
+        [Fact]
+        public void SymbolTable_ExportedToXls_ImportsBackIntoAnEmptyTable()
+        {
+            string file = TempXls();
+            PCForm source = new PCForm();
+            tPlcSymbTable table = source.PlcProgram.SymbolicView.PlcSymbTable;
+            // A bit address, a word, a constant and a symbol based on another (offset and bit).
+            table.AddSymb("Door", "0100.05", "Door closed", "", "", "", tPlcSymb.GroupEnum.Normal);
+            table.AddSymb("Lamp", "", "Door lamp", "Door", "2", "3", tPlcSymb.GroupEnum.Normal);
+            table.AddSymb("Limit", "#12", "Limit value", "", "", "", tPlcSymb.GroupEnum.Normal);
+            table.AddSymb("Speed", "0200", "Spindle speed", "", "", "", tPlcSymb.GroupEnum.Normal);
+
+            // File > Export xls: the dialog on a new file, PLC symbol list style, sorted by name.
+            ExportSymbolxls export = new ExportSymbolxls(file, new ExcelApp(), source.PlcProgram.SymbolicView, 400, 300);
+            export.Show();
+            Click(export, "radioButton2");
+            List<string> exported = AnswerBoxes(() => Click(export, "btnExport"));
+            Assert.Contains(exported, t => t.Contains(": 4"));
+
+            // File > Import xls into a new, empty program.
+            PCForm target = new PCForm();
+            tPlcSymbTable imported = target.PlcProgram.SymbolicView.PlcSymbTable;
+            Assert.Equal(0, imported.Count);
+            ImportSymbolxls import = new ImportSymbolxls(file, new ExcelApp(), target.PlcProgram.SymbolicView, 400, 300);
+            import.do_ImportEvent += target.One_Symbol_Import;
+            import.Show();
+            Click(import, "radioButton2");
+            List<string> shown = AnswerBoxes(() => Click(import, "button1"));
+            Assert.Contains(shown, t => t.Contains(": 4"));
+
+            Assert.Equal(4, imported.Count);
+            foreach (string name in new[] { "Door", "Lamp", "Limit", "Speed" })
+            {
+                tPlcSymb a = table.GetSymb(name);
+                tPlcSymb b = imported.GetSymb(name);
+                Assert.NotNull(b);
+                Assert.Equal(a.AddressRefStr, b.AddressRefStr);
+                Assert.Equal(a.AddStr, b.AddStr);
+                Assert.Equal(a.Comment, b.Comment);
+                Assert.Equal(a.Group, b.Group);
+            }
+            Assert.Equal("Door", imported.GetSymb("Lamp").BaseName);
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void XlsImport_RowWithEmptyName_ShowsInvalidNameAndSkipsIt()
+        {
+            // A sheet as a user would type it: names, addresses as text, comments; row 2 has no name.
+            string file = TempXls();
+            ExcelApp app = new ExcelApp();
+            var book = app.Workbooks.Add();
+            Worksheet sheet = (Worksheet)book.Sheets[1];
+            string[,] rows = { { "Door", "0100.05", "Door closed" }, { "", "0100.06", "No name" }, { "Speed", "0200", "Spindle speed" } };
+            for (int r = 1; r <= 3; r++)
+            {
+                Range range = sheet.get_Range(sheet.Cells[r, 1], sheet.Cells[r, 3]);
+                range.NumberFormat = "@";
+                for (int c = 1; c <= 3; c++)
+                    range[1, c] = rows[r - 1, c - 1];
+            }
+            book.SaveAs(file);
+            app.Quit();
+
+            PCForm target = new PCForm();
+            ImportSymbolxls import = new ImportSymbolxls(file, new ExcelApp(), target.PlcProgram.SymbolicView, 400, 300);
+            import.do_ImportEvent += target.One_Symbol_Import;
+            import.Show();
+            Click(import, "radioButton2");
+            List<string> shown = AnswerBoxes(() => Click(import, "button1"));
+
+            Assert.Contains(shown, t => t.Contains("\"\"") && t.IndexOf("symbolic name", StringComparison.OrdinalIgnoreCase) >= 0);
+            Assert.Contains(shown, t => t.Contains(": 2"));
+            tPlcSymbTable imported = target.PlcProgram.SymbolicView.PlcSymbTable;
+            Assert.Equal(2, imported.Count);
+            Assert.NotNull(imported.GetSymb("Door"));
+            Assert.NotNull(imported.GetSymb("Speed"));
+            File.Delete(file);
+        }
+
+        private static string TempXls()
+        {
+            return Path.Combine(Path.GetTempPath(), "quarelin_" + Guid.NewGuid().ToString("N") + ".xls");
+        }
+
+        private static void Click(Form form, string name)
+        {
+            System.Windows.Forms.Application.DoEvents();
+            Control c = form.Controls.Find(name, true)[0];
+            if (c is RadioButton)
+                ((RadioButton)c).PerformClick();
+            else
+                ((Button)c).PerformClick();
+        }
+
+        /// <summary>
+        /// Runs act while a timer closes each message box it opens; returns the texts of the boxes.
+        /// </summary>
+        private static List<string> AnswerBoxes(Action act)
+        {
+            List<string> seen = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if ((f is VELRETORMessageForm || f is MessageCheckBox) && f.Visible)
+                    {
+                        seen.Add(AllText(f));
+                        f.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                act();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return seen;
+        }
+
+        private static string AllText(Control c)
+        {
+            return c.Text + "\n" + string.Join("\n", c.Controls.Cast<Control>().Select(AllText));
+        }
+    }
+}
