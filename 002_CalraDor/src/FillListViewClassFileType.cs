@@ -124,13 +124,13 @@ namespace CalraDor
 
             if (bBreak) return;
 
-            parent = new DirectoryInfo(fFolder);
+            parent = new DirectoryInfo(bMain ? Path.GetPathRoot(Path.GetFullPath(fFolder)) : fFolder);
             if (!bMain) fFolder = parent.FullName;
 
             // The trailing backslash makes fFolder differ from fFolderBase when the caller passed
             // none, and DoWork then reports the normalised name.
-            if ((fFolder.Length > 0) && (fFolder[fFolder.Length - 1] != '\\'))
-                fFolder += "\\";
+            if (!bMain && (fFolder.Length > 0) && (fFolder[fFolder.Length - 1] != Path.DirectorySeparatorChar))
+                fFolder += Path.DirectorySeparatorChar;
 
             if (bBreak) return;
 
@@ -163,8 +163,8 @@ namespace CalraDor
                     if (parent.Parent != null)
                     {
                         fFolder = parent.Parent.FullName;
-                        if ((fFolder.Length > 0) && (fFolder[fFolder.Length - 1] != '\\'))
-                            fFolder += "\\";
+                        if ((fFolder.Length > 0) && (fFolder[fFolder.Length - 1] != Path.DirectorySeparatorChar))
+                            fFolder += Path.DirectorySeparatorChar;
 
                         FillListView();
                         return;
@@ -234,8 +234,8 @@ namespace CalraDor
                 if (AlnoTo.Direct.Config.NCplatformID <= 2)
                 {
                     ppath = new string[] { MainPath };
-                    if ((NCFilePath.Length > 0) && (NCFilePath[NCFilePath.Length - 1] != '\\'))
-                        NCFilePath += "\\";
+                    if ((NCFilePath.Length > 0) && (NCFilePath[NCFilePath.Length - 1] != Path.DirectorySeparatorChar))
+                        NCFilePath += Path.DirectorySeparatorChar;
 
                     ileft++;
                 }
@@ -250,7 +250,7 @@ namespace CalraDor
                 Int32 bussize = WinCEAPI.GetVolumeInformations(MainPath, volumenamebuf, volumenamebuf.Capacity, ref sectorp, ref freec, ref volumeseriannumber, systembuf, systembuf.Capacity);
 
                 string folder = "Backup";
-                fpath = NCFilePath + folder + "\\";
+                fpath = NCFilePath + folder + Path.DirectorySeparatorChar;
                 item = new MultiListViewItem("[" + folder + "]", theListView);
                 item.Text = fpath;
                 item.SubItems.Add("");

@@ -43,6 +43,7 @@ namespace CalraDor {
       private const string dirstring2 = "<DIR2>";
       private const string folderstr = "[..]";
       private const string backslash = "\\";
+      private static readonly string sep = Path.DirectorySeparatorChar.ToString();
       private ulong freeBytesAvail;
       private ulong totalNumOfBytes;
       private ulong totalNumOfFreeBytes;
@@ -316,8 +317,8 @@ namespace CalraDor {
             return "";
            string tempstr = strFileName;
            if(fFolder != backslash)
-              tempstr = backslash + tempstr;
-           if(fFolder.Substring(fFolder.Length - 1, 1) == backslash && tempstr.Substring(0,1) == backslash)
+              tempstr = sep + tempstr;
+           if(fFolder.Substring(fFolder.Length - 1, 1) == sep && tempstr.Substring(0,1) == sep)
               tempstr = tempstr.Remove(0,1);
             return fFolder + tempstr; 
          }
@@ -326,14 +327,14 @@ namespace CalraDor {
         set { 
 			  strFileName = value;
            textBoxName.Text = value;
-           if(value != null && value.IndexOf(backslash) != -1) {
+           if(value != null && value.IndexOf(sep) != -1) {
              try {
               FileInfo fi = new FileInfo(value);
               strFileName = fi.Name;
               textBoxName.Text = fi.Name;
               fFolder = fi.DirectoryName;
-              if(fFolder.Length > 0 && fFolder[fFolder.Length - 1] != '\\')
-         	     fFolder += "\\";
+              if(fFolder.Length > 0 && fFolder[fFolder.Length - 1] != Path.DirectorySeparatorChar)
+         	     fFolder += sep;
               }
               catch(Exception e1) {
                 string message = e1.Message;
@@ -347,7 +348,7 @@ namespace CalraDor {
          // strTempFile. Otherwise it is split like FileName.
          set { 
             strSelectName = value;
-           if(value != null && value.IndexOf(backslash) != -1) {
+           if(value != null && value.IndexOf(sep) != -1) {
              try {
               if(bOnlyDir) {
                  DirectoryInfo fi = new DirectoryInfo(value);
@@ -361,8 +362,8 @@ namespace CalraDor {
                  fFolder = fi.DirectoryName;
               }
 
-              if(fFolder.Length > 0 && fFolder[fFolder.Length - 1] != '\\')
-         	     fFolder += "\\";
+              if(fFolder.Length > 0 && fFolder[fFolder.Length - 1] != Path.DirectorySeparatorChar)
+         	     fFolder += sep;
               }
               catch(Exception e1) {
                 string message = e1.Message;
@@ -379,7 +380,7 @@ namespace CalraDor {
             if(theListView.FocusedItem == null || theListView.FocusedItem.Text == folderstr)
               return "";
               string temp = Trim(theListView.FocusedItem);
-              if(fFolder == backslash && temp.IndexOf(":") != -1)
+              if(fFolder == backslash && Path.IsPathRooted(temp))
                  return temp;
               return fFolder + temp;
          }
@@ -498,8 +499,8 @@ namespace CalraDor {
       }
       public string SetFolderName {
          set { fFolder = value;
-   		  if(fFolder.Length > 0 && fFolder[fFolder.Length - 1] != '\\') {
-			  fFolder += "\\";
+   		  if(fFolder.Length > 0 && fFolder[fFolder.Length - 1] != Path.DirectorySeparatorChar) {
+			  fFolder += sep;
 		     } 
          }
       }      
@@ -554,12 +555,12 @@ namespace CalraDor {
          string name;
          if (bOnlyDir) {
             string temp = Trim(theListView.FocusedItem);
-            if (fFolder == backslash && temp.IndexOf(":") != -1)
+            if (fFolder == backslash && Path.IsPathRooted(temp))
                strFileName = temp;
             else
                strFileName = fFolder + temp;
-            if (strFileName.Length > 0 && strFileName[strFileName.Length - 1] != '\\')
-               strFileName += "\\";
+            if (strFileName.Length > 0 && strFileName[strFileName.Length - 1] != Path.DirectorySeparatorChar)
+               strFileName += sep;
             strSelectName = strFileName;
          } else
             strFileName = textBoxName.Text;
@@ -1142,12 +1143,12 @@ namespace CalraDor {
                // In the root listing, entries that contain ':' are complete drive paths and
                // replace the folder rather than being appended to it.
                if(fFolder == backslash ) {
-                  if(tempitem.IndexOf(":") != -1)
+                  if(Path.IsPathRooted(tempitem))
                      tempdir = tempitem;
                   else
                   tempdir += tempitem;
                } else
-                  tempdir += backslash + tempitem;
+                  tempdir += sep + tempitem;
                tempdir = new DirectoryInfo(tempdir).FullName;
             } else {
                if(new DirectoryInfo(fFolder).Parent != null) {
@@ -1155,8 +1156,8 @@ namespace CalraDor {
                   // With ShowActSysDrive off, going up out of the program folder, or up into
                   // ConfigParent, shows the drive list "\" instead of the real parent.
                   if(!Config.ShowActSysDrive) {
-        	            if(tempdir.LastIndexOf("\\") != tempdir.Length - 1)
-		               tempdir += "\\";
+        	            if(tempdir.LastIndexOf(sep) != tempdir.Length - 1)
+		               tempdir += sep;
                      if(tempdir.Length == AlnoTo.Common.Path.ConfigParent.Length && tempdir.ToLower() == AlnoTo.Common.Path.ConfigParent.ToLower())
                         backtoroot = true;
                      if(!backtoroot && fFolder.Length == AlnoTo.Common.Path.ProgramPrimaryName.Length && fFolder.ToLower() == AlnoTo.Common.Path.ProgramPrimaryName.ToLower())
@@ -1177,13 +1178,13 @@ namespace CalraDor {
                   strPrevDir = fFolder.Substring(folderindex, fFolder.Length - folderindex);
                   if(folderindex == fFolder.Length)
                      strPrevDir = fFolder;
-                  strPrevDir = strPrevDir.Replace("\\", "");
+                  strPrevDir = strPrevDir.Replace(sep, "");
                }
             }
             if(backtoroot)
                tempdir = "\\";
-	         if(tempdir.LastIndexOf("\\") != tempdir.Length - 1)
-		         tempdir += "\\";
+	         if(tempdir != backslash && tempdir.LastIndexOf(sep) != tempdir.Length - 1)
+		         tempdir += sep;
 
             // FileInfo.Exists is false for a directory, so this goes ahead for folders and is
             // skipped only when the built path names an existing file.
@@ -1210,9 +1211,9 @@ namespace CalraDor {
             strTempFile = dirinfo.Name;
          }
          DirectoryInfo fi = new DirectoryInfo(tempfolder);
-         if(fi.Exists) {
-   	      if(tempfolder.LastIndexOf("\\") != tempfolder.Length - 1)
-               tempfolder += "\\";
+         if(fi.Exists || tempfolder == backslash) {
+   	      if(tempfolder != backslash && tempfolder.LastIndexOf(sep) != tempfolder.Length - 1)
+               tempfolder += sep;
             fFolder = tempfolder;
          }
          StartFillListView();
@@ -1236,8 +1237,8 @@ namespace CalraDor {
                else
                   tempfolder = backslash;
             }
-   	      if(tempfolder.LastIndexOf("\\") != tempfolder.Length - 1)
-                  tempfolder += "\\";
+   	      if(tempfolder != backslash && tempfolder.LastIndexOf(sep) != tempfolder.Length - 1)
+                  tempfolder += sep;
             RefreshListView(tempfolder);
          }
       }
@@ -1296,8 +1297,8 @@ namespace CalraDor {
          try {
             if(textBoxName.Text.Length > 0) {
                string newFolderName = Directory.CreateDirectory(fFolder + textBoxName.Text).FullName;
-               if(newFolderName.Length > 0 && newFolderName[newFolderName.Length - 1] != '\\')
-                  newFolderName += "\\";
+               if(newFolderName.Length > 0 && newFolderName[newFolderName.Length - 1] != Path.DirectorySeparatorChar)
+                  newFolderName += sep;
                TelmeDor.VELRETOREventClass.EventFolderModifiedFire(newFolderName, false);
                RefreshListViewGoFolder(newFolderName);
             }
