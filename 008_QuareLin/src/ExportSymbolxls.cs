@@ -89,13 +89,14 @@ namespace QuareLin
                 {
                     // Fails when the file is read-only or held open by another program.
                     using (new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite)) { }
-                    WorkBook = App.Workbooks.Open(file);
                 }
             }
             catch
             {
                 throw new Exception(QuareLin_Language.Handled_string + QuareLin_Language.file_write_access_error + ": " + file);
             }
+            if (!newFile)
+                WorkBook = App.Workbooks.Open(file);
             WorkBook.BeforeClose += WorkBook_BeforeClose;
 
             // Excel allows at most 31 characters in a sheet name.
