@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using MelbeDor.Commands;
 using MelbeDor.PlcInterpreter;
-using MelbeDor.Interpreter;
 using AlnoTo;
 using System;
 

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using VelretorModuleInterface;
 using System.Drawing;
 using System.IO;
 using MelbeDor.Commands;
-using Interfaces;
 using MelbeDor.PlcInterpreter;
-using Utils;
-using MelbeDor.Compilers;
 using static MelbeDor.PlcInterpreter.PlcArg;
 
 namespace MelbeDor.Elements

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using VelretorModuleInterface;
 using System.Drawing;
 using MelbeDor.Commands;
-using Interfaces;
 using MelbeDor.PlcInterpreter;
-using Utils;
 namespace MelbeDor.Elements
 {
     internal class Flge : CompareRelayBase

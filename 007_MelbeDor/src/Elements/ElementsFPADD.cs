@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using VelretorModuleInterface;
 using System.Drawing;
 using MelbeDor.Commands;
-using Interfaces;
 using MelbeDor.PlcInterpreter;
-using Utils;
-using MelbeDor.Compilers;
 
 namespace MelbeDor.Elements
 {

@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using VelretorPreViewPlc;
-using MelbeDor.PlcDiagram;
 
 namespace MelbeDor.Elements
 {

@@ -1,5 +1,4 @@
 using MelbeDor.Commands;
-using MelbeDor.PlcDiagram;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MelbeDor.PlcDiagram;
 using MelbeDor.Commands;
 
 namespace MelbeDor.Elements

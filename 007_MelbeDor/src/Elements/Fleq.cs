@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using VelretorModuleInterface;
 using MelbeDor.Commands;
-using Interfaces;
 using MelbeDor.PlcInterpreter;
-using Utils;
 
 namespace MelbeDor.Elements
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using MelbeDor.PlcDiagram;
 using MelbeDor.Commands;
-using VelretorPreViewPlc;
 
 namespace MelbeDor.Elements
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
-using MelbeDor.PlcDiagram;
-using VelretorPreViewPlc;
+using MelbeDor.PlcInterpreter.HelperClasses;
 using System.Drawing;
 
 namespace MelbeDor.Elements

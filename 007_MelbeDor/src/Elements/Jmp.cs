@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VelretorPreViewPlc;
-using MelbeDor.PlcDiagram;
 using MelbeDor.Commands;
 
 namespace MelbeDor.Elements

@@ -1,4 +1,3 @@
-using MelbeDor.PlcDiagram;
 
 namespace MelbeDor.Elements
 {

@@ -9,6 +9,7 @@ namespace MelbeDor.Elements
   using TelmeDor;
   using MelbeDor.Commands;
   using MelbeDor.PlcInterpreter;
+  using MelbeDor.PlcInterpreter.HelperClasses;
 
   /// <summary>
   /// Abstract base for one cell of a ladder diagram grid. The element knows its grid position

@@ -3,7 +3,6 @@ using MelbeDor.Commands;
 using System.Windows.Forms;
 using TelmeDor;
 using System;
-using MelbeDor.Interpreter;
 
 
 namespace MelbeDor.Elements

@@ -149,6 +149,18 @@ namespace MelbeDor.Elements
 			}
 		}
 
+		/// <summary>
+		/// A colour arriving from the left is offered to the lower inputs first; each takes it
+		/// when the element at its left carries it. Otherwise it tints the top input.
+		/// </summary>
+		public override bool Tint (int tintColor, LadderElement.Direction dir) {
+			if (dir == LadderElement.Direction.Left) {
+				if (!TintSecondNode (tintColor, dir) || !TintThirdNode (tintColor, dir) || !TintFourthNode (tintColor, dir) || !TintFifthNode (tintColor, dir))
+					return false;
+			}
+			return base.Tint (tintColor, dir);
+		}
+
 		protected virtual Boolean TintSecondNode (int tintColor, LadderElement.Direction dir) {
 			return true;
 		}

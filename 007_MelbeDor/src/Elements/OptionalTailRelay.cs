@@ -2,6 +2,7 @@
 
 using System.IO;
 using MelbeDor.PlcInterpreter;
+using MelbeDor.PlcInterpreter.HelperClasses;
 using MelbeDor.Undo;
 
 #endregion

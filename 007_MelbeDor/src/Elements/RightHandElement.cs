@@ -132,7 +132,7 @@ namespace MelbeDor.Elements
         /// </summary>
         public override bool InvalidateValue()
         {
-            if (PLC.PLCStates.PlcMemory[fName.BinaryCodedAddress].ToString() != Value)
+            if (AlnoTo.PLC.PLCStates.PlcMemory[fName.BinaryCodedAddress].ToString() != Value)
             {
                 Invalidate();
                 return true;
