@@ -721,11 +721,12 @@ namespace MelbeDor
                 if (i > 0) NewPlcFileName = NewPlcFileName.Substring(0, i);
 
                 for (i = NewPlcFileName.Length - 1; i >= 0; i--)
-                    if (NewPlcFileName.Substring(i, 1) == "\\")
+                    if (NewPlcFileName[i] == '\\' || NewPlcFileName[i] == Path.DirectorySeparatorChar)
                         break;
 
-                // The file part keeps its leading backslash. That way the directory and the file
-                // name can be joined in the getter and in the title without adding a separator.
+                // The file part keeps its leading separator ('\' or this system's own). That way the
+                // directory and the file name can be joined in the getter and in the title without
+                // adding a separator.
                 if (i >= 0)
                 {
                     fPlcDirName = NewPlcFileName.Substring(0, i);
@@ -733,11 +734,11 @@ namespace MelbeDor
                 }
                 else
                 {
-                    // A name with no backslash falls back to the default directory and gets a
-                    // leading backslash. An empty name leaves the file part empty, which makes the
+                    // A name with no separator falls back to the default directory and gets a
+                    // leading separator. An empty name leaves the file part empty, which makes the
                     // title show the generic editor name.
                     fPlcDirName=fPlcDirNameDefault;
-                    fPlcFileName = "\\" + NewPlcFileName;
+                    fPlcFileName = Path.DirectorySeparatorChar + NewPlcFileName;
                     if (NewPlcFileName.Length==0) fPlcFileName="";
                 }
 				// Turns a relative directory into a full path. If the path is invalid, the
