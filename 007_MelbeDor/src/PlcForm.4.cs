@@ -447,7 +447,7 @@ namespace MelbeDor
 					string tmpString = fPlcFileName;
 					// A stored name with a leading separator is made relative for the dialog:
 					// "\prog" becomes "prog" plus the extension.
-					if (fPlcFileName[0] == '\\' || fPlcFileName[0] == Path.DirectorySeparatorChar)
+					if (fPlcFileName[0] == '\\' || fPlcFileName[0] == System.IO.Path.DirectorySeparatorChar)
 					{
 						tmpString = fPlcFileName.Substring(1);
 					}
@@ -501,7 +501,7 @@ namespace MelbeDor
 				if (fPlcFileName.Length > 1)
 				{
 					string tmpString = fPlcFileName;
-					if (fPlcFileName[0] == '\\' || fPlcFileName[0] == Path.DirectorySeparatorChar)
+					if (fPlcFileName[0] == '\\' || fPlcFileName[0] == System.IO.Path.DirectorySeparatorChar)
 					{
 						tmpString = fPlcFileName.Substring(1);
 					}
