@@ -104,7 +104,7 @@ namespace CalraDor
 								// The first letter of a word picks the input by name, ignoring
 								// case; the rest becomes its value, so "x10.5" gives input "X" the
 								// value "10.5".
-								if (htmlElement.GetAttribute(ref text6, "name") && text5.Length > 0 && text6.ToLower() == text5.Substring(0, 1))
+								if (htmlElement.GetAttribute(out text6, "name") && text5.Length > 0 && text6.ToLower() == text5.Substring(0, 1))
 								{
 									try
 									{
