@@ -188,7 +188,7 @@ namespace MelbeDor.Commands
         {
             get
             {
-                if (fStringAddress == null || fStringAddress.PlcArgType == PlcArg.PlcArgTypeEnum.None)
+                if ((object)fStringAddress == null || fStringAddress.PlcArgType == PlcArg.PlcArgTypeEnum.None)
                     return MnemonicCommandName;
                 return MnemonicCommandName + " " + fStringAddress.SymbolicName;
             }
