@@ -11,7 +11,6 @@ using System.Runtime.InteropServices;
 using ICSharpCode.SharpZipLib.Zip;
 using AlnoTo.Direct;
 using AlnoTo.Parameters;
-using AlnoTo.NCRTData.Parameters.MachParams;
 
 namespace TelmeDor
 {

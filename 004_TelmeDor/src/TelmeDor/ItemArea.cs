@@ -166,7 +166,7 @@ namespace TelmeDor
             }
             catch (Exception e)
             {
-                VELRETOREventClass.EventSetMsgFromCSharpFire((int)VELRETORError.SystemMsg.esPlcProgErr, (int)VELRETORError.SystemMsg.esPlcProgErr, 902, "Dir:" + start + "/" + end + " " + e.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "Dir:" + start + "/" + end + " " + e.Message);
             }
         }
 
@@ -634,7 +634,7 @@ namespace TelmeDor
             }
             catch (Exception e)
             {
-                VELRETOREventClass.EventSetMsgFromCSharpFire((int)RaldeRexType.Fire_SetAlarmMessage, (int)VELRETORError.SystemMsg.esPlcProgErr, 902, "ItemArea multitouch: " + e.Message);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "ItemArea multitouch: " + e.Message);
             }
             base.MultiTouchMove(control, type, movex, movey);
         }
@@ -840,7 +840,7 @@ namespace TelmeDor
                 int icount = -1;
                 if (Items != null)
                     icount = Items.Count;
-                VELRETOREventClass.EventSetMsgFromCSharpFire((int)RaldeRexType.Fire_SetAlarmMessage, (int)VELRETORError.SystemMsg.esPlcProgErr, 902, "ItemArea click: " + index
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "ItemArea click: " + index
                     + " o:" + oldIndex + " c:" + icount + " " + ex.Message);
             }
             base.OnClick(e);
@@ -891,7 +891,7 @@ namespace TelmeDor
                 int icountx = -1;
                 if (Items != null)
                     icountx = Items.Count;
-                VELRETOREventClass.EventSetMsgFromCSharpFire((int)RaldeRexType.Fire_SetAlarmMessage, (int)VELRETORError.SystemMsg.esPlcProgErr, 902, "ItemArea dclick: " + index
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "ItemArea dclick: " + index
                     + "(" + plc + ") ci:" + clickIndex + " c:" + icountx + "/" + icount + " " + ex.Message);
             }
             // Cleared so that a new click through OnClick is needed before a later double-click

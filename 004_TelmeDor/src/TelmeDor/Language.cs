@@ -48,7 +48,7 @@ namespace TelmeDor
 					strDateTimeFormat = "MM/dd/yyyy HH:mm:ss";
 				}
 				//	Preload bitmap resources of current culture string localized to improve speed in first use
-				ResourceBitmap tmp = ResourceBitmap.Asterisk;
+				System.Drawing.Bitmap tmp = ResourceBitmap.Asterisk;
 			}
 		}
 		public static string GetDateTimeFormat {

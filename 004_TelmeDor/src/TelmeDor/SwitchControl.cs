@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using TouchControlLibrary;
 
 namespace TelmeDor
 {
@@ -365,7 +364,7 @@ namespace TelmeDor
             base.OnMouseMove(e);
         }
 
-        protected override void OnTouchDown(TaskbarLibrary.TouchEventArgs e)
+        protected override void OnTouchDown(TouchEventArgs e)
         {
             if (e.IsPrimaryContact)
             {
@@ -386,7 +385,7 @@ namespace TelmeDor
             base.OnTouchDown(e);
         }
 
-        protected override void OnTouchUp(TaskbarLibrary.TouchEventArgs e)
+        protected override void OnTouchUp(TouchEventArgs e)
         {
             if (e.IsPrimaryContact)
             {
@@ -418,7 +417,7 @@ namespace TelmeDor
             base.OnTouchUp(e);
         }
 
-        protected override void OnTouchMove(TaskbarLibrary.TouchEventArgs e)
+        protected override void OnTouchMove(TouchEventArgs e)
         {
             if (e.IsPrimaryContact)
             {

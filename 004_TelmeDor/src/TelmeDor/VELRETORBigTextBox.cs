@@ -1482,7 +1482,7 @@ namespace TelmeDor
                         {
                             try
                             {
-                                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, (int)VELRETOREventClass.MsgType.EDITOR_ALARM, "error_make_TmpDir: " + ex.Message);
+                                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "error_make_TmpDir: " + ex.Message);
                                 VELRETORMessageBox.Show("error_make_TmpDir: " + ex.Message);
                             }
                             catch
@@ -1500,7 +1500,7 @@ namespace TelmeDor
                     {
                         try
                         {
-                            VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, (int)VELRETOREventClass.MsgType.EDITOR_ALARM, "error_block_save: " + ex.Message);
+                            VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "error_block_save: " + ex.Message);
                             VELRETORMessageBox.Show("error_block_save: " + ex.Message);
                         }
                         catch
@@ -2848,7 +2848,7 @@ namespace TelmeDor
             {
                 try
                 {
-                    VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, (int)VELRETOREventClass.MsgType.EDITOR_ALARM, "error_load: " + ex.Message);
+                    VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, "error_load: " + ex.Message);
                     VELRETORMessageBox.Show("error_load: " + ex.Message);
                 }
                 catch

@@ -2,10 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using AlnoTo;
-using AlnoTo.VELRETORTrace;
-using AlnoTo.Operation;
 using AlnoTo.Parameters;
-using AlnoTo.DataManager;
 namespace TelmeDor
 {
 	#region VELRETORFormBase class
@@ -567,7 +564,7 @@ namespace TelmeDor
                 string s = "";
                 s = this.Name + " " + this.index;
                 s += "Show error, after Disposed:";
-                VELRETOREventClass.EventSetMsgFromCSharpFire((int)RaldeRexBox.MESSAGE_BOX, 9, 902, s);
+                VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, s);
                 return;
             }
             pLocation = this.Location;

@@ -37,7 +37,8 @@ namespace TelmeDor
 		YesNo,
 		RetryCancel,
 		YesNoAll,	
-		OKAbort
+		OKAbort,
+		Cancel = OKCancel	// OK | Cancel gives the OK and Cancel buttons
 	}
 
 	/// <summary>
@@ -81,7 +82,11 @@ namespace TelmeDor
 		TextBox,					// Normál számérték beírásra.
 		CheckBox,					// A listás valamelyikére "igen",nem állítás.
 		ComboBox,					// A listás valamelyikének kiválasztása.
-		CheckLabel					// Checkbox und Markierung.
+		CheckLabel,					// Checkbox und Markierung.
+		LabelString,				// Text only; typing a letter moves on to the next column of another type.
+		StaticText = Label,
+		EditBox = TextBox,
+		Text_Enum = CheckBox
 	}
 
 	/// <summary>

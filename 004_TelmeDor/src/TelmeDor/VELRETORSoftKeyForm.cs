@@ -13,7 +13,7 @@ namespace TelmeDor
 	public class VELRETORSoftKeyForm : VELRETORFormBase
 	{
 		
-		private static double piVal = Math.PI;
+		private static double piVal = System.Math.PI;
 		private static float dpiX = 0;
 		private static float dpiY = 0;
 		public static readonly DateTime StartRunningTime = DateTime.Now;

@@ -9,7 +9,6 @@ using System.IO;
 
 using System.Threading;
 
-using MyVELRETOR;
 
 namespace TelmeDor
 {

@@ -1,0 +1,17 @@
+using System.Drawing;
+
+namespace TelmeDor
+{
+    /// <summary>An icon and the text it stands before in a VELRETORLabel.</summary>
+    public struct TextIconStruct
+    {
+        public Bitmap BitmapIcon;
+        public string Text;
+
+        public TextIconStruct(Bitmap bitmapIcon, string text)
+        {
+            BitmapIcon = bitmapIcon;
+            Text = text;
+        }
+    }
+}
