@@ -5,7 +5,10 @@ using System.Globalization;
 namespace TelmeDor
 {
 	//=====================================================================
-	public class Language
+	/// <summary>
+	/// Culture and formats of the program; AlnoTo.Language's resource strings are reachable through it.
+	/// </summary>
+	public class Language : AlnoTo.Language
 	{
 		/// <summary>
 		/// Formats stay in US month/day/year patterns until Culture is assigned.
@@ -20,7 +23,7 @@ namespace TelmeDor
 		public static readonly string NumberDecimalSeparator = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
 		public static string NumberDecimalSeparatorToUSB = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
 		//-------------------------------------------------------------------------
-		public static CultureInfo Culture {
+		public static new CultureInfo Culture {
 			get{
 				return culture;
 			}
@@ -28,6 +31,7 @@ namespace TelmeDor
 				culture = value;
 				//----------------------------------------------
 				ResourceDirectory.Culture = culture;
+				AlnoTo.Language.Culture = culture;
 				//----------------------------------------------
 				try {
 					strDateFormat = culture.DateTimeFormat.ShortDatePattern;
