@@ -19,7 +19,52 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            CreateCode(ca, RET);
+            // Its argument is not used: only the code and the differentiated and tail flags are
+            // written, as for END.
+            ca.Save(
+                RET,
+                0,
+                0,
+                0,
+                PlcArg.PlcArgTypeEnum.None,
+                PlcArg.PlcArgModifierEnum.None,
+
+                0,
+                0,
+                0,
+                PlcArg.PlcArgTypeEnum.None,
+                PlcArg.PlcArgModifierEnum.None,
+
+                0,
+                0,
+                0,
+                PlcArg.PlcArgTypeEnum.None,
+                PlcArg.PlcArgModifierEnum.None,
+                0,
+                fIsDifferentiated,
+                0,
+                0,
+                0,
+                0,
+                0,
+                0,
+                0,
+                0,
+                0,
+                PlcArg.PlcArgTypeEnum.None,
+                PlcArg.PlcArgModifierEnum.None,
+
+                0,
+                0,
+                0,
+                0,
+                0,
+                PlcArg.PlcArgTypeEnum.None,
+                PlcArg.PlcArgModifierEnum.None,
+
+                0,
+                0,
+                fTail);
         }
     }
 }

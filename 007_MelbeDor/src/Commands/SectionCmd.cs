@@ -20,7 +20,52 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            CreateCode(ca, SECTION);
+            // The section mark has no address: only the code and the differentiated and tail
+            // flags are written, as for END.
+            ca.Save(
+                SECTION,
+                0,
+                0,
+                0,
+                PlcArg.PlcArgTypeEnum.None,
+                PlcArg.PlcArgModifierEnum.None,
+
+                0,
+                0,
+                0,
+                PlcArg.PlcArgTypeEnum.None,
+                PlcArg.PlcArgModifierEnum.None,
+
+                0,
+                0,
+                0,
+                PlcArg.PlcArgTypeEnum.None,
+                PlcArg.PlcArgModifierEnum.None,
+                0,
+                fIsDifferentiated,
+                0,
+                0,
+                0,
+                0,
+                0,
+                0,
+                0,
+                0,
+                0,
+                PlcArg.PlcArgTypeEnum.None,
+                PlcArg.PlcArgModifierEnum.None,
+
+                0,
+                0,
+                0,
+                0,
+                0,
+                PlcArg.PlcArgTypeEnum.None,
+                PlcArg.PlcArgModifierEnum.None,
+
+                0,
+                0,
+                fTail);
         }
     }
 }
