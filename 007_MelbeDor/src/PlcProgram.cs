@@ -181,6 +181,8 @@ namespace MelbeDor
                         }
                     }
                     
+                    // Reads the NC's scope symbol list, which nothing else fills in the PC editor.
+                    ServiceApps.PlcScopeSymb.PlcScopeSymbInitRead();
                     // FileMode.Create truncates an existing file before writing.
                     using (BinaryWriter binWriter = new BinaryWriter(File.Open(sfd.FileName, FileMode.Create)))
                     {
