@@ -371,10 +371,10 @@ namespace TelmeDor
             return fSelectLine;
         }
 
-        /// <summary>The selected line, or -1 when none is selected.</summary>
-        public int GetActLine()
+        /// <summary>The text of the selected line, or "" when none is selected.</summary>
+        public string GetActLine()
         {
-            return (fSelectLine >= 0 && fSelectLine < Lines.Count) ? fSelectLine : -1;
+            return (fSelectLine >= 0 && fSelectLine < Lines.Count) ? Lines[fSelectLine].strLine : "";
         }
 
         /// <summary>Character offset of the selected line's start in the text.</summary>
