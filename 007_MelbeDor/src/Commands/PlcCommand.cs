@@ -182,13 +182,14 @@ namespace MelbeDor.Commands
         public virtual string MnemonicCommandName { get { return ""; } }
 
         /// <summary>
-        /// The command name and its address; commands without an address show the name alone.
+        /// The command name and its address; commands without an address, or with the unset
+        /// placeholder "0000.00" (DRAIN, END, RET, SEC), show the name alone.
         /// </summary>
         public virtual string Mnemonic
         {
             get
             {
-                if ((object)fStringAddress == null || fStringAddress.PlcArgType == PlcArg.PlcArgTypeEnum.None)
+                if ((object)fStringAddress == null || fStringAddress.SymbolicName == "0000.00")
                     return MnemonicCommandName;
                 return MnemonicCommandName + " " + fStringAddress.SymbolicName;
             }
