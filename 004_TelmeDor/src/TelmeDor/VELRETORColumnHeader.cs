@@ -49,7 +49,9 @@ namespace TelmeDor
 			/// <summary>Text will be up</summary>
 			Up,
 			/// <summary>Text will be down</summary>
-			Down
+			Down,
+			/// <summary>The name other forms give None</summary>
+			Invariant = None
 		}
 
 		/// <summary>

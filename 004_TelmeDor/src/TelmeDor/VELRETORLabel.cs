@@ -586,7 +586,10 @@ namespace TelmeDor
             Raised = 2,
             Lowered = 3,
             RaisedSingle = 4,
-            LoweredSingle = 5
+            LoweredSingle = 5,
+            // Names other forms give the same styles.
+            _2D = Single,
+            Raised3D = Raised
         }
 
         public enum tTextAlign : int
@@ -599,7 +602,14 @@ namespace TelmeDor
             MiddleRight = 5,
             BottomLeft = 6,
             BottomCenter = 7,
-            BottomRight = 8
+            BottomRight = 8,
+            // Names other forms give the same alignments.
+            Left = MiddleLeft,
+            Right = MiddleRight,
+            Center = MiddleCenter,
+            middle = MiddleCenter,
+            VCenter = MiddleCenter,
+            MiddleCentre = MiddleCenter
         }
 
         private tTextAlign fTextAlign = tTextAlign.MiddleCenter;

@@ -61,7 +61,8 @@ namespace TelmeDor
 		Hand = 16,		
 		Question = 32,	
 		Exclamation = 48,	
-		Asterisk = 64	
+		Asterisk = 64,
+		Warning = Exclamation
 	}
 
 	/// <summary>

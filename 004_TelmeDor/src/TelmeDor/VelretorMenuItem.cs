@@ -15,7 +15,13 @@ namespace TelmeDor
             Normal,	            // menu item con sottomenu e/o list di immagini
             Check,		        // menu item stile check box
             Radio,		        // menu item stile radio button
-            Command		        // menu item che esegue un comando	(DEFAULT)
+            Command,		        // menu item che esegue un comando	(DEFAULT)
+            // Names other forms give the same modes.
+            normal = Normal, SubMenu = Normal, submenu = Normal, HEADER = Normal, noActive = Normal,
+            CHECKED = Check, CheckBox = Check, checkable = Check, saveActive = Check,
+            radioButton = Radio, RadioButton = Radio, RadioItem = Radio, saveCheck = Radio, CHECKSET = Radio,
+            Standard = Command, saveMenuItem = Command, LABEL = Command, _exit = Command, Button = Command,
+            UserCommand = Command, IndexSwitch = Command, CommandFirstUse = Command
         };
 
         public tItemMode Type
