@@ -147,10 +147,10 @@ namespace CalraDor
             MultiChannel = false;
 
             //hook up code for button backcolor
-            skeyAllMenu.ButtonBackColor = TelmeDor.Display.ColorMenuBack;
-            skeyAllMenu.ButtonBorderColor = TelmeDor.Display.ColorMenuBorder;
-            skeyAllMenu.ButtonForeColor = TelmeDor.Display.ColorMenuFore;
-            skeyAllMenu.ButtonSelectedColor = TelmeDor.Display.ColorMenuSelect;
+            skeyAllMenu.ButtonBackColor = Display.ColorMenuBack;
+            skeyAllMenu.ButtonBorderColor = Display.ColorMenuBorder;
+            skeyAllMenu.ButtonForeColor = Display.ColorMenuFore;
+            skeyAllMenu.ButtonSelectedColor = Display.ColorMenuSelect;
             //dataListView
             comboListCH.SelectedIndexChanged += new EventHandler(comboListCH_SelectedIndexChanged);
             dataListView.Columns.Add(new DataListView.DataColumnItem());
