@@ -75,10 +75,13 @@ namespace TelmeDor
             if (Text.Length > 0)
             {
                 Rectangle textRect = new Rectangle(x, r.Y, Math.Max(0, r.Right - x), r.Height);
-                TextFormatFlags flags = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine;
-                if (fTextAlignVert == TextAlignH.Center) flags |= TextFormatFlags.HorizontalCenter;
-                else if (fTextAlignVert == TextAlignH.Right) flags |= TextFormatFlags.Right;
-                TextRenderer.DrawText(e.Graphics, Text, Font, textRect, ForeColor, flags);
+                using (StringFormat sf = new StringFormat(StringFormatFlags.NoWrap))
+                using (SolidBrush brush = new SolidBrush(ForeColor))
+                {
+                    sf.LineAlignment = StringAlignment.Center;
+                    sf.Alignment = (fTextAlignVert == TextAlignH.Center) ? StringAlignment.Center : (fTextAlignVert == TextAlignH.Right) ? StringAlignment.Far : StringAlignment.Near;
+                    e.Graphics.DrawString(Text, Font, brush, textRect, sf);
+                }
             }
         }
     }

@@ -47,7 +47,8 @@ namespace TelmeDor
             {
                 using (Font small = new Font(Font.FontFamily, Math.Max(6f, Font.Size * 0.6f), fOperationIs ? FontStyle.Bold : FontStyle.Regular))
                 {
-                    TextRenderer.DrawText(e.Graphics, fFNumber, small, new Point(2 + fHorizontalOffset, 2 + fVerticalOffset), ForeColor, TextFormatFlags.NoPadding);
+                    using (SolidBrush brush = new SolidBrush(ForeColor))
+                        e.Graphics.DrawString(fFNumber, small, brush, 2 + fHorizontalOffset, 2 + fVerticalOffset);
                 }
             }
         }

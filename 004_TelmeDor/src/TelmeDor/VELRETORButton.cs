@@ -317,12 +317,15 @@ namespace TelmeDor
 
             if (Text.Length > 0)
             {
-                TextFormatFlags flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
-                flags |= fMultiline ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine;
-                if (fGlyphImage != null && !fImageNextText && !fImageMiddle)
-                    flags = (flags & ~TextFormatFlags.VerticalCenter) | TextFormatFlags.Bottom;
-                Color textColor = (down && !fSelectedTextColor.IsEmpty) ? fSelectedTextColor : ForeColor;
-                TextRenderer.DrawText(g, Text, Font, textRect, greyed ? SystemColors.GrayText : textColor, flags);
+                using (StringFormat sf = new StringFormat())
+                {
+                    sf.Alignment = StringAlignment.Center;
+                    sf.LineAlignment = (fGlyphImage != null && !fImageNextText && !fImageMiddle) ? StringAlignment.Far : StringAlignment.Center;
+                    if (!fMultiline) sf.FormatFlags |= StringFormatFlags.NoWrap;
+                    Color textColor = (down && !fSelectedTextColor.IsEmpty) ? fSelectedTextColor : ForeColor;
+                    using (SolidBrush brush = new SolidBrush(greyed ? SystemColors.GrayText : textColor))
+                        g.DrawString(Text, Font, brush, textRect, sf);
+                }
             }
 
             DrawBorder(g, r, down);

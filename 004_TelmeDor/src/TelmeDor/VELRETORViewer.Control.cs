@@ -96,6 +96,7 @@ namespace TelmeDor
             hScroll.Dock = DockStyle.Bottom;
             hScroll.Scroll += new ScrollEventHandler(scroll_Scroll);
             statusPanel.Dock = DockStyle.Bottom;
+            statusPanel.Height = Font.Height + 8;
             statusPanel.Visible = false;
             statusLabel.Dock = DockStyle.Fill;
             statusLabel.TextAlign = ContentAlignment.MiddleLeft;
@@ -105,6 +106,7 @@ namespace TelmeDor
             searchBox.KeyDown += new KeyEventHandler(searchBox_KeyDown);
             upperStatusLabel.Dock = DockStyle.Top;
             upperStatusLabel.Visible = false;
+            upperStatusLabel.Height = Font.Height + 4;
             statusPanel.Controls.Add(statusLabel);
             statusPanel.Controls.Add(searchBox);
             dataButtons.Dock = DockStyle.Right;
@@ -514,6 +516,8 @@ namespace TelmeDor
         /// <summary>Starts reading the file into the lines on a worker thread; false when it does not exist.</summary>
         public bool OpenText(string fileName, bool bNew, long lPosSelect)
         {
+            // The worker measures with CreateGraphics; the window must already belong to this thread.
+            if (!IsHandleCreated) CreateHandle();
             StopWork();
             bool changed = fFileName != fileName;
             fFileName = fileName ?? "";
@@ -631,8 +635,8 @@ namespace TelmeDor
             int lh = LineHeight;
             int first = vScroll.Value;
             int xoff = area.X + 2 - hScroll.Value;
-            TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.NoPadding;
-            if (fWordWrap) flags |= TextFormatFlags.EndEllipsis;
+            StringFormat sf = new StringFormat(StringFormatFlags.NoWrap);
+            if (fWordWrap) sf.Trimming = StringTrimming.EllipsisCharacter;
             for (int i = first; i < Lines.Count && (i - first) * lh < area.Height; i++)
             {
                 Rectangle row = new Rectangle(area.X, area.Y + (i - first) * lh, area.Width, lh);
@@ -645,8 +649,10 @@ namespace TelmeDor
                     fore = fColorSelectedText;
                 }
                 Rectangle textRect = fWordWrap ? new Rectangle(area.X + 2, row.Y, area.Width - 2, lh) : new Rectangle(xoff, row.Y, Math.Max(area.Width, hMax + 8), lh);
-                TextRenderer.DrawText(g, text, Font, textRect, fore, flags);
+                using (SolidBrush brush = new SolidBrush(fore))
+                    g.DrawString(text, Font, brush, textRect, sf);
             }
+            sf.Dispose();
             base.OnPaint(e);
         }
 
@@ -659,6 +665,8 @@ namespace TelmeDor
         protected override void OnFontChanged(EventArgs e)
         {
             base.OnFontChanged(e);
+            statusPanel.Height = Font.Height + 8;
+            upperStatusLabel.Height = Font.Height + 4;
             SetScrollBar();
         }
 
