@@ -15,6 +15,9 @@ namespace MelbeDor
 		/// </summary>
 		public static Point AbsoluteLocation(Control ctrl)
 		{
+			// The form resizes once before its controls exist.
+			if (ctrl == null)
+				return new Point(0, 0);
 			Point Pt = ctrl.Location;
 			Control Parent = ctrl.Parent;
 			while (Parent != null)

@@ -8,13 +8,12 @@ namespace ScrollableControl
     public class BubbleControl : MyScrollableControl
     {
         private Bubble fBubble;
-        private BubbleClientArea fBubbleClientArea;
+        // Made once and returned by ClientArea each time, so the client area keeps its bubble
+        // state. Made before the base constructor, which already adds ClientArea to Controls.
+        private BubbleClientArea fBubbleClientArea = new BubbleClientArea();
 
         public BubbleControl()
         {
-            // Made once and returned by ClientArea each time, so the client area keeps its bubble
-            // state.
-            this.fBubbleClientArea = new BubbleClientArea();
         }
 
         public override ScrClientArea ClientArea
