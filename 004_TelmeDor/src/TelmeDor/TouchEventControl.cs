@@ -106,16 +106,23 @@ namespace TelmeDor
             base.WndProc(ref m);
         }
 
+        public event EventHandler<TouchEventArgs> TouchDown;
+        public event EventHandler<TouchEventArgs> TouchUp;
+        public event EventHandler<TouchEventArgs> TouchMove;
+
         protected virtual void OnTouchDown(TouchEventArgs e)
         {
+            if (TouchDown != null) TouchDown(this, e);
         }
 
         protected virtual void OnTouchUp(TouchEventArgs e)
         {
+            if (TouchUp != null) TouchUp(this, e);
         }
 
         protected virtual void OnTouchMove(TouchEventArgs e)
         {
+            if (TouchMove != null) TouchMove(this, e);
         }
 
         /// <summary>A pan of movex/movey pixels; type 0xff marks the last step.</summary>

@@ -161,6 +161,16 @@ namespace TelmeDor
 		FUsersExe,
 		FTio,
 		FToff,
+		Mon,		// PLC editor and monitor
+		// Names other forms give the classes above.
+		EDITOR = FEdit,
+		EDITOR_WND = FEditNew,
+		DirectoryWnd = FDir,
+		FIOTEST = FSio,
+		P_FSYMIOTEST = FSio,
+		S_FSYMIO = FSio,
+		AnalPickPlc = FSio,
+		FullSymPlc = FSioFull,
 	}
 
 	public delegate int EventNewWindowExDelegate(
