@@ -195,7 +195,7 @@ namespace ServiceApps
 		}
 		private void miSIO1_Command()
 		{
-			EventNewWindowFire(FormClassEnum.S_FSYMIO, "SIOTest", ChannelIndex, ViewParam);
+			EventNewWindowFire(FormClassEnum.S_FSYMIO, "SIOTest", ChannelIndex, ViewParam, null);
 		}
 		private void FSymIOTest_Load(object sender, EventArgs e)
 		{
@@ -298,7 +298,7 @@ namespace ServiceApps
 					int regNumber = Convert.ToInt32(symbolicSetView1.Items[SelectedIndex].SubItems[6].Text);
 					// The text is parsed as hex by CMath.HexToInt, and Convert.ToInt32 then
 					// narrows the result, so a value outside the int range throws and is reported.
-					int value = Convert.ToInt32(CMath.HexToInt(TextBox1.Text));
+					int value = Convert.ToInt32(TelmeDor.CMath.HexToInt(TextBox1.Text));
 					AlnoTo.Direct.PLC.Registers.PlcSetReg(regNumber, value);
 				}
 			}

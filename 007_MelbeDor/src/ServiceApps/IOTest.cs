@@ -12,6 +12,8 @@ namespace ServiceApps
     using AlnoTo.Direct.PLC;
     using System.Collections.Generic;
     using MelbeDor;
+    using Language = AlnoTo.Language;
+    using PLCStates = AlnoTo.PLC.PLCStates;
 
     /// <summary>
     /// Show a a certain set of plc register addresses which are 

@@ -11,6 +11,8 @@ using TelmeDor;
 using AlnoTo;
 using AlnoTo.Common;
 using RaldeRex;
+using Direct = AlnoTo.Direct;
+using Language = AlnoTo.Language;
 
 namespace ServiceApps {
 	public class NewAnalForm : TouchForm {

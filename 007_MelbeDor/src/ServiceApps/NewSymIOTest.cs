@@ -210,7 +210,7 @@ namespace ServiceApps
                 {
                     param1 = Convert.ToUInt32(str[0]);
                     param2 = Convert.ToUInt32(str[1]);
-                    Direct.Service.Oscilloscope.GetScopeValRtPlc(id, param1, param2, ref dValue);
+                    AlnoTo.Direct.Service.Oscilloscope.GetScopeValRtPlc(id, param1, param2, ref dValue);
                     if (analPickBoxes1.Trigs[index].Checked)
                     {
                         // An integral reading is shown as its integer value, so 255 gives "xFF". A
@@ -406,7 +406,7 @@ namespace ServiceApps
                 // every tick, and those changes must not echo back as writes.
                 if (bitu.CheckedByUsers)
                 {
-                    if (Common.State.NCAccessProtect[(int)Access_Protect.AccessBit.ServiceRc])
+                    if (AlnoTo.Common.State.NCAccessProtect[(int)Access_Protect.AccessBit.ServiceRc])
                     {
                         TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc12_SVRC);
                         // Cancelling makes the switch go back to its state from before the click,
@@ -425,11 +425,11 @@ namespace ServiceApps
                     uint mask = (uint)(0x80000000 >> shiftNr);
                     if (bitu.Checked)
                     {
-                        Direct.PLC.Registers.PlcSetBit(regNr, (int)mask, 1);
+                        AlnoTo.Direct.PLC.Registers.PlcSetBit(regNr, (int)mask, 1);
                     }
                     else
                     {
-                        Direct.PLC.Registers.PlcSetBit(regNr, (int)mask, 0);
+                        AlnoTo.Direct.PLC.Registers.PlcSetBit(regNr, (int)mask, 0);
                     }
                 }
             }
@@ -448,7 +448,7 @@ namespace ServiceApps
                     // the Return key just closes the editor.
                     if (analPickBoxes1.Boxes[index].GetBitBoxIndex >= 1 && analPickBoxes1.Boxes[index].GetBitBoxIndex < 7)
                     {
-                        if (Common.State.NCAccessProtect[(int)Access_Protect.AccessBit.ServiceRc])
+                        if (AlnoTo.Common.State.NCAccessProtect[(int)Access_Protect.AccessBit.ServiceRc])
                         {
                             TelmeDor.VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc12_SVRC);
                             return;
@@ -487,11 +487,11 @@ namespace ServiceApps
                                 // Any non-zero entry sets the bit, so "5" acts like "1".
                                 if (value == 0)
                                 {
-                                    Direct.PLC.Registers.PlcSetBit(address, (int)mask, 0);
+                                    AlnoTo.Direct.PLC.Registers.PlcSetBit(address, (int)mask, 0);
                                 }
                                 else
                                 {
-                                    Direct.PLC.Registers.PlcSetBit(address, (int)mask, 1);
+                                    AlnoTo.Direct.PLC.Registers.PlcSetBit(address, (int)mask, 1);
                                 }
                             }
                             else if (analPickBoxes1.Boxes[index].GetBitBoxIndex == 3 || analPickBoxes1.Boxes[index].GetBitBoxIndex == 6)
@@ -508,7 +508,7 @@ namespace ServiceApps
                                     return;
                                 }
 
-                                Direct.PLC.Registers.PlcSetDouble(address, d);
+                                AlnoTo.Direct.PLC.Registers.PlcSetDouble(address, d);
                             }
                             else
                             {//type == 2
@@ -522,7 +522,7 @@ namespace ServiceApps
                                     VELRETORMessageBox.Show(this, "Error Value");
                                     return;
                                 }
-                                Direct.PLC.Registers.PlcSetReg(address, value);
+                                AlnoTo.Direct.PLC.Registers.PlcSetReg(address, value);
                             }
                         }
                     }
@@ -666,7 +666,7 @@ namespace ServiceApps
                     bool exists = fi.Exists;
                     // Overwriting an existing file is blocked by the directory access bit. Saving
                     // a new file is still allowed.
-                    if (exists && Common.State.NCAccessProtect[(int)Access_Protect.AccessBit.eDir])
+                    if (exists && AlnoTo.Common.State.NCAccessProtect[(int)Access_Protect.AccessBit.eDir])
                     {
                         VELRETORMessageBox.Show(this, AlnoTo.Language.AccessPlc + "\r\n" + AlnoTo.Language.AccessPlc00_DIR);
                         return;

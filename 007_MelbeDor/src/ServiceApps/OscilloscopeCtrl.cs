@@ -373,7 +373,7 @@ namespace ServiceApps
                 double retVal = 0;
                 try
                 {
-                    Oscilloscope.GetPixelPerDiv(ref retVal);
+                    Oscilloscope.GetPixelPerDiv(out retVal);
                 }
                 catch
                 { }
@@ -388,7 +388,7 @@ namespace ServiceApps
                 double retVal = 0;
                 try
                 {
-                    Oscilloscope.GetSecPerDivX(ref retVal);
+                    Oscilloscope.GetSecPerDivX(out retVal);
                 }
                 catch
                 { }
@@ -467,7 +467,7 @@ namespace ServiceApps
                 double retVal = 0;
                 try
                 {
-                    Oscilloscope.GetSamplingRate(ref retVal);
+                    Oscilloscope.GetSamplingRate(out retVal);
                 }
                 catch
                 { }
@@ -499,7 +499,7 @@ namespace ServiceApps
                 double retVal = 0;
                 try
                 {
-                    Oscilloscope.GetBaseSamplingRate(ref retVal);
+                    Oscilloscope.GetBaseSamplingRate(out retVal);
                 }
                 catch
                 {

@@ -96,11 +96,11 @@ namespace ServiceApps
 		/// </summary>
 		public static double GetMax(int ch)
 		{ 
-			int maxCount=Direct.Service.Oscilloscope.GetNumberOfData();          // get number of data in the scope buffer
+			int maxCount=AlnoTo.Direct.Service.Oscilloscope.GetNumberOfData();          // get number of data in the scope buffer
 			double max=0;
 			for(int i=0;i<maxCount;i++) 
 			{ double val=0;
-				if ( Direct.Service.Oscilloscope.GetData(ch, i, ref val ) )
+				if ( AlnoTo.Direct.Service.Oscilloscope.GetData(ch, i, ref val ) )
 				if (max<Math.Abs(val)) max=Math.Abs(val); 
 
 			}
@@ -116,7 +116,7 @@ namespace ServiceApps
 		{
 			// A zero unit per division would divide by zero in every Y calculation.
 			if (unitPerDivY==0) return false;
-			int offsetX = this.fOscilloscopeCtrl.OffsetX;                            // offsetX 0 = scope starts at left edge of pictureBox (startMark)
+			int offsetX = (int)this.fOscilloscopeCtrl.OffsetX;                            // offsetX 0 = scope starts at left edge of pictureBox (startMark)
 			double pixelPerDiv=this.fOscilloscopeCtrl.PixelPerDiv;                     // PixelPerDivX
 			double secPerDivX = fOscilloscopeCtrl.SecPerDivX;
 
@@ -160,7 +160,7 @@ namespace ServiceApps
 			{
 				// to few data => read amount of visible data from database
 				int maxLen = Convert.ToInt32((endY - TrigX) / pixelPerDiv * secPerDivX/sampleRate + aktPos) - pos + 1;		// difference between current drawing position at the screen and the end of the screen
-				if (Direct.Service.Oscilloscope.GetData(fCh, startY-TrigX, samplesPerPixel, (int)pixelPerDiv, diffTrigPos, endPosition, ref maxLen, ref tmpData, ref tmpLastMin) < 1) bOk=false;
+				if (AlnoTo.Direct.Service.Oscilloscope.GetData(fCh, startY-TrigX, samplesPerPixel, (int)pixelPerDiv, diffTrigPos, endPosition, ref maxLen, ref tmpData, ref tmpLastMin) < 1) bOk=false;
 
 				int oldStartY = startY;
 				while( startY <= endY )
@@ -207,7 +207,7 @@ namespace ServiceApps
 				// even.
 				int maxLen = Convert.ToInt32(endY-startY);
 				if (maxLen % 2 != 0) maxLen++; //fehler in der berechnung
-				if (Direct.Service.Oscilloscope.GetData(fCh, startY, samplesPerPixel, (int)pixelPerDiv, diffTrigPos, endPosition, ref maxLen, ref tmpData, ref tmpLastMin) < 1) bOk=false;
+				if (AlnoTo.Direct.Service.Oscilloscope.GetData(fCh, startY, samplesPerPixel, (int)pixelPerDiv, diffTrigPos, endPosition, ref maxLen, ref tmpData, ref tmpLastMin) < 1) bOk=false;
 
 				// maxLen = number of datapoints in tmpData
 				for(int i1 = 0; i1 < maxLen>>1; i1++)
