@@ -490,9 +490,9 @@ namespace DalreRix
 						FileInfo fi = new FileInfo(name);
 						// The machine picture is looked up as Machine.png in the log file's own
 						// folder; without it the picture is cleared.
-						FileInfo fi1 = new FileInfo(fi.DirectoryName + "\\Machine.png");
+						FileInfo fi1 = new FileInfo(Path.Combine(fi.DirectoryName, "Machine.png"));
 						if (fi1.Exists)
-							this.pictMachine[tabControl1.SelectedIndex].GlyphImage = new Bitmap(fi1.DirectoryName + "\\Machine.png");
+							this.pictMachine[tabControl1.SelectedIndex].GlyphImage = new Bitmap(fi1.FullName);
 						else
 							pictMachine[tabControl1.SelectedIndex].GlyphImage = null;
 					}
@@ -509,9 +509,9 @@ namespace DalreRix
 				try
 				{
 					FileInfo fi = new FileInfo(name);
-					FileInfo fi1 = new FileInfo(fi.DirectoryName + "\\Machine.png");
+					FileInfo fi1 = new FileInfo(Path.Combine(fi.DirectoryName, "Machine.png"));
 					if (fi1.Exists)
-						this.pictMachine[tabControl1.SelectedIndex].GlyphImage = new Bitmap(fi1.DirectoryName + "\\Machine.png");
+						this.pictMachine[tabControl1.SelectedIndex].GlyphImage = new Bitmap(fi1.FullName);
 					else
 						pictMachine[tabControl1.SelectedIndex].GlyphImage = null;
 				}
