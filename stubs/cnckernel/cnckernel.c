@@ -17,7 +17,8 @@
  *            or a number taken as it is (0..31 a bit number, -1 Int, -2 Float);
  *   comment  in double quotes or one word, may be missing; a ';' after it ends the line.
  * Blank lines and lines that do not give a name, an address and a known type are not symbols.
- * Symbol i (from 0) is line i of the symbols; it is also the symbol's scope id.
+ * Symbol i (from 0) is line i of the symbols; it is also the symbol's scope id. (tPlcSymbTable.LoadFromCpp asks
+ * from i = 0 until 0 comes back, so i = 0 is the first symbol, not the count PLCStates' comment speaks of.)
  * The table is read again whenever the file's path, size or time changes.
  */
 #include <stdint.h>
