@@ -121,6 +121,7 @@ namespace Tests
         /// </summary>
         private static List<string> Answer(Action act, string file)
         {
+            bool winOpen = Config.EnableWinOpen;
             Config.EnableWinOpen = true;
             List<string> seen = new List<string>();
             Timer timer = new Timer { Interval = 100 };
@@ -152,6 +153,7 @@ namespace Tests
             {
                 timer.Stop();
                 timer.Dispose();
+                Config.EnableWinOpen = winOpen;
             }
             return seen;
         }
