@@ -416,6 +416,13 @@ namespace DalreRix
 				// Cleared even when no overview cell existed so that SetPanelLogSize skips this
 				// slot.
 				panellistMain[index] = null;
+				// The pages after the closed one move down a slot, so each slot stays at its tab's position.
+				foreach (Array a in new Array[] { floglist, openFile, panellistMain, panellist, pictMachine, pictGrafik })
+				{
+					Array.Copy(a, index + 1, a, index, a.Length - index - 1);
+					a.SetValue(null, a.Length - 1);
+				}
+				tabControl1_SelectedIndexChanged(null, EventArgs.Empty);
 				SetPanelLogSize();
 			}
 		}
