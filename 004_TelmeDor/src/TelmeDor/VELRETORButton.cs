@@ -69,6 +69,12 @@ namespace TelmeDor
             ForeColor = VELRETORColors.ButtonForeColor;
         }
 
+        // A button's size where the designer sets none.
+        protected override Size DefaultSize
+        {
+            get { return new Size(75, 23); }
+        }
+
         public tBorderStyle BorderStyle
         {
             get { return fBorderStyle; }

@@ -77,6 +77,7 @@ namespace ScrollableControl
         private void PaintWithoutDoubleBuffering(Graphics g, Rectangle clipRect)
         {
             MyScrollableControl msc = (MyScrollableControl)Parent;
+            if (msc.Elements == null) return; // Mono paints the child before the grid is set
             Point LeftUpIndex = GetLeftUpIndex(ref clipRect);
             Point mSize = ArraySize;
             Point RightDownIndex = GetRightDownIndex(ref clipRect, ref LeftUpIndex, mSize);                        
