@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using MelbeDor;
+using TelmeDor;
+
+namespace Tests
+{
+    /// <summary>
+    /// Shared test helpers: answer the modal boxes a job opens, and find/click controls by name.
+    /// </summary>
+    public static class Ui
+    {
+        /// <summary>
+        /// Runs act while a timer answers each message box it opens (clicking the button with the
+        /// given caption, or closing the box); returns the texts of the boxes.
+        /// </summary>
+        public static List<string> AnswerBoxes(Action act, string button = null)
+        {
+            List<string> seen = new List<string>();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if ((f is VELRETORMessageForm || f is MessageCheckBox) && f.Visible)
+                    {
+                        seen.Add(AllText(f));
+                        Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == button);
+                        if (b != null) b.PerformClick(); else f.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                act();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return seen;
+        }
+
+        /// <summary>
+        /// Runs act while a timer hands each newly shown modal form of type T to handle (which
+        /// fills it and closes it).
+        /// </summary>
+        public static void AnswerForm<T>(Action act, Action<T> handle) where T : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (T f in Application.OpenForms.OfType<T>().Where(f => f.Visible).ToList())
+                {
+                    timer.Stop();
+                    handle(f);
+                }
+            };
+            timer.Start();
+            try
+            {
+                act();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        public static void Click(Form form, string name)
+        {
+            Application.DoEvents();
+            Control c = form.Controls.Find(name, true)[0];
+            if (c is RadioButton)
+                ((RadioButton)c).PerformClick();
+            else if (c is Button)
+                ((Button)c).PerformClick();
+            else
+                c.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        public static string AllText(Control c)
+        {
+            return c.Text + "\n" + string.Join("\n", c.Controls.Cast<Control>().Select(AllText));
+        }
+    }
+}
