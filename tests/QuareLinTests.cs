@@ -1,12 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Windows.Forms;
-using MelbeDor;
 using PlcSymb;
 using QuareLin;
-using TelmeDor;
 using Xunit;
 using ExcelApp = Microsoft.Office.Interop.Excel.Application;
 using Range = Microsoft.Office.Interop.Excel.Range;
@@ -31,8 +26,8 @@ namespace Tests
             // File > Export xls: the dialog on a new file, PLC symbol list style, sorted by name.
             ExportSymbolxls export = new ExportSymbolxls(file, new ExcelApp(), source.PlcProgram.SymbolicView, 400, 300);
             export.Show();
-            Click(export, "radioButton2");
-            List<string> exported = AnswerBoxes(() => Click(export, "btnExport"));
+            Ui.Click(export, "radioButton2");
+            var exported = Ui.AnswerBoxes(() => Ui.Click(export, "btnExport"));
             Assert.Contains(exported, t => t.Contains(": 4"));
 
             // File > Import xls into a new, empty program.
@@ -42,8 +37,8 @@ namespace Tests
             ImportSymbolxls import = new ImportSymbolxls(file, new ExcelApp(), target.PlcProgram.SymbolicView, 400, 300);
             import.do_ImportEvent += target.One_Symbol_Import;
             import.Show();
-            Click(import, "radioButton2");
-            List<string> shown = AnswerBoxes(() => Click(import, "button1"));
+            Ui.Click(import, "radioButton2");
+            var shown = Ui.AnswerBoxes(() => Ui.Click(import, "button1"));
             Assert.Contains(shown, t => t.Contains(": 4"));
 
             Assert.Equal(4, imported.Count);
@@ -84,8 +79,8 @@ namespace Tests
             ImportSymbolxls import = new ImportSymbolxls(file, new ExcelApp(), target.PlcProgram.SymbolicView, 400, 300);
             import.do_ImportEvent += target.One_Symbol_Import;
             import.Show();
-            Click(import, "radioButton2");
-            List<string> shown = AnswerBoxes(() => Click(import, "button1"));
+            Ui.Click(import, "radioButton2");
+            var shown = Ui.AnswerBoxes(() => Ui.Click(import, "button1"));
 
             Assert.Contains(shown, t => t.Contains("\"\"") && t.IndexOf("symbolic name", StringComparison.OrdinalIgnoreCase) >= 0);
             Assert.Contains(shown, t => t.Contains(": 2"));
@@ -99,52 +94,6 @@ namespace Tests
         private static string TempXls()
         {
             return Path.Combine(Path.GetTempPath(), "quarelin_" + Guid.NewGuid().ToString("N") + ".xls");
-        }
-
-        private static void Click(Form form, string name)
-        {
-            System.Windows.Forms.Application.DoEvents();
-            Control c = form.Controls.Find(name, true)[0];
-            if (c is RadioButton)
-                ((RadioButton)c).PerformClick();
-            else
-                ((Button)c).PerformClick();
-        }
-
-        /// <summary>
-        /// Runs act while a timer closes each message box it opens; returns the texts of the boxes.
-        /// </summary>
-        private static List<string> AnswerBoxes(Action act)
-        {
-            List<string> seen = new List<string>();
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if ((f is VELRETORMessageForm || f is MessageCheckBox) && f.Visible)
-                    {
-                        seen.Add(AllText(f));
-                        f.Close();
-                    }
-                }
-            };
-            timer.Start();
-            try
-            {
-                act();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-            return seen;
-        }
-
-        private static string AllText(Control c)
-        {
-            return c.Text + "\n" + string.Join("\n", c.Controls.Cast<Control>().Select(AllText));
         }
     }
 }
