@@ -55,7 +55,8 @@ namespace QuareLin
 			for(int i=0; i < args.Length; i++)
 			{
 				
-				if(args[i].StartsWith("/"))
+				// A path of this machine may also start with '/'; a .plc is never a switch.
+				if(args[i].StartsWith("/") && !args[i].EndsWith(".plc",StringComparison.OrdinalIgnoreCase))
 				{
 					// The empty flag makes the registry clear happen at most once, even if /clrreg
 					// is given more than once. Unknown switches are ignored.
