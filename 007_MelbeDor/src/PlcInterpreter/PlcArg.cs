@@ -674,7 +674,7 @@ namespace MelbeDor.PlcInterpreter
 				//		BITADDR:	Modifier nnnn.nn		OK		!%@
 				//		BIT:		nnnn.nn					OK
 				char pp0 = preprocessed[0];
-				string RegAndBit = newAddr;
+				string RegAndBit = preprocessed;
 				string OriginalRAB = newAddr;
 				if (pp0 == '@' || pp0 == '%' || pp0 == '!' || pp0 == '#')
 				{
