@@ -196,7 +196,8 @@ namespace CalraDor
 					// With the Windows dialog a bare file name is joined with the stored folder,
 					// adding one "\\" only when the folder does not already end in one; e.g.
 					// "C:\\Prog" and "a.nc" give "C:\\Prog\\a.nc".
-					if(strInitDir != null && strInitDir.Length > 0 && strFileName != null && strFileName.IndexOf("\\") == -1)
+					// A full path of this machine (e.g. "/tmp/a.nc") is returned as it is.
+					if(strInitDir != null && strInitDir.Length > 0 && strFileName != null && strFileName.IndexOf("\\") == -1 && !Path.IsPathRooted(strFileName))
 					{
 						string		_str = "";
 						if(strInitDir.Length > 0 && strInitDir[strInitDir.Length - 1] != '\\') _str = "\\";
