@@ -141,6 +141,7 @@ namespace DalreRix
 			pictGrafik[0].Bounds = new Rectangle(panellist[0].Width / 2, 0, panellist[0].Width / 2, panellist[0].Height);
 			pictGrafik[0].Dock = DockStyle.Fill;
 			panellist[0].Controls.Add(pictGrafik[0]);
+			pictGrafik[0].BringToFront();	// docked last, so the diagram fills what the machine picture leaves
 
 			lViewerControl.DateLabelEnabled = false;
 			lViewerControl.SetParentForm(this);
