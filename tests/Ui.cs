@@ -24,7 +24,7 @@ namespace Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if ((f is VELRETORMessageForm || f is MessageCheckBox) && f.Visible)
+                    if ((f is VELRETORMessageForm || f is MessageCheckBox || f.GetType().Name == "MessageBoxForm") && f.Visible)
                     {
                         seen.Add(AllText(f));
                         Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == button);
@@ -70,6 +70,45 @@ namespace Tests
                 timer.Stop();
                 timer.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Runs act while a timer answers each file dialog it opens (Mono's, as PCPlcForm sets
+        /// Config.EnableWinOpen) with file and Open/Save.
+        /// </summary>
+        public static void AnswerFileDialog(Action act, string file)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "DialogForm").ToList())
+                {
+                    FileDialog d = (FileDialog)Field(f, "owner");
+                    if (d is SaveFileDialog)
+                        ((SaveFileDialog)d).OverwritePrompt = false;
+                    ((ComboBox)Field(d, "fileNameComboBox")).Text = file;
+                    ((Button)Field(d, "openSaveButton")).PerformClick();
+                }
+            };
+            timer.Start();
+            try
+            {
+                act();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+        }
+
+        /// <summary>A private field of o or of one of its base classes.</summary>
+        public static object Field(object o, string name)
+        {
+            Type t = o.GetType();
+            while (t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null)
+                t = t.BaseType;
+            return t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
