@@ -138,13 +138,13 @@ namespace MelbeDor
                         if (iFileElem > 0)
                             miRecent.Type = VelretorMenuItem.tItemMode.Normal;
                         string[] names = rk.GetValueNames();
-                        // At most ten entries are loaded, labelled 1 to 10 in the order
-                        // GetValueNames returns. ItemIndex is the entry's position in
-                        // strFileArray, and miItem_Click indexes the list with it.
+                        // At most ten entries are loaded, File1 to File10 as OnClosed writes them
+                        // (Mono's registry returns the names in no set order). ItemIndex is the
+                        // entry's position in strFileArray, and miItem_Click indexes the list with it.
                         for (int i = 0; i < iFileElem; i++)
                         {
                             if (i > 9) { break; }
-                            strFileArray.Add(rk.GetValue(names[i]).ToString());
+                            strFileArray.Add(rk.GetValue("File" + (i + 1)).ToString());
                             VelretorMenuItem riItem = new VelretorMenuItem();
                             riItem.ItemIndex = i;
                             riItem.Click += miItem_Click;
