@@ -233,7 +233,7 @@ namespace CalraDor
 						if(fOption == VELRETORDialogResult.Yes)
 						{
 							bReWrite = true;
-							if(Common.State.NCAccessProtect[0])
+							if(AlnoTo.Common.State.NCAccessProtect[0])
 							{
 								fCf.Invoke(fCf.SetMessage, 
 								CommonText.TextAccessPlc + "\r\n" + 
@@ -471,7 +471,7 @@ namespace CalraDor
 							fCf.Invoke(fCf.SetLogModified, bReWrite, src, dest);
 							// A move deletes the source only after a completed copy and never
 							// while access protection is active.
-							if(bMove && !Common.State.NCAccessProtect[0])
+							if(bMove && !AlnoTo.Common.State.NCAccessProtect[0])
 							{
 								fInpSource = new FileInfo(src);
 								if(fInpSource.Exists &&

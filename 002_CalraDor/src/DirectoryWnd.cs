@@ -49,6 +49,7 @@ namespace CalraDor
         private static bool bReadDiscName = false;
 
         protected string TextFailOnlyRead = "";
+        protected string TextFailDelete = "";
 
         private bool bactivated; // only to check why the mousedown event is activate now and then, only temporally
 
@@ -271,6 +272,30 @@ namespace CalraDor
             get
             {
                 return strRecycle;
+            }
+        }
+
+        public string GetTextDiscStorage
+        {
+            get
+            {
+                return strDiscStorage;
+            }
+        }
+
+        public string GetTextDiscUsb
+        {
+            get
+            {
+                return strDiscUsb;
+            }
+        }
+
+        public string GetTextFailDelete
+        {
+            get
+            {
+                return TextFailDelete;
             }
         }
 

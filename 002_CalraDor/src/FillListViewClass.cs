@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Text;
 using TelmeDor;
 using AlnoTo;
+using Language = TelmeDor.Language;
 
 namespace CalraDor
 {
@@ -218,7 +219,7 @@ namespace CalraDor
         // drive is hidden, plus the three fixed folders. For 5 drives with both hidden: 5 - 2 + 3
         // = 6.
         if (!Config.ShowActSysDrive) iMaxSub -= 2;
-        if (Direct.Config.NCplatformID <= 2) //WIN, SINUMERIK CE
+        if (AlnoTo.Direct.Config.NCplatformID <= 2) //WIN, SINUMERIK CE
         {
           // On these platforms only the drive holding the configuration path is hidden, not both
           // defaults.

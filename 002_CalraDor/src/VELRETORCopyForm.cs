@@ -609,6 +609,16 @@ namespace CalraDor
             {
             }
 
+            /// <summary>
+            /// Runs on the UI thread once the recycle job has filled the parent's list, so the
+            /// header counts and the item area show the new items.
+            /// </summary>
+            public void RefreshCtrl(object sender, System.ComponentModel.CancelEventArgs e)
+            {
+                this.fParent.TheListView.theHeaderBar.Invalidate();
+                this.fParent.TheListView.theItemArea.RefreshItemControl();
+            }
+
             public void PerformStepIt()
             {
                 // Same cap as the overall bar. progressBar1 starts with Maximum 1, and
