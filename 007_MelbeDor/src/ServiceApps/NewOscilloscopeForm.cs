@@ -2634,8 +2634,10 @@ namespace ServiceApps
             this.TimerEnabled = false;
         }
 
-        protected override void OnDragDropPrivate(string filename, int dropevent)
+        protected override void OnDragDropPrivate(string[] filenames, int dropevent)
         {
+            // Only the first dropped path is used.
+            string filename = filenames[0];
             if (filename.Length > 0)
             {
                 FileInfo filei = new FileInfo(filename);
@@ -2651,7 +2653,7 @@ namespace ServiceApps
 
                 }
             }
-            base.OnDragDropPrivate(filename, dropevent);
+            base.OnDragDropPrivate(filenames, dropevent);
         }
 
         public override void MouseWheelEvent(MouseEventArgs e, int Clicks, int Delta)

@@ -511,6 +511,48 @@ namespace ServiceApps
             }
         }
 
+        /// <summary>
+        /// Shows one scope channel. With translate (a channel read from a file, which holds no
+        /// id) the symbol is translated as in Open(StreamReader), and the channel takes back the
+        /// 0-based type index, word, bit and symbol.
+        /// </summary>
+        public void Open(ref OscChannelData channel, bool translate)
+        {
+            SetBitBox.Text = channel.SetBitBox;
+            p1box.Text = channel.Addr;
+            p2box.Text = channel.Addr2;
+            oldP1box = p1box.Text;
+            oldP2box = p2box.Text;
+            SymbolicLab.Text = channel.SymbolName;
+            ToRed = channel.ToRed;
+            if (translate)
+            {
+                if (SetBitBox.SelectedIndex > 0 && SetBitBox.SelectedIndex <= 6)
+                {
+                    if (SymbolicLab.Text == "" || SymbolicLab.Text == "-" || SymbolicLab.Text == "," || SymbolicLab.Text == "-,")
+                    {
+                        SymbolicLab.Text = p1box.Text + "." + p2box.Text;
+                    }
+                    this.TranslateButton(this, null);
+                }
+                channel.id = GetBitBoxIndex - 1;
+                channel.Addr = p1box.Text;
+                channel.Addr2 = p2box.Text;
+                channel.SymbolName = SymbolicLab.Text;
+            }
+        }
+
+        /// <summary>
+        /// The symbol as typed, with its index after the comma ("name,index").
+        /// </summary>
+        public string SymbolicLabAndIndex
+        {
+            get
+            {
+                return SymbolicLab.Text;
+            }
+        }
+
         public void SetInitControls()
         {
             SetBitBox.Text = "None";
