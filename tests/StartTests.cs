@@ -57,6 +57,7 @@ namespace Tests
             PlcForm maker = Editor(made);
             maker.PlcProgram.SymbolicView.AddItems("Door", "0100.05", "Door closed", "", "", "");
             maker.PlcProgram.SymbolicView.AddItems("Lamp", "0200.01", "Door lamp", "", "", "");
+            maker.PlcProgram.SummaryBox.Text = "Door control";
             Ui.AnswerFileDialog(() => ((MenuItem)Ui.Field(maker, "miSaveAs")).PerformClick(), file);
             made.Dispose();
 
@@ -64,6 +65,8 @@ namespace Tests
             Assert.False(main.Visible);
             Assert.Equal("Plc: " + file.Substring(0, file.Length - 4), main.Text);
             Assert.Equal(2, Editor(main).PlcProgram.SymbolicView.PlcSymbTable.Count);
+            // Just opened, the program has no unsaved change to ask about.
+            Assert.Empty(Ui.AnswerBoxes(() => Editor(main).AskForSave()));
             main.Dispose();
             File.Delete(file);
         }

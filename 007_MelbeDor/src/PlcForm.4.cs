@@ -295,6 +295,7 @@ namespace MelbeDor
 			if(this.LoadPlc(openFileName))
 			{				
 				PlcFileName = openFileName;
+				Modified = false;	// the load itself (summary text) is no change; also for the command line and the recent list
 
 				int count = 0;
 				count = openFileName.Length -1;
