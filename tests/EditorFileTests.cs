@@ -166,15 +166,21 @@ namespace Tests
                 w.Write(PlcProgram.VersionNumber + 1);
                 w.Write("Newer summary");
             }
+            string saved = Temp();
             PCPlcForm main = Start(out PCForm editor);
-            editor.PlcProgram.SymbolicView.AddItems("Door", "0100.05", "Door closed", "", "", "");
+            Fill(editor);
+            Ui.AnswerFileDialog(() => Menu(editor, "miSaveAs"), saved);
+            byte[] before = File.ReadAllBytes(saved);
 
-            var boxes = Ui.AnswerBoxes(() => Ui.AnswerFileDialog(() => Menu(editor, "miOpen"), file), "No");
-            Assert.Contains(boxes, t => t.Contains("(09) "));
+            // Only the read error: the emptied program is not offered for saving over the last file.
+            var boxes = Ui.AnswerBoxes(() => Ui.AnswerFileDialog(() => Menu(editor, "miOpen"), file), "Si");
+            Assert.Contains("(09) ", boxes.Single());
+            Assert.Equal(before, File.ReadAllBytes(saved));
             Assert.Equal(0, editor.PlcProgram.SymbolicView.PlcSymbTable.Count);
             Assert.Equal("VELRETOR PLC Editor", main.Text);
             main.Dispose();
             File.Delete(file);
+            File.Delete(saved);
         }
 
         [Fact]

@@ -73,7 +73,8 @@ namespace MelbeDor
 						if(PlcProgram.OpenAllLadder(wReader, ladderOnly, new tWriteToStatusDelegate(this.WriteToStatus)) == false)
 						{
 							// A failed read resets everything, so no half-loaded program is left
-							// for editing.
+							// for editing (and none is offered for saving over the last file).
+							Modified = false;
 							newButton_Command();  	//---Clear All
 						}
 						else ret = true;
