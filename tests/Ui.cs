@@ -84,10 +84,24 @@ namespace Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "DialogForm").ToList())
                 {
                     FileDialog d = (FileDialog)Field(f, "owner");
-                    if (d is SaveFileDialog)
-                        ((SaveFileDialog)d).OverwritePrompt = false;
-                    ((ComboBox)Field(d, "fileNameComboBox")).Text = file;
-                    ((Button)Field(d, "openSaveButton")).PerformClick();
+                    // Mono's file view makes thumbnails of image files on a thread that holds a lock
+                    // while it invokes this thread, and closing the dialog takes the same lock:
+                    // click only while this thread holds it.
+                    object creator = Field(Field(d, "mwfFileView"), "thumbCreator");
+                    object gate = creator == null ? new object() : Field(creator, "lockobject");
+                    if (!System.Threading.Monitor.TryEnter(gate))
+                        continue;
+                    try
+                    {
+                        if (d is SaveFileDialog)
+                            ((SaveFileDialog)d).OverwritePrompt = false;
+                        ((ComboBox)Field(d, "fileNameComboBox")).Text = file;
+                        ((Button)Field(d, "openSaveButton")).PerformClick();
+                    }
+                    finally
+                    {
+                        System.Threading.Monitor.Exit(gate);
+                    }
                 }
             };
             timer.Start();
