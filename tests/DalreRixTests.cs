@@ -188,9 +188,10 @@ namespace Tests
                 Menu(lv, "menuItemRefresh_Click");
                 Assert.Equal(8, Lines(lv, 0));
 
+                // On a page with no file, Refresh (menu or button) opens one.
                 Menu(lv, "menuItemPageNew_Click");
                 Func<bool> answered = Answer(Write(dir, "b.log"), "Open");
-                Menu(lv, "btnRefresh_Click");
+                F<MenuItem>(lv, "menuItemRefresh").PerformClick();
                 Assert.True(answered());
                 Assert.Equal(7, Lines(lv, 1));
             }

@@ -731,7 +731,7 @@ namespace DalreRix
 			// 
 			menuItemRefresh.Index = 3;
 			menuItemRefresh.Text = "Refresh";
-			menuItemRefresh.Click += new System.EventHandler(this.menuItemRefresh_Click);
+			menuItemRefresh.Click += new System.EventHandler(this.btnRefresh_Click);	// as the button: Open when the page has no file
 			// 
 			// menuItemFont	
 			// 
