@@ -789,6 +789,8 @@ namespace MelbeDor
 							// modally. eBx_Closed therefore runs, and can set Compiled, before
 							// this method returns.
 							eBx.Visible = false;
+							// Mono's ShowDialog disables every open form, this already shown one too.
+							eBx.VisibleChanged += delegate { eBx.Enabled = true; };
 							eBx.ShowDialog();
 						}
 						return true;
