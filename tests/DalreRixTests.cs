@@ -14,8 +14,11 @@ namespace Tests
 {
     // The log viewer's jobs, driven through LogViewer's own handlers as its menu, buttons and
     // pages call them; dialogs are answered by a timer as a user would.
-    public class DalreRixTests
+    public class DalreRixTests : IDisposable
     {
+        readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dalrerix_" + Guid.NewGuid().ToString("N"))).FullName;
+        public void Dispose() { Directory.Delete(dir, true); }
+
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
         static void Do(object o, string name, params object[] args) { o.GetType().GetMethod(name, Any).Invoke(o, args); }
@@ -34,7 +37,6 @@ namespace Tests
             "2026.01.05 08:40:00.0000 1 01100402 W: Measure warning",
             "2026.01.06 10:00:00.0000 9 01990101 W: EDIT mode" };
 
-        static string Dir() { return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dalrerix_" + Guid.NewGuid().ToString("N"))).FullName; }
         static string Write(string dir, string name) { string f = Path.Combine(dir, name); File.WriteAllLines(f, Log); return f; }
 
         static LogViewer Start()
@@ -51,7 +53,7 @@ namespace Tests
             F<FileDialog>(lv, "saveDialog").InitialDirectory = dir;
         }
 
-        // Answers the next dialog: types text as its file name (or picks it in its list), presses button.
+        // Answers the next common dialog (Mono's own form): types text as its file name (or picks it in its list), presses button.
         static Func<bool> Answer(string text, string button)
         {
             bool done = false;
@@ -84,7 +86,6 @@ namespace Tests
         [Fact]
         public void Open_FromMenuAndByDrop_ShowsListAndDiagram_NotALogIsRefused()
         {
-            string dir = Dir();
             using (LogViewer lv = Start())
             {
                 Folder(lv, dir);
@@ -100,9 +101,7 @@ namespace Tests
 
                 // A file that is not a log is refused with a message; the page keeps what it showed.
                 File.WriteAllText(Path.Combine(dir, "notes.txt"), "not a log\r\n");
-                answered = Answer(null, "OK");
-                Drop(lv, Path.Combine(dir, "notes.txt"));
-                Assert.True(answered());
+                Assert.Contains(CommonText.TextInvalidFile, Ui.AnswerBoxes(() => Drop(lv, Path.Combine(dir, "notes.txt")))[0]);
                 Assert.Equal(7, Lines(lv, 1));
             }
         }
@@ -110,7 +109,6 @@ namespace Tests
         [Fact]
         public void Pages_NewUpToTen_CloseKeepsEachTabsOwnPage_CaptionFollowsTab()
         {
-            string dir = Dir();
             using (LogViewer lv = Start())
             {
                 for (int i = 0; i < 11; i++)
@@ -144,7 +142,6 @@ namespace Tests
         [Fact]
         public void Export_WritesShownLogAndDiagram()
         {
-            string dir = Dir();
             using (LogViewer lv = Start())
             {
                 Folder(lv, dir);
@@ -173,7 +170,6 @@ namespace Tests
         [Fact]
         public void Refresh_ReopensThePagesFile_OrOpensWhenNone()
         {
-            string dir = Dir();
             using (LogViewer lv = Start())
             {
                 Folder(lv, dir);
@@ -215,7 +211,7 @@ namespace Tests
         [Fact]
         public void OnlyOne_ShowsEachPagesDiagram_AndMachinePictureFromTheLogsFolder()
         {
-            string dir = Dir(), other = Dir();
+            string other = Directory.CreateDirectory(Path.Combine(dir, "other")).FullName;
             using (var png = new System.Drawing.Bitmap(40, 30)) png.Save(Path.Combine(dir, "Machine.png"));
             using (LogViewer lv = Start())
             {
@@ -237,7 +233,6 @@ namespace Tests
         [Fact]
         public void DateFilters_SetFromCalendar_AndDiagramToggleIsTracked()
         {
-            string dir = Dir();
             using (LogViewer lv = Start())
             {
                 Drop(lv, Write(dir, "a.log"));
