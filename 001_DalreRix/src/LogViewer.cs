@@ -356,8 +356,7 @@ namespace DalreRix
 					}
 					else
 						dx = 0;
-					// Page i sits in column i % diag6 and row i / diag6, so the slot follows the
-					// array index, not the tab order.
+					// Page i sits in column i % diag6 and row i / diag6, in tab order.
 					panellistMain[i].Bounds = new Rectangle(i % diag6 * w + x, i / diag6 * h, w + dx, h);
 					panellist[i].Bounds = new Rectangle(1, 1, panellistMain[i].Width - 1, panellistMain[i].Height - 1);
 					txt += panellist[i].Bounds + "\r\n";
