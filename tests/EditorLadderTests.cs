@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -33,7 +34,7 @@ namespace Tests
                 ClickCell(ladder, 2, 0);
                 // A second click on a taken cell places nothing.
                 ClickCell(ladder, 2, 0);
-                Assert.Equal("Closed Set", Row(ladder, 0));
+                Assert.Equal("Closed:0000.00 Set:0000.00", Row(ladder, 0));
 
                 // The contact's dialog: the symbol picked from the catalog, after editing its comment there.
                 ladder.Elements[1, 0].OnDoubleClick();
@@ -65,23 +66,94 @@ namespace Tests
                 form.miInvertCondition_Command();
                 ladder.YellowFocused = ladder.Elements[2, 0];
                 form.SetResetConv_Command();
-                Assert.Equal("Opened Reset", Row(ladder, 0));
-                Assert.Equal("Door", ladder.Elements[1, 0].ElemName);
-                Assert.Equal("0200.00", ladder.Elements[2, 0].ElemName);
+                Assert.Equal("Opened:Door Reset:0200.00", Row(ladder, 0));
 
                 // Ctrl+Z twice, Ctrl+Y once.
                 Key(form, Keys.Control | Keys.Z);
-                Assert.Equal("Opened Set", Row(ladder, 0));
+                Assert.Equal("Opened:Door Set:0200.00", Row(ladder, 0));
                 Key(form, Keys.Control | Keys.Z);
-                Assert.Equal("Closed Set", Row(ladder, 0));
-                Assert.Equal("Door", ladder.Elements[1, 0].ElemName);
+                Assert.Equal("Closed:Door Set:0200.00", Row(ladder, 0));
                 Key(form, Keys.Control | Keys.Y);
-                Assert.Equal("Opened Set", Row(ladder, 0));
+                Assert.Equal("Opened:Door Set:0200.00", Row(ladder, 0));
             }
             finally
             {
                 Close(main);
             }
+        }
+
+        [Fact]
+        public void CutCopyPasteDelete_LinesAndColumns_ThroughTheKeys()
+        {
+            PCPlcForm main = NewEditor();
+            PlcForm form = (PlcForm)Ui.Field(main, "pcForm1");
+            LadderDiagramCtrl ladder = form.ActiveLadder;
+            const string rung0 = "Opened:0100.00 Out:0200.00", rung1 = "Closed:0100.01 Out:0200.01";
+            try
+            {
+                Put(ladder, typeof(Opened), 1, 0, "0100.00");
+                Put(ladder, typeof(Out), 2, 0, "0200.00");
+                Put(ladder, typeof(Right), 0, 1, null);
+                Put(ladder, typeof(Closed), 1, 1, "0100.01");
+                Put(ladder, typeof(Out), 2, 1, "0200.01");
+
+                // Selection mode: Ctrl+C rung 0, click row 3, Ctrl+V (through the system clipboard).
+                Call(Ui.Find<SelectionModeIcon>(form, "selectionModeIcon1"), "OnClick", EventArgs.Empty);
+                Drag(ladder, 1, 0, 2, 0);
+                Key(form, Keys.Control | Keys.C);
+                ClickCell(ladder, 1, 3);
+                Key(form, Keys.Control | Keys.V);
+                Assert.Equal(rung0, Row(ladder, 3));
+
+                // Ctrl+X rung 1 and Ctrl+Z; Del its contact and Ctrl+Z.
+                Drag(ladder, 1, 1, 2, 1);
+                Key(form, Keys.Control | Keys.X);
+                Assert.Equal("", Row(ladder, 1));
+                Key(form, Keys.Control | Keys.Z);
+                Assert.Equal(rung1, Row(ladder, 1));
+                ClickCell(ladder, 1, 1);
+                Key(form, Keys.Delete);
+                Assert.Equal("Out:0200.01", Row(ladder, 1));
+                Key(form, Keys.Control | Keys.Z);
+
+                // Enter inserts a line above rung 1, Shift+Enter deletes it.
+                Key(form, Keys.Enter);
+                Assert.Equal(new[] { "", rung1 }, new[] { Row(ladder, 1), Row(ladder, 2) });
+                Key(form, Keys.Shift | Keys.Enter);
+                Assert.Equal(rung1, Row(ladder, 1));
+
+                // Ctrl+Shift+V: a new line at row 1 holding the cut rung.
+                ClickCell(ladder, 1, 1);
+                Key(form, Keys.Control | Keys.Shift | Keys.V);
+                Assert.Equal(new[] { rung0, rung1, rung1, "", rung0 }, Enumerable.Range(0, 5).Select(y => Row(ladder, y)));
+
+                // Insert: rung 0 two columns to the right (the view scrolled back to row 0 first).
+                ladder.AutoScrollPosition = new Point(1, 0);
+                Drag(ladder, 1, 0, 2, 0);
+                Ui.AnswerForm<Question>(() => Key(form, Keys.Insert), q => { q.NudLnNr.Text = "2"; Ui.Click(q, "MyOKButton"); });
+                Assert.Null(ladder.Elements[1, 0]);
+                Assert.IsType<Opened>(ladder.Elements[3, 0]);
+                Assert.IsType<Out>(ladder.Elements[4, 0]);
+
+                // Shift+Del: the lines of the selection go; Ctrl+Z brings them back.
+                Drag(ladder, 1, 1, 1, 2);
+                Key(form, Keys.Shift | Keys.Delete);
+                Assert.Equal(new[] { "", rung0 }, new[] { Row(ladder, 1), Row(ladder, 2) });
+                Key(form, Keys.Control | Keys.Z);
+                Assert.Equal(new[] { rung1, rung1 }, new[] { Row(ladder, 1), Row(ladder, 2) });
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        static void Put(LadderDiagramCtrl ladder, Type type, int x, int y, string name)
+        {
+            LadderElement e = ladder.CreateLadderElement(type);
+            e.myIndex = new Point(x, y);
+            e.AddToTheMatrix();
+            if (name != null) e.ElemName = name;
         }
 
         /// <summary>
@@ -100,8 +172,6 @@ namespace Tests
         {
             winOpen = TelmeDor.Config.EnableWinOpen;
             PCPlcForm main = new PCPlcForm(new[] { "/noreg" });
-            main.Show();
-            Application.DoEvents();
             return main;
         }
 
@@ -119,15 +189,25 @@ namespace Tests
         }
 
         /// <summary>
-        /// A left click on cell (x, y) of the ladder (scrolled by whole cells; column 0 holds the
-        /// rail and is scrolled off) as its OnMouseDown gets it.
+        /// A left click on cell (x, y) of the ladder, as its client area gets it.
         /// </summary>
         static void ClickCell(LadderDiagramCtrl ladder, int x, int y)
         {
-            int s = ladder.bmpSize;
-            x -= ladder.AutoScrollPosition.X;
-            y -= ladder.AutoScrollPosition.Y;
-            Call(ladder, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x * s + s / 2, y * s + s / 2, 0));
+            Drag(ladder, x, y, x, y);
+        }
+
+        /// <summary>
+        /// Press on cell (x1, y1), move to and release on (x2, y2), as the ladder's client area gets
+        /// them (the view is scrolled by whole cells; column 0 holds the rail and is scrolled off).
+        /// </summary>
+        static void Drag(LadderDiagramCtrl ladder, int x1, int y1, int x2, int y2)
+        {
+            Func<int, int, MouseEventArgs> at = (x, y) => new MouseEventArgs(MouseButtons.Left, 1,
+                (x - ladder.AutoScrollPosition.X) * ladder.bmpSize + ladder.bmpSize / 2, (y - ladder.AutoScrollPosition.Y) * ladder.bmpSize + ladder.bmpSize / 2, 0);
+            Call(ladder.ClientArea, "OnMouseDown", at(x1, y1));
+            Call(ladder.ClientArea, "OnMouseMove", at(x2, y2));
+            Call(ladder.ClientArea, "OnMouseUp", at(x2, y2));
+            Call(ladder.ClientArea, "OnClick", EventArgs.Empty);
         }
 
         static void Key(PlcForm form, Keys keys)
@@ -141,7 +221,7 @@ namespace Tests
         static string Row(LadderDiagramCtrl ladder, int y)
         {
             return string.Join(" ", Enumerable.Range(1, ladder.Elements.GetUpperBound(0))
-                .Select(x => ladder.Elements[x, y]).Where(e => e != null && !(e is EmptyElement)).Select(e => e.GetType().Name));
+                .Select(x => ladder.Elements[x, y]).Where(e => e != null && !(e is EmptyElement)).Select(e => e.GetType().Name + (e.ElemName != null && e.ElemName != "" ? ":" + e.ElemName : "")));
         }
     }
 }

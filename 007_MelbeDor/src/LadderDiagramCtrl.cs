@@ -2024,11 +2024,12 @@ namespace MelbeDor {
 
                     // The private stream is kept open and rewound so that it can be pasted more
                     // than once.
-                    this.secretPrivateClipboard.Seek( 0, SeekOrigin.Begin );
                     str = this.secretPrivateClipboard;
                 }
                 else
                     str = (MemoryStream)Clipboard.GetDataObject().GetData(typeof(MemoryStream));
+                // The clipboard's stream comes back where the writer left it (Mono keeps the position).
+                str.Seek( 0, SeekOrigin.Begin );
 
                 BinaryReader br = new BinaryReader(str);
                 // The format is a count, then for each item X, Y and the type name, then the
@@ -2095,7 +2096,7 @@ namespace MelbeDor {
                 }
             }
             if (!usePrivate)
-                Clipboard.SetDataObject((object)str);
+                Clipboard.SetDataObject(new DataObject(str));
         }
 
         #endregion CLIPBOARD
