@@ -14,16 +14,25 @@ namespace Tests
     /// <summary>
     /// Edit > Compare: the open program against a chosen .plc, as PCPlcForm joins the editor.
     /// </summary>
-    public class EditorCompareTests
+    public class EditorCompareTests : IDisposable
     {
+        readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "EditorCompareTests")).FullName;
+
+        /// <summary>Deletes the files; the folder stays, as the file dialog opens there next time.</summary>
+        public void Dispose()
+        {
+            foreach (string file in Directory.GetFiles(dir))
+                File.Delete(file);
+        }
+
         /// <summary>
         /// Writes a .plc of three rungs (contact, closed contact, coil) and two symbols; changed
         /// makes rung 3's second contact open, rung 5's coil another address and STOP's comment
         /// another text.
         /// </summary>
-        static string WritePlc(string name, bool changed)
+        string WritePlc(string name, bool changed)
         {
-            string file = Path.Combine(Path.GetTempPath(), name);
+            string file = Path.Combine(dir, name);
             using (QuareLin.PCForm form = new QuareLin.PCForm())
             {
                 form.PlcProgram.SymbolicView.AddItems("START", "0010.03", "start key", "", "", "");
@@ -86,48 +95,32 @@ namespace Tests
         {
             string a = WritePlc("EditorCompareA.plc", false);
             string b = WritePlc("EditorCompareB.plc", true);
-            try
+            Compare(a, b, lc =>
             {
-                Compare(a, b, lc =>
-                {
-                    Assert.Equal(a + " ----- " + b, lc.Text);
-                    LadderElement[,] left = lc.LadderControlsLeft[0].Elements;
-                    LadderElement[,] right = lc.LadderControlsRight[0].Elements;
-                    Assert.IsType<Opened>(right[2, 3]);
-                    Assert.Equal(Color.Cyan, left[2, 3].BackColor);
-                    Assert.Equal(Color.Cyan, right[2, 3].BackColor);
-                    Assert.Equal(Color.Cyan, left[3, 5].BackColor);
-                    Assert.NotEqual(Color.Cyan, left[2, 1].BackColor);
-                    Assert.NotEqual(Color.Cyan, left[3, 3].BackColor);
-                    Assert.Equal(new[] { "3", "5" }, lc.DiffBoxLeft.Items.Cast<string>().Distinct());
-                    ListView symbols = Ui.Find<ListView>(lc, "symbolicListViewLeft");
-                    Assert.Equal(new[] { "START", ">>STOP" }, symbols.Items.Cast<ListViewItem>().Select(i => i.Text));
-                });
-            }
-            finally
-            {
-                File.Delete(a);
-                File.Delete(b);
-            }
+                Assert.Equal(a + " ----- " + b, lc.Text);
+                LadderElement[,] left = lc.LadderControlsLeft[0].Elements;
+                LadderElement[,] right = lc.LadderControlsRight[0].Elements;
+                Assert.IsType<Opened>(right[2, 3]);
+                Assert.Equal(Color.Cyan, left[2, 3].BackColor);
+                Assert.Equal(Color.Cyan, right[2, 3].BackColor);
+                Assert.Equal(Color.Cyan, left[3, 5].BackColor);
+                Assert.NotEqual(Color.Cyan, left[2, 1].BackColor);
+                Assert.NotEqual(Color.Cyan, left[3, 3].BackColor);
+                Assert.Equal(new[] { "3", "5" }, lc.DiffBoxLeft.Items.Cast<string>().Distinct());
+                ListView symbols = Ui.Find<ListView>(lc, "symbolicListViewLeft");
+                Assert.Equal(new[] { "START", ">>STOP" }, symbols.Items.Cast<ListViewItem>().Select(i => i.Text));
+            });
         }
 
         [Fact]
         public void Compare_WithAFileThatIsNoPlc_ShowsTheReadError()
         {
             string a = WritePlc("EditorCompareA.plc", false);
-            string empty = Path.Combine(Path.GetTempPath(), "EditorCompareEmpty.plc");
+            string empty = Path.Combine(dir, "EditorCompareEmpty.plc");
             File.WriteAllText(empty, "");
-            try
-            {
-                var boxes = Compare(a, empty, lc => Assert.Equal(0, lc.DiffBoxLeft.Items.Count));
-                Assert.Single(boxes);
-                Assert.Contains("end of the stream", boxes[0]);
-            }
-            finally
-            {
-                File.Delete(a);
-                File.Delete(empty);
-            }
+            var boxes = Compare(a, empty, lc => Assert.Equal(0, lc.DiffBoxLeft.Items.Count));
+            Assert.Single(boxes);
+            Assert.Contains("end of the stream", boxes[0]);
         }
     }
 }

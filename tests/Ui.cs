@@ -74,10 +74,16 @@ namespace Tests
 
         /// <summary>
         /// Runs act while a timer answers each file dialog it opens (Mono's, as PCPlcForm sets
-        /// Config.EnableWinOpen) with file and Open/Save.
+        /// Config.EnableWinOpen) with file and Open/Save. The dialog opens in file's folder: keep
+        /// image files out of it (Mono's dialog makes their thumbnails on a thread that races the close).
         /// </summary>
         public static void AnswerFileDialog(Action act, string file)
         {
+            Type config = typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig");
+            System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            System.Reflection.MethodInfo set = config.GetMethod("SetValue", any, null, new[] { typeof(string), typeof(string), typeof(object) }, null);
+            object lastFolder = config.GetMethod("GetValue", any, null, new[] { typeof(string), typeof(string) }, null).Invoke(null, new object[] { "FileDialog", "LastFolder" });
+            set.Invoke(null, new object[] { "FileDialog", "LastFolder", System.IO.Path.GetDirectoryName(file) });
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
@@ -113,6 +119,8 @@ namespace Tests
             {
                 timer.Stop();
                 timer.Dispose();
+                if (lastFolder != null)
+                    set.Invoke(null, new object[] { "FileDialog", "LastFolder", lastFolder });
             }
         }
 
