@@ -156,6 +156,88 @@ namespace Tests
             if (name != null) e.ElemName = name;
         }
 
+        [Fact]
+        public void Navigate_SelectGoBackForwardCrossReferenceReviewScale()
+        {
+            PCPlcForm main = NewEditor();
+            PlcForm form = (PlcForm)Ui.Field(main, "pcForm1");
+            LadderDiagramCtrl ladder = form.ActiveLadder;
+            try
+            {
+                // Rungs on rows 5 and 40; a section on row 40.
+                foreach (int y in new[] { 5, 40 })
+                {
+                    Put(ladder, typeof(Right), 0, y, null);
+                    Put(ladder, typeof(Opened), 1, y, "0100.05");
+                }
+                Put(ladder, typeof(Out), 2, 5, "0200.00");
+                Put(ladder, typeof(Section), 2, 40, "#1");
+
+                // Edit > Select: column 0 counts as 1; a field that is no number leaves the selection.
+                string[] before = ladder.SelectedItems.Select(e => e.GetType().Name).ToArray();
+                Call(form, "itemSelect_Command");
+                SelectDialog select = Application.OpenForms.OfType<SelectDialog>().Single();
+                string[] boxes = { "SelectX1box", "SelectY1box", "SelectX2Box", "SelectY2Box" };
+                string[][] inputs = { new[] { "x", "5", "2", "5" }, new[] { "0", "5", "2", "5" } };
+                foreach (string[] input in inputs)
+                {
+                    for (int i = 0; i < 4; i++)
+                        Ui.Find<TextBox>(select, boxes[i]).Text = input[i];
+                    Ui.Click(select, "SelectButton");
+                    Assert.Equal(input[0] == "x" ? before : new[] { "Opened", "Out" }, ladder.SelectedItems.Select(e => e.GetType().Name));
+                }
+                Ui.Click(select, "ButC");
+
+                // Ctrl+G: line 40, then line 5; End goes to the last used line.
+                foreach (string line in new[] { "40", "5", null })
+                    Ui.AnswerForm<GoDialog>(() => Key(form, Keys.Control | Keys.G), go =>
+                    {
+                        Ui.Find<TextBox>(go, "lineBox").Text = line ?? "";
+                        Ui.Click(go, line == null ? "bEnd" : "bOk");
+                    });
+                Assert.Equal(40, ladder.AutoScrollPosition.Y);
+
+                // Back twice, Forward once.
+                Call(form, "itNavBck_Command");
+                Assert.Equal(5, ladder.AutoScrollPosition.Y);
+                Call(form, "itNavBck_Command");
+                Assert.Equal(40, ladder.AutoScrollPosition.Y);
+                Call(form, "itNavFor_Command");
+                Assert.Equal(5, ladder.AutoScrollPosition.Y);
+
+                // Cross reference of 0100.05: a click on the row 40 entry goes there (the lists select
+                // only once they have a window).
+                ladder.FindRef("0100.05");
+                ListView xref = Ui.Find<ListView>(form, "CrossReferenceList");
+                Assert.Equal(new[] { "5", "40" }, xref.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.NotEqual(IntPtr.Zero, xref.Handle);
+                xref.Items[1].Selected = true;
+                Call(form, "CrossReferenceList_ItemActivate", xref, EventArgs.Empty);
+                Assert.Equal(40, ladder.AutoScrollPosition.Y);
+
+                // Review tab: the section's node goes to its line.
+                TabControl tabs = Ui.Find<TabControl>(form, "tabControl2");
+                TreeView review = Ui.Find<TreeView>(form, "reviewBox");
+                Assert.NotEqual(IntPtr.Zero, tabs.Handle);
+                Assert.NotEqual(IntPtr.Zero, review.Handle);
+                tabs.SelectedIndex = 1;
+                TreeNode section = review.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "SEC").Nodes[0];
+                Assert.Equal(40, section.Tag);
+                ladder.AutoScrollPosition = new Point(1, 0);
+                review.SelectedNode = section;
+                Assert.Equal(40, ladder.AutoScrollPosition.Y);
+
+                // The scale box: 50% draws cells of 37 pixels.
+                ComboBox scale = (ComboBox)Ui.Field(form, "comboBox1");
+                scale.SelectedIndex = 4;
+                Assert.Equal(37, ladder.bmpSize);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
         /// <summary>
         /// Opens the group's popup and clicks the icon of element type elem in it.
         /// </summary>
@@ -185,7 +267,10 @@ namespace Tests
 
         static object Call(object o, string method, params object[] args)
         {
-            return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(o, args);
+            Type t = o.GetType();
+            while (t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+                t = t.BaseType;
+            return t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(o, args);
         }
 
         /// <summary>
