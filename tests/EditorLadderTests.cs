@@ -238,6 +238,60 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void FindAndReplace_OneAndAll_EmptyFindTextFindsNothing()
+        {
+            PCPlcForm main = NewEditor();
+            PlcForm form = (PlcForm)Ui.Field(main, "pcForm1");
+            LadderDiagramCtrl ladder = form.ActiveLadder;
+            FindAndReplaceForm find = null;
+            try
+            {
+                for (int y = 0; y < 3; y++)
+                {
+                    Put(ladder, typeof(Right), 0, y, null);
+                    Put(ladder, typeof(Opened), 1, y, "0100.05");
+                    Put(ladder, typeof(Out), 2, y, "0200.0" + y);
+                }
+
+                // Ctrl+F opens the dialog; Find Fwd goes to the first and then the second 0100.05.
+                Key(form, Keys.Control | Keys.F);
+                find = Application.OpenForms.OfType<FindAndReplaceForm>().Single();
+                ComboBox what = (ComboBox)Ui.Field(find, "FindWhatBox");
+                TextBox with = Ui.Find<TextBox>(find, "ReplaceWithBox");
+                what.Text = "0100.05";
+                Ui.Click(find, "FindButton");
+                Assert.Equal(new Point(1, 0), ladder.YellowFocused.myIndex);
+                Ui.Click(find, "FindButton");
+                Assert.Equal(new Point(1, 1), ladder.YellowFocused.myIndex);
+
+                // Replace: only the found element; Replace all: every other one.
+                with.Text = "0100.06";
+                Ui.Click(find, "ReplceButton");
+                Assert.Equal(new[] { "0100.05", "0100.06", "0100.05" }, Enumerable.Range(0, 3).Select(y => ladder.Elements[1, y].ElemName));
+                what.Text = "0100.05";
+                with.Text = "0100.07";
+                Ui.Click(find, "ReplaceAllButton");
+                Assert.Equal(new[] { "0100.07", "0100.06", "0100.07" }, Enumerable.Range(0, 3).Select(y => ladder.Elements[1, y].ElemName));
+
+                // An empty find text (word parts) matches nothing: the not-found box, and the focus
+                // and Replace all change nothing.
+                Ui.Find<CheckBox>(find, "MatchWholeBox").Checked = false;
+                what.Text = "";
+                Point focus = ladder.YellowFocused.myIndex;
+                Assert.Single(Ui.AnswerBoxes(() => Ui.Click(find, "FindButton")), t => t.Contains("Character not valid"));
+                Assert.Equal(focus, ladder.YellowFocused.myIndex);
+                Ui.Click(find, "ReplaceAllButton");
+                Assert.Equal(new[] { "0100.07", "0100.06", "0100.07" }, Enumerable.Range(0, 3).Select(y => ladder.Elements[1, y].ElemName));
+            }
+            finally
+            {
+                if (find != null)
+                    find.Close();
+                Close(main);
+            }
+        }
+
         /// <summary>
         /// Opens the group's popup and clicks the icon of element type elem in it.
         /// </summary>
