@@ -23,10 +23,9 @@ namespace Tests
             PCPlcForm main = NewEditor();
             PlcForm form = (PlcForm)Ui.Field(main, "pcForm1");
             LadderDiagramCtrl ladder = form.ActiveLadder;
-            form.PlcProgram.SymbolicView.AddItems("Door", "0100.05", "Door closed", "", "", "");
-
             try
             {
+                form.PlcProgram.SymbolicView.AddItems("Door", "0100.05", "Door closed", "", "", "");
                 // Line group popup -> contact; outputs group popup -> set coil.
                 Pick(Ui.Find<GroupIcon>(form, "lineGroup"), typeof(Closed));
                 ClickCell(ladder, 1, 0);
@@ -302,13 +301,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// The editor as Main shows it, writing no registry.
+        /// The editor window as Main builds it, writing no registry. It stays hidden: a shown
+        /// ladder repaints after Dispose has dropped the elements' shared brushes.
         /// </summary>
         static PCPlcForm NewEditor()
         {
             winOpen = TelmeDor.Config.EnableWinOpen;
-            PCPlcForm main = new PCPlcForm(new[] { "/noreg" });
-            return main;
+            return new PCPlcForm(new[] { "/noreg" });
         }
 
         static bool winOpen;
@@ -355,7 +354,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// The element types of row y from column 1 on, empty cells left out.
+        /// Type:name of each element of row y from column 1 on, empty cells left out.
         /// </summary>
         static string Row(LadderDiagramCtrl ladder, int y)
         {
