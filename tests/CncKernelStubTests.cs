@@ -116,59 +116,21 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs act while a timer answers the file dialog (Mono's, as the PC editor sets Config.EnableWinOpen) with
-        /// file, Save/Open, and closes each message box; returns the boxes' texts.
+        /// Runs act while the file dialog (Mono's, as the PC editor sets Config.EnableWinOpen) is answered with
+        /// file, Save/Open, and each message box is closed; returns the boxes' texts.
         /// </summary>
         private static List<string> Answer(Action act, string file)
         {
             bool winOpen = Config.EnableWinOpen;
             Config.EnableWinOpen = true;
-            List<string> seen = new List<string>();
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
-                {
-                    if (f is VELRETORMessageForm)
-                    {
-                        seen.Add(AllText(f));
-                        f.Close();
-                    }
-                    else if (f.GetType().Name == "DialogForm")
-                    {
-                        FileDialog d = (FileDialog)Field(f, "owner");
-                        if (d is SaveFileDialog)
-                            ((SaveFileDialog)d).OverwritePrompt = false;
-                        ((ComboBox)Field(d, "fileNameComboBox")).Text = file;
-                        ((Button)Field(d, "openSaveButton")).PerformClick();
-                    }
-                }
-            };
-            timer.Start();
             try
             {
-                act();
+                return Ui.AnswerBoxes(file == null ? act : () => Ui.AnswerFileDialog(act, file));
             }
             finally
             {
-                timer.Stop();
-                timer.Dispose();
                 Config.EnableWinOpen = winOpen;
             }
-            return seen;
-        }
-
-        private static object Field(object o, string name)
-        {
-            Type t = o.GetType();
-            while (t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null)
-                t = t.BaseType;
-            return t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
-        private static string AllText(Control c)
-        {
-            return c.Text + "\n" + string.Join("\n", c.Controls.Cast<Control>().Select(AllText));
         }
     }
 }

@@ -40,22 +40,14 @@ namespace Tests
                 LadderDiagramCtrl main = form.PlcProgram.LadderControls[0];
                 for (int y = 1; y <= 5; y += 2)
                 {
-                    Put(main, typeof(Opened), 1, y, "0010.03");
-                    Put(main, changed && y == 3 ? typeof(Opened) : typeof(Closed), 2, y, "0010.04");
-                    Put(main, typeof(Out), 3, y, changed && y == 5 ? "0020.01" : "0020.00");
+                    Ui.Place(main, typeof(Opened), 1, y, "0010.03");
+                    Ui.Place(main, changed && y == 3 ? typeof(Opened) : typeof(Closed), 2, y, "0010.04");
+                    Ui.Place(main, typeof(Out), 3, y, changed && y == 5 ? "0020.01" : "0020.00");
                 }
                 using (BinaryWriter bw = new BinaryWriter(File.Create(file)))
                     form.PlcProgram.SaveAllLadder(false, bw, file, null);
             }
             return file;
-        }
-
-        static void Put(LadderDiagramCtrl ladder, Type type, int x, int y, string name)
-        {
-            LadderElement e = ladder.CreateLadderElement(type);
-            e.myIndex = new Point(x, y);
-            e.AddToTheMatrix();
-            e.ElemName = name;
         }
 
         /// <summary>

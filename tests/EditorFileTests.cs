@@ -38,15 +38,6 @@ namespace Tests
             return Path.Combine(Path.GetTempPath(), "editor_" + Guid.NewGuid().ToString("N") + ext);
         }
 
-        static LadderElement Place(LadderDiagramCtrl ladder, Type type, int x, int y, string name)
-        {
-            LadderElement e = ladder.CreateLadderElement(type);
-            e.myIndex = new Point(x, y);
-            e.AddToTheMatrix();
-            e.ElemName = name;
-            return e;
-        }
-
         /// <summary>A program with something in every part the .plc holds.</summary>
         static void Fill(PlcForm editor)
         {
@@ -67,9 +58,9 @@ namespace Tests
             p.MCodesView.GetType().GetMethod("SetButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p.MCodesView, new object[] { null, EventArgs.Empty });
             p.ScopeList.Add(new ScopeListItem { text = "Door", id = 0 });
             p.ScopeList.Add(new ScopeListItem { text = "Lamp", id = 1 });
-            Place(p.LadderControls[0], typeof(Opened), 1, 1, "Door");
-            Place(p.LadderControls[0], typeof(Out), 2, 1, "Lamp");
-            Place(p.LadderControls[1], typeof(Closed), 1, 1, "Lamp");
+            Ui.Place(p.LadderControls[0], typeof(Opened), 1, 1, "Door");
+            Ui.Place(p.LadderControls[0], typeof(Out), 2, 1, "Lamp");
+            Ui.Place(p.LadderControls[1], typeof(Closed), 1, 1, "Lamp");
         }
 
         [Fact]
@@ -227,8 +218,8 @@ namespace Tests
             PlcProgram p = editor.PlcProgram;
             p.SymbolicView.AddItems("Lamp", "0200.01", "Door lamp", "", "", "");
             p.SymbolicView.AddItems("Horn", "0200.02", "Warning horn", "", "", "");
-            LadderElement lamp = Place(p.LadderControls[0], typeof(Out), 2, 1, "Lamp");
-            LadderElement horn = Place(p.LadderControls[1], typeof(Out), 2, 1, "Horn");
+            LadderElement lamp = Ui.Place(p.LadderControls[0], typeof(Out), 2, 1, "Lamp");
+            LadderElement horn = Ui.Place(p.LadderControls[1], typeof(Out), 2, 1, "Horn");
             lamp.Comment = "my note";
             horn.Comment = "other note";
 

@@ -90,14 +90,14 @@ namespace Tests
             const string rung0 = "Opened:0100.00 Out:0200.00", rung1 = "Closed:0100.01 Out:0200.01";
             try
             {
-                Put(ladder, typeof(Opened), 1, 0, "0100.00");
-                Put(ladder, typeof(Out), 2, 0, "0200.00");
-                Put(ladder, typeof(Right), 0, 1, null);
-                Put(ladder, typeof(Closed), 1, 1, "0100.01");
-                Put(ladder, typeof(Out), 2, 1, "0200.01");
+                Ui.Place(ladder, typeof(Opened), 1, 0, "0100.00");
+                Ui.Place(ladder, typeof(Out), 2, 0, "0200.00");
+                Ui.Place(ladder, typeof(Right), 0, 1, null);
+                Ui.Place(ladder, typeof(Closed), 1, 1, "0100.01");
+                Ui.Place(ladder, typeof(Out), 2, 1, "0200.01");
 
                 // Selection mode: Ctrl+C rung 0, click row 3, Ctrl+V (through the system clipboard).
-                Call(Ui.Find<SelectionModeIcon>(form, "selectionModeIcon1"), "OnClick", EventArgs.Empty);
+                Ui.Call(Ui.Find<SelectionModeIcon>(form, "selectionModeIcon1"), "OnClick", EventArgs.Empty);
                 Drag(ladder, 1, 0, 2, 0);
                 Key(form, Keys.Control | Keys.C);
                 ClickCell(ladder, 1, 3);
@@ -147,14 +147,6 @@ namespace Tests
             }
         }
 
-        static void Put(LadderDiagramCtrl ladder, Type type, int x, int y, string name)
-        {
-            LadderElement e = ladder.CreateLadderElement(type);
-            e.myIndex = new Point(x, y);
-            e.AddToTheMatrix();
-            if (name != null) e.ElemName = name;
-        }
-
         [Fact]
         public void Navigate_SelectGoBackForwardCrossReferenceReviewScale()
         {
@@ -166,15 +158,15 @@ namespace Tests
                 // Rungs on rows 5 and 40; a section on row 40.
                 foreach (int y in new[] { 5, 40 })
                 {
-                    Put(ladder, typeof(Right), 0, y, null);
-                    Put(ladder, typeof(Opened), 1, y, "0100.05");
+                    Ui.Place(ladder, typeof(Right), 0, y, null);
+                    Ui.Place(ladder, typeof(Opened), 1, y, "0100.05");
                 }
-                Put(ladder, typeof(Out), 2, 5, "0200.00");
-                Put(ladder, typeof(Section), 2, 40, "#1");
+                Ui.Place(ladder, typeof(Out), 2, 5, "0200.00");
+                Ui.Place(ladder, typeof(Section), 2, 40, "#1");
 
                 // Edit > Select: column 0 counts as 1; a field that is no number leaves the selection.
                 string[] before = ladder.SelectedItems.Select(e => e.GetType().Name).ToArray();
-                Call(form, "itemSelect_Command");
+                Ui.Call(form, "itemSelect_Command");
                 SelectDialog select = Application.OpenForms.OfType<SelectDialog>().Single();
                 string[] boxes = { "SelectX1box", "SelectY1box", "SelectX2Box", "SelectY2Box" };
                 string[][] inputs = { new[] { "x", "5", "2", "5" }, new[] { "0", "5", "2", "5" } };
@@ -197,11 +189,11 @@ namespace Tests
                 Assert.Equal(40, ladder.AutoScrollPosition.Y);
 
                 // Back twice, Forward once.
-                Call(form, "itNavBck_Command");
+                Ui.Call(form, "itNavBck_Command");
                 Assert.Equal(5, ladder.AutoScrollPosition.Y);
-                Call(form, "itNavBck_Command");
+                Ui.Call(form, "itNavBck_Command");
                 Assert.Equal(40, ladder.AutoScrollPosition.Y);
-                Call(form, "itNavFor_Command");
+                Ui.Call(form, "itNavFor_Command");
                 Assert.Equal(5, ladder.AutoScrollPosition.Y);
 
                 // Cross reference of 0100.05: a click on the row 40 entry goes there (the lists select
@@ -211,7 +203,7 @@ namespace Tests
                 Assert.Equal(new[] { "5", "40" }, xref.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.NotEqual(IntPtr.Zero, xref.Handle);
                 xref.Items[1].Selected = true;
-                Call(form, "CrossReferenceList_ItemActivate", xref, EventArgs.Empty);
+                Ui.Call(form, "CrossReferenceList_ItemActivate", xref, EventArgs.Empty);
                 Assert.Equal(40, ladder.AutoScrollPosition.Y);
 
                 // Review tab: the section's node goes to its line.
@@ -248,9 +240,9 @@ namespace Tests
             {
                 for (int y = 0; y < 3; y++)
                 {
-                    Put(ladder, typeof(Right), 0, y, null);
-                    Put(ladder, typeof(Opened), 1, y, "0100.05");
-                    Put(ladder, typeof(Out), 2, y, "0200.0" + y);
+                    Ui.Place(ladder, typeof(Right), 0, y, null);
+                    Ui.Place(ladder, typeof(Opened), 1, y, "0100.05");
+                    Ui.Place(ladder, typeof(Out), 2, y, "0200.0" + y);
                 }
 
                 // Ctrl+F opens the dialog; Find Fwd goes to the first and then the second 0100.05.
@@ -297,7 +289,7 @@ namespace Tests
         static void Pick(GroupIcon group, Type elem)
         {
             group.ShowSelection();
-            Call(group.isf.Controls.OfType<ToolBarIcon>().Single(i => i.Elem == elem), "OnClick", EventArgs.Empty);
+            Ui.Call(group.isf.Controls.OfType<ToolBarIcon>().Single(i => i.Elem == elem), "OnClick", EventArgs.Empty);
         }
 
         /// <summary>
@@ -318,14 +310,6 @@ namespace Tests
             TelmeDor.Config.EnableWinOpen = winOpen;
         }
 
-        static object Call(object o, string method, params object[] args)
-        {
-            Type t = o.GetType();
-            while (t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
-                t = t.BaseType;
-            return t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(o, args);
-        }
-
         /// <summary>
         /// A left click on cell (x, y) of the ladder, as its client area gets it.
         /// </summary>
@@ -342,10 +326,10 @@ namespace Tests
         {
             Func<int, int, MouseEventArgs> at = (x, y) => new MouseEventArgs(MouseButtons.Left, 1,
                 (x - ladder.AutoScrollPosition.X) * ladder.bmpSize + ladder.bmpSize / 2, (y - ladder.AutoScrollPosition.Y) * ladder.bmpSize + ladder.bmpSize / 2, 0);
-            Call(ladder.ClientArea, "OnMouseDown", at(x1, y1));
-            Call(ladder.ClientArea, "OnMouseMove", at(x2, y2));
-            Call(ladder.ClientArea, "OnMouseUp", at(x2, y2));
-            Call(ladder.ClientArea, "OnClick", EventArgs.Empty);
+            Ui.Call(ladder.ClientArea, "OnMouseDown", at(x1, y1));
+            Ui.Call(ladder.ClientArea, "OnMouseMove", at(x2, y2));
+            Ui.Call(ladder.ClientArea, "OnMouseUp", at(x2, y2));
+            Ui.Call(ladder.ClientArea, "OnClick", EventArgs.Empty);
         }
 
         static void Key(PlcForm form, Keys keys)

@@ -18,14 +18,6 @@ namespace Tests
     /// </summary>
     public class EditorPrintTests
     {
-        static void Put(LadderDiagramCtrl ladder, Type type, int x, int y, string name)
-        {
-            LadderElement e = ladder.CreateLadderElement(type);
-            e.myIndex = new Point(x, y);
-            e.AddToTheMatrix();
-            e.ElemName = name;
-        }
-
         [Fact]
         public void Print_LadderWiderThanTenColumns_PrintsItsLinesOnASecondPageFromColumnTen()
         {
@@ -36,12 +28,12 @@ namespace Tests
             using (QuareLin.PCForm form = new QuareLin.PCForm())
             {
                 LadderDiagramCtrl main = form.PlcProgram.LadderControls[0];
-                Put(main, typeof(Opened), 1, 1, "0010.03");
-                Put(main, typeof(Closed), 2, 1, "0010.04");
-                Put(main, typeof(Out), 3, 1, "0020.00");
-                Put(main, typeof(Opened), 1, 3, "0010.06");
-                Put(main, typeof(Out), 3, 3, "0020.01");
-                Put(main, typeof(Opened), 14, 3, "0010.05");
+                Ui.Place(main, typeof(Opened), 1, 1, "0010.03");
+                Ui.Place(main, typeof(Closed), 2, 1, "0010.04");
+                Ui.Place(main, typeof(Out), 3, 1, "0020.00");
+                Ui.Place(main, typeof(Opened), 1, 3, "0010.06");
+                Ui.Place(main, typeof(Out), 3, 3, "0020.01");
+                Ui.Place(main, typeof(Opened), 14, 3, "0010.05");
 
                 var boxes = Ui.AnswerBoxes(() =>
                     typeof(PlcForm).GetMethod("menuItem3_Command", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null));

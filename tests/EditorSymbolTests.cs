@@ -23,7 +23,7 @@ namespace Tests
         [Fact]
         public void Add_AddSimilar_NewBasedOnThis_EmptyOrDuplicateNameRefused()
         {
-            PCForm form = NewEditor();
+            PCForm form = Ui.NewEditor();
             SymbolicListView view = form.PlcProgram.SymbolicView;
             Add(form, () => form.AddSymbolicNameBut_SubCommand(""), "Door", "0100.05", "Door closed");
             Add(form, () => form.AddSymbolicNameBut_SubCommand(""), "Speed", "0200", "Spindle speed");
@@ -59,13 +59,13 @@ namespace Tests
             Assert.Equal("0202", view.GetSymb("FeedRate").AddStr);
             Assert.Equal("Speed", view.GetSymb("FeedRate").BaseName);
             Assert.Equal(new[] { "BackDoor", "Door", "FeedRate", "Speed" }, Names(view));
-            Close(form);
+            Ui.CloseEditor(form);
         }
 
         [Fact]
         public void Edit_RenamesInBothLadders_FindAllReferences_DeleteOnlyUnused_Check_Sort()
         {
-            PCForm form = NewEditor();
+            PCForm form = Ui.NewEditor();
             SymbolicListView view = form.PlcProgram.SymbolicView;
             view.Items.Add("Door", "0100.05", "Door closed", "", "", "");
             view.Items.Add("Lamp", "0200.01", "Door lamp", "", "", "");
@@ -110,13 +110,13 @@ namespace Tests
             Assert.Equal(new[] { "FrontDoor", "Spare", "Lamp" }, Names(view));
             form.SortBySymbol_Command();
             Assert.Equal(new[] { "FrontDoor", "Lamp", "Spare" }, Names(view));
-            Close(form);
+            Ui.CloseEditor(form);
         }
 
         [Fact]
         public void CopySymbols_PasteIntoAnotherProgram_AsTextThroughTheClipboard()
         {
-            PCForm source = NewEditor();
+            PCForm source = Ui.NewEditor();
             SymbolicListView from = source.PlcProgram.SymbolicView;
             from.Items.Add("Door", "0100.05", "Door closed", "", "", "");
             from.Items.Add("Speed", "0200", "Spindle speed", "", "", "");
@@ -126,22 +126,22 @@ namespace Tests
             source.miSymbolsCopy_Command();
             Assert.Equal("Door\t0100.05\tDoor closed\tNormal\r\n", Clipboard.GetText().Split(new[] { '\n' }, 2)[0] + "\n");
             // One editor at a time, as in the program: closing it releases the ladder's shared brushes.
-            Close(source);
+            Ui.CloseEditor(source);
 
-            PCForm target = NewEditor();
+            PCForm target = Ui.NewEditor();
             target.miSymbolsPaste_Command();
             SymbolicListView to = target.PlcProgram.SymbolicView;
             Assert.Equal(new[] { "Door", "Speed", "SpeedMax" }, Names(to));
             Assert.Equal("0202", to.GetSymb("SpeedMax").AddStr);
             Assert.Equal("Speed", to.GetSymb("SpeedMax").BaseName);
             Assert.Equal("Spindle speed", to.GetSymb("Speed").Comment);
-            Close(target);
+            Ui.CloseEditor(target);
         }
 
         [Fact]
         public void CompileMenuAndF7_CodeViewListsTheCode_ALadderErrorIsReportedInTheErrorBox()
         {
-            PCForm form = NewEditor();
+            PCForm form = Ui.NewEditor();
             LadderDiagramCtrl main = form.PlcProgram.LadderControls[0];
             Place(main, "Opened", 1, 0, "0100.00");
             Place(main, "Out", 2, 0, "0200.00");
@@ -154,8 +154,8 @@ namespace Tests
             Place(interrupt, "Out", 2, 0, "0200.03");
 
             // Run > Code box, then Run > Compile: the code view lists each ladder's commands.
-            Call(form, "miCodeBox_Command");
-            string box = Compile(() => Call(form, "miComp_Click", null, EventArgs.Empty));
+            Ui.Call(form, "miCodeBox_Command");
+            string box = Compile(() => Ui.Call(form, "miComp_Click", null, EventArgs.Empty));
             Assert.True(box.Contains(Text("State_NoError")), box);
             CodeDialog code = Application.OpenForms.OfType<CodeDialog>().Single(c => c.Text == main.Text);
             Assert.Equal("[Ln: 0]  LD 0100.00\r\n[Ln: 0]  OUT 0200.00\r\n[Ln: 1]  LD 0100.01\r\n[Ln: 1]  OUT 0200.01\r\n", code.Code);
@@ -165,34 +165,12 @@ namespace Tests
             // Line 2 has a contact and no output: F7 reports the loose end with its line, and shows no code.
             Place(main, "Right", 0, 2, null);
             Place(main, "Opened", 1, 2, "0100.02");
-            box = Compile(() => Call(form, "OnKeyDown", new KeyEventArgs(Keys.F7)));
+            box = Compile(() => Ui.Call(form, "OnKeyDown", new KeyEventArgs(Keys.F7)));
             Assert.Contains(Text("Err_Compile_LoosedEnds") + " " + Text("Err_line") + " [2]", box);
             Assert.DoesNotContain(Text("State_NoError"), box);
             Assert.Empty(Application.OpenForms.OfType<CodeDialog>());
-            Close(form);
+            Ui.CloseEditor(form);
         }
-
-        /// <summary>The editor as Main builds it (PCPlcForm hosting its PCForm), shown.</summary>
-        static PCForm NewEditor()
-        {
-            // An editor closed by an earlier test released the ladder's shared brushes; the new
-            // editor's first elements take them before its constructor makes them again.
-            LadderElement.StaticInit();
-            ScrollableControl.ScrClientArea.StaticInit();
-            PCPlcForm main = new PCPlcForm(new[] { "/noreg" });
-            main.Show();
-            Application.DoEvents();
-            return (PCForm)Ui.Field(main, "pcForm1");
-        }
-
-        /// <summary>Closes the editor's window; PCPlcForm sets Config.EnableWinOpen, put back as the tests found it.</summary>
-        static void Close(PCForm form)
-        {
-            Application.OpenForms.OfType<PCPlcForm>().Single(m => Ui.Field(m, "pcForm1") == form).Dispose();
-            Config.EnableWinOpen = winOpen;
-        }
-
-        static readonly bool winOpen = Config.EnableWinOpen;
 
         /// <summary>Runs the command, fills the AddSymbolForm it opens (null keeps a field) and presses OK.</summary>
         static void Add(PCForm form, Action command, string name, string address, string comment)
@@ -220,28 +198,19 @@ namespace Tests
         /// <summary>The caption of the message box's Yes button.</summary>
         static string Yes()
         {
-            return Resource(typeof(VELRETORMessageForm), "TelmeDor.ResourceMessageBox", "miYes");
+            return Ui.Resource(typeof(VELRETORMessageForm), "TelmeDor.ResourceMessageBox", "miYes");
         }
 
         /// <summary>An editor text (PLC_Language).</summary>
         static string Text(string key)
         {
-            return Resource(typeof(PlcForm), "MelbeDor.PLC_Language", key);
-        }
-
-        static string Resource(Type inAssembly, string resourceClass, string key)
-        {
-            return (string)inAssembly.Assembly.GetType(resourceClass)
-                .GetProperty(key, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
+            return Ui.Resource(typeof(PlcForm), "MelbeDor.PLC_Language", key);
         }
 
         /// <summary>A ladder element created by its type name, as a loaded .plc makes it.</summary>
         static void Place(LadderDiagramCtrl ladder, string type, int x, int y, string name)
         {
-            LadderElement le = ladder.CreateLadderElement(typeof(PlcForm).Assembly.GetType("MelbeDor.Elements." + type));
-            le.myIndex = new Point(x, y);
-            le.AddToTheMatrix();
-            if (name != null) le.ElemName = name;
+            Ui.Place(ladder, typeof(PlcForm).Assembly.GetType("MelbeDor.Elements." + type), x, y, name);
         }
 
         /// <summary>
@@ -252,8 +221,7 @@ namespace Tests
         {
             string text = null;
             ErrorBox seen = null;
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            Ui.WhileTicking(act, timer =>
             {
                 ErrorBox box = Application.OpenForms.OfType<ErrorBox>().FirstOrDefault(f => f.Visible && f.Modal && f.ButtonOK.Enabled);
                 if (box != null && box == seen)
@@ -262,28 +230,8 @@ namespace Tests
                     box.ButtonOK.PerformClick();
                 }
                 seen = box;
-            };
-            timer.Start();
-            try
-            {
-                act();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+            });
             return text;
-        }
-
-        /// <summary>Calls a handler of the form or of one of its base classes.</summary>
-        static void Call(object o, string method, params object[] args)
-        {
-            Type[] types = args.Select(a => a == null ? typeof(object) : a.GetType()).ToArray();
-            Type t = o.GetType();
-            while (t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null) == null)
-                t = t.BaseType;
-            t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null).Invoke(o, args);
         }
     }
 }

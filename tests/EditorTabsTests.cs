@@ -32,7 +32,7 @@ namespace Tests
                 bmp.Save(picture, System.Drawing.Imaging.ImageFormat.Bmp);
             }
 
-            PCForm form = NewEditor();
+            PCForm form = Ui.NewEditor();
             // Messages: texts of 001 and 002, group 3 for 001.
             PlcMessageView messages = (PlcMessageView)Show(form, "MessagePage");
             Ui.Find<TextBox>(messages, "MsgI_1").Text = "Motor hot";
@@ -49,16 +49,16 @@ namespace Tests
             Assert.Contains(Ui.AnswerBoxes(() => AddMCode(mcodes, "3", "Again")), t => t.Contains(Resource("MSG_Existing_Item")));
             // Keyboard: the first key's picture loaded from a file.
             newKeyboard keyboard = (newKeyboard)Show(form, "NewKeyboardPage");
-            Invoke(Keys(keyboard)[0], "OnClick", EventArgs.Empty);
-            Ui.AnswerFileDialog(() => Invoke(Ui.Find<Control>(keyboard, "BLoad"), "OnClick", EventArgs.Empty), picture);
+            Ui.Call(Keys(keyboard)[0], "OnClick", EventArgs.Empty);
+            Ui.AnswerFileDialog(() => Ui.Call(Ui.Find<Control>(keyboard, "BLoad"), "OnClick", EventArgs.Empty), picture);
             Ui.Find<TextBox>(form, "summaryBox").Text = "Machine M1\r\nLine 2";
 
-            Ui.AnswerFileDialog(() => Invoke(form, "miSaveAs_Click", null, EventArgs.Empty), plc);
-            Close(form);
+            Ui.AnswerFileDialog(() => Ui.Call(form, "miSaveAs_Click", null, EventArgs.Empty), plc);
+            Ui.CloseEditor(form);
             Assert.True(File.Exists(plc));
 
-            form = NewEditor();
-            Ui.AnswerFileDialog(() => Invoke(form, "miOpen_Click", null, EventArgs.Empty), plc);
+            form = Ui.NewEditor();
+            Ui.AnswerFileDialog(() => Ui.Call(form, "miOpen_Click", null, EventArgs.Empty), plc);
             messages = (PlcMessageView)Show(form, "MessagePage");
             Assert.Equal("Motor hot", Ui.Find<TextBox>(messages, "MsgI_1").Text);
             Assert.Equal(3, Ui.Find<NumericUpDown>(messages, "PriorBox_1").Value);
@@ -70,7 +70,7 @@ namespace Tests
             keyboard = (newKeyboard)Show(form, "NewKeyboardPage");
             Assert.Equal(Color.Red.ToArgb(), ((Bitmap)Keys(keyboard)[0].Image).GetPixel(5, 5).ToArgb());
             Assert.Equal("Machine M1\r\nLine 2", Ui.Find<TextBox>(form, "summaryBox").Text);
-            Close(form);
+            Ui.CloseEditor(form);
             Directory.Delete(dir, true);
         }
 
@@ -92,7 +92,7 @@ namespace Tests
             object line = Ui.Field(view, "ExtraLine");
             ((TextBox)Member(line, "McdNumber")).Text = number;
             ((TextBox)Member(line, "Text")).Text = text;
-            Invoke(Member(line, "SetButton"), "OnClick", EventArgs.Empty);
+            Ui.Call(Member(line, "SetButton"), "OnClick", EventArgs.Empty);
         }
 
         static object Member(object o, string name)
@@ -107,40 +107,7 @@ namespace Tests
 
         static string Resource(string key)
         {
-            return (string)typeof(PlcMessageView).Assembly.GetType("RaldeRex.MSG_Language")
-                .GetProperty(key, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
-        }
-
-        /// <summary>The editor as Main builds it (PCPlcForm hosting its PCForm), shown.</summary>
-        static PCForm NewEditor()
-        {
-            // An editor closed before released the ladder's shared brushes; the new editor's first
-            // elements take them before its constructor makes them again.
-            MelbeDor.Elements.LadderElement.StaticInit();
-            ScrollableControl.ScrClientArea.StaticInit();
-            PCPlcForm main = new PCPlcForm(new[] { "/noreg" });
-            main.Show();
-            Application.DoEvents();
-            return (PCForm)Ui.Field(main, "pcForm1");
-        }
-
-        /// <summary>Closes the editor's window; PCPlcForm sets Config.EnableWinOpen, put back as the tests found it.</summary>
-        static void Close(PCForm form)
-        {
-            Application.OpenForms.OfType<PCPlcForm>().Single(m => Ui.Field(m, "pcForm1") == form).Dispose();
-            Config.EnableWinOpen = winOpen;
-        }
-
-        static readonly bool winOpen = Config.EnableWinOpen;
-
-        /// <summary>Calls a method of the object or of one of its base classes.</summary>
-        static void Invoke(object o, string method, params object[] args)
-        {
-            Type[] types = args.Select(a => a == null ? typeof(object) : a.GetType()).ToArray();
-            Type t = o.GetType();
-            while (t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null) == null)
-                t = t.BaseType;
-            t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null).Invoke(o, args);
+            return Ui.Resource(typeof(PlcMessageView), "RaldeRex.MSG_Language", key);
         }
     }
 }

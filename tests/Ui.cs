@@ -1,14 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using MelbeDor;
+using MelbeDor.Elements;
+using QuareLin;
 using TelmeDor;
+using Timer = System.Windows.Forms.Timer;
 
 namespace Tests
 {
     /// <summary>
-    /// Shared test helpers: answer the modal boxes a job opens, and find/click controls by name.
+    /// Shared test helpers: answer the modal boxes a job opens, find/click controls by name, open and
+    /// close the PC editor, call private handlers and place ladder elements.
     /// </summary>
     public static class Ui
     {
@@ -19,8 +25,7 @@ namespace Tests
         public static List<string> AnswerBoxes(Action act, string button = null)
         {
             List<string> seen = new List<string>();
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            WhileTicking(act, timer =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
@@ -31,17 +36,7 @@ namespace Tests
                         if (b != null) b.PerformClick(); else f.Close();
                     }
                 }
-            };
-            timer.Start();
-            try
-            {
-                act();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+            });
             return seen;
         }
 
@@ -51,25 +46,14 @@ namespace Tests
         /// </summary>
         public static void AnswerForm<T>(Action act, Action<T> handle) where T : Form
         {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            WhileTicking(act, timer =>
             {
                 foreach (T f in Application.OpenForms.OfType<T>().Where(f => f.Visible).ToList())
                 {
                     timer.Stop();
                     handle(f);
                 }
-            };
-            timer.Start();
-            try
-            {
-                act();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+            });
         }
 
         /// <summary>
@@ -84,32 +68,50 @@ namespace Tests
             System.Reflection.MethodInfo set = config.GetMethod("SetValue", any, null, new[] { typeof(string), typeof(string), typeof(object) }, null);
             object lastFolder = config.GetMethod("GetValue", any, null, new[] { typeof(string), typeof(string) }, null).Invoke(null, new object[] { "FileDialog", "LastFolder" });
             set.Invoke(null, new object[] { "FileDialog", "LastFolder", System.IO.Path.GetDirectoryName(file) });
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            try
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "DialogForm").ToList())
+                WhileTicking(act, timer => AnswerFileDialogs(file));
+            }
+            finally
+            {
+                if (lastFolder != null)
+                    set.Invoke(null, new object[] { "FileDialog", "LastFolder", lastFolder });
+            }
+        }
+
+        static void AnswerFileDialogs(string file)
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "DialogForm").ToList())
+            {
+                FileDialog d = (FileDialog)Field(f, "owner");
+                // Mono's file view makes thumbnails of image files on a thread that holds a lock
+                // while it invokes this thread, and closing the dialog takes the same lock:
+                // click only while this thread holds it.
+                object creator = Field(Field(d, "mwfFileView"), "thumbCreator");
+                object gate = creator == null ? new object() : Field(creator, "lockobject");
+                if (!System.Threading.Monitor.TryEnter(gate))
+                    continue;
+                try
                 {
-                    FileDialog d = (FileDialog)Field(f, "owner");
-                    // Mono's file view makes thumbnails of image files on a thread that holds a lock
-                    // while it invokes this thread, and closing the dialog takes the same lock:
-                    // click only while this thread holds it.
-                    object creator = Field(Field(d, "mwfFileView"), "thumbCreator");
-                    object gate = creator == null ? new object() : Field(creator, "lockobject");
-                    if (!System.Threading.Monitor.TryEnter(gate))
-                        continue;
-                    try
-                    {
-                        if (d is SaveFileDialog)
-                            ((SaveFileDialog)d).OverwritePrompt = false;
-                        ((ComboBox)Field(d, "fileNameComboBox")).Text = file;
-                        ((Button)Field(d, "openSaveButton")).PerformClick();
-                    }
-                    finally
-                    {
-                        System.Threading.Monitor.Exit(gate);
-                    }
+                    if (d is SaveFileDialog)
+                        ((SaveFileDialog)d).OverwritePrompt = false;
+                    ((ComboBox)Field(d, "fileNameComboBox")).Text = file;
+                    ((Button)Field(d, "openSaveButton")).PerformClick();
                 }
-            };
+                finally
+                {
+                    System.Threading.Monitor.Exit(gate);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs act while tick runs every 100 ms (in act's modal loops); tick gets the timer, to stop it.
+        /// </summary>
+        public static void WhileTicking(Action act, Action<Timer> tick)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) => tick(timer);
             timer.Start();
             try
             {
@@ -119,8 +121,6 @@ namespace Tests
             {
                 timer.Stop();
                 timer.Dispose();
-                if (lastFolder != null)
-                    set.Invoke(null, new object[] { "FileDialog", "LastFolder", lastFolder });
             }
         }
 
@@ -154,6 +154,55 @@ namespace Tests
         public static string AllText(Control c)
         {
             return c.Text + "\n" + string.Join("\n", c.Controls.Cast<Control>().Select(AllText));
+        }
+
+        /// <summary>The editor as Main builds it (PCPlcForm hosting its PCForm), shown.</summary>
+        public static PCForm NewEditor()
+        {
+            // An editor closed by an earlier test released the ladder's shared brushes; the new
+            // editor's first elements take them before its constructor makes them again.
+            LadderElement.StaticInit();
+            ScrollableControl.ScrClientArea.StaticInit();
+            PCPlcForm main = new PCPlcForm(new[] { "/noreg" });
+            main.Show();
+            Application.DoEvents();
+            return (PCForm)Field(main, "pcForm1");
+        }
+
+        /// <summary>Closes the editor's window; PCPlcForm sets Config.EnableWinOpen, put back as the tests found it.</summary>
+        public static void CloseEditor(PCForm form)
+        {
+            Application.OpenForms.OfType<PCPlcForm>().Single(m => Field(m, "pcForm1") == form).Dispose();
+            Config.EnableWinOpen = winOpen;
+        }
+
+        static readonly bool winOpen = Config.EnableWinOpen;
+
+        /// <summary>Calls a method (a private handler) of the object or of one of its base classes.</summary>
+        public static void Call(object o, string method, params object[] args)
+        {
+            Type[] types = args.Select(a => a == null ? typeof(object) : a.GetType()).ToArray();
+            Type t = o.GetType();
+            while (t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null) == null)
+                t = t.BaseType;
+            t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null).Invoke(o, args);
+        }
+
+        /// <summary>A ladder element of the given type at (x, y), as a loaded .plc makes it (null keeps its name).</summary>
+        public static LadderElement Place(LadderDiagramCtrl ladder, Type type, int x, int y, string name)
+        {
+            LadderElement e = ladder.CreateLadderElement(type);
+            e.myIndex = new Point(x, y);
+            e.AddToTheMatrix();
+            if (name != null) e.ElemName = name;
+            return e;
+        }
+
+        /// <summary>A string of a strongly typed resource class in inAssembly's assembly.</summary>
+        public static string Resource(Type inAssembly, string resourceClass, string key)
+        {
+            return (string)inAssembly.Assembly.GetType(resourceClass)
+                .GetProperty(key, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
         }
     }
 }
