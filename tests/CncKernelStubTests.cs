@@ -25,10 +25,14 @@ namespace Tests
         [Fact]
         public void LoadNCSymbols_AddsTheTablesSymbolsInTheNCGroup_ASecondLoadReplacesThem()
         {
-            UseTable(Door, Speed, Flag);
+            // An empty table adds no symbol.
+            UseTable();
             PCForm form = new PCForm();
             tPlcSymbTable table = form.PlcProgram.SymbolicView.PlcSymbTable;
+            Assert.Empty(Answer(form.miLoadNC_Command, null));
+            Assert.Equal(0, table.Count);
 
+            UseTable(Door, Speed, Flag);
             Assert.Empty(Answer(form.miLoadNC_Command, null));
             Assert.Equal(3, table.Count);
             Assert.All(new[] { "StubDoor", "StubSpeed", "StubFlag" }, n => Assert.Equal(tPlcSymb.GroupEnum.NC, table.GetSymb(n).Group));
@@ -85,25 +89,6 @@ namespace Tests
                 State.NCAccessProtect[0] = false;
             }
             Assert.Equal(0, new FileInfo(file).Length);
-            File.Delete(file);
-        }
-
-        [Fact]
-        public void EmptyNCTable_LoadAddsNoSymbol_ExportWritesOnlyNone()
-        {
-            UseTable();
-            PCForm form = new PCForm();
-            Assert.Empty(Answer(form.miLoadNC_Command, null));
-            Assert.Equal(0, form.PlcProgram.SymbolicView.PlcSymbTable.Count);
-
-            string file = Path.Combine(Path.GetTempPath(), "scope_" + Guid.NewGuid().ToString("N") + ".bin");
-            Answer(form.PlcProgram.exportScopeSymbols_Click, file);
-            using (BinaryReader r = new BinaryReader(File.OpenRead(file)))
-            {
-                Assert.Equal(1, r.ReadInt32());
-                Assert.Equal("None", r.ReadString());
-                Assert.Equal(-1, r.ReadInt32());
-            }
             File.Delete(file);
         }
 

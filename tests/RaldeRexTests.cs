@@ -30,7 +30,7 @@ namespace Tests
                 Assert.Equal("next section", r.ReadString());
 
                 var saved = new MemoryStream();
-                view.Save(new BinaryWriter(saved), "/tmp/Job.plc");
+                view.Save(new BinaryWriter(saved), Path.Combine(Path.GetTempPath(), "Job.plc"));
                 saved.Position = 0;
                 var back = new BinaryReader(saved);
                 var strings = new List<string>();

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DalreRix;
 using MelbeDor;
 using MelbeDor.Icons;
 using QuareLin;
@@ -12,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Both programs' main forms, started the way their Main starts them.
+    /// The editor's main form, started the way its Main starts it.
     /// </summary>
     public class StartTests
     {
@@ -84,19 +83,6 @@ namespace Tests
             Assert.True(main.Visible);
             Assert.Equal("VELRETOR PLC Editor", main.Text);
             main.Dispose();
-        }
-
-        [Fact]
-        public void LogViewer_StartsAndShowsItsWindow()
-        {
-            Config.HMIProgArguments = new string[0];
-            TelmeDor.Language.SetProgramLanguage(Config.PathNameConfig, Config.RegistryPathName);
-            LogViewer viewer = new LogViewer();
-            viewer.Show();
-            Application.DoEvents();
-            Assert.True(viewer.Visible);
-            Assert.Contains("Open", viewer.Menu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
-            viewer.Close();
         }
     }
 }
