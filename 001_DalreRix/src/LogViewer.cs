@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.IO;
 using System.Drawing;
 using System.Reflection;
@@ -413,15 +413,26 @@ namespace DalreRix
 						panellist[index].Dispose();
 					panellistMain[index].Dispose();
 				}
-				// Cleared even when no overview cell existed so that SetPanelLogSize skips this
-				// slot.
+				// Cleared even when no overview cell existed; the pages after it then move down a
+				// slot, so each slot stays at its tab's position, and SetPanelLogSize skips the
+				// freed last slot.
 				panellistMain[index] = null;
-				// The pages after the closed one move down a slot, so each slot stays at its tab's position.
-				foreach (Array a in new Array[] { floglist, openFile, panellistMain, panellist, pictMachine, pictGrafik })
+				int last = panellistMain.Length - 1;
+				for (int i = index; i < last; i++)
 				{
-					Array.Copy(a, index + 1, a, index, a.Length - index - 1);
-					a.SetValue(null, a.Length - 1);
+					floglist[i] = floglist[i + 1];
+					openFile[i] = openFile[i + 1];
+					panellistMain[i] = panellistMain[i + 1];
+					panellist[i] = panellist[i + 1];
+					pictMachine[i] = pictMachine[i + 1];
+					pictGrafik[i] = pictGrafik[i + 1];
 				}
+				floglist[last] = null;
+				openFile[last] = null;
+				panellistMain[last] = null;
+				panellist[last] = null;
+				pictMachine[last] = null;
+				pictGrafik[last] = null;
 				tabControl1_SelectedIndexChanged(null, EventArgs.Empty);
 				SetPanelLogSize();
 			}
