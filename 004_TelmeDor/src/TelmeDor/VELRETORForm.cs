@@ -1290,7 +1290,7 @@ namespace TelmeDor
                 C.MouseUp += new MouseEventHandler(C_MouseUp);
             }
 
-            if (C.GetType() != typeof(VELRETORListView) && C.GetType() != typeof(VELRETORViewer) && C.GetType() != typeof(MultiListView) && C.GetType() != typeof(VELRETORPosControl) && C.GetType() != typeof(VELRETORTableControl) && C.GetType() != typeof(NumericUpDown))
+            if (C.GetType() != typeof(VELRETORListView) && C.GetType() != typeof(VELRETORViewer) && C.GetType() != typeof(VELRETORListViewSub) && C.GetType() != typeof(MultiListView) && C.GetType() != typeof(VELRETORPosControl) && C.GetType() != typeof(VELRETORSpindleControl) && C.GetType() != typeof(VELRETORTableControl) && C.GetType() != typeof(NumericUpDown))
             {
                 this.SendEvents(C);
             }
@@ -1329,7 +1329,7 @@ namespace TelmeDor
                 C.MouseUp -= new MouseEventHandler(C_MouseUp);
             }
 
-            if (C.GetType() != typeof(VELRETORListView) && C.GetType() != typeof(VELRETORViewer) && C.GetType() != typeof(MultiListView) && C.GetType() != typeof(VELRETORPosControl) && C.GetType() != typeof(VELRETORTableControl) && C.GetType() != typeof(NumericUpDown))
+            if (C.GetType() != typeof(VELRETORListView) && C.GetType() != typeof(VELRETORViewer) && C.GetType() != typeof(VELRETORListViewSub) && C.GetType() != typeof(MultiListView) && C.GetType() != typeof(VELRETORPosControl) && C.GetType() != typeof(VELRETORSpindleControl) && C.GetType() != typeof(VELRETORTableControl) && C.GetType() != typeof(NumericUpDown))
             {
                 this.SendEventsRemove(C);
             }
@@ -1361,7 +1361,7 @@ namespace TelmeDor
                     aC.MouseUp -= new MouseEventHandler(C_MouseUp);
                 }
 
-                if (aC.GetType() != typeof(VELRETORListView) && aC.GetType() != typeof(VELRETORViewer) && aC.GetType() != typeof(MultiListView) && aC.GetType() != typeof(VELRETORPosControl) && aC.GetType() != typeof(VELRETORTableControl) && aC.GetType() != typeof(NumericUpDown))
+                if (aC.GetType() != typeof(VELRETORListView) && aC.GetType() != typeof(VELRETORViewer) && aC.GetType() != typeof(VELRETORListViewSub) && aC.GetType() != typeof(MultiListView) && aC.GetType() != typeof(VELRETORPosControl) && aC.GetType() != typeof(VELRETORSpindleControl) && aC.GetType() != typeof(VELRETORTableControl) && aC.GetType() != typeof(NumericUpDown))
                 {
                     this.SendEventsRemove(aC);
                 }
@@ -1393,7 +1393,7 @@ namespace TelmeDor
                     aC.MouseUp += new MouseEventHandler(C_MouseUp);
                 }
 
-                if (aC.GetType() != typeof(VELRETORListView) && aC.GetType() != typeof(VELRETORViewer) && aC.GetType() != typeof(MultiListView) && aC.GetType() != typeof(VELRETORPosControl) && aC.GetType() != typeof(VELRETORTableControl) && aC.GetType() != typeof(NumericUpDown))
+                if (aC.GetType() != typeof(VELRETORListView) && aC.GetType() != typeof(VELRETORViewer) && aC.GetType() != typeof(VELRETORListViewSub) && aC.GetType() != typeof(MultiListView) && aC.GetType() != typeof(VELRETORPosControl) && aC.GetType() != typeof(VELRETORSpindleControl) && aC.GetType() != typeof(VELRETORTableControl) && aC.GetType() != typeof(NumericUpDown))
                 {
                     this.SendEvents(aC);
                 }
@@ -1423,7 +1423,7 @@ namespace TelmeDor
                     C.MouseUp += new MouseEventHandler(C_MouseUp);
                 }
 
-                if (C.GetType() != typeof(VELRETORListView) && C.GetType() != typeof(VELRETORViewer) && C.GetType() != typeof(MultiListView) && C.GetType() != typeof(VELRETORPosControl) && C.GetType() != typeof(VELRETORTableControl) && C.GetType() != typeof(NumericUpDown))
+                if (C.GetType() != typeof(VELRETORListView) && C.GetType() != typeof(VELRETORViewer) && C.GetType() != typeof(VELRETORListViewSub) && C.GetType() != typeof(MultiListView) && C.GetType() != typeof(VELRETORPosControl) && C.GetType() != typeof(VELRETORSpindleControl) && C.GetType() != typeof(VELRETORTableControl) && C.GetType() != typeof(NumericUpDown))
                 {
                     this.SendEvents(C);
                 }

@@ -1367,8 +1367,10 @@ namespace TelmeDor
             // Controls of these types are hooked themselves, but their children are not walked.
             if ((C.GetType() != typeof(VELRETORListView)) &&
                 (C.GetType() != typeof(VELRETORViewer)) &&
+                (C.GetType() != typeof(VELRETORListViewSub)) &&
                 (C.GetType() != typeof(MultiListView)) &&
                 (C.GetType() != typeof(VELRETORPosControl)) &&
+                (C.GetType() != typeof(VELRETORSpindleControl)) &&
                 (C.GetType() != typeof(VELRETORTableControl)) &&
                 (C.GetType() != typeof(System.Windows.Forms.NumericUpDown)))
             {
@@ -1420,8 +1422,10 @@ namespace TelmeDor
 
             if ((C.GetType() != typeof(VELRETORListView)) &&
                 (C.GetType() != typeof(VELRETORViewer)) &&
+                (C.GetType() != typeof(VELRETORListViewSub)) &&
                 (C.GetType() != typeof(MultiListView)) &&
                 (C.GetType() != typeof(VELRETORPosControl)) &&
+                (C.GetType() != typeof(VELRETORSpindleControl)) &&
                 (C.GetType() != typeof(VELRETORTableControl)) &&
                 (C.GetType() != typeof(System.Windows.Forms.NumericUpDown)))
             {
@@ -1461,8 +1465,10 @@ namespace TelmeDor
 
                 if ((C1.GetType() != typeof(VELRETORListView)) &&
                     (C1.GetType() != typeof(VELRETORViewer)) &&
+                    (C1.GetType() != typeof(VELRETORListViewSub)) &&
                     (C1.GetType() != typeof(MultiListView)) &&
                     (C1.GetType() != typeof(VELRETORPosControl)) &&
+                    (C1.GetType() != typeof(VELRETORSpindleControl)) &&
                     (C1.GetType() != typeof(VELRETORTableControl)) &&
                     (C1.GetType() != typeof(System.Windows.Forms.NumericUpDown)))
                 {
@@ -1517,8 +1523,10 @@ namespace TelmeDor
 
                 if ((C1.GetType() != typeof(VELRETORListView)) &&
                     (C1.GetType() != typeof(VELRETORViewer)) &&
+                    (C1.GetType() != typeof(VELRETORListViewSub)) &&
                     (C1.GetType() != typeof(MultiListView)) &&
                     (C1.GetType() != typeof(VELRETORPosControl)) &&
+                    (C1.GetType() != typeof(VELRETORSpindleControl)) &&
                     (C1.GetType() != typeof(VELRETORTableControl)) &&
                     (C1.GetType() != typeof(System.Windows.Forms.NumericUpDown)))
                 {
@@ -1552,8 +1560,10 @@ namespace TelmeDor
 
                 if ((C.GetType() != typeof(VELRETORListView)) &&
                     (C.GetType() != typeof(VELRETORViewer)) &&
+                    (C.GetType() != typeof(VELRETORListViewSub)) &&
                     (C.GetType() != typeof(MultiListView)) &&
                     (C.GetType() != typeof(VELRETORPosControl)) &&
+                    (C.GetType() != typeof(VELRETORSpindleControl)) &&
                     (C.GetType() != typeof(VELRETORTableControl)) &&
                     (C.GetType() != typeof(System.Windows.Forms.NumericUpDown)))
                 {
