@@ -1451,7 +1451,7 @@ namespace CalraDor {
         }
         private void miInsDate_Command() {
             // Uses the current local time in the format given by Language.GetDateTimeFormat.
-            this.velretorEditor.TextInsert(System.DateTime.Now.ToString(Language.GetDateTimeFormat));
+            this.velretorEditor.TextInsert(System.DateTime.Now.ToString(TelmeDor.Language.GetDateTimeFormat));
         }
         private void miInsWhile_Command() {
             this.velretorEditor.TextInsert("WHILE");

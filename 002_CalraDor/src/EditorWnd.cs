@@ -286,7 +286,7 @@ namespace CalraDor
 				((MenuItem)this.miWizardOn).Checked = this.ReadRegistry("WizardOn");
 				// The wizard is only switched on when the option check passes. MyVelretorENa
 				// remembers that, so later toggles respect it.
-				if (Common.State.CheckOption(10, 12, -1))
+				if (AlnoTo.Common.State.CheckOption(10, 12, -1))
 				{
 					this.velretorEditor.WizardOn = ((MenuItem)this.miWizardOn).Checked;
 					this.MyVelretorENa = true;
@@ -1725,7 +1725,7 @@ namespace CalraDor
 					{
 						// Index 1 of NCAccessProtect blocks program editing as a whole. Index 0
 						// blocks only overwriting a file that already exists.
-						if (Common.State.NCAccessProtect[1])
+						if (AlnoTo.Common.State.NCAccessProtect[1])
 						{
 							VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcPRGE);
 						}
@@ -1790,7 +1790,7 @@ namespace CalraDor
 										VELRETORMessageBox.Show(this, ResourceMain.EditorOnlyRead);
 										return;
 									}
-									if (Common.State.NCAccessProtect[0])
+									if (AlnoTo.Common.State.NCAccessProtect[0])
 									{
 										VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcDIR);
 										return;
@@ -1874,7 +1874,7 @@ namespace CalraDor
 			{
 				if (this.enableSave)
 				{
-					if (Common.State.NCAccessProtect[1])
+					if (AlnoTo.Common.State.NCAccessProtect[1])
 					{
 						VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcPRGE);
 					}
@@ -1932,7 +1932,7 @@ namespace CalraDor
 									VELRETORMessageBox.Show(this, ResourceMain.EditorOnlyRead);
 									return;
 								}
-								if (Common.State.NCAccessProtect[0])
+								if (AlnoTo.Common.State.NCAccessProtect[0])
 								{
 									VELRETORMessageBox.Show(this, CommonText.TextAccessPlc + "\r\n" + CommonText.TextAccessPlcDIR);
 									return;
@@ -2415,7 +2415,7 @@ namespace CalraDor
 
 		private void miInsDate_Command()
 		{
-			this.velretorEditor.TextInsert(System.DateTime.Now.ToString(Language.GetDateTimeFormat));
+			this.velretorEditor.TextInsert(System.DateTime.Now.ToString(TelmeDor.Language.GetDateTimeFormat));
 		}
 
 		private void miInsWhile_Command()
@@ -2703,7 +2703,7 @@ namespace CalraDor
 		{
 			// Switching the wizard on also turns on auto-size, and both settings are stored in the
 			// registry.
-			if (Common.State.CheckOption(10, 12, -1) && this.MyVelretorENa)
+			if (AlnoTo.Common.State.CheckOption(10, 12, -1) && this.MyVelretorENa)
 			{
 				this.velretorEditor.WizardOn = ((MenuItem)this.miWizardOn).Checked;
 				if (((MenuItem)this.miWizardOn).Checked)

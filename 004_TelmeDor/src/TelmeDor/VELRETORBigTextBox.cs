@@ -4072,19 +4072,19 @@ namespace TelmeDor
         private bool bModified = true;
         private bool bBlockChanged = true;
 
-        private bool bInsert = true;
+        protected bool bInsert = true;
 
         private int initStartPos = 0;
         private int oldWidth;
         private int oldHeight;
 
 
-        private int iHeight;
+        protected int iHeight;
 
-        private float measM1;
-        private float measM2;
-        private float measM3;
-        private float measDif;
+        protected float measM1;
+        protected float measM2;
+        protected float measM3;
+        protected float measDif;
 
         public bool closing_wnd = false;
         public bool saving_wnd = false;
@@ -4122,10 +4122,10 @@ namespace TelmeDor
 
         private System.ComponentModel.IContainer components;
 
-        private NumericTextBox textBox;
+        protected NumericTextBox textBox;
         private TrackBar trackBar1;
 
-        private VScrollBar vScrollBar1;
+        protected VScrollBar vScrollBar1;
 
         private ProgressBar progressBar1;
 
