@@ -310,18 +310,9 @@ namespace TelmeDor
             bool show = bWizardOn && (!bWizardAutSize || url != "");
             if (show && webBrowserWizard == null)
             {
-                try
-                {
-                    webBrowserWizard = new WebBrowser();
-                    webBrowserWizard.ScriptErrorsSuppressed = bScriptErrorSupressed;
-                    this.Controls.Add(webBrowserWizard);
-                }
-                catch
-                {
-                    // No browser on this system: the wizard stays without its pane.
-                    webBrowserWizard = null;
-                    return;
-                }
+                webBrowserWizard = new WebBrowser();
+                webBrowserWizard.ScriptErrorsSuppressed = bScriptErrorSupressed;
+                this.Controls.Add(webBrowserWizard);
             }
             if (webBrowserWizard == null)
             {
