@@ -100,15 +100,6 @@ namespace CalraDor
 				this.Invalidate();
 			}
 		}
-		public bool ImageFit {
-			get {
-				return this.fImageFit;
-			}
-			set {
-				this.fImageFit = value;
-				this.Invalidate();
-			}
-		}
 		/// <summary>
 		/// A button that stays down is drawn pressed until StayDown is cleared.
 		/// </summary>
@@ -349,7 +340,7 @@ namespace CalraDor
 			return Offset;
 		}
 		/// <summary>
-		/// The whole image is stretched into the control less its frame, or with ImageFit off and a
+		/// The whole image is stretched into the control less its frame, or with fImageFit off and a
 		/// smaller image, drawn at its own size and centred.
 		/// </summary>
 		protected virtual void DrawImage(Graphics gr)

@@ -26,11 +26,10 @@ namespace Microsoft.Office.Interop.Excel
         public event AppEvents_SheetChangeEventHandler SheetChange;
 
         /// <summary>
-        /// Closes every open workbook without saving.
+        /// No window and no file is kept open (a workbook is read whole), so there is nothing to close.
         /// </summary>
         public void Quit()
         {
-            fWorkbooks.CloseAll();
         }
 
         internal void OnSheetActivate(Worksheet sheet)

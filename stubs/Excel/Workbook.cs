@@ -32,19 +32,6 @@ namespace Microsoft.Office.Interop.Excel
             get { return fApp; }
         }
 
-        public string Name
-        {
-            get { return fName; }
-        }
-
-        /// <summary>
-        /// The path of the file; empty for a new workbook not yet saved.
-        /// </summary>
-        public string FullName
-        {
-            get { return fFullName ?? ""; }
-        }
-
         public Sheets Sheets
         {
             get { return fSheets; }
@@ -101,7 +88,6 @@ namespace Microsoft.Office.Interop.Excel
                 else
                     Save();
             }
-            fApp.Workbooks.Remove(this);
         }
 
         private void Write(string file)

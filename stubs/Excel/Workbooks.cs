@@ -1,7 +1,6 @@
 // Stand-in for Excel's interop assembly (Microsoft.Office.Interop.Excel). Excel is a host program this machine
 // lacks; this assembly keeps the names QuareLin uses and reads/writes real .xls files through NPOI.
 // Workbooks: opens an .xls file (HSSF) or adds a new workbook with one sheet, as Excel does.
-using System.Collections.Generic;
 using System.IO;
 using NPOI.HSSF.UserModel;
 
@@ -10,17 +9,11 @@ namespace Microsoft.Office.Interop.Excel
     public class Workbooks
     {
         private readonly Application fApp;
-        private readonly List<Workbook> fList = new List<Workbook>();
         private int fAdded;
 
         internal Workbooks(Application app)
         {
             fApp = app;
-        }
-
-        public int Count
-        {
-            get { return fList.Count; }
         }
 
         /// <summary>
@@ -33,9 +26,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 book = new HSSFWorkbook(fs);
             }
-            Workbook wb = new Workbook(fApp, book, Path.GetFullPath(Filename), Path.GetFileName(Filename));
-            fList.Add(wb);
-            return wb;
+            return new Workbook(fApp, book, Path.GetFullPath(Filename), Path.GetFileName(Filename));
         }
 
         /// <summary>
@@ -46,19 +37,7 @@ namespace Microsoft.Office.Interop.Excel
             HSSFWorkbook book = new HSSFWorkbook();
             book.CreateSheet("Sheet1");
             fAdded++;
-            Workbook wb = new Workbook(fApp, book, null, "Book" + fAdded);
-            fList.Add(wb);
-            return wb;
-        }
-
-        internal void Remove(Workbook wb)
-        {
-            fList.Remove(wb);
-        }
-
-        internal void CloseAll()
-        {
-            fList.Clear();
+            return new Workbook(fApp, book, null, "Book" + fAdded);
         }
     }
 }

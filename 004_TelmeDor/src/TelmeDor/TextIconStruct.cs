@@ -7,11 +7,5 @@ namespace TelmeDor
     {
         public Bitmap BitmapIcon;
         public string Text;
-
-        public TextIconStruct(Bitmap bitmapIcon, string text)
-        {
-            BitmapIcon = bitmapIcon;
-            Text = text;
-        }
     }
 }

@@ -37,8 +37,7 @@ namespace TelmeDor
 		YesNo,
 		RetryCancel,
 		YesNoAll,	
-		OKAbort,
-		Cancel = OKCancel	// OK | Cancel gives the OK and Cancel buttons
+		OKAbort
 	}
 
 	/// <summary>

@@ -62,7 +62,6 @@ namespace TelmeDor
 
         public enum DigitizerIndex
         {
-            SM_DIGITIZER = 94,
             SM_MAXIMUMTOUCHES = 95,
             DeviceID = 96,
             ExternalDigitizer = 97
@@ -71,12 +70,10 @@ namespace TelmeDor
         [Flags]
         public enum DigitizerStatus : byte
         {
-            INTEGRATED_TOUCH = 0x01,
             TOUCH = 0x01,
             EXTERN_TOUCH = 0x02,
             PEN = 0x04,
             EXTERN_PEN = 0x08,
-            MULTI_INPUT = 0x40,
             STACK_READY = 0x80
         }
 
@@ -91,9 +88,7 @@ namespace TelmeDor
 
         public class SWP
         {
-            public const int SWP_NOSIZE = 0x0001;
             public const int SWP_NOMOVE = 0x0002;
-            public const int SWP_NOZORDER = 0x0004;
         }
 
         [Flags]
@@ -102,9 +97,7 @@ namespace TelmeDor
             SIF_RANGE = 0x1,
             SIF_PAGE = 0x2,
             SIF_POS = 0x4,
-            SIF_DISABLENOSCROLL = 0x8,
-            SIF_TRACKPOS = 0x10,
-            SIF_ALL = SIF_RANGE | SIF_PAGE | SIF_POS | SIF_TRACKPOS
+            SIF_TRACKPOS = 0x10
         }
 
         public enum LBCommands
@@ -114,10 +107,7 @@ namespace TelmeDor
 
         public enum FileFuncFlags : uint
         {
-            FO_MOVE = 0x1,
-            FO_COPY = 0x2,
-            FO_DELETE = 0x3,
-            FO_RENAME = 0x4
+            FO_DELETE = 0x3
         }
 
         [Flags]
