@@ -63,6 +63,7 @@ namespace TelmeDor
 
         protected override void UpdateEditText()
         {
+            ChangingText = true;
             Text = (fTextBeforeValue.Length > 0 ? fTextBeforeValue + " " : "") + Value.ToString(CultureInfo.CurrentCulture);
         }
 
@@ -70,6 +71,7 @@ namespace TelmeDor
         {
             string text = Text;
             if (fTextBeforeValue.Length > 0 && text.StartsWith(fTextBeforeValue)) text = text.Substring(fTextBeforeValue.Length);
+            UserEdit = false;
             decimal value;
             if (decimal.TryParse(text.Trim(), NumberStyles.Number, CultureInfo.CurrentCulture, out value))
                 Value = Math.Max(Minimum, Math.Min(Maximum, value));
