@@ -1794,7 +1794,7 @@ namespace CalraDor {
 
         private bool GetIsPasteText() {
             IDataObject data = Clipboard.GetDataObject();
-            return data.GetDataPresent(DataFormats.Text);
+            return data != null && data.GetDataPresent(DataFormats.Text);
         }
         protected override void Dispose(bool disposing) {
             if (disposing && (this.components != null)) {

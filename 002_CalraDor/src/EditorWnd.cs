@@ -2981,7 +2981,9 @@ namespace CalraDor
 
 		private bool GetIsPasteText()
 		{
-			return Clipboard.GetDataObject().GetDataPresent(DataFormats.Text);
+			// Mono gives no data object while the clipboard is empty.
+			IDataObject data = Clipboard.GetDataObject();
+			return data != null && data.GetDataPresent(DataFormats.Text);
 		}
 
 		protected override void Dispose(bool disposing)
