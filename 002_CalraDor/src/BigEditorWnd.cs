@@ -10,6 +10,7 @@ namespace CalraDor {
     public class BigEditorWnd : TouchForm {
         private bool bFirstPaint = true;
         private bool bLoad = false;
+        private bool bSaveStarted = false;
         private int iChannelNr;
         protected System.Collections.Generic.List<System.Collections.Generic.List<AxisNameSelect>> chAxisNameSelectList = new System.Collections.Generic.List<System.Collections.Generic.List<AxisNameSelect>>();
         protected System.Collections.Generic.List<string> chNameList = new System.Collections.Generic.List<string>();
@@ -879,6 +880,7 @@ namespace CalraDor {
 
                 if (result == VELRETORDialogResult.Yes) {
                     if (!this.velretorEditor.closing_wnd) {
+                        this.bSaveStarted = false;
                         this.miFileSave_Command();
                     }
                     // Marked as closing so that EventSaveFile closes the window once the save
@@ -887,6 +889,7 @@ namespace CalraDor {
                     // Modified is still set when the save was refused or failed, so the close is
                     // cancelled and the changes stay in the window.
                     if (this.velretorEditor.Modified) {
+                        this.velretorEditor.closing_wnd = this.bSaveStarted;
                         e.Cancel = true;
                         return;
                     }
@@ -1135,11 +1138,11 @@ namespace CalraDor {
                     if (this.velretorOpenFileDialog.ShowDialog() == DialogResult.OK) {
                         VELRETOREventClass.EventSetMsgFromCSharpFire(this.Index, 9, 125, ResourceMain.FileDialogOpen + ": '" + this.velretorOpenFileDialog.FileName + "'");
                         this.InitStartPos = 0;
-                        this.fileName = this.velretorOpenFileDialog.FileName;
+                        string strOpenName = this.velretorOpenFileDialog.FileName;
                         // The Comment setter does the opening. When Comment already holds this
                         // name the setter would do nothing, so the file is opened directly.
-                        if (this.Comment != fileName) {
-                            this.Comment = fileName;
+                        if (this.Comment != strOpenName) {
+                            this.Comment = strOpenName;
                         }
                         else {
                             this.SetOpenFile();
@@ -1237,6 +1240,7 @@ namespace CalraDor {
                         }
 
                         if (velretorEditor.SaveFile(true, this.fileName)) {
+                            this.bSaveStarted = true;
                             // Passing false leaves the caption and bNoSaved untouched. They change
                             // only in velretorEditor_EventSaveFile.
                             this.SetSaveFileState(false);
