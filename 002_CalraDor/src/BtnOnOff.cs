@@ -108,7 +108,7 @@ namespace CalraDor
 		{
 			if (base.Enabled) {
 				graphicsBuffer.Clear(this.BackColor);
-				if (down | this.On) {
+				if ((down | this.On) | fStayDown) {
 					this.fTextBrush.Color = this.SelectedForeColor;
 					graphicsBuffer.Clear(this.SelectedBackColor);
 				} else {
