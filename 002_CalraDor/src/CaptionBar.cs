@@ -262,6 +262,11 @@ namespace CalraDor
         /// </summary>
         protected override void OnHandleDestroyed(System.EventArgs e)
         {
+            if (RecreatingHandle)
+            {
+                base.OnHandleDestroyed(e);
+                return;
+            }
             fBackgroundImage = null;
 
             if (fBorderPen != null) fBorderPen.Dispose();
@@ -829,7 +834,7 @@ namespace CalraDor
                             {// if DOS format disk:\
                                 // Example: for "Job D:\Parts\a.nc", names[0] "Job D:" becomes "Job
                                 // ", so the prefix drawn is "Job ...".
-                                String disk = names[0].Substring(names[0].Length - 3);
+                                String disk = names[0].Substring(Math.Max(0, names[0].Length - 3));
                                 names[0] = names[0].Remove(names[0].Length - 2, 2);
                                 names[1] = disk + "\\" + names[1];
                             }
