@@ -510,6 +510,10 @@ namespace CalraDor
 				{
 					// delete the damaged file after break
 					fDestination = new FileInfo(dest);
+					if(fDestination.Exists && (fDestination.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+					{
+						fDestination.Attributes = fDestination.Attributes & ~FileAttributes.ReadOnly;
+					}
 					fDestination.Delete();
 				}
 				
