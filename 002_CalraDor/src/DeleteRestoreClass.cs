@@ -119,21 +119,21 @@ namespace CalraDor
 					file = file.Remove(0, 1);
 
 					if (!fBreak && !fCf.DisposedForm)
-						fCf.Invoke(new VELRETORCopyForm.SetSrcFileNameDelegate(fCf.SetSrcFileName), new object[]{new FileInfo(dest + it.Text)});
+						fCf.Invoke(new VELRETORCopyForm.SetSrcFileNameDelegate(fCf.SetSrcFileName), new object[]{new FileInfo(Path.Combine(dest, it.Text))});
 					try {
 						if (!delFile) {
 							// Existence is captured before the copy, so the dialog can tell a new
 							// target from an overwritten one.
-							bool destExist = File.Exists(dest + it.Text);
+							bool destExist = File.Exists(Path.Combine(dest, it.Text));
 							bool destPathExist = Directory.Exists(dest);
 							
 							Directory.CreateDirectory(dest);
-							File.Copy(path + "$" + file, dest + it.Text, true);
+							File.Copy(path + "$" + file, Path.Combine(dest, it.Text), true);
 							
 							if (!destPathExist && !fBreak && !fCf.DisposedForm) 
 								fCf.Invoke(new VELRETORCopyForm.SetEventModifiedDelegate(fCf.SetEventModified), new object[]{dest, destPathExist, false});
 							if (!fBreak && !fCf.DisposedForm) 
-								fCf.Invoke(new VELRETORCopyForm.SetEventModifiedDelegate(fCf.SetEventModified), new object[]{dest + it.Text, destExist, true});
+								fCf.Invoke(new VELRETORCopyForm.SetEventModifiedDelegate(fCf.SetEventModified), new object[]{Path.Combine(dest, it.Text), destExist, true});
 						}
 						File.Delete(path + "$" + file);
 						File.Delete(path + "$I" + file + ".$info");
