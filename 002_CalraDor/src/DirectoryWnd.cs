@@ -1052,6 +1052,7 @@ namespace CalraDor
                 if (bCreate)
                 {
                     tFill.Start();
+                    bFirstRun = false;
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 }
             }
@@ -1325,6 +1326,7 @@ namespace CalraDor
             if (bFirstRun)
             {
                 tFill.Start();
+                bFirstRun = false;
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
             }
             base.OnHandleCreated(e);
@@ -2165,7 +2167,7 @@ namespace CalraDor
             {
                 if (Opened)
                 {
-                    RefreshListView();
+                    BeginInvoke(new ThreadStart(RefreshListView));
                 }
             } 
             
@@ -2186,7 +2188,7 @@ namespace CalraDor
             {
                 if (Opened)
                 {
-                    RefreshListView();
+                    BeginInvoke(new ThreadStart(RefreshListView));
                 }
             }
         }
@@ -2206,7 +2208,7 @@ namespace CalraDor
             {
                 if (Opened)
                 {
-                    RefreshListView();
+                    BeginInvoke(new ThreadStart(RefreshListView));
                 }
             }
         }
