@@ -156,7 +156,7 @@ namespace CalraDor
 				
 				_openFileDialog.Filter = strFilter;
 				_openFileDialog.FilterIndex = iFilterindex;
-				_openFileDialog.InitialDirectory = InitialDirectory;
+				_openFileDialog.InitialDirectory = (strInitDir == null) ? Config.DialogDefInitDirectory : strInitDir;
 				_openFileDialog.FileName = strFileName;
 
 				// The on-screen keyboard is shown while the Windows dialog is open and hidden
@@ -174,9 +174,9 @@ namespace CalraDor
 				{
 					iFilterindex = _openFileDialog.FilterIndex;
 					if(strInitDir == null)
-						Config.DialogDefInitDirectory = _openFileDialog.InitialDirectory;
+						Config.DialogDefInitDirectory = System.IO.Path.GetDirectoryName(_openFileDialog.FileName);
 					else
-						strInitDir = _openFileDialog.InitialDirectory;
+						strInitDir = System.IO.Path.GetDirectoryName(_openFileDialog.FileName);
 				}
 				_openFileDialog.Dispose();
 			}
@@ -185,6 +185,7 @@ namespace CalraDor
 				CreateForm();
 
 				_res = openForm.ShowDialog();
+				strFileName = openForm.FileName;
 				if(_res == DialogResult.OK)
 					iFilterindex = openForm.FilterIndex;
 				// With a local folder the form's directory is copied back even when the dialog was
@@ -213,8 +214,7 @@ namespace CalraDor
 			{
 				if(openForm != null)
 					openForm.FileName = value;
-				else
-					strFileName = value;
+				strFileName = value;
 			}
 		}
 		public string InitialDirectory
