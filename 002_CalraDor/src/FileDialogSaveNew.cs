@@ -150,7 +150,7 @@ namespace CalraDor
 				
 				_saveFileDialog.Filter = strFilter;
 				_saveFileDialog.FilterIndex = iFilterindex;
-				_saveFileDialog.InitialDirectory = InitialDirectory;
+				_saveFileDialog.InitialDirectory = (strInitDir == null) ? Config.DialogDefInitDirectory : strInitDir;
 				_saveFileDialog.FileName = strFileName;
 
 				if(!Config.InhibitKeyboard)
@@ -164,7 +164,7 @@ namespace CalraDor
 				{
 					iFilterindex = _saveFileDialog.FilterIndex;
 					if(strInitDir == null)
-						Config.DialogDefInitDirectory = _saveFileDialog.InitialDirectory;
+						Config.DialogDefInitDirectory = Path.GetDirectoryName(_saveFileDialog.FileName);
 					else
 						strInitDir = _saveFileDialog.InitialDirectory;
 				}
