@@ -72,21 +72,23 @@ public class FindClass
 
         string  s1 = strFind.ToLower();
         string  s2 = "";
-        // Only a-z, 0-9, '_', '*' and '.' survive, and lowercasing first keeps capital letters.
-        // For example "My File*.TXT" becomes "myfile*.txt".
+        // Only a-z, 0-9, '_', '-', ' ', '*' and '.' survive, and lowercasing first keeps capital letters.
+        // For example "My File*.TXT" becomes "my file*.txt".
         foreach(char ch in s1)
             {
                 if ((('a' <= ch) && (ch <= 'z')) ||
                     (('0' <= ch) && (ch <= '9')) ||
                     (ch == '_')                  ||
+                    (ch == '-')                  ||
+                    (ch == ' ')                  ||
                     (ch == '*')                  ||
                     (ch == '.')) s2 += ch;
             }
 
         s2 = s2.Replace(".", "\\.");    // '.' replaced with '\.'
-        // For example "*.txt" becomes "[0-9a-fA-F]*\.txt". The pattern is not anchored, so IsMatch
+        // For example "*.txt" becomes ".*\.txt". The pattern is not anchored, so IsMatch
         // accepts a match anywhere in the name.
-        s2 = s2.Replace("*", "[0-9a-fA-F]*");
+        s2 = s2.Replace("*", ".*");
         FindRecursive(new DirectoryInfo(strFolder), s2);
         if (findArray.Count > 1)
             findArray[0] = String.Format(ResourceMain.FindFiles, "" + iFile, "" + iDir); 
