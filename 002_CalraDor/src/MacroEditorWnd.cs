@@ -32,8 +32,7 @@ namespace CalraDor
 		{
 			string text = "";
 			string text2 = e.Url.AbsolutePath;
-			text2 = text2.Replace("%20", " ");
-			text2 = text2.Replace("%3F", "?");
+			text2 = Uri.UnescapeDataString(text2);
 			string[] array = text2.Split(new char[]
 			{
 				'?'
@@ -51,15 +50,15 @@ namespace CalraDor
 					char c2 = text3[i];
 					if (c2 != '=' && c2 != '&')
 					{
-						// Puts a space between a value's last digit and the next capital letter,
+						// Puts a space before each field name after the first,
 						// so "X=10&Y=5" becomes "X10 Y5".
-						if ('0' <= c && c <= '9' && 'A' <= c2 && c2 <= 'Z')
+						if (c == '&' && this.OutputString.Length > 0)
 						{
 							this.OutputString += " ";
 						}
 						this.OutputString += c2.ToString();
-						c = c2;
 					}
+					c = c2;
 				}
 				base.Close();
 				return;
