@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace CalraDor {
@@ -312,7 +313,7 @@ namespace CalraDor {
             // TryParse sets the out value to zero on failure.
             double Val = 0;
             if (ValueLabel.Text.Length > 0 && ValueLabel.Text != "-") {
-                Double.TryParse(ValueLabel.Text, out Val);
+                Double.TryParse(ValueLabel.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Val);
             }
 
             // handle new result
