@@ -1068,6 +1068,22 @@ namespace CalraDor
 
         #endregion
         #region overrides
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            if (fBorderPen == null)
+                fBorderPen = new Pen(Color.Gray);
+            if (fTextBrush == null)
+                fTextBrush = new SolidBrush(Color.Black);
+            if (TextAlignment == null)
+            {
+                TextAlignment = new StringFormat();
+                TextAlignment.Alignment = StringAlignment.Near;
+                TextAlignment.LineAlignment = StringAlignment.Center;
+            }
+            if (brushDraw == null)
+                brushDraw = new SolidBrush(Color.Red);
+            base.OnHandleCreated(e);
+        }
         protected override void OnHandleDestroyed(EventArgs e)
         {
             if (fBorderPen != null)
@@ -1212,9 +1228,9 @@ namespace CalraDor
             // Skips the two colour columns, giving x = 254 at a width of 508.
             xxx = 4 + maxX + maxX;
             yyy = 4;
-            // Bitmap rows are twice as tall as colour rows, 10 per column. At Height 308 this
-            // gives 30-pixel rows, 28-pixel square boxes and a label width of 125 - 28 - 2 = 95.
-            maxY = (Height - 8) / 10;
+            // Bitmap rows are 13 per column, so the 25 bitmaps fit in two columns. At Height 308
+            // this gives 23-pixel rows, 21-pixel square boxes and a label width of 125 - 21 - 2 = 102.
+            maxY = (Height - 8) / 13;
             rectc.Height = maxY - 2;
             // Bitmap boxes are square, sized from the row height rather than the column width.
             rectc.Width = maxY - 2;
@@ -1270,8 +1286,8 @@ namespace CalraDor
                 }
                 i++;
                 yyy += maxY;
-                // Wraps after 10 rows. At Height 308 the limit is 308 - 4 - 28 = 276, and rows sit
-                // at y = 4 through 274.
+                // Wraps after 13 rows. At Height 308 the limit is 308 - 4 - 21 = 283, and rows sit
+                // at y = 4 through 280.
                 if (yyy > (Height - 4 - rectc.Height))
                 {
                     // Advances one column and restarts at the top margin.
