@@ -1047,7 +1047,7 @@ namespace CalraDor
 			mouseTick = Tick;
 			// A long press ends in the size dialog. stM is set only by a left press and cleared by
 			// the first accepted movement, so 2000 ms without a movement opens the dialog.
-			if (stM > -1 && Tick - stM > 2000)
+			if (stM != -1 && unchecked(Tick - stM) > 2000)
 			{
 				CallSizeForm();
 				return;
