@@ -537,7 +537,7 @@ namespace CalraDor
 		}
 
 		/// <summary>
-		/// After this the buffer fields are null, so later redraw requests draw nothing.
+		/// After this the buffer fields are null, so redraw requests draw nothing until the handle is created again.
 		/// </summary>
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
@@ -552,13 +552,37 @@ namespace CalraDor
 				graphicsBuffer = null;
 			}
 			if (fBorderPen != null)
+			{
 				fBorderPen.Dispose();
+				fBorderPen = null;
+			}
 			if (vscrollBar != null)
+			{
 				vscrollBar.Dispose();
+				vscrollBar = null;
+			}
 			if (fTextBrush != null)
+			{
 				fTextBrush.Dispose();
+				fTextBrush = null;
+			}
 
 			base.OnHandleDestroyed(e);
+		}
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			if (fBorderPen == null)
+				fBorderPen = new Pen(fBorderColor);
+			if (fTextBrush == null)
+				fTextBrush = new SolidBrush(fInactiveForeColor);
+			if (bitmapBuffer == null)
+			{
+				bitmapBuffer = new Bitmap(Width, Height);
+				graphicsBuffer = Graphics.FromImage(bitmapBuffer);
+				InvalidateAll();
+			}
+
+			base.OnHandleCreated(e);
 		}
 		/// <summary>
 		/// Nothing is erased here because OnPaint covers the whole client area with the buffer
