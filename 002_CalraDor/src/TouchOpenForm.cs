@@ -416,6 +416,8 @@ namespace CalraDor {
                     if(fi.Parent != null)
                        fFolder = fi.Parent.FullName; 
                  }
+                 if(fFolder != backslash && fFolder.Length > 0 && fFolder[fFolder.Length - 1] != Path.DirectorySeparatorChar)
+                    fFolder += sep;
 
               }
               catch(Exception e1) {
@@ -1114,7 +1116,10 @@ namespace CalraDor {
             return;
          }
          if (e.KeyCode == Keys.Return && !e.Alt) {
-            miOK_Command();
+            if (sender == theListView && !bOnlyDir)
+               ClickFile();
+            else
+               miOK_Command();
          }
       }
       /// <summary>
@@ -1237,7 +1242,7 @@ namespace CalraDor {
                else
                   tempfolder = backslash;
             }
-   	      if(tempfolder != backslash && tempfolder.LastIndexOf(sep) != tempfolder.Length - 1)
+   	      if(tempfolder != backslash && !File.Exists(tempfolder) && tempfolder.LastIndexOf(sep) != tempfolder.Length - 1)
                   tempfolder += sep;
             RefreshListView(tempfolder);
          }
