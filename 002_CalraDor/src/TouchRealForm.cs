@@ -1013,7 +1013,7 @@ namespace CalraDor
             // movement opens the numeric size dialog. stM is reset to -1 by the first accepted
             // move, so a hold only counts before the drag starts. Environment.TickCount wraps, but
             // with default unchecked arithmetic the difference still gives the elapsed time.
-            if (stM > -1 && actT - stM > 2000)
+            if (stM != -1 && actT - stM > 2000)
             {
                 bool s = this.mouseSizeing;
                 // The timer is stopped and the resize flag cleared before the modal dialog. The
