@@ -361,8 +361,8 @@ namespace CalraDor
 
 			// Until StoreOriginalSizes has run, the list is empty, so a zero old size only yields
 			// an infinite ratio and no control is touched.
-			ratiox = (float)this.Width / (float)oldWidth;
-			ratioy = (float)this.Height / (float)oldHeight;
+			ratiox = (float)this.ClientSize.Width / (float)oldWidth;
+			ratioy = (float)this.ClientSize.Height / (float)oldHeight;
 
 
 			// Fonts use the smaller ratio so that text fits the tighter direction. For example,
