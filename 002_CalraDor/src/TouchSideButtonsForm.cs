@@ -351,8 +351,8 @@ namespace CalraDor
                 tControlOriginals actControl = (tControlOriginals)this.ControlOriginals[ifc];
                 actControl.ControlReference.SuspendLayout();
                 actControl.ControlReference.Bounds = new Rectangle(2, yback, this.Width - 4, actControl.Height * this.Width / oldWidth);
-                // The next row starts after the original, unscaled height.
-                yback = yback + actControl.Height;
+                // The next row starts after the scaled height.
+                yback = yback + actControl.Height * this.Width / oldWidth;
                 if (actControl.Fontsize > 0f)
                 {
                     // There is no 1 pt floor here. If the Font constructor throws, the exception
