@@ -208,13 +208,14 @@ namespace CalraDor
             if (value == "1")
                 buse = true;
             //store
+            int indexCH = ComboToChannel(comboListCH.SelectedIndex);
             AxisNameSelect axisSelect = new AxisNameSelect();
-            axisSelect.AxisName = chAxisNameSelectList[comboListCH.SelectedIndex][row].AxisName; //Axis name
-            axisSelect.AxisIndex = chAxisNameSelectList[comboListCH.SelectedIndex][row].AxisIndex;
+            axisSelect.AxisName = chAxisNameSelectList[indexCH][row].AxisName; //Axis name
+            axisSelect.AxisIndex = chAxisNameSelectList[indexCH][row].AxisIndex;
             axisSelect.Select = buse;
             // The entry is replaced with a new one that copies name and index, rather than changed
             // in place.
-            chAxisNameSelectList[comboListCH.SelectedIndex][row] = axisSelect;
+            chAxisNameSelectList[indexCH][row] = axisSelect;
         }
 
         /// <summary>
@@ -224,7 +225,7 @@ namespace CalraDor
         private void comboListCH_SelectedIndexChanged(object sender, EventArgs e)
         {
             //display
-            int indexCH = comboListCH.SelectedIndex;
+            int indexCH = ComboToChannel(comboListCH.SelectedIndex);
             ChannelIndex = indexCH;
             dataListView.Items.Clear();
             int c = 0;
@@ -239,6 +240,20 @@ namespace CalraDor
                 c++;
             }
             dataListView.InvalidateColumn();
+        }
+
+        /// <summary>
+        /// Maps a combo position to the channel position, skipping channels with no axes.
+        /// </summary>
+        private int ComboToChannel(int comboIndex)
+        {
+            int n = -1;
+            for (int i = 0; i < chAxisNameSelectList.Count; i++)
+            {
+                if (chAxisNameSelectList[i].Count > 0 && ++n == comboIndex)
+                    return i;
+            }
+            return comboIndex;
         }
 
         #region Form
@@ -329,16 +344,17 @@ namespace CalraDor
         private void SelectAll(bool value)
         {
             int c = 0;
-            for (c = 0; c < chAxisNameSelectList[comboListCH.SelectedIndex].Count; c++)
+            int indexCH = ComboToChannel(comboListCH.SelectedIndex);
+            for (c = 0; c < chAxisNameSelectList[indexCH].Count; c++)
             {
-                if (chAxisNameSelectList[comboListCH.SelectedIndex][c].Select != value)
+                if (chAxisNameSelectList[indexCH][c].Select != value)
                 {
                     //store
                     AxisNameSelect axisSelect = new AxisNameSelect();
-                    axisSelect.AxisName = chAxisNameSelectList[comboListCH.SelectedIndex][c].AxisName; //Axis name
-                    axisSelect.AxisIndex = chAxisNameSelectList[comboListCH.SelectedIndex][c].AxisIndex;
+                    axisSelect.AxisName = chAxisNameSelectList[indexCH][c].AxisName; //Axis name
+                    axisSelect.AxisIndex = chAxisNameSelectList[indexCH][c].AxisIndex;
                     axisSelect.Select = value;
-                    chAxisNameSelectList[comboListCH.SelectedIndex][c] = axisSelect;
+                    chAxisNameSelectList[indexCH][c] = axisSelect;
                     //display
                     if (value == true)
                         dataListView.Items[c].SubItems[1].Text = "1";
