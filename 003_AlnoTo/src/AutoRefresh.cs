@@ -189,8 +189,11 @@ namespace AlnoTo
       {
         string s = ex.Message;
       }
-      RefreshThread = null;
-      fRunRefreshThread = false;
+      finally
+      {
+        RefreshThread = null;
+        fRunRefreshThread = false;
+      }
     }
     static long Freq = 0;
     static double fRefreshTimeVal = 0.0;
