@@ -1018,7 +1018,7 @@ namespace AlnoTo.Channel
                         }
 
                         // Exact comparison with 0: any tiny nonzero offset sets the flag.
-                        if (memOffsetVal[GlobalAxis] != 0)
+                        if (GlobalAxis > -1 && memOffsetVal[GlobalAxis] != 0)
                         {
                             doesExist = true;
                             break;
