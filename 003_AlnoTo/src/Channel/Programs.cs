@@ -481,7 +481,7 @@ namespace AlnoTo.Channel
         /// <summary>
         /// Returns 1 on success, 0 when the controller refused to change the program, -1/-2 on
         /// sending errors, -2/-3 when the AUT or MDI access protection is set, -4 for an
-        /// unsupported extension, -5 for a bad path or a file reported missing by the controller,
+        /// unsupported extension, -5 for a bad path or a missing file,
         /// and -10 for an exception. The error text is set for every negative code except -4.
         /// </summary>
         public static int SetProgramNameToRT(bool aut, int chIndex, string filename, ref string errortext)
@@ -574,11 +574,16 @@ namespace AlnoTo.Channel
                             }
 
                         }
+                        else
+                        {
+                            r = -3; // file not found
+                        }
 
 
                     }
-                    // These codes are the controller's SetProgram results. Its -3 is reported with
-                    // the file name and turned into -5.
+                    // These codes are the controller's SetProgram results. A -3, from the
+                    // controller or for a missing local file, is reported with the file name and
+                    // turned into -5.
                     if (r == 0)
                     {
                         errortext = Language.ErrorNoChangeProgRunText;
