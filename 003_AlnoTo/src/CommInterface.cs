@@ -228,6 +228,13 @@ namespace AlnoTo
                             }
                         }
                     }
+                    if (CollisionTransfer != null && !SingleChCommMode)
+                    {
+                        if (CollisionTransfer.Init(ntxRtProcess))
+                        {
+                            fCollisionTransferSupport = true;
+                        }
+                    }
                 }
                 // From here on the query channel is usable and the load state reports InitOK, even
                 // if the callback setup below later fails.
