@@ -73,7 +73,7 @@ namespace AlnoTo.Common
         /// Abort flag polled by every wait loop of the start sequence. Setting it is the only way
         /// to leave the loops that wait for a connection or for a name error.
         /// </summary>
-        private static bool    Exiting = false;
+        private static volatile bool    Exiting = false;
 
         private static string RemoteName = "";
         private static string Localname = "";
@@ -481,25 +481,35 @@ namespace AlnoTo.Common
 
                 if (InternalLoadWindow != null)
                 {
-                    // The window is owned by another thread, so every UI access goes through
-                    // Invoke.
-                    InternalLoadWindow.Invoke((Func<int>)(delegate()
+                    // The window may be closing on its own thread meanwhile, so a failed call
+                    // must not end this thread before the waiters are released.
+                    try
                     {
-                        InternalLoadWindow.TopMost = true;
+                        // The window is owned by another thread, so every UI access goes through
+                        // Invoke.
+                        InternalLoadWindow.Invoke((Func<int>)(delegate()
+                        {
+                            InternalLoadWindow.TopMost = true;
 
-                        return 0;
-                    }));
+                            return 0;
+                        }));
 
-                    InternalLoadWindow.Invoke((Func<DialogResult>)(delegate()
+                        InternalLoadWindow.Invoke((Func<DialogResult>)(delegate()
+                        {
+                            return MessageBox.Show(InternalLoadWindow, ErrMsg, "AlnoTo", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }));
+
+                        // Closing on the window thread ends its modal loop. That thread then
+                        // disposes the window and clears the field.
+                        InternalLoadWindow.Invoke((Func<int>)(delegate()
+                        {
+                            InternalLoadWindow.Close();
+
+                            return 0;
+                        }));
+                    }
+                    catch
                     {
-                        return MessageBox.Show(InternalLoadWindow, ErrMsg, "AlnoTo", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }));
-
-                    InternalLoadWindow.Close();
-
-                    if (!InternalLoadWindow.IsDisposed)
-                    {
-                        InternalLoadWindow.Dispose();
                     }
                 }
                 else
@@ -621,7 +631,7 @@ namespace AlnoTo.Common
                             // parks here until the start is aborted, while the step-12 message is
                             // shown.
                             fLoadStepReq = 12;
-                            while (Exiting == false) ;
+                            while (Exiting == false) Thread.Sleep(100);
 
                             return;
                         }
@@ -678,6 +688,7 @@ namespace AlnoTo.Common
             catch(Exception ex)
             {
                 fRtLoadErrorMessage = "VELRETORCommInit exception: " + ex;
+                Exiting = true;
             }
         }
 
