@@ -620,7 +620,7 @@ namespace AlnoTo.Direct.Channel
             }
 
             //ret
-            return clientData.Return_Data;//per<
+            return clientData.Return_Data & 0xFF;//per<
         }
 
         private static uint M_GetWorkShiftSet = 70510;
