@@ -110,8 +110,8 @@ namespace AlnoTo.Direct.Channel
                 linelength_Head.Length = 4;
 
                 iternumber_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                // The header declares 1 byte although iternumber_Data is an Int32.
-                iternumber_Head.Length = 1;
+                // The header declares 4 bytes for the Int32 iternumber_Data.
+                iternumber_Head.Length = 4;
 
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = 4;
@@ -610,8 +610,8 @@ namespace AlnoTo.Direct.Channel
 
 
             /// <summary>
-            /// LastToolChange_Head is private and never set in Init, so its direction and length
-            /// stay at their default values.
+            /// LastToolChange_Head is private; Init sets its direction and length like the other
+            /// headers.
             /// </summary>
             private InterfaceConfig.sParData LastToolChange_Head;
             [MarshalAs(UnmanagedType.U1)] public Boolean LastToolChange;
@@ -624,8 +624,8 @@ namespace AlnoTo.Direct.Channel
             {
                 MethodID.MethodID = M_GetProgramIntdData;
 
-                // Six parameters plus the return value, but NumOfParams is given as 6.
-                MethodID.NumOfParams = 6;
+                // Seven parameters plus the return value, i.e. every header in this struct.
+                MethodID.NumOfParams = 8;
 
                 ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 ch_Head.Length = 4;
@@ -645,9 +645,12 @@ namespace AlnoTo.Direct.Channel
                 IterNum_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 IterNum_Head.Length = 4;
 
+                LastToolChange_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                LastToolChange_Head.Length = 1;
+
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                // Return_Data is an Int32 while its header declares a length of 1.
-                Return_Head.Length = 1;
+                // Return_Data is an Int32, so its header declares a length of 4.
+                Return_Head.Length = 4;
 
                 Return_Data = 0;
             }
