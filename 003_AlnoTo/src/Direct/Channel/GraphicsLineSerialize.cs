@@ -50,7 +50,11 @@ namespace AlnoTo.Direct.Channel
 				// Stamps the message identifier that selects the controller operation. Each struct
 				// must carry its own constant.
 				MethodID.MethodID = M_GetCGraphVector;
-				MethodID.NumOfParams = 3;
+				MethodID.NumOfParams = 5;
+				ReqVects_Head.Dir = InterfaceConfig.eDataDir.d_in;
+				ReqVects_Head.Length = 2;
+				CopiedVects_Head.Dir = InterfaceConfig.eDataDir.d_out;
+				CopiedVects_Head.Length = 2;
 				ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				// The length is in bytes and matches the 4-byte int channel field.
 				ch_Head.Length = 4;
@@ -131,7 +135,7 @@ namespace AlnoTo.Direct.Channel
 				// The three d_out headers mark distance, wasClear and fullpush as values filled by
 				// the controller.
 				MethodID.MethodID = M_GetGrapPuffDistance;
-				MethodID.NumOfParams = 4;
+				MethodID.NumOfParams = 5;
 				ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				ch_Head.Length = 4;
 				distance_Head.Dir = InterfaceConfig.eDataDir.d_out;
@@ -626,7 +630,7 @@ namespace AlnoTo.Direct.Channel
 			public void Init()
 			{
 				MethodID.MethodID = M_GetGraphActVect;
-				MethodID.NumOfParams = 5;
+				MethodID.NumOfParams = 3;
 				ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				ch_Head.Length = 4;
 				oVector_Head.Dir = InterfaceConfig.eDataDir.d_out;
