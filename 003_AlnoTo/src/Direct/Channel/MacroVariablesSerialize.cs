@@ -94,7 +94,7 @@ namespace AlnoTo.Direct.Channel
                 Null_Head.Length = 1;
 
                 Return_Head.Dir = eDataDir.d_ret;
-                Return_Head.Length = 1;
+                Return_Head.Length = 4;
                 // A preset of -2 sits in the return field, so a reply that leaves it untouched is
                 // not mistaken for a result.
                 Return_Data = -2;
@@ -145,11 +145,14 @@ namespace AlnoTo.Direct.Channel
                 // The length is 16 doubles times 8 bytes, which gives 128.
                 Value_Head.Length = 128;
 
-                Null_Head.Dir = eDataDir.d_in;
-                Null_Head.Length = 1;
+                Null_Head.Dir = eDataDir.d_out;
+                Null_Head.Length = 16;
+
+                NumbOfVal_Head.Dir = eDataDir.d_in;
+                NumbOfVal_Head.Length = 4;
 
                 Return_Head.Dir = eDataDir.d_ret;
-                Return_Head.Length = 1;
+                Return_Head.Length = 4;
                 // The return field starts at -2 before the transfer.
                 Return_Data = -2;
             }
@@ -200,11 +203,14 @@ namespace AlnoTo.Direct.Channel
                 Value_Head.Dir = eDataDir.d_out;
                 Value_Head.Length = 128;
 
-                Null_Head.Dir = eDataDir.d_in;
-                Null_Head.Length = 1;
+                Null_Head.Dir = eDataDir.d_out;
+                Null_Head.Length = 16;
+
+                NumbOfVal_Head.Dir = eDataDir.d_in;
+                NumbOfVal_Head.Length = 4;
 
                 Return_Head.Dir = eDataDir.d_ret;
-                Return_Head.Length = 1;
+                Return_Head.Length = 4;
                 Return_Data = -2;
             }
         }
@@ -255,7 +261,7 @@ namespace AlnoTo.Direct.Channel
             //------------------------------------
             private void Init()
             {
-                MethodID.NumOfParams = 6;
+                MethodID.NumOfParams = 5;
 
                 Index_Head.Dir = eDataDir.d_in;
                 Index_Head.Length = 4;
@@ -270,7 +276,7 @@ namespace AlnoTo.Direct.Channel
                 Null_Head.Length = 1;
 
                 Return_Head.Dir = eDataDir.d_ret;
-                Return_Head.Length = 1;
+                Return_Head.Length = 4;
                 Return_Data = -2;
             }
         }
@@ -351,7 +357,7 @@ namespace AlnoTo.Direct.Channel
                 ChIndex_Head.Dir = eDataDir.d_in;
                 ChIndex_Head.Length = 4;
 
-                Value_Head.Dir = eDataDir.d_out;
+                Value_Head.Dir = eDataDir.d_in;
                 Value_Head.Length = 1024;
 
                 Return_Head.Dir = eDataDir.d_ret;
@@ -431,7 +437,7 @@ namespace AlnoTo.Direct.Channel
                 ChIndex_Head.Dir = eDataDir.d_in;
                 ChIndex_Head.Length = 4;
 
-                Value_Head.Dir = eDataDir.d_out;
+                Value_Head.Dir = eDataDir.d_in;
                 Value_Head.Length = 8;
 
                 Return_Head.Dir = eDataDir.d_ret;
@@ -470,7 +476,7 @@ namespace AlnoTo.Direct.Channel
                 ChIndex_Head.Length = 4;
 
 
-                Null_Head.Dir = eDataDir.d_in;
+                Null_Head.Dir = eDataDir.d_out;
                 Null_Head.Length = 1;
 
                 Return_Head.Dir = eDataDir.d_ret;
@@ -603,7 +609,7 @@ namespace AlnoTo.Direct.Channel
                 ChIndex_Head.Dir = eDataDir.d_in;
                 ChIndex_Head.Length = 4;
 
-                Value_Head.Dir = eDataDir.d_out;
+                Value_Head.Dir = eDataDir.d_in;
                 Value_Head.Length = 8;
 
                 Return_Head.Dir = eDataDir.d_ret;
@@ -650,7 +656,7 @@ namespace AlnoTo.Direct.Channel
                 ChIndex_Head.Length = 4;
 
 
-                Null_Head.Dir = eDataDir.d_in;
+                Null_Head.Dir = eDataDir.d_out;
                 Null_Head.Length = 1;
 
                 Return_Head.Dir = eDataDir.d_ret;
