@@ -647,8 +647,8 @@ namespace AlnoTo.Direct.Channel
 			public void Init()
 			{
 				MethodID.MethodID = M_GetAxisPosition;
-				// Counted as 5 slots although the struct has four parameter headers.
-				MethodID.NumOfParams = 5;
+				// ChIdx, AxisIdx, AxAllDat and the return give 4.
+				MethodID.NumOfParams = 4;
 
 				ChIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				ChIdx_Head.Length = 4;
@@ -666,7 +666,7 @@ namespace AlnoTo.Direct.Channel
 				AxAllDat_Head.Length = 112;
 
 				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-				Return_Head.Length = 1;
+				Return_Head.Length = 4;
 
 				// -1 is the preset before transfer; the single-call path also returns -1 when the
 				// transfer fails.
