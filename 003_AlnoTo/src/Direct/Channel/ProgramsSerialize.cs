@@ -312,7 +312,7 @@ namespace AlnoTo.Direct.Channel
             {
                 //method call  
                 MethodID.MethodID = ProgramsSerialize.M_GetPrgName;         // message procedure in server
-                MethodID.NumOfParams = 7;                               // ch + level + program + CharNumber + repeatNumber + listEn + Bracket + result;
+                MethodID.NumOfParams = 9;                               // ch + aut + level + program + CharNumber + repeatNumber + listEn + Bracket + result;
                 //ch
                 ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 ch_Head.Length = 4;                                     // Int32
@@ -320,9 +320,12 @@ namespace AlnoTo.Direct.Channel
                 aut_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 aut_Head.Length = 4;                                    // Int32
 
+                //level
+                level_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                level_Head.Length = 4;                                  // Int32
                 //program
                 program_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                program_Head.Length = 260;
+                program_Head.Length = 520;
                 //CharNumber
                 CharNumber_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 CharNumber_Head.Length = 4;                             // Int32
@@ -537,7 +540,7 @@ namespace AlnoTo.Direct.Channel
             {
                 //method call  
                 MethodID.MethodID = ProgramsSerialize.M_GetMsgValueText;         // message procedure in server
-                MethodID.NumOfParams = 7;                               // ch + mode + value + level + text + result;
+                MethodID.NumOfParams = 6;                               // ch + mode + value + level + text + result;
                 //ch
                 ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 ch_Head.Length = 1;                                     // SByte
@@ -553,7 +556,8 @@ namespace AlnoTo.Direct.Channel
                 level_Head.Length = 1;                                  // Byte
                 //text
                 Text_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                Text_Head.Length = 4;
+                // 512 characters times 2 bytes.
+                Text_Head.Length = 1024;
                 //result code
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = 1;                                 // boolean
