@@ -441,7 +441,7 @@ namespace AlnoTo.Direct.Channel
             public void Init()
             {
                 MethodID.MethodID = M_SetToolSolidLathe_ImportStartStop;
-                MethodID.NumOfParams = 4;
+                MethodID.NumOfParams = 2;
                 Stop_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 Stop_Head.Length = sizeof(bool);
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
