@@ -309,6 +309,12 @@ namespace AlnoTo.Direct.Channel
 				DrillAngle_Head.Dir = InterfaceConfig.eDataDir.d_out;
 				DrillAngle_Head.Length = 8;
 
+				ToolNoseRadWear_Head.Dir = InterfaceConfig.eDataDir.d_out;
+				ToolNoseRadWear_Head.Length = 8;
+
+				ShankDiam_Head.Dir = InterfaceConfig.eDataDir.d_out;
+				ShankDiam_Head.Length = 8;
+
 				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
 				Return_Head.Length = 1;
 				Return_Data = -1;
@@ -335,7 +341,7 @@ namespace AlnoTo.Direct.Channel
 			public void Init()
 			{
 				MethodID.MethodID = M_SetToolSolidMill_ImportStartStop;
-				MethodID.NumOfParams = 4;
+				MethodID.NumOfParams = 2;
 
 				Stop_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				Stop_Head.Length = 1;
