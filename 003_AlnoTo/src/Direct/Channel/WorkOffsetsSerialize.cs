@@ -457,9 +457,9 @@ namespace AlnoTo.Direct.Channel
             public void Init()
             {
                 MethodID.MethodID = M_GetWorkOffset_All;
-                // Five headed parameters: offsetIndex, ChIndex, OffsVal, RotVal and Comment; the
-                // Return pair is not included in this count.
-                MethodID.NumOfParams = 5;
+                // Six headed parameters: offsetIndex, ChIndex, OffsVal, RotVal, Comment and the
+                // Return pair.
+                MethodID.NumOfParams = 6;
                 offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 offsetIndex_Head.Length = sizeof(Int32);
                 ChIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
