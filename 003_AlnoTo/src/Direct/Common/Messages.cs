@@ -331,7 +331,7 @@ namespace AlnoTo.Direct.Common
             public void Init()
             {
                 MethodID.MethodID = M_GetMsgToScreen;
-                MethodID.NumOfParams = 1;
+                MethodID.NumOfParams = 3;
 
                 Index_Head.Dir = eDataDir.d_in;
                 Index_Head.Length = 4;
@@ -358,9 +358,9 @@ namespace AlnoTo.Direct.Common
             public void Init()
             {
                 MethodID.MethodID = M_SetMsgFromCSharp;
-                MethodID.NumOfParams = 1;
+                MethodID.NumOfParams = 2;
 
-                Message_Head.Dir = eDataDir.d_out;
+                Message_Head.Dir = eDataDir.d_in;
 
                 Return_Head.Dir = eDataDir.d_ret;
                 Return_Head.Length = 4;
@@ -391,7 +391,10 @@ namespace AlnoTo.Direct.Common
             public void Init()
             {
                 MethodID.MethodID = M_SetActMessage;
-                MethodID.NumOfParams = 6;
+                MethodID.NumOfParams = 7;
+
+                Index_Head.Dir = eDataDir.d_in;
+                Index_Head.Length = 4;
 
                 Ch_Head.Dir = eDataDir.d_in;
                 Ch_Head.Length = 4;
