@@ -180,6 +180,7 @@ namespace AlnoTo.Direct.Common
         {
             public InterfaceConfig.sBuffData MethodID;
 
+            [MarshalAs(UnmanagedType.U1)]
             public bool oData;   // IN
 
             [MarshalAs(UnmanagedType.U1)]
@@ -1340,7 +1341,7 @@ namespace AlnoTo.Direct.Common
                 Type_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 Type_Head.Length = 4;
 
-                Data_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                Data_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 Data_Head.Length = 64;
 
                 Ch_Head.Dir = InterfaceConfig.eDataDir.d_in;
