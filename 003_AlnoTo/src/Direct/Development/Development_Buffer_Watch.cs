@@ -231,9 +231,11 @@ namespace AlnoTo.Direct.Development
             S100103.Init();
 
             S100103.ch_Data = ch;
-            // data must be IntPtr.Zero or a valid BSTR here, because it is read as one before
-            // sending.
-            S100103.data_Data = Marshal.PtrToStringBSTR(data);
+            // data may be IntPtr.Zero or a buffer of at least iBuffLength bytes; its contents
+            // are read as UTF-16 characters before sending.
+            S100103.data_Data = (data == IntPtr.Zero || iBuffLength <= 0)
+                ? null
+                : Marshal.PtrToStringUni(data, iBuffLength / 2);
             S100103.iBuffLength_Data = iBuffLength;
 
             if (!VELRETORInternal.Interface.TransferData<s_100103>(ref S100103))
