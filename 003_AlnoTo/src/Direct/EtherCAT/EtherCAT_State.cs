@@ -336,6 +336,7 @@ namespace AlnoTo.Direct.EtherCAT
         /// </summary>
         [DllImport("NCTrtlib.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl,
                    EntryPoint = "ECatGetFrameCnt")]
+        [return: MarshalAs(UnmanagedType.U1)]
         public static extern bool GetFrameCnt(int frnum, ref State.FrameCounter frCnt);
 
         /// <summary>
@@ -559,9 +560,9 @@ namespace AlnoTo.Direct.EtherCAT
                 MethodID.MethodID = M_ECatSetStatus;
                 MethodID.NumOfParams = 3;
                 stat_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                // stat_Data is a 4-byte int like stat_Head in s_50103, but its header here gives
-                // 22.
-                stat_Head.Length = 22;
+                // stat_Data is a 4-byte int like stat_Head in s_50103, and its header here gives
+                // 4.
+                stat_Head.Length = 4;
                 errClr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 errClr_Head.Length = 1;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_void;
