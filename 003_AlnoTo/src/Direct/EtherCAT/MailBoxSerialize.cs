@@ -44,7 +44,7 @@ namespace AlnoTo.Direct.EtherCAT
 				// The method ID must match the matching M_ constant declared further down.
 				// NumOfParams must stay in step with what the receiver expects for this ID.
 				MethodID.MethodID = 50601;
-				MethodID.NumOfParams = 7;
+				MethodID.NumOfParams = 6;
 				SlId_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				SlId_Head.Length = 4; // Size of Int32
 				Type_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -494,7 +494,7 @@ namespace AlnoTo.Direct.EtherCAT
 				attr_Head.Length = 1; // Size of byte
 
 				IDN_Head.Dir = InterfaceConfig.eDataDir.d_in;
-				IDN_Head.Length = 4;
+				IDN_Head.Length = 2; // Size of UInt16
 
 				dLen_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				dLen_Head.Length = 2; // Size of Int16
