@@ -133,7 +133,8 @@ namespace AlnoTo.Direct.EtherCAT
             }
             else
             {
-                st50401.data_Data = data;
+                st50401.data_Data = new byte[st50401.data_Head.Length];
+                Buffer.BlockCopy(data, 0, st50401.data_Data, 0, st50401.data_Data.Length);
             }
             bool b = VELRETORInternal.Interface.TransferData(ref st50401);
             if (!b)
@@ -141,14 +142,14 @@ namespace AlnoTo.Direct.EtherCAT
                 return 255;
             }
             // The same length test picks how to return the data: copy back into the caller's
-            // shorter array, or replace the reference with the transferred buffer.
+            // shorter array, or into the first 50 bytes of the caller's longer array.
             if (st50401.data_Head.Length > data.Length)
             {
                 Buffer.BlockCopy(st50401.data_Data, 0, data, 0, data.Length);
             }
             else
             {
-                data = st50401.data_Data;
+                Buffer.BlockCopy(st50401.data_Data, 0, data, 0, st50401.data_Data.Length);
             }
             return st50401.Return_Data;
          }
@@ -170,7 +171,8 @@ namespace AlnoTo.Direct.EtherCAT
             }
             else
             {
-                st50402.data_Data = data;
+                st50402.data_Data = new byte[st50402.data_Head.Length];
+                Buffer.BlockCopy(data, 0, st50402.data_Data, 0, st50402.data_Data.Length);
             }
             bool b = VELRETORInternal.Interface.TransferData(ref st50402);
             if (!b)
@@ -183,7 +185,7 @@ namespace AlnoTo.Direct.EtherCAT
             }
             else
             {
-                data = st50402.data_Data;
+                Buffer.BlockCopy(st50402.data_Data, 0, data, 0, st50402.data_Data.Length);
             }
             return st50402.Return_Data;
         }
