@@ -78,6 +78,8 @@ namespace AlnoTo.Direct.EtherCAT
                 this.smid_Head.Length = 4;
                 this.slidx_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.slidx_Head.Length = 4;
+                this.fmmu_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.fmmu_Head.Length = 4;
                 this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 this.Return_Head.Length = 1;
                 this.Return_Data = 0;
@@ -113,6 +115,8 @@ namespace AlnoTo.Direct.EtherCAT
                 this.idx_Head.Length = 4;
                 this.idxAddr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.idxAddr_Head.Length = 4;
+                this.smNum_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.smNum_Head.Length = 4;
                 this.smNum_Data = 0;
                 this.addr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.addr_Head.Length = 4;
@@ -242,12 +246,16 @@ namespace AlnoTo.Direct.EtherCAT
                 this.iSlaveIdx_Head.Length = 4;
                 this.iSMIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.iSMIdx_Head.Length = 4;
+                this.iFMMUIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.iFMMUIdx_Head.Length = 4;
                 this.iStartAddr_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.iStartAddr_Head.Length = 2;
                 this.iDefSize_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.iDefSize_Head.Length = 2;
                 this.iControlByte_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.iControlByte_Head.Length = 1;
+                this.iPDIStatusByte_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.iPDIStatusByte_Head.Length = 1;
                 this.iType_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.iType_Head.Length = 1;
                 this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
@@ -287,12 +295,16 @@ namespace AlnoTo.Direct.EtherCAT
                 this.iSlaveIdx_Head.Length = 4;
                 this.iSMIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.iSMIdx_Head.Length = 4;
+                this.oFMMUIdx_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.oFMMUIdx_Head.Length = 4;
                 this.oStartAddr_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 this.oStartAddr_Head.Length = 2;
                 this.oDefSize_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 this.oDefSize_Head.Length = 2;
                 this.oControlByte_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 this.oControlByte_Head.Length = 1;
+                this.oPDIStatusByte_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                this.oPDIStatusByte_Head.Length = 1;
                 this.ioType_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 this.ioType_Head.Length = 1;
                 this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
@@ -323,9 +335,9 @@ namespace AlnoTo.Direct.EtherCAT
                 this.iPDOIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.iPDOIdx_Head.Length = 4;
                 this.iPDO_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                // The length is taken from the PDO type's Sizeof, so it follows that type's size
-                // instead of being a fixed number.
-                this.iPDO_Head.Length = iPDO_Head.Sizeof;
+                // The packed size of SlavePDO, Int32 + UInt16 = 6 bytes, given like
+                // SlaveEntry.Sizeof.
+                this.iPDO_Head.Length = 6;
                 this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 this.Return_Head.Length = 1;
                 this.Return_Data = 0;
@@ -353,9 +365,9 @@ namespace AlnoTo.Direct.EtherCAT
                 this.iPDOIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.iPDOIdx_Head.Length = 4;
                 this.oPDO_Head.Dir = InterfaceConfig.eDataDir.d_out;
-                // The output length is taken from the PDO type's Sizeof, so the reply fills the
+                // The packed size of SlavePDO, Int32 + UInt16 = 6 bytes, so the reply fills the
                 // whole structure.
-                this.oPDO_Head.Length = oPDO_Head.Sizeof;
+                this.oPDO_Head.Length = 6;
                 this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 this.Return_Head.Length = 1;
                 this.Return_Data = 0;
