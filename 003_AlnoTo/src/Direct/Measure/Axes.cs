@@ -688,6 +688,7 @@ internal class AxesSerialize
       public InterfaceConfig.sBuffData MethodID; //Transferdata for method-call
 
       public InterfaceConfig.sParData set_Head;
+      [MarshalAs(UnmanagedType.U1)]
       public bool set_Data;
 
       public InterfaceConfig.sParData Return_Head;
@@ -697,9 +698,8 @@ internal class AxesSerialize
       public void Init()
         {
         MethodID.MethodID = M_SetEnableAxisSimMode;
-        // Here the count is 1 even though set and the return are both present, unlike the other
-        // packets which include the return.
-        MethodID.NumOfParams = 1;
+        // The count includes the return slot, like the other packets, so set plus the return make 2.
+        MethodID.NumOfParams = 2;
 
         set_Head.Dir = InterfaceConfig.eDataDir.d_in;
         set_Head.Length = 1;
