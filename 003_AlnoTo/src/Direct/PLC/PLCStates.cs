@@ -311,11 +311,11 @@ namespace AlnoTo.Direct.PLC
                 i_Head.Length = 4;
                 name_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 name_Head.Length = 1024;
-                index_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                index_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 index_Head.Length = 4;
-                // index and type are sent to the server as inputs, yet GetPlcSymb still copies
-                // them back from the reply.
-                type_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                // index and type come back from the server as outputs, and GetPlcSymb copies
+                // them from the reply.
+                type_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 type_Head.Length = 4;
                 comment_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 comment_Head.Length = 1024;
@@ -337,8 +337,8 @@ namespace AlnoTo.Direct.PLC
                 MethodID.MethodID = PLCStatesSerialize.M_GetNCSymbolTableSize;
                 MethodID.NumOfParams = 1;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                // Return_Head.Length is 1 here although Return_Data is an Int32.
-                Return_Head.Length = 1;
+                // Return_Head.Length is 4, the size of the Int32 Return_Data.
+                Return_Head.Length = 4;
                 Return_Data = 0;
             }
         }
@@ -441,8 +441,8 @@ namespace AlnoTo.Direct.PLC
                 MethodID.MethodID = PLCStatesSerialize.M_PlcGetStatus;
                 MethodID.NumOfParams = 1;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                // Return_Head.Length is 10 here although the enum field is 4 bytes.
-                Return_Head.Length = 10;
+                // Return_Head.Length is 4, the size of the enum field.
+                Return_Head.Length = 4;
             }
 
         }
