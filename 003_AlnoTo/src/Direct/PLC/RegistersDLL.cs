@@ -42,8 +42,13 @@ namespace AlnoTo.Direct.PLC
     /// Reads iNumb consecutive registers starting at addr into value. The value array must hold at
     /// least iNumb elements.
     /// </summary>
+    public static int PlcGetRegArr(ref int[] value, int addr, int iNumb)
+    {
+      return PlcGetRegArrNative(value, addr, iNumb);
+    }
+
     [DllImport("NCTrtplc.dll", EntryPoint = "PlcGetRegArr", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    public static extern int PlcGetRegArr(ref int[] value, int addr, int iNumb);
+    private static extern int PlcGetRegArrNative([In, Out] int[] value, int addr, int iNumb);
 
     [DllImport("NCTrtplc.dll", EntryPoint = "PlcSetRegArr", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     public static extern int PlcSetRegArr(int addr, ref int[] value, int iNumb);
@@ -51,7 +56,12 @@ namespace AlnoTo.Direct.PLC
     [DllImport("NCTrtplc.dll", EntryPoint = "PlcGetDouble", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     public static extern int PlcGetDouble(ref double value, int addr);
 
+    public static int PlcGetDoubleArr(ref double[] value, int addr, int number)
+    {
+      return PlcGetDoubleArrNative(value, addr, number);
+    }
+
     [DllImport("NCTrtplc.dll", EntryPoint = "PlcGetDoubleArr", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    public static extern int PlcGetDoubleArr(ref double[] value, int addr, int number);
+    private static extern int PlcGetDoubleArrNative([In, Out] double[] value, int addr, int number);
   }
 }
