@@ -200,7 +200,7 @@ namespace AlnoTo.Direct.PLC
       public void Init()
       {
         MethodID.MethodID = RegistersSerialize.M_PlcSetRegArr;
-        MethodID.NumOfParams = 3;
+        MethodID.NumOfParams = 4;
         addr_Head.Dir = InterfaceConfig.eDataDir.d_in;
         addr_Head.Length = 4;
         ArrayLen_Head.Dir = InterfaceConfig.eDataDir.d_in;
