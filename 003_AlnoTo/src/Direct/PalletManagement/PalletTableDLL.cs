@@ -35,7 +35,7 @@ namespace AlnoTo.Direct.PalletManagement
         /// Bound to the native export named by EntryPoint, not to the managed method name.
         /// </summary>
         [DllImport("NCTrtPallet.dll", EntryPoint = "getPallet_CartridgeId", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-        public static extern int getPallet_Place(int n, int oCartdigeID, int oPlaceID);
+        public static extern int getPallet_Place(int n, ref int oCartdigeID, ref int oPlaceID);
 
         /// <summary>
         /// The struct is marshalled in both directions, so its layout must match the native record
