@@ -518,7 +518,7 @@ namespace AlnoTo.Direct.PalletManagement
                 this.MethodID.MethodID = M_setPallet_CurrentPrg;
                 this.MethodID.NumOfParams = 4;
                 this.data_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                this.data_Head.Length = 4;
+                this.data_Head.Length = 522;
                 this.UseMutex_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.UseMutex_Head.Length = 1;
                 this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
@@ -582,7 +582,7 @@ namespace AlnoTo.Direct.PalletManagement
                 this.iIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.iIndex_Head.Length = 4;
                 this.iData_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                this.iData_Head.Length = 4;
+                this.iData_Head.Length = 8;
                 this.UseMutex_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.UseMutex_Head.Length = 1;
                 this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
