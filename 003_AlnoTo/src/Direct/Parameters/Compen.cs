@@ -56,9 +56,8 @@ namespace AlnoTo.Direct.Parameters
       else
       {
         int iRetError = -1;
-        // The loop bound is iNumbOfPoints, treated as an end index. With a start of 10 and a count
-        // of 5, no points are read.
-        for (int i = iStartIndex; i < iNumbOfPoints; i++)
+        // The loop reads iNumbOfPoints entries, beginning at iStartIndex.
+        for (int i = iStartIndex; i < iStartIndex + iNumbOfPoints; i++)
         {
           iRetError = CompenDLL.GetComp(i, ref Value[i]);
           // On the first native error the failing slot is zeroed and reading stops. That error is
