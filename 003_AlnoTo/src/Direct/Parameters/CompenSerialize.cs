@@ -68,7 +68,7 @@ namespace AlnoTo.Direct.Parameters
         Z_Head.Dir = InterfaceConfig.eDataDir.d_in;
         Z_Head.Length = 4;
         Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
-        Value_Head.Length = 8;
+        Value_Head.Length = 12;
         Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
         Return_Head.Length = 1;
         Return_Data = 0;
@@ -146,7 +146,7 @@ namespace AlnoTo.Direct.Parameters
         Z_Head.Length = 4;
 
         Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
-        Value_Head.Length = 8;
+        Value_Head.Length = 12;
 
         Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
         Return_Head.Length = 4;
@@ -224,15 +224,15 @@ namespace AlnoTo.Direct.Parameters
     }
 
     /// <summary>
-    /// Reads in chunks of at most 280 points, advancing by the chunk size. With a start of 0 and an
-    /// end of 600, the chunks cover 280, 280 and 40 points.
+    /// Reads in chunks of at most 280 points, advancing by the chunk size. With a start of 0 and a
+    /// count of 600, the chunks cover 280, 280 and 40 points.
     /// </summary>
     public static int GetComp(int iStartIndex, int iNumbOfPoints, ref float[] Value)
     {
       s_20203 par_Param = new s_20203();
 
-      // iNumbOfPoints is treated as an end index here, just as it is in the direct path.
-      for (int i = iStartIndex; i < iNumbOfPoints; i += par_Param.NumOfPoints)
+      // iNumbOfPoints entries are read, beginning at iStartIndex, as in the direct path.
+      for (int i = iStartIndex; i < iStartIndex + iNumbOfPoints; i += par_Param.NumOfPoints)
       {
         // Init is re-run on each pass, but Value_Data is reallocated by unmarshalling the reply,
         // not by Init.
@@ -242,9 +242,9 @@ namespace AlnoTo.Direct.Parameters
 
         // Each chunk is capped at the 280-float buffer size.
         par_Param.NumOfPoints = 280;
-        if (iNumbOfPoints - i < par_Param.NumOfPoints)
+        if (iStartIndex + iNumbOfPoints - i < par_Param.NumOfPoints)
         {
-          par_Param.NumOfPoints = (ushort)(iNumbOfPoints - i);
+          par_Param.NumOfPoints = (ushort)(iStartIndex + iNumbOfPoints - i);
         }
 
         if (!VELRETORInternal.Interface.TransferData<s_20203>(ref par_Param))
