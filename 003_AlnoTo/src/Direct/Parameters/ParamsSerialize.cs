@@ -564,7 +564,7 @@ namespace AlnoTo.Direct.Parameters
                 PrmNum_Head.Length = 4;
                 Index_Head.Dir = eDataDir.d_in;
                 Index_Head.Length = 4;
-                Data_Head.Dir = eDataDir.d_out;
+                Data_Head.Dir = eDataDir.d_in;
                 // This is 64 bytes for 32 Unicode characters, matching the SizeConst on Data.
                 Data_Head.Length = 64;
                 Return_Head.Dir = eDataDir.d_ret;
