@@ -325,10 +325,10 @@ namespace AlnoTo.Direct.Service
             {
                 MethodID.MethodID = M_SetAnalTime;
                 MethodID.NumOfParams = 2;
-                // This header declares four bytes, but plc_Data is marshalled as a single byte
-                // (U1).
+                // This header declares one byte, matching plc_Data, which is marshalled as a
+                // single byte (U1).
                 plc_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                plc_Head.Length = 4;
+                plc_Head.Length = 1;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_void;
                 Return_Head.Length = 1;
                 Return_Data = 0;
@@ -351,7 +351,7 @@ namespace AlnoTo.Direct.Service
                 MethodID.NumOfParams = 2;
                 Used_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 Used_Head.Length = 4;
-                Return_Head.Dir = InterfaceConfig.eDataDir.d_void;
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = 4;
                 // Return_Data starts at -1, so a status that the service never writes stays -1,
                 // the same value the wrapper returns when the transfer fails.
@@ -371,9 +371,9 @@ namespace AlnoTo.Direct.Service
             public void Init()
             {
                 MethodID.MethodID = M_GetAnalMultiData;
-                // NumOfParams is set to 2 here, while the struct carries four parameter blocks
+                // NumOfParams is set to 5 here, as the struct carries four parameter blocks
                 // plus the return.
-                MethodID.NumOfParams = 2;
+                MethodID.NumOfParams = 5;
                 StartIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 StartIndex_Head.Length = 4;
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_inout;
@@ -384,7 +384,7 @@ namespace AlnoTo.Direct.Service
                 // The data block is a fixed 250 Int32 values, which is 1000 bytes. The length in
                 // this header must stay equal to SizeConst on Data.
                 Data_Head.Length = 250 * 4;
-                Return_Head.Dir = InterfaceConfig.eDataDir.d_void;
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = 4;
                 Return_Data = -1;
             }
@@ -413,13 +413,19 @@ namespace AlnoTo.Direct.Service
             public void Init()
             {
                 MethodID.MethodID = M_GetAnalTimeAndPos;
-                // NumOfParams is 3 here, and only the Time and TrigTime headers get a direction
-                // and length in Init.
-                MethodID.NumOfParams = 3;
+                // NumOfParams is 6 here, five outputs plus the return, and every header gets a
+                // direction and length in Init.
+                MethodID.NumOfParams = 6;
                 Time_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 Time_Head.Length = 4;
                 TrigTime_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 TrigTime_Head.Length = 4;
+                TRigd_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                TRigd_Head.Length = 1;
+                Ready_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                Ready_Head.Length = 1;
+                AnalStarted_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                AnalStarted_Head.Length = 1;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_void;
                 Return_Head.Length = 4;
                 Return_Data = -1;
@@ -431,7 +437,7 @@ namespace AlnoTo.Direct.Service
             public InterfaceConfig.sParData TrigTime_Head;
             public Int32 TrigTime;
             /// <summary>
-            /// The TRigd, Ready and AnalStarted headers are left at their default values by Init.
+            /// The TRigd, Ready and AnalStarted headers are set by Init as one-byte outputs.
             /// </summary>
             public InterfaceConfig.sParData TRigd_Head;
             [MarshalAs(UnmanagedType.U1)]
