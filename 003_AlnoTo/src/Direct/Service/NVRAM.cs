@@ -322,7 +322,9 @@ namespace AlnoTo.Direct.Service
                 for (int i = 0; i < oData.Length; i++)
                 {
                     Marshal.Copy(ReadedData, i * iOneStrMaxLen, ptr, iOneStrMaxLen);
-                    oData[i] = Marshal.PtrToStringUni(ptr);
+                    string tStr = Marshal.PtrToStringUni(ptr, iOneStrMaxLen / 2);
+                    int tNullIdx = tStr.IndexOf('\0');
+                    oData[i] = tNullIdx >= 0 ? tStr.Substring(0, tNullIdx) : tStr;
                 }
 
                 Marshal.FreeHGlobal(ptr);
@@ -402,10 +404,11 @@ namespace AlnoTo.Direct.Service
                 {
                     if (IsString)
                     {
-                        // The BSTR is UTF-16. Exactly SingleLenNVRAM bytes are copied from the
+                        // The BSTR is UTF-16. At most SingleLenNVRAM bytes are copied from the
                         // start of the text and freed right after.
-                        IntPtr tSt = Marshal.StringToBSTR((String)Convert.ChangeType(iData[i], typeof(string)));
-                        Marshal.Copy(tSt, iByteData, i * SingleLenNVRAM, SingleLenNVRAM);
+                        String tText = (String)Convert.ChangeType(iData[i], typeof(string));
+                        IntPtr tSt = Marshal.StringToBSTR(tText);
+                        Marshal.Copy(tSt, iByteData, i * SingleLenNVRAM, System.Math.Min(SingleLenNVRAM, tText.Length * 2));
                         Marshal.FreeBSTR(tSt);
                     }
                     else
