@@ -1281,10 +1281,8 @@ namespace AlnoTo.Direct.Service
 			public void Init()	
 			{
 				MethodID.MethodID				= OscilloscopeSerialize.M_GetMultiData;
-				// NumOfParams is 6 here although the struct carries more header/value pairs; the
-				// service reads only as many headers as this count, so add to it only together
-				// with the service side.
-				MethodID.NumOfParams			= 6;
+				// NumOfParams counts every header/value pair in the struct, the return slot included.
+				MethodID.NumOfParams			= 10;
 
 				ch_Head.Dir						= InterfaceConfig.eDataDir.d_in; ch_Head.Length						= 4;
 				StartPixel_Head.Dir				= InterfaceConfig.eDataDir.d_in; StartPixel_Head.Length				= 4;
@@ -1293,13 +1291,15 @@ namespace AlnoTo.Direct.Service
 				// service's count is read back into ioNumbOfData.
 				NumbOfData_Head.Dir				= InterfaceConfig.eDataDir.d_inout; 
 												  NumbOfData_Head.Length		= 4;
-				// PixelPerDiv and EndPosition headers are not set in Init, so only the headers
-				// written here carry a direction and length.
+				// PixelPerDiv and EndPosition are sent to the service like the other inputs.
+				PixelPerDiv_Head.Dir			= InterfaceConfig.eDataDir.d_in; PixelPerDiv_Head.Length			= 4;
+				EndPosition_Head.Dir			= InterfaceConfig.eDataDir.d_in; EndPosition_Head.Length			= 4;
 				SamplePerPix_Head.Length		= 8;
 				SamplePerPix_Head.Dir			= InterfaceConfig.eDataDir.d_in; 
 				// 1040 bytes is the length the service is told for the sample block, not 120 * 8 =
 				// 960; the marshalled array stays 120 elements regardless.
 				Data_Head.Dir					= InterfaceConfig.eDataDir.d_out; Data_Head.Length					= 1040;
+				LastMin_Head.Dir				= InterfaceConfig.eDataDir.d_out; LastMin_Head.Length				= 60;
 
 				// The return header says 1 byte while Return_Data is an int; only the low byte may
 				// be filled by the service, with the rest left from the -1 set below.
@@ -1343,7 +1343,7 @@ namespace AlnoTo.Direct.Service
 			public void Init()	
 			{
 				MethodID.MethodID				= OscilloscopeSerialize.M_SetMultiData;
-				MethodID.NumOfParams			= 4;
+				MethodID.NumOfParams			= 5;
 
 				ch_Head.Dir						= InterfaceConfig.eDataDir.d_in; ch_Head.Length						= 4;
 				StartIndex_Head.Dir				= InterfaceConfig.eDataDir.d_in; StartIndex_Head.Length				= 4;
