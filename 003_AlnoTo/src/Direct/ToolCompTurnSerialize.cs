@@ -405,6 +405,7 @@ namespace AlnoTo.Direct
             local_Var.Init();
             local_Var.chIndex_Data = chIndex;
             local_Var.offsetIndex_Data = offsetIndex;
+            local_Var.iSecondTbl_Data = iSecondTbl;
             if(!VELRETORInternal.Interface.TransferData<s_71307>(ref local_Var))
                 return -1;
             // ByValTStr hands back the text up to the first null character inside the fixed
@@ -434,7 +435,7 @@ namespace AlnoTo.Direct
           public void Init()
           {
    MethodID.MethodID = M_GetToolOffsetTurn_Comment;
-   MethodID.NumOfParams = 4;
+   MethodID.NumOfParams = 5;
    chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
    chIndex_Head.Length = 4;
    offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -443,6 +444,9 @@ namespace AlnoTo.Direct
    // 512 characters at 2 bytes each give the 1024 bytes stated here. SizeConst and Length have to
    // change together.
    Value_Head.Length = 1024;
+   iSecondTbl_Head.Dir = InterfaceConfig.eDataDir.d_in;
+   iSecondTbl_Head.Length = 4;
+   iSecondTbl_Data = false;
    Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
    Return_Head.Length = 1;
    Return_Data = -1;
@@ -467,6 +471,7 @@ namespace AlnoTo.Direct
             // Text longer than 511 characters is cut off when the struct is marshalled into the
             // fixed buffer.
             local_Var.Value_Data = Value;
+            local_Var.iSecondTbl_Data = iSecondTbl;
             if(!VELRETORInternal.Interface.TransferData<s_71308>(ref local_Var))
                 return -1;
             return local_Var.Return_Data;
@@ -492,7 +497,7 @@ namespace AlnoTo.Direct
           public void Init()
           {
    MethodID.MethodID = M_SetToolOffsetTurn_Comment;
-   MethodID.NumOfParams = 4;
+   MethodID.NumOfParams = 5;
    chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
    chIndex_Head.Length = 4;
    offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
@@ -500,6 +505,9 @@ namespace AlnoTo.Direct
    Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
    // This must equal 2 × SizeConst of Value_Data.
    Value_Head.Length = 1024;
+   iSecondTbl_Head.Dir = InterfaceConfig.eDataDir.d_in;
+   iSecondTbl_Head.Length = 4;
+   iSecondTbl_Data = false;
    Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
    Return_Head.Length = 1;
    Return_Data = -1;
@@ -521,7 +529,7 @@ namespace AlnoTo.Direct
             s_71309 local_Var = new s_71309();
             local_Var.Init();
             local_Var.iOffsetType_Data = iOffsetType;
-            iArrayLen = local_Var.iArrayLen_Data;
+            local_Var.iArrayLen_Data = iArrayLen;
             // On transport failure this returns 0 rather than -1, and both arrays keep what the
             // caller passed.
             if(!VELRETORInternal.Interface.TransferData<s_71309>(ref local_Var))
