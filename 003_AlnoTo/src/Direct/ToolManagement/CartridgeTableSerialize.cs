@@ -581,10 +581,10 @@ namespace AlnoTo.Direct.ToolManagement
                 iCartridge_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 iCartridge_Head.Length = 4;
 
-                oStartIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                oStartIndex_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 oStartIndex_Head.Length = 4;
 
-                oEndIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                oEndIndex_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 oEndIndex_Head.Length = 4;
 
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
@@ -972,7 +972,7 @@ namespace AlnoTo.Direct.ToolManagement
             public void Init()
             {
                 MethodID.MethodID = M_getCartridgeRow_OSizePlaceChain;
-                MethodID.NumOfParams = 4;
+                MethodID.NumOfParams = 5;
 
                 iCartID_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 iCartID_Head.Length = 4;
@@ -986,6 +986,8 @@ namespace AlnoTo.Direct.ToolManagement
                 iRightSize_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 iRightSize_Head.Length = 1;
 
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = 4;
                 Return_Data = -1;
             }
         }
