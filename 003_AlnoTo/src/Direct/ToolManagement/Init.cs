@@ -267,9 +267,9 @@ namespace AlnoTo.Direct.ToolManagement
 			public void Init()
 			{
 				MethodID.MethodID = M_getToolRow_ClearTable;
-				// NumOfParams counts only the out parameter; the return value has its own header
-				// but is not counted, the same as in the other single-return requests.
-				MethodID.NumOfParams = 1;
+				// NumOfParams counts the out parameter and the return value, each with its own
+				// header, the same as the return header is counted in the single-return requests.
+				MethodID.NumOfParams = 2;
 				// The error is declared as an 8-byte output so the server writes a full UInt64
 				// back.
 				Error_Head.Dir = InterfaceConfig.eDataDir.d_out;
