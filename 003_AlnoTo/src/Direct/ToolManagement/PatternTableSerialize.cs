@@ -45,18 +45,17 @@ namespace AlnoTo.Direct.ToolManagement
                 this.MethodID.NumOfParams = 7;
                 this.i_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 this.i_Head.Length = 4;
-                // The five size and figure outputs are marked d_in, but the caller still copies
-                // them back when the transfer succeeds, so their values after the call are
-                // whatever the transfer leaves in these fields.
-                this.oLeftSize_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                // The five size and figure outputs are marked d_out, so the caller copies back
+                // the values the transfer writes into these fields when it succeeds.
+                this.oLeftSize_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 this.oLeftSize_Head.Length = 1;
-                this.oRightSize_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.oRightSize_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 this.oRightSize_Head.Length = 1;
-                this.oUpperSize_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.oUpperSize_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 this.oUpperSize_Head.Length = 1;
-                this.oLowerSize_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.oLowerSize_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 this.oLowerSize_Head.Length = 1;
-                this.oFigureType_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                this.oFigureType_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 this.oFigureType_Head.Length = 1;
                 this.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 this.Return_Head.Length = 4;
@@ -665,7 +664,7 @@ namespace AlnoTo.Direct.ToolManagement
                 // The array reference comes straight from the struct; callers should rely on
                 // ioNumbOfPatterns rather than the length of the array, which is always 20.
                 oTableData = s_inst.TableData;
-                return s_inst.Return_Data;
+                return (sbyte)s_inst.Return_Data;
             }
             // -1 marks a failed transfer, and in that case neither ref argument is changed.
             return -1;
