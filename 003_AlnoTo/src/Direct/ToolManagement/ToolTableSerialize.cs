@@ -456,15 +456,16 @@ namespace AlnoTo.Direct.ToolManagement {
 		struct getToolRow_FeedRateS { // 80116
 			public InterfaceConfig.sBuffData MethodID; 
 			public InterfaceConfig.sParData n_Head; public Int32 n_Data;
-			 public double oFeed;
+			public InterfaceConfig.sParData oFeed_Head; public double oFeed;
             /// <summary>
             /// MarshalAs U1 marshals the bool as one byte instead of the default 4-byte Win32 BOOL.
             /// </summary>
             public InterfaceConfig.sParData Return_Head; [MarshalAs(UnmanagedType.U1)]public bool Return_Data;
-            public void Init() {MethodID.MethodID = M_getToolRow_FeedRate; MethodID.NumOfParams = 2;
+            public void Init() {MethodID.MethodID = M_getToolRow_FeedRate; MethodID.NumOfParams = 3;
 				n_Head.Dir = InterfaceConfig.eDataDir.d_in; n_Head.Length = sizeof(Int32);
+				oFeed_Head.Dir = InterfaceConfig.eDataDir.d_out; oFeed_Head.Length = sizeof(double);
 				oFeed = 0;
-				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = sizeof(Int32); Return_Data = false;
+				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = sizeof(Boolean); Return_Data = false;
 			}
 		}
 
@@ -750,7 +751,7 @@ namespace AlnoTo.Direct.ToolManagement {
 			public InterfaceConfig.sParData Return_Head; public Int32 Return_Data;
 			public void Init() {MethodID.MethodID = M_setToolRow_FeedRate; MethodID.NumOfParams = 4;
 				n_Head.Dir = InterfaceConfig.eDataDir.d_in; n_Head.Length = sizeof(Int32);
-				iFeed_Head.Dir = InterfaceConfig.eDataDir.d_in; iFeed_Head.Length = sizeof(Int32);
+				iFeed_Head.Dir = InterfaceConfig.eDataDir.d_in; iFeed_Head.Length = sizeof(double);
 				UseMutex_Head.Dir = InterfaceConfig.eDataDir.d_in; UseMutex_Head.Length = sizeof(Boolean);
 				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = sizeof(Int32); Return_Data = 0;
 			}
@@ -786,7 +787,7 @@ namespace AlnoTo.Direct.ToolManagement {
 			public void Init() {MethodID.MethodID = M_setToolRow_UserDouble; MethodID.NumOfParams = 5;
 				n_Head.Dir = InterfaceConfig.eDataDir.d_in; n_Head.Length = sizeof(Int32);
 				iIndex_Head.Dir = InterfaceConfig.eDataDir.d_in; iIndex_Head.Length = sizeof(Int32);
-				iData_Head.Dir = InterfaceConfig.eDataDir.d_in; iData_Head.Length = sizeof(Int32);
+				iData_Head.Dir = InterfaceConfig.eDataDir.d_in; iData_Head.Length = sizeof(double);
 				UseMutex_Head.Dir = InterfaceConfig.eDataDir.d_in; UseMutex_Head.Length = sizeof(Boolean);
 				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = sizeof(Int32); Return_Data = 0;
 			}
@@ -830,7 +831,7 @@ namespace AlnoTo.Direct.ToolManagement {
             public InterfaceConfig.sParData Return_Head; public Int32 Return_Data;
             public void Init()
             {
-                MethodID.MethodID = M_setToolRow_ClearAllData; MethodID.NumOfParams = 4;
+                MethodID.MethodID = M_setToolRow_ClearAllData; MethodID.NumOfParams = 3;
                 n_Head.Dir = InterfaceConfig.eDataDir.d_in; n_Head.Length = sizeof(Int32);
                 UseMutex_Head.Dir = InterfaceConfig.eDataDir.d_in; UseMutex_Head.Length = sizeof(Boolean);
                 // Return_Data is preset to -1, matching what setToolRow_ClearAllData returns when
