@@ -24,6 +24,7 @@ namespace AlnoTo.EtherCAT
         /// </summary>
         private static AutoResetEvent MailBoxEnableEvent = new AutoResetEvent(false), HoldEvent = new AutoResetEvent(false);
         private static bool holdActive = false;
+        private static readonly object holdLock = new object();
 
         /// <summary>
         /// Must run before AskReq or GetReqCounter, because both lock MBReqListLock and that object
@@ -64,8 +65,16 @@ namespace AlnoTo.EtherCAT
         {
             // Any exception inside, including a null queue or lock object before Init, makes the
             // method return false instead of throwing.
+            bool holdTaken = false;
             try
             {
+                // Synchronous callers run one at a time, and the flag is set before the request is
+                // queued so the worker cannot finish it unnoticed.
+                if (iCallBack == null)
+                {
+                    Monitor.Enter(holdLock, ref holdTaken);
+                    holdActive = true;
+                }
                 lock (MBReqListLock)
                 {
                     // The request is queued at the tail. The worker always handles index 0 and
@@ -80,11 +89,9 @@ namespace AlnoTo.EtherCAT
                     }
                 }
                 // With no callback the call blocks the caller until the worker signals HoldEvent.
-                // The worker signals only while holdActive is true, so a signal that comes before
-                // this flag is set is not sent.
+                // The worker signals only while holdActive is true, which was set before queuing.
                 if (iCallBack == null)
                 {
-                    holdActive = true;
                     HoldEvent.WaitOne();
                     holdActive = false;
                 }
@@ -93,6 +100,13 @@ namespace AlnoTo.EtherCAT
             catch
             {
                 return false;
+            }
+            finally
+            {
+                if (holdTaken)
+                {
+                    Monitor.Exit(holdLock);
+                }
             }
         }
 
@@ -406,7 +420,7 @@ namespace AlnoTo.EtherCAT
                                             MBDataRes diRes = DispWriteData(actQue.slIndex, actQue.data, (int)rdDataSizeProc, sendDataSize);
                                             if (diRes == MBDataRes.MBDataRes_OK)
                                             {
-                                                rdDataSizeProc += iStateFirst;
+                                                rdDataSizeProc += sendDataSize;
                                             }
                                             else
                                             {
