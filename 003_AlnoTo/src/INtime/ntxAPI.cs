@@ -613,9 +613,16 @@ namespace INtime
         {
             // GetBytes throws on a null name before the native call is made.
             if(Is64Bit)
-                return ntxLookupNtxhandle64(hProc, Encoding.ASCII.GetBytes(strName), time);
+                return ntxLookupNtxhandle64(hProc, ToAsciiZ(strName), time);
             else
-                return ntxLookupNtxhandle32(hProc, Encoding.ASCII.GetBytes(strName), time);
+                return ntxLookupNtxhandle32(hProc, ToAsciiZ(strName), time);
+        }
+
+        private static byte[] ToAsciiZ(String s)
+        {
+            var b = Encoding.ASCII.GetBytes(s);
+            Array.Resize(ref b, b.Length + 1);
+            return b;
         }
 
         public static UInt16 GetType(IntPtr hObj)
@@ -633,9 +640,9 @@ namespace INtime
         public static IntPtr LookupRtQueueHandle(IntPtr hLoc, String QueueName, UInt32 dwMilliseconds)
         {
             if(Is64Bit)
-                return ntxLookupRtQueueHandle64(hLoc, Encoding.ASCII.GetBytes(QueueName), dwMilliseconds);
+                return ntxLookupRtQueueHandle64(hLoc, ToAsciiZ(QueueName), dwMilliseconds);
             else
-                return ntxLookupRtQueueHandle32(hLoc, Encoding.ASCII.GetBytes(QueueName), dwMilliseconds);
+                return ntxLookupRtQueueHandle32(hLoc, ToAsciiZ(QueueName), dwMilliseconds);
         }
 
         public static Boolean ReceiveRtDataMessage(IntPtr hQueue, ref MSG_DESCRIPTOR msgDesc, UInt32 msgBufferSize, UInt32 msWait, ref UInt32 pMsgSize)
