@@ -626,6 +626,7 @@ namespace AlnoTo.Parameters
             }
             catch
             {
+                return;
             }
 
 			// The listener gets -1, -1 to mean that all parameters were reloaded.
