@@ -61,13 +61,16 @@ namespace AlnoTo
         protected override void OnClosing(CancelEventArgs e)
         {
             // The timer is stopped first so that no tick runs during closing. The load is aborted
-            // whenever the dialog closes.
+            // if the dialog closes while it is still running.
             timer1.Enabled = false;
             base.OnClosing(e);
 
-            Common.SystemStart.AbortRtLoad();
+            if (LoadRunning)
+            {
+                Common.SystemStart.AbortRtLoad();
 
-            this.DialogResult = DialogResult.Abort;
+                this.DialogResult = DialogResult.Abort;
+            }
         }
     }
 }
