@@ -128,7 +128,7 @@ namespace AlnoTo
                 fLoadStepReq = 3;
 
                 Res = false;
-                UInt32 FuncResult = 0;
+                UInt32 FuncResult = UInt32.MaxValue;
                 String tmpDrive = "";
                 while ((!Res) && (!Exiting))
                 {
