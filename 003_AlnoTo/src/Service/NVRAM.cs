@@ -402,8 +402,9 @@ namespace AlnoTo.Service
                         testDataTypeInfo += "semicolon";
                     }
 
-                    // A negative ioStartByte reads from the start of the file. This method never
-                    // updates it.
+                    // A negative ioStartByte reads from the start of the file. On success it is
+                    // set to the position after the last line read.
+                    int iPos = ioStartByte < 0 ? 0 : ioStartByte;
                     if (ioStartByte >= 0)
                     { long i = fs.Seek(ioStartByte, SeekOrigin.Begin); if (i != ioStartByte) { return -1; } }
 
@@ -411,14 +412,14 @@ namespace AlnoTo.Service
                     {
                         if (iReadDataTypeString)        //check titles
                         {
-                            string testData = streamReader.ReadLine();
+                            string testData = ReadLineCounted(streamReader, ref iPos);
                             string[] testDataArr = testData.Split(new char[] { iSeparator });
 
                             // Returns -2 if the type name differs and -3 if any expected header
                             // column differs.
                             if (testDataArr[0] != iDataType.ToString()) return -2;
 
-                            testData = streamReader.ReadLine();
+                            testData = ReadLineCounted(streamReader, ref iPos);
                             testDataArr = testData.Split(new char[] { iSeparator });
                             for (int i = 0; i < iExpTitles.Count; i++)
                             {
@@ -428,7 +429,7 @@ namespace AlnoTo.Service
                         //import nvram address
                         for (int i = 0; i < oData.Length; i++)
                         {
-                            string testData = streamReader.ReadLine();          //header
+                            string testData = ReadLineCounted(streamReader, ref iPos);          //header
                             string[] testDataArr = testData.Split(new char[] { iSeparator });       //data struct
                             int iTmpArrInd = -1, 
                                 iTmpIndInd = -1,
@@ -469,6 +470,9 @@ namespace AlnoTo.Service
                                 }
                             }
 
+                            if (!isIndexed)
+                            { iTmpIndInd = i; iTmpIndValid = true; }
+
                             //address data (value)
                             if (testDataArr.Length > firstItem)
                             {
@@ -497,6 +501,7 @@ namespace AlnoTo.Service
                                 { oCRCOK[iTmpIndInd] = byte.MaxValue; }
                             }
                         }
+                        ioStartByte = iPos;
                         streamReader.Close();
                     }
                 }
@@ -539,6 +544,40 @@ namespace AlnoTo.Service
                 default:
                 throw new InvalidOperationException();
             }
+        }
+
+        private static string ReadLineCounted(StreamReader iReader, ref int ioPos)
+        {
+            StringBuilder sb = new StringBuilder();
+            int c;
+            while ((c = iReader.Read()) >= 0)
+            {
+                sb.Append((char)c);
+                if (c == '\n') break;
+            }
+            if (sb.Length == 0) return null;
+            ioPos += iReader.CurrentEncoding.GetByteCount(sb.ToString());
+            return sb.ToString().TrimEnd('\r', '\n');
+        }
+
+        private static int FindBlockStart(string iFileName, string iTypeName)
+        {
+            try
+            {
+                using (var fs = File.Open(iFileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                using (StreamReader streamReader = new StreamReader(fs, System.Text.Encoding.Default))
+                {
+                    int iPos = 0, iLineStart = 0;
+                    string testData;
+                    while ((testData = ReadLineCounted(streamReader, ref iPos)) != null)
+                    {
+                        if (testData.Split(';')[0] == iTypeName) return iLineStart;
+                        iLineStart = iPos;
+                    }
+                }
+            }
+            catch { }
+            return -1;
         }
 
         public static int ExportAllData(string iFileName)
@@ -590,7 +629,7 @@ namespace AlnoTo.Service
                                             { continue; }
                                             // A header goes only with array index 0. All exports
                                             // use the semicolon format with plain, non-hex values.
-                                            CSVExport<Direct_NVRAM.sMACROVAR>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK);
+                                            if (CSVExport<Direct_NVRAM.sMACROVAR>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK) != 0) return -2;
                                         }
                                         break;
                                         case Direct_NVRAM.eNVDataType.ChActTurnCorr:
@@ -598,7 +637,7 @@ namespace AlnoTo.Service
                                             Direct_NVRAM.sCorrTurn[] iData = new Direct_NVRAM.sCorrTurn[iNVDataType.MaxLen];
                                             if (ReadData<Direct_NVRAM.sCorrTurn>((Direct_NVRAM.eNVDataType)i0, 0, i1, ref iData, ref iCRCOK) != 0)
                                             { continue; }
-                                            CSVExport<Direct_NVRAM.sCorrTurn>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK);
+                                            if (CSVExport<Direct_NVRAM.sCorrTurn>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK) != 0) return -2;
                                         }
                                         break;
                                     }
@@ -610,7 +649,7 @@ namespace AlnoTo.Service
                                     byte[] iData = new byte[iNVDataType.MaxLen];
                                     if (ReadData<byte>((Direct_NVRAM.eNVDataType)i0, 0, i1, ref iData, ref iCRCOK) != 0)                
                                     { continue; }
-                                    CSVExport<byte>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK);
+                                    if (CSVExport<byte>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK) != 0) return -2;
                                 }
                                 break;
                                 case TypeCode.Int16:
@@ -619,7 +658,7 @@ namespace AlnoTo.Service
                                     Int16[] iData = new Int16[iNVDataType.MaxLen];
                                     if (ReadData<Int16>((Direct_NVRAM.eNVDataType)i0, 0, i1, ref iData, ref iCRCOK) != 0)          
                                     { continue; }
-                                    CSVExport<Int16>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK);
+                                    if (CSVExport<Int16>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK) != 0) return -2;
                                 }
                                 break;
                                 case TypeCode.Int32:
@@ -628,7 +667,7 @@ namespace AlnoTo.Service
                                     Int32[] iData = new Int32[iNVDataType.MaxLen];
                                     if (ReadData<Int32>((Direct_NVRAM.eNVDataType)i0, 0, i1, ref iData, ref iCRCOK) != 0)      
                                     { continue; }
-                                    CSVExport<Int32>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK);
+                                    if (CSVExport<Int32>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK) != 0) return -2;
                                 }
                                 break;
                                 case TypeCode.Int64:
@@ -638,7 +677,7 @@ namespace AlnoTo.Service
                                     if (ReadData<Int64>((Direct_NVRAM.eNVDataType)i0, 0, i1, ref iData, ref iCRCOK) != 0)    
                                     { continue; }
 
-                                    CSVExport<Int64>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK);
+                                    if (CSVExport<Int64>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK) != 0) return -2;
                                 }
                                 break;
                                 case TypeCode.Single:
@@ -646,7 +685,7 @@ namespace AlnoTo.Service
                                     Single[] iData = new Single[iNVDataType.MaxLen];
                                     if (ReadData<Single>((Direct_NVRAM.eNVDataType)i0, 0, i1, ref iData, ref iCRCOK) != 0)      
                                     { continue; }
-                                    CSVExport<Single>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK);
+                                    if (CSVExport<Single>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK) != 0) return -2;
                                 }
                                 break;
                                 case TypeCode.Double:
@@ -654,14 +693,14 @@ namespace AlnoTo.Service
                                     Double[] iData = new Double[iNVDataType.MaxLen];
                                     if (ReadData<Double>((Direct_NVRAM.eNVDataType)i0, 0, i1, ref iData, ref iCRCOK) != 0) 
                                     { continue; }
-                                    CSVExport<Double>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK);
+                                    if (CSVExport<Double>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK) != 0) return -2;
                                 }
                                 break;
                                 case TypeCode.String: 
                                 {
                                     string[] iData = new string[iNVDataType.MaxLen];
                                     if (ReadData<string>((Direct_NVRAM.eNVDataType)i0, 0, i1, ref iData, ref iCRCOK) == 0)           
-                                    { CSVExport<string>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK); }
+                                    { if (CSVExport<string>(iFileName, iFMode, false, i1 == 0, false, (Direct_NVRAM.eNVDataType)i0, 0, i1, iData, iCRCOK) != 0) return -2; }
                                 }
                                 break;
                             }
@@ -689,9 +728,11 @@ namespace AlnoTo.Service
                 uint[] iTestData = new uint[iNVDataType.MaxLen];
                 byte[] iRetCRCOK = new byte[iNVDataType.MaxLen];
                 int testLineCount = -1;
+                testLineCount = FindBlockStart(iFileName, iType.ToString());
                 for (int i1 = 0; i1 < iNVDataType.MaxArrLen; i1++)
                 {
-                    testret = CSVImport(iFileName, ref testLineCount, false, true, false, iType, 0, 0, ref iTestData, ref iRetCRCOK);
+                    testret = CSVImport(iFileName, ref testLineCount, false, i1 == 0, false, iType, 0, 0, ref iTestData, ref iRetCRCOK);
+                    if (testret != 0) break;
                     int iCountSetErr = 0;
                     if (testret == 0)
                     {
@@ -701,15 +742,19 @@ namespace AlnoTo.Service
 
                             uint[] iData = new uint[] { iTestData[i0] };
 
-                            // Each element is written on its own, then polled until WriteFinish
-                            // with no delay and no timeout.
+                            // Each element is written on its own, then polled until the request
+                            // is no longer pending.
                             if (Direct_NVRAM.SetData<uint>(ref iReqKey, iType, i0, i1, iData) == 0)      //write data to NVRAM without notification
                             {
                                 Direct.Common.State.eResultVal result = Direct.Common.State.eResultVal.RES_InitVal;
+                                Direct_NVRAM.eNVHMISt iWrState;
                                 do
                                 {
+                                    Thread.Sleep(WaitTimeForNVresponse);
+                                    iWrState = Direct_NVRAM.GetRequestState(iReqKey, ref result);
                                 }
-                                while (Direct_NVRAM.GetRequestState(iReqKey, ref result) != Direct_NVRAM.eNVHMISt.WriteFinish);
+                                while (iWrState == Direct_NVRAM.eNVHMISt.ReadRequest || iWrState == Direct_NVRAM.eNVHMISt.WriteRequest || iWrState == Direct_NVRAM.eNVHMISt.Init);
+                                if (iWrState != Direct_NVRAM.eNVHMISt.WriteFinish) iCountSetErr++;
                             }
                             else
                             {
