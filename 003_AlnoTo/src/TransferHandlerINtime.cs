@@ -210,7 +210,13 @@ namespace AlnoTo
                 stID.HMISubID = MyProcessID;
                 stID.ResponseTimeout = -1;
                 // Example: 3 records of 20 bytes with a 16-byte ID header gives 3*20 + 3*16 = 108.
-                // The cast truncates silently if the total reaches 65536.
+                // Batches that do not fit the mapped buffer or the UInt16 length are refused.
+                if (totalSize + typesize * SizeOfID > UInt16.MaxValue ||
+                    SizeOfIH + totalSize + typesize * SizeOfID > 65540)
+                {
+                    StopMeasure();
+                    return false;
+                }
                 stIH.DataLen = (UInt16)(totalSize + typesize * SizeOfID);
 
                 //Fill the buffer
