@@ -125,8 +125,8 @@ namespace AlnoTo
 
 				pSharedMemory = IntPtr.Zero;
 				pSyncMemory = IntPtr.Zero;
-				// The mapping length passed here caps head plus payload; nothing below checks a
-				// struct size against it before writing into the shared memory.
+				// The mapping length passed here caps head plus payload; only the array transfer
+				// checks its total size against it before writing into the shared memory.
 				int res = InitSharedEvents(SharedMemName, SendEventName, ReadyEventName, MutexName, 65515, ref pSharedMemory, ref pSyncMemory, ref SendFileDescr, ref ReadyFielDescr);
 
 				// Success needs all four handles valid and a zero result; if the handles came back
@@ -160,6 +160,15 @@ namespace AlnoTo
 			//and TransferData will probably try to access the invalid mutex handle, although it didn't fetched it first
 			InitOK = false;
 
+			bool CloseLocked = false;
+			try
+			{
+				CloseLocked = (pSharedMemory != IntPtr.Zero) && (pSyncMemory != IntPtr.Zero) && (WaitForMutex(pSyncMemory, MsgTimeout) == 0);
+			}
+			catch
+			{
+			}
+
 			if (pSharedMemory != IntPtr.Zero)
 			{
 				pSharedMemory = IntPtr.Zero;
@@ -167,6 +176,10 @@ namespace AlnoTo
 
 			try
 			{
+				if (CloseLocked)
+				{
+					ReleaseMutex(pSyncMemory);
+				}
 				CloseSharedEvents(pSyncMemory, SendFileDescr, ReadyFielDescr);
 
 				SendFileDescr = -1;
@@ -202,6 +215,12 @@ namespace AlnoTo
 				// This overload throws on failure to lock, send or wait, while the generic
 				// overloads return false.
 				throw new UnixNativeException(res, "WaitForMutex");
+			}
+			if (!InitOK)
+			{
+				ReleaseMutex(pSyncMemory);
+				StopMeasure();
+				return false;
 			}
 
 			//build the head for the call
@@ -335,6 +354,12 @@ namespace AlnoTo
 				ReqHeadExt.HMISubID = MyProcessID;
 				ReqHeadExt.ResponseTimeout = -1;
 
+				if ((long)ReqHeadSize + (long)StructCount * (ReqHeadExtSize + StructData_Size) > 65515)
+				{
+					StopMeasure();
+					return false;
+				}
+
 				// Each element gets its own ID head, so DataLen counts StructCount of them.
 				// Example: 3 elements of 20 bytes with a 16-byte ID head give 3 * (16 + 20) = 108.
 				ReqHead.DataLen = (ushort)( AllStructData_Size + StructCount * ReqHeadExtSize );
@@ -446,6 +471,12 @@ namespace AlnoTo
 					return false;
 				}
 				MutexStateLocked = true;
+
+				if (!InitOK)
+				{
+					StopMeasure();
+					return false;
+				}
 									
 				int iStructSize = Marshal.SizeOf(typeof(Ti));
 				int oStructSize = Marshal.SizeOf(typeof(To));
