@@ -87,11 +87,11 @@ namespace TelmeDor
                     catch
                     {
                         // With two or more ports, retries once with the second-to-last listed
-                        // name; with one, gives up and leaves the field null.
-                        if (pnames.Length > 1)
+                        // name; with one, retries once with that name.
+                        if (pnames.Length > 0)
                             try
                             {
-                                serialPort.PortName = pnames[pnames.Length - 2];
+                                serialPort.PortName = pnames[pnames.Length > 1 ? pnames.Length - 2 : 0];
                                 serialPort.Open();
                             }
                             catch
