@@ -987,7 +987,7 @@ namespace TelmeDor
 			  if (val >= vScrollBar.Minimum && val < vScrollBar.Maximum - vScrollBar.LargeChange + 1)
 				  vScrollBar.Value += Delta;
 			  else if (val < 0) vScrollBar.Value = vScrollBar.Minimum;
-			  else vScrollBar.Value = vScrollBar.Maximum - vScrollBar.LargeChange + 1;
+			  else vScrollBar.Value = Math.Max(vScrollBar.Minimum, vScrollBar.Maximum - vScrollBar.LargeChange + 1);
 		  }
 	  }
 	  private void ScrollMove(int dif)
