@@ -503,6 +503,7 @@ namespace TelmeDor
                 {
                     this.Controls.Add(panelRowGoto);
                 }
+                panelRowGoto.Bounds = new Rectangle(0, Height - textboxRowGoto.Height, Width, textboxRowGoto.Height);
             }
             else
             {
@@ -640,6 +641,7 @@ namespace TelmeDor
                             InvalidateItem(oldselect);
                             InvalidateItem(selectLine);
                         }
+                        CheckControl(selectLine, selectCol);
                     }
                     else if (value < 0)
                     {
@@ -647,6 +649,7 @@ namespace TelmeDor
                         selectLine = -1;
                         CellChangeFire();
                         InvalidateItem(oldselect);
+                        CheckControl(selectLine, selectCol);
                     }
                 }
             }
@@ -1763,6 +1766,10 @@ namespace TelmeDor
                         textbox.BackColor = VELRETORColors.EditBackColor;
                         if (selectCol > -1)
                         {
+                            for (int i = Items[selectLine].SubItems.Count; i <= selectCol; i++)
+                            {
+                                Items[selectLine].SubItems.Add("");
+                            }
                             Items[selectLine].SubItems[selectCol].Text = textbox.Text;
                         }
                         data = true;
@@ -2163,12 +2170,15 @@ namespace TelmeDor
             // A selection past the last displayed row, after rows were removed or hidden, is moved
             // to the last displayed row. If no row is left it becomes -1. CurrentCellChanged is
             // raised in both cases.
-            if (selectLine >= maxline)
+            int lastline = maxline - 1;
+            if (!bVisAllItem && maxline > 0)
+                lastline = GetSelectLineAct(Items.Count - 1, 0, false);
+            if (selectLine > lastline)
             {
                 selectLine = maxline - 1;
                 if (!bVisAllItem)
                 {
-                    selectLine = GetSelectLineAct(maxline - 1, 0, false);
+                    selectLine = lastline;
                 }
                 CellChangeFire();
             }
@@ -2774,7 +2784,7 @@ namespace TelmeDor
             StringFormat format = new StringFormat();
             format.LineAlignment = StringAlignment.Center;
             format.FormatFlags = StringFormatFlags.NoWrap;
-            // With a caption, the header row starts one lineHeight down (topline 1).
+            // With a caption, the header row starts one caption height down (topline 1).
             if (bVisCaption)
             {
                 DrawCaption();
@@ -2813,7 +2823,7 @@ namespace TelmeDor
                             if (i <= colCommon)
                             {
                                 if (bVisCaption)
-                                    gr.FillRectangle(brushCommon, offsetline - hscrollValue, lineHeight,
+                                    gr.FillRectangle(brushCommon, offsetline - hscrollValue, lineHeightCap,
                                         columns[i].Width + drawcheck, lineHeight);
                                 else
                                     gr.FillRectangle(brushCommon, offsetline - hscrollValue, 0,
@@ -2829,10 +2839,10 @@ namespace TelmeDor
                                 format.Alignment = StringAlignment.Far;
                             }
                             
-                            gr.DrawRectangle(penControl, offsetline - hscrollValue, topline * lineHeight, columns[i].Width, heightMain - topline * lineHeight);
-                            gr.DrawLine(penWhite, offsetline + 1 - hscrollValue, 1 + topline * lineHeight, offsetline + 1 + ((columns[i]).Width) - 2 - hscrollValue, 1 + topline * lineHeight);
-                            gr.DrawLine(penWhite, offsetline + 1 - hscrollValue, 1 + topline * lineHeight, offsetline + 1 - hscrollValue, 1 + heightMain - 2);
-                            gr.DrawString(CutText(columns[i].Text, columns[i].Width, false), fontColumn, brushTextCol, new RectangleF(offsetline + 3 - hscrollValue, topline * lineHeight, columns[i].Width - 4, lineHeight), format);
+                            gr.DrawRectangle(penControl, offsetline - hscrollValue, topline * lineHeightCap, columns[i].Width, heightMain - topline * lineHeightCap);
+                            gr.DrawLine(penWhite, offsetline + 1 - hscrollValue, 1 + topline * lineHeightCap, offsetline + 1 + ((columns[i]).Width) - 2 - hscrollValue, 1 + topline * lineHeightCap);
+                            gr.DrawLine(penWhite, offsetline + 1 - hscrollValue, 1 + topline * lineHeightCap, offsetline + 1 - hscrollValue, 1 + heightMain - 2);
+                            gr.DrawString(CutText(columns[i].Text, columns[i].Width, false), fontColumn, brushTextCol, new RectangleF(offsetline + 3 - hscrollValue, topline * lineHeightCap, columns[i].Width - 4, lineHeight), format);
                             offsetline += columns[i].Width;
                             if (columns[i].CellType == CellType.CheckLabel && columns[i].ComboList != null)
                             {
@@ -2846,10 +2856,10 @@ namespace TelmeDor
                                 for (int j = columns[i].ComboList.Count - 1; j >= 0; j--)
                                 {
                                     if (j > 7) continue;
-                                    gr.DrawRectangle(penControl, offsetline - hscrollValue, topline * lineHeight, checkwidth, heightMain - topline * lineHeight);
-                                    gr.DrawLine(penWhite, offsetline + 1 - hscrollValue, 1 + topline * lineHeight, offsetline + 1 + checkwidth - 2 - hscrollValue, 1 + topline * lineHeight);
-                                    gr.DrawLine(penWhite, offsetline + 1 - hscrollValue, 1 + topline * lineHeight, offsetline + 1 - hscrollValue, 1 + heightMain - 2);
-                                    gr.DrawString(CutText(columns[i].ComboList[j].Text, checkwidth, false), fontColumn, brushTextCol, new RectangleF(offsetline - hscrollValue, topline * lineHeight, checkwidth, lineHeight), format1);
+                                    gr.DrawRectangle(penControl, offsetline - hscrollValue, topline * lineHeightCap, checkwidth, heightMain - topline * lineHeightCap);
+                                    gr.DrawLine(penWhite, offsetline + 1 - hscrollValue, 1 + topline * lineHeightCap, offsetline + 1 + checkwidth - 2 - hscrollValue, 1 + topline * lineHeightCap);
+                                    gr.DrawLine(penWhite, offsetline + 1 - hscrollValue, 1 + topline * lineHeightCap, offsetline + 1 - hscrollValue, 1 + heightMain - 2);
+                                    gr.DrawString(CutText(columns[i].ComboList[j].Text, checkwidth, false), fontColumn, brushTextCol, new RectangleF(offsetline - hscrollValue, topline * lineHeightCap, checkwidth, lineHeight), format1);
                                     offsetline += checkwidth;
                                 }
                                 format1.Dispose();
@@ -2880,12 +2890,12 @@ namespace TelmeDor
             if (bRowVis)
             {
                 StringFormat format1 = new StringFormat();
-                gr.FillRectangle(brushColumn, 0, topline * lineHeight, widthMain, heightMain - topline * lineHeight);
-                gr.DrawRectangle(penWhite, 1, 1 + topline * lineHeight, widthMain, heightMain - topline * lineHeight);
-                gr.DrawRectangle(penControl, 0, topline * lineHeight, widthMain, heightMain - topline * lineHeight);
+                gr.FillRectangle(brushColumn, 0, topline * lineHeightCap, widthMain, heightMain - topline * lineHeightCap);
+                gr.DrawRectangle(penWhite, 1, 1 + topline * lineHeightCap, widthMain, heightMain - topline * lineHeightCap);
+                gr.DrawRectangle(penControl, 0, topline * lineHeightCap, widthMain, heightMain - topline * lineHeightCap);
                 if (strFix.Length > 0)
                 {
-                    gr.DrawString(CutText(strFix, widthMain - 2, false), fontColumn, brushTextCol, new RectangleF(2, topline * lineHeight + (lineHeight - lineHeightReal) / 2, widthMain - 2, lineHeight), format1);
+                    gr.DrawString(CutText(strFix, widthMain - 2, false), fontColumn, brushTextCol, new RectangleF(2, topline * lineHeightCap + (lineHeight - lineHeightReal) / 2, widthMain - 2, lineHeight), format1);
                 }
                 format1.Dispose();
             }
@@ -4644,7 +4654,12 @@ namespace TelmeDor
         {
             // Disposes every drawing object and child control, and sets Items and Columns to null.
             // The assigned BindingSource is disposed as well. bCreate false stops OnResize from
-            // building a new buffer.
+            // building a new buffer. Nothing is released while the handle is only being recreated.
+            if (RecreatingHandle)
+            {
+                base.OnHandleDestroyed(e);
+                return;
+            }
             bCreate = false;
             if (this.bitmapBuffer != null)
                 this.bitmapBuffer.Dispose();
