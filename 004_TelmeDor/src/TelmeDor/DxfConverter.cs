@@ -192,9 +192,10 @@ namespace TelmeDor
                 pointList.Add(new XYvector(p32.x, p32.y));
 
                 // The unit vector toward the first point is turned by -90 degrees to get the
-                // normal. The centre lies r along this normal from the first tangent point, on one
-                // fixed side.
+                // normal. The normal is turned toward the third point's side, and the centre lies
+                // r along it from the first tangent point.
                 vectB2_1E = new XYvector(vectB2_1E.y, -vectB2_1E.x);
+                if (vectB2_1E * vectB2_3E < 0.0) vectB2_1E = -1.0 * vectB2_1E;
                 center = p12 + r * vectB2_1E;
 
                 XYvector vv = p12 - p2;
@@ -579,7 +580,7 @@ namespace TelmeDor
 
                                     break;
                             }
-                    } while ((intCDXFCode > 0) || (strData != "ENDSEC"));
+                    } while (((intCDXFCode > 0) || (strData != "ENDSEC")) && !ReadFromFile.EndOfStream);
                 }
             }
 
@@ -1534,6 +1535,10 @@ namespace TelmeDor
                                                         var unicode = HexToUnicode(hexCode.Substring(1));
                                                         c = unicode.ToString();
                                                     }
+                                                    else
+                                                    {
+                                                        break;
+                                                    }
 
                                                     if (hexCode.Length > 0)
                                                         strData = strData.Replace(@"\U" + hexCode, c);
@@ -1854,7 +1859,7 @@ namespace TelmeDor
                                         }
                                         break;
                                     case 70:
-                                        if (Convert.ToInt32(strData) == 1)
+                                        if (Convert.ToInt32(strData) == 1 || (!bReadVertexCoord && (Convert.ToInt32(strData) & 1) == 1))
                                         {
                                             bIsCloseExist = true;
                                         }
@@ -1867,10 +1872,21 @@ namespace TelmeDor
                         // segment joins back to the start. An empty vertex list throws here.
                         if (bIsCloseExist)
                         {
+                            var xLast = xVertex[xVertex.Count - 1];
+                            var yLast = yVertex[yVertex.Count - 1];
                             xVertex.Add(xVertex[0]);
                             yVertex.Add(yVertex[0]);
-                            bulgeVertex.Add(bulgeVertex[0]);
-                            radiusVertex.Add(radiusVertex[0]);
+                            double closeAngle = 4.0 * Math.Atan(dVertex_Bulge);
+                            double closeRadius = .0;
+                            if (dVertex_Bulge != .0)
+                            {
+                                closeRadius = Math.Sqrt(((xVertex[0] - xLast) * (xVertex[0] - xLast) + (yVertex[0] - yLast) * (yVertex[0] - yLast)) /
+                                                        (2 * (1 - Math.Cos(closeAngle))));
+                                if (Math.Abs(closeAngle) > Math.PI)
+                                    closeRadius = -closeRadius;
+                            }
+                            bulgeVertex.Add(closeAngle * 180 / Math.PI);
+                            radiusVertex.Add(closeRadius);
                         }
 
                         for (int i = 0; i < xVertex.Count; i++)
@@ -2053,7 +2069,7 @@ namespace TelmeDor
                                         }
                                         break;
                                     case 70:
-                                        if (Convert.ToInt32(strData) == 1)
+                                        if ((Convert.ToInt32(strData) & 1) == 1)
                                         {
                                             bIsCloseExist = true;
                                         }
@@ -2064,10 +2080,21 @@ namespace TelmeDor
 
                         if (bIsCloseExist)
                         {
+                            var xLast = xVertex[xVertex.Count - 1];
+                            var yLast = yVertex[yVertex.Count - 1];
                             xVertex.Add(xVertex[0]);
                             yVertex.Add(yVertex[0]);
-                            bulgeVertex.Add(bulgeVertex[0]);
-                            radiusVertex.Add(radiusVertex[0]);
+                            double closeAngle = 4.0 * Math.Atan(dVertex_Bulge);
+                            double closeRadius = .0;
+                            if (dVertex_Bulge != .0)
+                            {
+                                closeRadius = Math.Sqrt(((xVertex[0] - xLast) * (xVertex[0] - xLast) + (yVertex[0] - yLast) * (yVertex[0] - yLast)) /
+                                                        (2 * (1 - Math.Cos(closeAngle))));
+                                if (Math.Abs(closeAngle) > Math.PI)
+                                    closeRadius = -closeRadius;
+                            }
+                            bulgeVertex.Add(closeAngle * 180 / Math.PI);
+                            radiusVertex.Add(closeRadius);
                         }
 
                         for (int i = 0; i < xVertex.Count; i++)
@@ -2449,7 +2476,7 @@ namespace TelmeDor
                                         }
                                         break;
                                     case 70:
-                                        if (Convert.ToInt32(strData) == 1)
+                                        if ((Convert.ToInt32(strData) & 1) == 1)
                                         {
                                             bIsClosed = true;
                                         }
