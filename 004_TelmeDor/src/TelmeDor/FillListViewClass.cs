@@ -67,7 +67,7 @@ namespace TelmeDor {
         fileInfo = dirInfo.GetFiles();
       } catch {
         int ind = fFolder.LastIndexOf("\\");
-        if (ind > -1) {
+        if (ind > -1 && ind < fFolder.Length - 1) {
           if (ind == 0) {
             fFolder = "\\";
           } else {
