@@ -58,18 +58,17 @@ namespace TelmeDor
 			// make search condition
 			foreach (char c in tmp)
 			{
-				// Any other character is dropped, so "Ab_c?.TXT" becomes "abc.txt"; a pattern of
+				// Any other character is dropped, so "Ab_c?.TXT" becomes "ab_c.txt"; a pattern of
 				// only dropped characters becomes empty and matches every name.
-				if ('a' <= c && c <= 'z' || '0' <= c && c <= '9' || c == '*' || c == '.')
+				if ('a' <= c && c <= 'z' || '0' <= c && c <= '9' || c == '*' || c == '.' || c == '_' || c == '-' || c == ' ')
 				{
 					rFind += c;
 				}
 			}
 			rFind = rFind.Replace(".", "\\.");
-			// The wildcard matches only hex digits, and the regex is not anchored, so "*.txt"
-			// finds "a.txt" but "log.txt" only through its "g.txt" tail or not at all when no such
-			// tail exists.
-			rFind = rFind.Replace("*", "[0-9a-fA-F]*");
+			// The wildcard matches any run of characters. The regex is not anchored, so a plain
+			// "log" finds every name that contains it.
+			rFind = rFind.Replace("*", ".*");
 
 			FindRecursive(new DirectoryInfo(strFolder), rFind);
 
