@@ -492,7 +492,7 @@ namespace TelmeDor
           graphicsBuffer.Dispose();
           graphicsBuffer = null;
         }
-        bitmapBuffer = new Bitmap(this.Width, this.Height);
+        bitmapBuffer = new Bitmap(Math.Max(1, this.Width), Math.Max(1, this.Height));
         graphicsBuffer = Graphics.FromImage(bitmapBuffer);
 
         base.OnResize(e);
@@ -523,7 +523,7 @@ namespace TelmeDor
               // 300*5/30 = 190.
               int xx = (int)(kozepx + ((this.Width - BorderXN - BorderXP) * datalist[idx][j].abcisszadata
                 / (maxabcissza - minabcissza)));
-              int yy = (int)(kozepylist[idx] - ((this.Height - BorderY - BorderY - 10) * datalist[idx][j].ordinatadata
+              int yy = (int)(kozepylist[idx] - ((this.Height - BorderY - BorderY) * datalist[idx][j].ordinatadata
                 / (maxordinatalist[idx] - minordinatalist[idx])));
               if (j != 0)
               {
