@@ -120,6 +120,21 @@ namespace TelmeDor
             get { return this.bCaptureFocus; }
             set { this.bCaptureFocus = value; }
         }
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            if (imagefull == null)
+            {
+                imagefull = VELRETORColors.bStyleFlat ? ResourceBitmap.wheel_white : ResourceBitmap.wheel;
+                imagewheel = VELRETORColors.bStyleFlat ? ResourceBitmap.wheel_led : ResourceBitmap.wheelarm;
+            }
+            if (graphicsBuffer == null)
+            {
+                bitmapBuffer = this.DoubleBuffered ? new Bitmap(1, 1) : new Bitmap(this.Width, this.Height);
+                graphicsBuffer = Graphics.FromImage(bitmapBuffer);
+                InvalidateAll();
+            }
+            base.OnHandleCreated(e);
+        }
         protected override void OnHandleDestroyed(EventArgs e)
         {
             if (graphicsBuffer != null)
@@ -319,7 +334,7 @@ namespace TelmeDor
             if (bInactivVis)
             {
                 bInactiv = !bInactiv;
-                this.Invalidate();
+                InvalidateAll();
             }
             else
             {
@@ -541,7 +556,7 @@ namespace TelmeDor
                 {
                     if (bDownNeg && this.incr > -limitVal)
                     {
-                        if(this.incr < -10)
+                        if(this.incr > -10)
                             this.incr=this.incr-1;
                         else
                             this.incr=this.incr-4;
@@ -616,7 +631,7 @@ namespace TelmeDor
                         this.Enabled = !bInactiv;
                     else
                         this.Enabled = true;
-                    this.Invalidate();
+                    InvalidateAll();
                 }
             }
         }
@@ -636,7 +651,7 @@ namespace TelmeDor
                     bInactiv = value;
                     // A change is only repainted when the inactive state is being shown.
                     if (bInactivVis)
-                        this.Invalidate();
+                        InvalidateAll();
                 }
             }
         }
