@@ -111,10 +111,11 @@ namespace TelmeDor
 			base.OnKeyUp(e);
 		}
 		/// <summary>
-		/// This unhooks every handler AddButton attached before disposing the buttons. After this,
-		/// buttons and theParent are null.
+		/// Unless the handle is only being recreated, this unhooks every handler AddButton attached
+		/// before disposing the buttons. After that, buttons and theParent are null.
 		/// </summary>
 		protected override void OnHandleDestroyed(EventArgs e){
+			if(RecreatingHandle){base.OnHandleDestroyed(e);return;}
 			if(sFormat!=null)sFormat.Dispose();
 			sFormat=null;
 			if(brush!=null)brush.Dispose();
