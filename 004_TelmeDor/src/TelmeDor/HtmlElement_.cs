@@ -120,7 +120,7 @@ namespace TelmeDor
                     {
                         fInnerText = Literal2(ref text, new char[] { '<' });
                         //find the end of </TagName>
-                        int i = text.IndexOf("</" + TagName + ">");
+                        int i = FindClosingTag(text);
                         if (i == -1)
                         {
                             throw new ApplicationException("</" + TagName + "> is not found. \r\n");
@@ -235,6 +235,31 @@ namespace TelmeDor
                 text = text.Remove(0, lit.Length);
             else
                 throw new ApplicationException("Literal: " + lit + "\r\n");
+        }
+
+        private int FindClosingTag(string text)
+        {
+            // Nested elements with the same tag name are counted, so the matching closing tag is found.
+            string open = "<" + TagName;
+            string close = "</" + TagName + ">";
+            int depth = 0;
+            for (int p = 0; p < text.Length; p++)
+            {
+                if (string.CompareOrdinal(text, p, close, 0, close.Length) == 0)
+                {
+                    if (depth == 0)
+                        return p;
+                    depth--;
+                    p += close.Length - 1;
+                }
+                else if (string.CompareOrdinal(text, p, open, 0, open.Length) == 0
+                    && p + open.Length < text.Length
+                    && (text[p + open.Length] == ' ' || text[p + open.Length] == '>'))
+                {
+                    depth++;
+                }
+            }
+            return -1;
         }
 
         static public string LiteralScript(ref string text, string limiter)
