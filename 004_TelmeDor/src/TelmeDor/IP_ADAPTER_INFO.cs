@@ -10,13 +10,13 @@ namespace TelmeDor
   public class IP_ADAPTER_INFO : SelfMarshalledStruct
   {
     /// <summary>
-    /// Record size in bytes: 640 in a 32-bit process, 696 in a 64-bit one.
+    /// Record size in bytes: 640 in a 32-bit process, 704 in a 64-bit one.
     /// </summary>
-    private static int maxlength=Marshal.SizeOf(typeof(IntPtr))==8?696:640;
+    private static int maxlength=Marshal.SizeOf(typeof(IntPtr))==8?704:640;
 
     /// <summary>
     /// Extra bytes per pointer slot on 64-bit; later fields shift by a multiple of it, e.g.
-    /// LeaseExpires moves from 636 to 636+56=692, ending at 696.
+    /// LeaseExpires moves from 636 to 636+60=696 (after the 8-byte LeaseObtained), ending at 704.
     /// </summary>
     private static int offs=Marshal.SizeOf(typeof(IntPtr))==8?4:0;
 
@@ -71,7 +71,7 @@ namespace TelmeDor
     {
       get
       {                
-        IntPtr ptr=new IntPtr(GetInt32(424+offs*2));
+        IntPtr ptr=Marshal.SizeOf(typeof(IntPtr))==8?new IntPtr(GetInt64(424+offs*2)):new IntPtr(GetInt32(424+offs*2));
         if (ptr==IntPtr.Zero) return null;
         return new IP_ADDR_STRING(ptr,0);
       }
@@ -84,6 +84,6 @@ namespace TelmeDor
     public IP_ADDR_STRING PrimaryWinsServer{get{return new IP_ADDR_STRING(data,552+offs*10);}}
     public IP_ADDR_STRING SecondaryWinsServer{get{return new IP_ADDR_STRING(data,592+offs*12);}}
     public uint LeaseObtained{get{return GetUInt32(632+offs*14);}set{Set(typeof(uint),632+offs*14,value);}}
-    public uint LeaseExpires{get{return GetUInt32(636+offs*14);}set{Set(typeof(uint),636+offs*14,value);}}
+    public uint LeaseExpires{get{return GetUInt32(636+offs*15);}set{Set(typeof(uint),636+offs*15,value);}}
   }
 }
