@@ -802,7 +802,7 @@ namespace TelmeDor
                 // pointer moved or because Shift anchored on the focused item. Every row between
                 // them, both ends included, takes the anchor's state, or true under Shift.
                 // Example: anchor 3 selected and release at 7 select rows 3..7.
-                if (Items.Count > index && oldIndex != index && Items.Count > oldIndex)                 // Blockadeeinstellung
+                if (Items.Count > index && oldIndex != index && Items.Count > oldIndex && oldIndex > -1) // Blockadeeinstellung
                 {
                     bool setTo = Items[oldIndex].Selected;                              // ger setto
                     if (bshift)                                                         // 30.10 shift -> takes first selectionblock and overwrite all blocks on dragpath
@@ -902,7 +902,8 @@ namespace TelmeDor
 
         protected override void OnHandleCreated(EventArgs e)
         {
-            // Items is nulled in OnHandleDestroyed, so a recreated handle gets an empty list.
+            // Items is nulled in OnHandleDestroyed unless the handle was only being recreated, so a
+            // handle created again after that gets an empty list.
             if (Items == null)
                 Items = new List<MultiListViewItem>();
             base.OnHandleCreated(e);
@@ -910,8 +911,13 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            // Buffers, brushes, bar, Items and parent are released here. InvalidateAll then does
-            // nothing because graphicsBuffer is null.
+            // Unless the handle is only being recreated, buffers, brushes, bar, Items and parent
+            // are released here. InvalidateAll then does nothing because graphicsBuffer is null.
+            if (RecreatingHandle)
+            {
+                base.OnHandleDestroyed(e);
+                return;
+            }
             if (bitmapBuffer != null)
                 bitmapBuffer.Dispose();
             bitmapBuffer = null;
