@@ -40,11 +40,10 @@ namespace TelmeDor
 			string MessageBody="";
 			string FileName = e.Url.AbsolutePath;
 
-			FileName = FileName.Replace("%20"," ");
-			FileName = FileName.Replace("%3F","?");
+			FileName = Uri.UnescapeDataString(FileName);
 
-			// A query after '?' means the form was submitted. Only %20 and %3F are decoded before
-			// the split.
+			// A query after '?' means the form was submitted. The path is decoded before the
+			// split.
 			string[] Optionals = FileName.Split('?');
 			if(Optionals.Length==2)
 			{
@@ -52,16 +51,17 @@ namespace TelmeDor
 				OutputString = "";
 				char LastChar = ' ';
 
-				// '=' and '&' are dropped, so "a=5&b=7" is collected as "a5b7".
+				// '=' and '&' are dropped and a space goes before each field name after the first,
+				// so "a=5&b=7" is collected as "a5 b7".
 				foreach(char C in Optionals[1])
 				{
 					if(C!='=' && C!='&')
 					{
-						if('0' < LastChar && LastChar < '9' && 'A' < C && C < 'Z')
+						if(LastChar == '&' && OutputString.Length > 0)
 							OutputString +=" ";
 						OutputString	+= C;
-						LastChar = C;
 					}
+					LastChar = C;
 				}
 				this.Close();
 			}
@@ -110,7 +110,7 @@ namespace TelmeDor
 						{
 							// The field name is compared, ignoring case, with the entry's first
 							// character. The rest of the entry becomes the value.
-							if(Input.GetAttribute(out Name,"name") && (Name.ToLower() == Entry.Substring(0,1)))
+							if(Entry.Length > 0 && Input.GetAttribute(out Name,"name") && (Name.ToLower() == Entry.Substring(0,1)))
 							{
 								try
 								{
