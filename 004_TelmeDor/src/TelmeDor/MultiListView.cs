@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Text.RegularExpressions;
 
 namespace TelmeDor{
 //=============================================================================
@@ -227,7 +228,8 @@ namespace TelmeDor{
 				// re-layout.
 				if (saveFont.Name!=value.Name || saveFont.Size!=value.Size || saveFont.Style!=value.Style) {
 					base.Font = value;
-					saveFont = value;
+					saveFont.Dispose();
+					saveFont = (Font)value.Clone();
 					theHeaderBar.Font = value;
 					// The item area is sized from the header height after the header has taken the
 					// new font.
@@ -333,7 +335,7 @@ namespace TelmeDor{
 			//---------------------------------------------
 			theItemArea.KeyDown+=new System.Windows.Forms.KeyEventHandler(theItemArea_KeyDown);
 			theItemArea.KeyUp+=new System.Windows.Forms.KeyEventHandler(theItemArea_KeyUp);
-
+			theItemArea.DoubleClick+=new System.EventHandler(theItemArea_DoubleClick);
 			//---------------------------------------------
 			theHeaderBar.KeyDown+=new System.Windows.Forms.KeyEventHandler(theHeaderBar_KeyDown);
 			theHeaderBar.KeyUp+=new System.Windows.Forms.KeyEventHandler(theHeaderBar_KeyUp);
@@ -547,8 +549,8 @@ namespace TelmeDor{
 			//	Sostituisce i caratteri . e *
 			//		. diventa \.
 			//		* diventa [0-9a-fA-F]*
-			strmatch = strmatch.Replace(".","\\.").ToLower();
-			strmatch = strmatch.Replace("*","[0-9a-fA-F]*");
+			strmatch = Regex.Escape(strmatch).ToLower();
+			strmatch = strmatch.Replace("\\*","[0-9a-fA-F]*");
 			//---------------------------------------------
 			int index = theItemArea.Items.IndexOf(this.FocusedItem);
 			int topIndex = index;
@@ -578,7 +580,7 @@ namespace TelmeDor{
 						s = this.Items[i].Text.Substring(1,this.Items[i].Text.Length-2);
 					if (this.Items[i].SubItems.Count>1)
 						s += this.Items[i].SubItems[1];
-					if (s.StartsWith(strmatch,StringComparison.OrdinalIgnoreCase)) {
+					if (Regex.IsMatch(s,"^"+strmatch,RegexOptions.IgnoreCase)) {
 						if (index!=i) {
 							// Focused flags are set directly rather than through FocusedItem, so
 							// the search box keeps keyboard focus.
@@ -604,7 +606,7 @@ namespace TelmeDor{
 							s = this.Items[i].Text.Substring(1,this.Items[i].Text.Length-2);
 						if (this.Items[i].SubItems.Count>1)
 							s += this.Items[i].SubItems[1];
-						if (s.StartsWith(strmatch,StringComparison.OrdinalIgnoreCase)) {
+						if (Regex.IsMatch(s,"^"+strmatch,RegexOptions.IgnoreCase)) {
 							if (index!=i) {
 								this.Items[index].Focused = false;
 								this.Items[i].Focused = true;
@@ -626,7 +628,7 @@ namespace TelmeDor{
 						s = this.Items[i].Text.Substring(1,this.Items[i].Text.Length-2);
 					if (this.Items[i].SubItems.Count>1)
 						s += this.Items[i].SubItems[1];
-					if (s.StartsWith(strmatch,StringComparison.OrdinalIgnoreCase)) {
+					if (Regex.IsMatch(s,"^"+strmatch,RegexOptions.IgnoreCase)) {
 						if (index!=i) {
 							this.Items[index].Focused = false;
 							this.Items[i].Focused = true;
@@ -647,7 +649,7 @@ namespace TelmeDor{
 							s = this.Items[i].Text.Substring(1,this.Items[i].Text.Length-2);
 						if (this.Items[i].SubItems.Count>1)
 							s += this.Items[i].SubItems[1];
-						if (s.StartsWith(strmatch,StringComparison.OrdinalIgnoreCase)) {
+						if (Regex.IsMatch(s,"^"+strmatch,RegexOptions.IgnoreCase)) {
 							if (index!=i) {
 								this.Items[index].Focused = false;
 								this.Items[i].Focused = true;
@@ -720,7 +722,12 @@ namespace TelmeDor{
 		#region Destroyer
 		//-------------------------------------------------------------------------
 		protected override void OnHandleDestroyed(EventArgs e) {
-			// Children are disposed and nulled here, and Items returns null from then on.
+			// Unless the handle is being recreated, children are disposed and nulled here, and
+			// Items returns null from then on.
+			if (RecreatingHandle) {
+				base.OnHandleDestroyed (e);
+				return;
+			}
 			if (saveFont!=null)
 				saveFont.Dispose();
 			saveFont = null;
