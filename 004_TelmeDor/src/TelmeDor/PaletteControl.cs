@@ -429,14 +429,6 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            // Drawing resources are released with the handle and set to null. ForeColor checks
-            // brushText for null for this reason.
-            if (brushText != null) brushText.Dispose();
-            brushText = null;
-            if (brushFill != null) brushFill.Dispose();
-            brushFill = null;
-            if (sformat != null) sformat.Dispose();
-            sformat = null;
             base.OnHandleDestroyed(e);
         }
 
@@ -467,6 +459,17 @@ namespace TelmeDor
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                // Drawing resources are released at dispose and set to null. ForeColor checks
+                // brushText for null for this reason.
+                if (brushText != null) brushText.Dispose();
+                brushText = null;
+                if (brushFill != null) brushFill.Dispose();
+                brushFill = null;
+                if (sformat != null) sformat.Dispose();
+                sformat = null;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
