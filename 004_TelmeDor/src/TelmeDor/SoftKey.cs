@@ -1213,9 +1213,7 @@ namespace TelmeDor
 
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
-			// Buttons are removed and disposed when the handle goes away, so they are gone by the
-			// time the control is disposed.
-			DeleteButtons();
+			// Buttons are removed and disposed in Dispose, so they survive handle recreation.
 			base.OnHandleDestroyed(e);
 		}
 
@@ -1358,6 +1356,10 @@ namespace TelmeDor
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			if( disposing )
+			{
+				DeleteButtons();
+			}
 			if( disposing && components != null )
 			{
 				components.Dispose();
