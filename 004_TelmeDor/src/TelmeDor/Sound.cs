@@ -38,6 +38,8 @@ namespace TelmeDor
           WCE_PlaySoundBytes(null, IntPtr.Zero, (int)0x0005);                                  // Stop Sound
         else
           PlaySound((byte[])null, IntPtr.Zero, (Flags.SND_ASYNC | Flags.SND_MEMORY));         // Stop Sound
+        if (s_pinnedSound.IsAllocated)
+          s_pinnedSound.Free();
         
         if (m_fileName != null)
         {
@@ -51,7 +53,9 @@ namespace TelmeDor
         else
         {
           // 0x0005 is SND_ASYNC | SND_MEMORY, so the array holds the whole sound. A null array
-          // only stops playback.
+          // only stops playback. The array stays pinned until the next Play stops it.
+          if (m_soundBytes != null)
+            s_pinnedSound = GCHandle.Alloc(m_soundBytes, GCHandleType.Pinned);
           if (Config.GetPlatformCE)
             WCE_PlaySoundBytes(m_soundBytes, IntPtr.Zero, (int)0x0005);                        // Play Bytes
           else
@@ -100,5 +104,6 @@ namespace TelmeDor
 
     byte[] m_soundBytes;
     String m_fileName;
+    static GCHandle s_pinnedSound;
   }
 }
