@@ -228,6 +228,11 @@ namespace TelmeDor
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
+            if (RecreatingHandle)
+            {
+                base.OnHandleDestroyed(e);
+                return;
+            }
             if (bitmapBuffer != null) bitmapBuffer.Dispose();
             bitmapBuffer = null;
             if (graphicsBuffer != null) graphicsBuffer.Dispose();
