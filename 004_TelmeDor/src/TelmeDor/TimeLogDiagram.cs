@@ -499,15 +499,17 @@ namespace TelmeDor
 				{
 					Items[deleteRowNr].SubItems.Clear();
 					// Entries are reset rather than removed, so day indices stay aligned with
-					// Items. Lists shorter than the row throw, and the exception is caught below.
+					// Items. Lists shorter than the row are skipped.
 					for (int i = 0; i < listofParts.Length; i++)
 					{
-						if (listofParts[i].Count > 0)
-						{
+						if (listofParts[i].Count > deleteRowNr)
 							listofParts[i][deleteRowNr] = 0;
 
+						if (listofTcode[i].Count > deleteRowNr)
 							listofTcode[i][deleteRowNr] = 0;
 
+						if (listofParttimes[i].Count > deleteRowNr)
+						{
 							listofParttimes[i][deleteRowNr].TimeAvg = 0;
 							listofParttimes[i][deleteRowNr].TimeMax = 0;
 							listofParttimes[i][deleteRowNr].TimeMin = long.MaxValue;
@@ -990,9 +992,7 @@ namespace TelmeDor
 					gr.DrawString("Tcode: " + numOfTcodeAut[0] + " (" + numOfTcodeAut[drawCH + 1] + ")", fontText, brushText, xofs + 2 * r1 + 5 + diff + 2, ypos);
 					ypos = ypos + 30;
 
-					if (numOfPartsAut[0] == 0 || lpartTimeMin == long.MaxValue)
-						lpartTimeMin = 0;
-					t = new TimeSpan(lpartTimeMin);
+					t = new TimeSpan((numOfPartsAut[0] == 0 || lpartTimeMin == long.MaxValue) ? 0 : lpartTimeMin);
 					// Custom TimeSpan formats need the dots and colons escaped.
 					tstr = "\r\nmin: " + t.ToString("dd\\.hh\\:mm\\:ss\\.fff");
 					tstr += "\r\nmax: " + new TimeSpan(lpartTimeMax).ToString("dd\\.hh\\:mm\\:ss\\.fff");
@@ -2297,7 +2297,7 @@ namespace TelmeDor
 								sw.Write("0;");
 							}
 							sw.Write(Items[i].SubItems[j].TimeValue + ";");
-							for (int ch1 = cch + 1; ch1 < angleArr1.Length + 2; ch1++)
+							for (int ch1 = cch + 1; ch1 < angleArr1.Length + 1; ch1++)
 							{
 								sw.Write("0;");
 							}
