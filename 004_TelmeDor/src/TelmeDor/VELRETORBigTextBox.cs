@@ -2919,6 +2919,12 @@ namespace TelmeDor
                             x = false;
                             break;
                         }
+                        if (i < this.block_max)
+                        {
+                            x = false;
+                            errorText = "Unsuccessful saving! \n\n" + Path.GetFileName(filename) + Convert.ToString(i);
+                            break;
+                        }
                         block[3] = "";
                     }
 
@@ -2989,7 +2995,7 @@ namespace TelmeDor
                             try
                             {
                                 System.IO.File.Move(TmpDir + "\\" + Convert.ToString(i / file_max) + "\\" + Path.GetFileName(filename) + Convert.ToString(i), TmpDir + "\\" + Convert.ToString(i / file_max) + "\\" + Path.GetFileName(filename_out) + Convert.ToString(i));
-                                n1 = Convert.ToInt32(100 * i / this.block_max);
+                                n1 = min(100, Convert.ToInt32(100 * i / this.block_max));
                             }
                             catch (Exception ex)
                             {
@@ -3300,6 +3306,11 @@ namespace TelmeDor
                         {
                             d--;
                         }
+                        else
+                        {
+                            bModified = true;
+                            break;
+                        }
 
                         bModified = true;
 
@@ -3344,6 +3355,11 @@ namespace TelmeDor
         {
             if (System.IO.File.Exists(iFilename))
             {
+                if (timer_bar.Enabled)
+                {
+                    VELRETORMessageBox.Show("Loading in working ... \n\n Please wait!");
+                    return true;
+                }
 
                 textBox.Text = "";
                 vScrollBar1.Enabled = false;
@@ -3616,7 +3632,7 @@ namespace TelmeDor
                             {
                                 timer1.Enabled = true;
 
-                                if (i_next > block_max - 1 || i_next == -2)
+                                if (i_next > block_max - 1 || block_med + 1 >= block_max - 1)
                                 {
                                     find_next = "";
                                     i_next = -1;
@@ -3851,6 +3867,10 @@ namespace TelmeDor
                         if (d > 0)
                         {
                             d--;
+                        }
+                        else
+                        {
+                            break;
                         }
                     }
 
