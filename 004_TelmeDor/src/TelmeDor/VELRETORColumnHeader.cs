@@ -351,7 +351,7 @@ namespace TelmeDor
 					this.Font, 
 					fTextBrush, 
 					new RectangleF( (float)(x + offSet), (float)(y+offSet), 
-									(float)(Width-2), (float)textSize.Height),
+									(float)(Width - x - 2), (float)textSize.Height),
 								stringFormat);
 			}
 		}
@@ -469,6 +469,18 @@ namespace TelmeDor
 			}
 		}
 		
+		protected override void OnHandleCreated( EventArgs e )
+		{
+			//create bitmap, its Graphics and drawing tools again if they were released
+			if(bitmapBuffer == null) bitmapBuffer = new Bitmap(this.Width, this.Height);
+			if(graphicsBuffer == null) graphicsBuffer = Graphics.FromImage(bitmapBuffer);
+			if(fBorderPen == null) fBorderPen = new Pen(SystemColors.GrayText);
+			if(fTextBrush == null) fTextBrush = new SolidBrush(SystemColors.GrayText);
+			if(fTextPen == null) fTextPen = new Pen(ForeColor);
+
+			base.OnHandleCreated(e);
+		}
+
 		protected override void OnHandleDestroyed( EventArgs e )
 		{
 			//dispose bitmap and its Graphics
