@@ -134,9 +134,8 @@ namespace TelmeDor
 		{
 			for(int i=0; i<array.Length;i++)
 			{
-				// Every slot already in the target array must hold a header. An array of nulls
-				// throws.
-				if(!(array.GetValue(i) is VELRETORColumnHeader))
+				// Every filled slot already in the target array must hold a header.
+				if(array.GetValue(i) != null && !(array.GetValue(i) is VELRETORColumnHeader))
 				{
 					throw new Exception("Only VELRETORColumnHeader class is expected");
 				}
@@ -194,7 +193,12 @@ namespace TelmeDor
 			}
 			set
 			{
+				this.Controls.Remove((VELRETORColumnHeader)(controlList[index]));
+				PrepareItemToAdd(value);
+				this.Controls.Add(value);
 				controlList[index] = value;
+				ReCalculateItems();
+				StoreOriginalSizes();
 			}
 		}
 		/// <summary>
