@@ -111,6 +111,7 @@ namespace TelmeDor
             catch (Exception e)
             {
                 string str = e.Message;
+                throw;
             }
         }
 
