@@ -106,14 +106,29 @@ namespace TelmeDor
 		}
 		public override System.IAsyncResult BeginRead(byte[ ] buffer, int offset, int count, System.AsyncCallback callback, Object state)
 		{
+			// The bytes are folded in EndRead once they have arrived; a stream opened without the
+			// async flag reads through the overridden Read, which already folds them.
+			pendingReadBuffer = buffer;
+			pendingReadOffset = offset;
 			System.IAsyncResult ret = base.BeginRead(buffer,offset,count,callback,state);
-			for(int i=0; i< count;i++)
+			return ret;
+		}
+		public override int EndRead(System.IAsyncResult asyncResult)
+		{
+			int ret = base.EndRead(asyncResult);
+			if (IsAsync)
 			{
-                fCRCforRead = ((fCRCforRead & 0xFFFFFF00) >> 8 & 0x00FFFFFF) ^ pTable[(byte)buffer[offset + i] ^ (fCRCforRead & 0xFF)];
-                read_bytes++;
+				for(int i=0; i< ret;i++)
+				{
+	                fCRCforRead = ((fCRCforRead & 0xFFFFFF00) >> 8 & 0x00FFFFFF) ^ pTable[(byte)pendingReadBuffer[pendingReadOffset + i] ^ (fCRCforRead & 0xFF)];
+	                read_bytes++;
+				}
 			}
 			return ret;
 		}
+
+		private byte[] pendingReadBuffer;
+		private int pendingReadOffset;
 
 		/// <summary>
 		/// Byte counters are 32-bit unsigned and wrap after 4 GiB.
@@ -171,7 +186,8 @@ namespace TelmeDor
 		}
 		public override System.IAsyncResult BeginWrite(byte[] buffer, int offset, int count, System.AsyncCallback callback, Object state)
 		{
-			for(int i=0; i < count;i++)
+			// Without the async flag the base writes through the overridden Write, which folds the bytes.
+			for(int i=0; IsAsync && i < count;i++)
 			{
                 fCRCforWrite = ((fCRCforWrite & 0xFFFFFF00) >> 8 & 0x00FFFFFF) ^ pTable[buffer[offset + i] ^ (fCRCforWrite & 0xFF)];
 				write_bytes++;
