@@ -268,6 +268,8 @@ namespace TelmeDor
         /// </summary>
         void SetSelect()
         {
+            float fSize = fFontSize;
+            FontStyle fStyle = strFontStyle;
             for (int i = 0; i < listBoxFName.Items.Count; i++)
             {
                 if (strFontName == listBoxFName.Items[i].ToString())
@@ -277,6 +279,8 @@ namespace TelmeDor
                     break;
                 }
             }
+            fFontSize = fSize;
+            strFontStyle = fStyle;
 
             if (FontStyle.Bold == strFontStyle)
             {
@@ -290,6 +294,7 @@ namespace TelmeDor
                     listBoxFStyle.SelectedIndex = 2;
             }
 
+            fFontSize = fSize;
             // Same round-down rule as in Init. bFound stops the chain at the first match.
             bool bFound = false;
             if (fFontSize < 8 && !bFound) bFound = SetSelectIndex(0);
@@ -312,7 +317,7 @@ namespace TelmeDor
             // The final text is the exact requested size, not the list entry. A list selection
             // change may already have overwritten it, because SelectedIndexChanged fires first.
             if (fFontSize >= 72) bFound = SetSelectIndex(17);
-            labelSize.Text = fFontSize.ToString();
+            labelSize.Text = fSize.ToString();
         }
         /// <summary>
         /// Selects the given size row if it exists and returns true. Otherwise it clears the
