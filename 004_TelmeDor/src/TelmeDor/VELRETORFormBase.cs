@@ -89,7 +89,9 @@ namespace TelmeDor
         {
             get
             {
-                return Bounds;
+                if (FormBorderStyle == FormBorderStyle.None)
+                    return Bounds;
+                return new Rectangle(Left, Top, Width, ClientSize.Height);
             }
             // With a border, the stored rectangle is treated as client height, so the non-client
             // height is added back; for example a 400 pixel value with a 30 pixel title bar and
