@@ -1081,10 +1081,10 @@ namespace TelmeDor
             //----------------------------------------------------------------------------------------------
             if (SetRamParamTableValue(CurrentRown))
             {
-                // The cell index assumes the edited row is still visible; scrolling keeps it so
-                // only while the edit box is open.
+                // The cell is updated only when the edited row is still visible; otherwise the
+                // new value shows once the row scrolls back into view.
                 int curvalue = CurrentRown - vScroll.Value;
-                Cells[2, curvalue].Text = EditBox.Text;
+                if (curvalue > -1 && curvalue < LastRownNumber) Cells[2, curvalue].Text = EditBox.Text;
             }
             CalcRamparamTable200();
             EditBox.Visible = false;
@@ -1109,19 +1109,19 @@ namespace TelmeDor
                 {
                     IntConverterParam intconvert = new IntConverterParam();
                     intconvert.iVal = RamParamTable[i].ival;
-                    sum += (ulong)Convert.ToInt16(intconvert.First) + (ulong)(256 * Convert.ToInt16(intconvert.Second)) + (ulong)(65536 * Convert.ToInt16(intconvert.Third)) + (ulong)(16777216 * Convert.ToInt16(intconvert.Fourth));
+                    sum += (ulong)Convert.ToInt16(intconvert.First) + (ulong)(256 * Convert.ToInt16(intconvert.Second)) + (ulong)(65536 * Convert.ToInt16(intconvert.Third)) + (ulong)(16777216L * Convert.ToInt16(intconvert.Fourth));
                 }
                 if (TypeList[i] == DataType.UInt32)
                 {
                     UintConverterParam uintconvert = new UintConverterParam();
                     uintconvert.uVal = RamParamTable[i].uval;
-                    sum += (ulong)Convert.ToInt16(uintconvert.First) + (ulong)(256 * Convert.ToInt16(uintconvert.Second)) + (ulong)(65536 * Convert.ToInt16(uintconvert.Third)) + (ulong)(16777216 * Convert.ToInt16(uintconvert.Fourth));
+                    sum += (ulong)Convert.ToInt16(uintconvert.First) + (ulong)(256 * Convert.ToInt16(uintconvert.Second)) + (ulong)(65536 * Convert.ToInt16(uintconvert.Third)) + (ulong)(16777216L * Convert.ToInt16(uintconvert.Fourth));
                 }
                 if (TypeList[i] == DataType.Float)
                 {
                     FloatConverterParam floatconvert = new FloatConverterParam();
                     floatconvert.fVal = RamParamTable[i].sval;
-                    sum += (ulong)Convert.ToInt16(floatconvert.First) + (ulong)(256 * Convert.ToInt16(floatconvert.Second)) + (ulong)(65536 * Convert.ToInt16(floatconvert.Third)) + (ulong)(16777216 * Convert.ToInt16(floatconvert.Fourth));
+                    sum += (ulong)Convert.ToInt16(floatconvert.First) + (ulong)(256 * Convert.ToInt16(floatconvert.Second)) + (ulong)(65536 * Convert.ToInt16(floatconvert.Third)) + (ulong)(16777216L * Convert.ToInt16(floatconvert.Fourth));
                 }
             }
             Par a = new Par();
@@ -1241,7 +1241,7 @@ namespace TelmeDor
                 Thread.Sleep(500);
                 UploadFromDrive();
                 //Проверка успешности действия
-                if (CheckParamTables())
+                if (!CheckParamTables())
                 {
                     VELRETORMessageBox.Show(this, "Burn failed", ResourceDirectory.ErrorText);
                 }
@@ -1259,10 +1259,10 @@ namespace TelmeDor
                 switch (TypeList[i])
                 {
                     case DataType.Float:
-                        // Float entries compare the Ram ival view against the Flash sval; the
+                        // Float entries compare the Ram sval against the Flash sval; the
                         // result is true only when every row matches, and Burn shows its message
-                        // when this returns true.
-                        if (RamParamTable[i].ival == FlashParamTable[i].sval) continue;
+                        // when this returns false.
+                        if (RamParamTable[i].sval == FlashParamTable[i].sval) continue;
                         else ret = false;
                         break;
                     case DataType.Int32:
