@@ -207,7 +207,9 @@ namespace TelmeDor
             }
             get
             {
-                return this.Bounds;
+                if (this.FormBorderStyle == FormBorderStyle.None)
+                    return this.Bounds;
+                return new Rectangle(this.Left, this.Top, this.Width, this.ClientSize.Height);
             }
         }
         
@@ -888,6 +890,10 @@ namespace TelmeDor
         void VELRETORFormBase_Disposed(object sender, System.EventArgs e)
         {
             this.Disposed -= new System.EventHandler(VELRETORFormBase_Disposed);
+            VELRETOREventClass.EventChStepChange -= new System.EventHandler(VELRETOREventClass_EventChStepChange);
+            VELRETOREventClass.EventUserWinVisibleModified -= new System.EventHandler(VELRETOREventClass_EventUserWinVisibleModified);
+            VELRETORFormPanelBase.GotFocusCatch -= new System.EventHandler(VELRETORFormPanelBase_GotFocusCatch);
+            VELRETOREventClass.EventMouseWheel -= new VELRETOREventClass.EventMouseWheelDelegate(VELRETOREventClass_EventMouseWheel);
             softkeyForm = null;
             this.parentPanel = null;
             if (skeyAllMenu != null)
@@ -1348,10 +1354,15 @@ namespace TelmeDor
         void CloseWindow()
         {
             System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+            bool along = bAlong;
             OnClosing(e);
             if (this.Closing != null)
             {
                 Closing.Invoke(this, e);
+            }
+            if (e.Cancel)
+            {
+                bAlong = along;
             }
             if (!e.Cancel)
             {
