@@ -211,7 +211,7 @@ namespace TelmeDor
                         break;
 
                     case 23:
-                        key = 0x01;
+                        key = 0x12;
                         break;
 
                     case 24:
