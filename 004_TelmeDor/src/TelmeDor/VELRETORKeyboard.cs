@@ -158,7 +158,7 @@ namespace TelmeDor
 
         private void CreateKeyEvent(bool up, int index)
         {
-            if (index < 32)
+            if (!up && index < 32)
             {
                 int nAlt = 0;
                 if (listIndex == 3)
