@@ -43,6 +43,8 @@ namespace TelmeDor
                         timMarquee = new System.Windows.Forms.Timer();
                         timMarquee.Interval = 20;
                         timMarquee.Tick += new EventHandler(TimMarquee_Tick);
+                        bTextFirstPainting = true;
+                        InvalidateAll();
                     }
                     else
                     {
@@ -289,12 +291,28 @@ namespace TelmeDor
         protected override void OnHandleCreated(EventArgs e)
         {
             bCreate = true;
+            if (fBorderPen == null)
+                fBorderPen = new Pen(fBorderColor);
+            if (fTextBrush == null)
+                fTextBrush = new System.Drawing.SolidBrush(System.Drawing.SystemColors.GrayText);
+            if (bitmapBuffer == null)
+            {
+                bitmapBuffer = DoubleBuffered ? new Bitmap(1, 1) : new Bitmap(Width, Height);
+                graphicsBuffer = Graphics.FromImage(bitmapBuffer);
+            }
+            if (bTextMarquee && timMarquee == null)
+            {
+                timMarquee = new System.Windows.Forms.Timer();
+                timMarquee.Interval = 20;
+                timMarquee.Tick += new EventHandler(TimMarquee_Tick);
+                bTextFirstPainting = true;
+            }
             base.OnHandleCreated(e);
         }
 
         /// <summary>
-        /// Drawing resources are released together with the handle, so the control is not meant to
-        /// be drawn again after its handle is destroyed.
+        /// Drawing resources are released together with the handle and are created again in
+        /// OnHandleCreated.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)
         {
@@ -1101,8 +1119,8 @@ namespace TelmeDor
                             sizef = gr.MeasureString(charsBefor, this.Font);
                             gr.DrawString(charsBefor, Font, fTextBrush, left, top);
                             destRect2.X += (int)sizef.Width;
-                            left = destRect2.X + destRect2.Width;
                         }
+                        left = destRect2.X + destRect2.Width;
 
                         gr.DrawImage(imText, destRect2,
                                 0, 0, imText.Width, imText.Height, GraphicsUnit.Pixel, imageAttr2);
