@@ -747,7 +747,7 @@ namespace TelmeDor {
 						tempfolder = @"\";
 					}
 				}
-				if (tempfolder.LastIndexOf(@"\") != tempfolder.Length - 1) {
+				if (!File.Exists(tempfolder) && tempfolder.LastIndexOf(@"\") != tempfolder.Length - 1) {
 					tempfolder += @"\";
 				}
 				RefreshListView(tempfolder);
