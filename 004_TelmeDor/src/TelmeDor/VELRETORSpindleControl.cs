@@ -356,6 +356,11 @@ namespace TelmeDor
                             {
                                 Controls.Remove(Llabel[i, j]);
                             }
+                            for (int j = 0; j < 3; j++)
+                            {
+                                if (LClabel[i, j] != null && Controls.Contains(LClabel[i, j]))
+                                    Controls.Remove(LClabel[i, j]);
+                            }
                             if (dB_DisplayCtrl[i] != null && Controls.Contains(dB_DisplayCtrl[i]))
                             {
                                 Controls.Remove(dB_DisplayCtrl[i]);
@@ -1666,7 +1671,7 @@ namespace TelmeDor
             bool retb = false;
             if (TextBoxProperties.Visible)
             {
-                for (int i = TextBoxProperties.LocalSpindleIndex + 1; i < ViewControlList.Count; i++)
+                for (int i = TextBoxProperties.LocalSpindleIndex + 1; i <= ViewControlList.LastOrDefault(); i++)
                 {
                     if (OpenTextBox(i))
                     {
@@ -1707,7 +1712,7 @@ namespace TelmeDor
                 }
                 if (!retb)
                 {
-                    for (int i = ViewControlList.Count - 1; i > TextBoxProperties.LocalSpindleIndex; i--)
+                    for (int i = ViewControlList.LastOrDefault(); i > TextBoxProperties.LocalSpindleIndex; i--)
                     {
                         if (OpenTextBox(i))
                         {
@@ -1742,11 +1747,12 @@ namespace TelmeDor
         }
 
         /// <summary>
-        /// Any key stops live value updates from overwriting the text, until CloseTextBox runs.
+        /// Any key stops live value updates from overwriting the text for the rest of this edit.
         /// </summary>
         private void textBox1_KeyDown(object sender, KeyEventArgs e)
         {
             Valuerefresh = false;
+            TextBoxProperties.Edited = true;
 
             switch (e.KeyCode)
             {
