@@ -717,7 +717,7 @@ namespace TelmeDor
             if ((iLastVLabelCount != iVLabelCount) || (iLastVLabelMax != iVLabelMax) || (ControlSize != Size))
             {
                 if ((iVLabelMax > 0) && (iVLabelCount > 0))
-                    if (iVLabelMax > iVLabelCount)
+                    if (iVLabelMax >= iVLabelCount)
                     {
                         if (Vscroll == null)
                         {
