@@ -250,7 +250,7 @@ namespace TelmeDor
                     // The hour column shows this figure when no day field is shown.
                     iAllHour = Convert.ToInt32(value.Ticks / new TimeSpan(1,0,0).Ticks);
 
-					if ((dTime.Day != value.Day) && listDecVisible[4])
+					if (dTime.Ticks / TimeSpan.TicksPerDay != value.Ticks / TimeSpan.TicksPerDay)
 					{
 						bDrawEnabled = true;
 						// A field that is open and being typed in is not overwritten. An
