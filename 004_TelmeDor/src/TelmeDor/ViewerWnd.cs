@@ -38,8 +38,8 @@ namespace TelmeDor
 			AutoScroll = false;
 
 			velretorViewer.EventErrorText += new VELRETORViewer.EventErrorTextDelegate(this.velretorViewer_EventErrorText);
-			// This handler is on a static event and is never removed in Dispose, so the event
-			// keeps a reference to this window after it closes.
+			// This handler is on a static event and is removed in Dispose, so the event
+			// does not keep a reference to this window after it closes.
 			VELRETOREventClass.EventFileModified += new VELRETOREventClass.EventFileModifiedDelegate(this.VELRETOREventClass_EventFileModified);
 		}
 		#endregion
@@ -154,6 +154,7 @@ namespace TelmeDor
 		{
 			if( disposing )
 			{
+				VELRETOREventClass.EventFileModified -= new VELRETOREventClass.EventFileModifiedDelegate(this.VELRETOREventClass_EventFileModified);
 				if (components != null) 
 				{
 					components.Dispose();
