@@ -380,7 +380,7 @@ public double PositionReal
 			// Maps the real value onto the integer scale: with MinValue 0, MaxValue 100 and
 			// MaxValueReal 50, a real value of 12.5 gives Position 25. Convert.ToInt32 rounds to
 			// the nearest integer and sends ties to the even one.
-			Position=Convert.ToInt32(dActValue*(iMaxValue-iMinValue)/dMaxValue);
+			Position=iMinValue+Convert.ToInt32(dActValue*(iMaxValue-iMinValue)/dMaxValue);
 		}
 		else
 		{
@@ -521,7 +521,7 @@ public string TextIName
 				{
 					if(iActValue!=iActH)
 					{
-						PositionReal=iActH;
+						PositionReal=(double)(iActH-iMinValue)*dMaxValue/(double)(iMaxValue-iMinValue);
 						EventPositionChangeFire();
 					}
 				}
@@ -551,7 +551,7 @@ public string TextIName
 				{
 					if(iActValue!=iMaxValue)
 					{
-						PositionReal=iMaxValue;
+						PositionReal=dMaxValue;
 						EventPositionChangeFire();
 					}
 				}
@@ -560,14 +560,14 @@ public string TextIName
 			{
 				if(iActValue+iStep<=iMaxValue)
 				{
-					PositionReal=dActValue+dStep;
+					Position=iActValue+iStep;
 					EventPositionChangeFire();
 				}
 				else
 				{
 					if(iActValue!=iMaxValue)
 					{
-						PositionReal=iMaxValue;
+						Position=iMaxValue;
 						EventPositionChangeFire();
 					}
 				}
@@ -597,14 +597,14 @@ public string TextIName
 				
 				if(iActValue-iStep>=iMinValue)
 				{
-					PositionReal=dActValue-dStep;
+					Position=iActValue-iStep;
 					EventPositionChangeFire();
 				}
 				else
 				{
 					if(iActValue!=iMinValue)
 					{
-						PositionReal=iMinValue;
+						Position=iMinValue;
 						EventPositionChangeFire();
 					}
 				}
@@ -1087,10 +1087,13 @@ public string TextIName
 			base.OnEnabledChanged (e);
 		}
 		/// <summary>
-		/// Drawing objects and text are released when the handle goes away, not in Dispose.
+		/// Drawing objects and text are released when the handle goes away for good, not while it is
+		/// being recreated and not in Dispose.
 		/// </summary>
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
+			if(!RecreatingHandle)
+			{
 			if(fTextBrush!=null)fTextBrush.Dispose();
 			fTextBrush=null;
 			if(fTextPen!=null)fTextPen.Dispose();
@@ -1127,6 +1130,7 @@ public string TextIName
 				timer=null;
 			}
 			timer=null;
+			}
 
 			base.OnHandleDestroyed (e);
 		}
@@ -1263,7 +1267,7 @@ public string TextIName
 						}
 						else
 						{
-							PositionReal=iMaxValue;
+							PositionReal=dMaxValue;
 							EventPositionChangeFire();
 						}
 					}
@@ -1279,7 +1283,7 @@ public string TextIName
 						}
 						else
 						{
-							PositionReal=iMaxValue;
+							PositionReal=dMaxValue;
 							EventPositionChangeFire();
 						}
 					}
