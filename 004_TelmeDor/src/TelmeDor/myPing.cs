@@ -86,6 +86,7 @@ namespace TelmeDor
 
 		  for (int i=0;i<results.Length;i++)
           {
+			Reply          = new ICMP_ECHO_REPLY();
 			// Sends a 32-byte payload with a 30 ms timeout.
 			ret            = IcmpSendEcho(Handle, IPAddress, data, data.Length, ref Options, ref Reply, Marshal.SizeOf(Reply), 30);
 
