@@ -462,7 +462,7 @@ namespace MiriRel
                             }
                             // The segment start lies after this line, meaning time went back. It
                             // is handled like the backward jump above.
-                            if (timeAct[0].Ticks > timeVal.Ticks)
+                            if (timeAct[0].Ticks > timeVal.Ticks && timeAct[0].Ticks - timeVal.Ticks > 50000000L)
                             {
                                 timeAct[0] = new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0);
                                 timeLogDiagram.ItemClear(-1);
@@ -472,6 +472,7 @@ namespace MiriRel
                                     strErrDay = timeAct[0].ToString("yyyy.MM.dd");
                                 }
                                 timeActstart = timeAct[0];
+                                timeActfirst = new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0);
                                 timeValLast = timeVal;
                                 timeLogDiagram.Items.Add(timeActstart.ToString("yyyy.MM.dd"), timeActstart.DayOfWeek == DayOfWeek.Sunday);
                             }
