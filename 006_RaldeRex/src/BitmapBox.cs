@@ -200,6 +200,7 @@ namespace RaldeRex
         // An existing image of the same height is drawn over in place. Otherwise a new one is
         // made, resizing the whole keyboard first if the height differs from BmpSize.
         if (BMP != null && importBmp.Height == BMP.Height) {
+          Type = enumBMP.External;
           g = Graphics.FromImage (BMP);
         } else {
           // This is for the StandardBitmaps resource.
