@@ -272,6 +272,10 @@ namespace RaldeRex
                                 AllMCodeList.Add(MCodeMsg.Number, MCodeMsg);
                             }
                         }
+                        catch (EndOfStreamException)
+                        {
+                            S = "EndErrorText";
+                        }
                         catch
                         {
                         }
@@ -334,6 +338,10 @@ namespace RaldeRex
                                     AllMCodeList.Add(MCodeMsg.Number, MCodeMsg);
                                 }
                             }
+                        }
+                        catch (EndOfStreamException)
+                        {
+                            S = "EndAllMCodesText";
                         }
                         catch
                         {
