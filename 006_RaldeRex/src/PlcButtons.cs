@@ -264,7 +264,8 @@ namespace RaldeRex
                     int dictionaryPos = 0;
                     do
                     {
-                        // Read errors are swallowed. The loop exits only on the end marker.
+                        // Read errors other than end of stream are swallowed. The loop exits on
+                        // the end marker.
                         try
                         {
                             LessString2 = br.ReadString();
@@ -305,6 +306,10 @@ namespace RaldeRex
                                     LessString += LessString2 + "\r\n";
                                 }
                             }
+                        }
+                        catch (EndOfStreamException)
+                        {
+                            throw;
                         }
                         catch
                         {
@@ -409,6 +414,7 @@ namespace RaldeRex
                                 }
                             }
                         }
+                        catch (EndOfStreamException) { throw; }
                         catch { }
                     } while (LessString != "EndLanguageButtonText" && LessString != "EndAllButtonText");
                     // A newly created text entry gets this block's text in every language slot.
@@ -511,6 +517,10 @@ namespace RaldeRex
                                 }
                             }
                             dictionaryPos++;
+                        }
+                        catch (EndOfStreamException)
+                        {
+                            throw;
                         }
                         catch (Exception m)
                         {
