@@ -352,9 +352,15 @@ namespace RaldeRex
                                 PLCMessagesList.Add(tmpM.Number, tmpM);
                             }
                         }
+                        catch (EndOfStreamException)
+                        {
+                            // A section ending without "EndErrorText" ends the block instead of
+                            // repeating the read.
+                            TmpStr = "EndErrorText";
+                        }
                         catch { }
                     } while (TmpStr != "EndErrorText");
-                    ListCopy("Current", comboBox1.Items[k].ToString());
+                    ListCopy("Current", srcLang);
                 }
                 CopyToOriginalList("");
                 vScroll_ValueChanged(vScroll, new EventArgs());
@@ -412,6 +418,10 @@ namespace RaldeRex
                                     PLCMessagesList.Add(tmpM.Number, tmpM);
                                 }
                             }
+                        }
+                        catch (EndOfStreamException)
+                        {
+                            TmpStr = "EndAllErrorText";
                         }
                         catch { }
                     } while (TmpStr != "EndLanguageErrorText" && TmpStr != "EndAllErrorText");
