@@ -736,7 +736,7 @@ namespace RaldeRex {
 				// The width for BmpSize 40 is 10 + 5 * 50 + 40 + 10 = 310.
 				exportPos.X = SpecRectangle[SpecRectangle.Length - 1].Location.X + SpecRectangle[SpecRectangle.Length - 1].Width + 10;
 				exportPos.Y = SpecRectangle[SpecRectangle.Length - 1].Location.Y + SpecRectangle[SpecRectangle.Length - 1].Height + 10;
-				exportPos.Y -= buttonHeight * 2;
+				exportPos.Y -= buttonHeight * 2 - (vScrollBar1.Value * 5);
 				Bitmap ExportBMP = new Bitmap(exportPos.X, exportPos.Y);
 				Graphics clearPainter = Graphics.FromImage(ExportBMP);
 				clearPainter.FillRectangle(new SolidBrush(VELRETORColors.ActiveBackColor), 0, 0, exportPos.X, exportPos.Y);
@@ -750,7 +750,13 @@ namespace RaldeRex {
 					SpecPos = new Point(InitPos + 10 + (x * (BmpSize + 10)), 10 + (y * (BmpSize + 10)));
 					for (int width = 0; width < this.BmpSize; width++) {
 						for (int height = 0; height < this.BmpSize; height++) {
-							ExportBMP.SetPixel(SpecPos.X + width, SpecPos.Y + height, AxbitmapBuffer[i].BMP.GetPixel(width, height));
+							Color axColor;
+							try {
+								axColor = AxbitmapBuffer[i].BMP.GetPixel(width, height);
+							} catch {
+								axColor = VELRETORColors.ActiveBackColor;
+							}
+							ExportBMP.SetPixel(SpecPos.X + width, SpecPos.Y + height, axColor);
 						}
 					}
 				}
