@@ -348,7 +348,8 @@ namespace MelbeDor
 			// A plain number is a word index and must be below the memory size. With a size of
 			// 1000, "999" passes and "1000" fails.
 			if (AllNum(nText)){
-				if (Config.NumberPlcMemSize <= Convert.ToInt32(nText)) {
+				int n;
+				if (!Int32.TryParse(nText, out n) || Config.NumberPlcMemSize <= n) {
 					return false;
 				}
 				return true;
@@ -452,6 +453,7 @@ namespace MelbeDor
 				}
 				catch{
 					VELRETORMessageBox.Show(this, PLC_Language.Err53);
+					return false;
 				}
 
 			}
