@@ -54,7 +54,7 @@ namespace MelbeDor.Commands
                 fIsDifferentiated,
                 fStringAddress.Offset,
                 setvalue.Offset,
-                0,
+                setvalue2.Offset,
                 0,
                 0,
                 0,
