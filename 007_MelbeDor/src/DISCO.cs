@@ -54,7 +54,7 @@ namespace MelbeDor
 
 			Ladder ladder = command.getLadder();
 
-			if (ladder == null || ladder.Count() <= 0)
+			if (ladder == null || ladder.Count() < 2)
 			{
 				return;
 			}
@@ -85,11 +85,14 @@ namespace MelbeDor
 
 				command.AddInputTarget(tmpRung.getOutAddress());
 
-				tmpRung = ladder[3];
-				command.AddInputAddress("R0.12");
-				command.AddOutputAddress("M4." + tmpRung.getOutAddress().ToString().PadLeft(2, '0'));
+				if (ladder.Count() > 3)
+				{
+					tmpRung = ladder[3];
+					command.AddInputAddress("R0.12");
+					command.AddOutputAddress("M4." + tmpRung.getOutAddress().ToString().PadLeft(2, '0'));
 
-				command.AddInputTarget(tmpRung.getOutAddress());
+					command.AddInputTarget(tmpRung.getOutAddress());
+				}
 			}
 			else
 			{
