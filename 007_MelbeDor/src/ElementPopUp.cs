@@ -221,7 +221,7 @@ namespace MelbeDor {
             buttonClearRemark.Height = RemarkBox.Height;
             buttonClearRemark.BackColor = System.Drawing.SystemColors.Control;
             OKButton.BackColor= System.Drawing.SystemColors.Control;
-            CancelButton.BackColor = System.Drawing.SystemColors.Control;
+            CancelBut.BackColor = System.Drawing.SystemColors.Control;
             PickSym.BackColor = System.Drawing.SystemColors.Control;
         }
 
