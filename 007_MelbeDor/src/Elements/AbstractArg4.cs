@@ -140,6 +140,7 @@ namespace MelbeDor.Elements
         {
             base.Open(br);
             SV3.Open(br, MyElement.FileVersion);
+            Index3Stack.Push(SV3.SymbolicName);
         }
 
         /// <summary>
