@@ -43,8 +43,8 @@ namespace MelbeDor.Elements {
       ArgumentNames.Add("Address of Timer");
       ArgumentNames.Add("Set Value");
       ArgumentNames.Add("Time Basis");
-      // Unlike the sibling timer elements, this one is marked as a flow source.
-      fIsFlowSource = true;
+      // Like the sibling timer elements, this one is not a flow source.
+      fIsFlowSource = false;
     }
     /// <summary>
     /// All member variables must be cloned
