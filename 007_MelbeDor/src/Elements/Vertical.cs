@@ -258,6 +258,8 @@ namespace MelbeDor.Elements {
           links = VerticalLinks.Large;
         }
       }
+      UpLink = (links & VerticalLinks.UpLink) != 0;
+      DownLink = (links & VerticalLinks.DownLink) != 0;
     }
     /// <summary>
     /// Saves the specified bw.
@@ -294,6 +296,8 @@ namespace MelbeDor.Elements {
       }
       clone = new Vertical(ParentDiagram);
       ((Vertical)clone).links = links;
+      ((Vertical)clone).UpLink = UpLink;
+      ((Vertical)clone).DownLink = DownLink;
       return base.CloneImpl(clone);
     }
     /// <summary>
