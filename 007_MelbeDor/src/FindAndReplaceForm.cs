@@ -44,6 +44,13 @@ namespace MelbeDor
         XPLocationExamine = false;
         CloseReally = true;
         Height = Height - Display.MenuBarHeight;
+
+        // Disable editing.
+        if (iParentForm != null && iParentForm.EditDisabled)
+        {
+          ReplceButton.Enabled = false;
+          ReplaceAllButton.Enabled = false;
+        }
       }
       else
       {
