@@ -92,6 +92,16 @@ namespace General
             
         }
 
+        private static object CreateSimpleInstance(string name)
+        {
+            Type t = typeof(object).Assembly.GetType(name);
+            if (t == typeof(String)) return String.Empty;
+            if (t == typeof(Byte[])) return new Byte[0];
+            if (t == typeof(Char[])) return new Char[0];
+            if (t != null && t.IsPrimitive) return Activator.CreateInstance(t);
+            return null;
+        }
+
         /// <summary>
         /// On a seekable stream a count larger than the bytes left is rejected before anything is
         /// allocated. Zero and negative counts pass this check unchanged.
@@ -138,7 +148,7 @@ namespace General
         if (requested != null && !IsSerializable(requested))
             throw new System.ApplicationException(PLC_Language.Err_InvalidType_deserialization);
         // Requires a public parameterless constructor.
-        obj = a.CreateInstance(name);
+        obj = requested != null ? a.CreateInstance(name) : CreateSimpleInstance(name);
         
         Type tp = obj.GetType();
 
