@@ -7,14 +7,14 @@ namespace MelbeDor.Icons {
 	/// </summary>
 	public sealed class TemporaryRelayIcon : ToolBarIcon {
 		/// <summary>
-		/// The "TR" label is drawn at y=37, below the 35-pixel image, so it is visible only when
-		/// the control is taller than the image.
+		/// The "TR" label is drawn along the bottom edge of the control, so it stays visible
+		/// at the standard 35-pixel size.
 		/// </summary>
 		protected override void OnPaint(PaintEventArgs e) {
 			e.Graphics.DrawImage(MyImage, 0, 0);
 			Font f = new Font(FontFamily.GenericMonospace, 8, FontStyle.Regular);
 			SolidBrush sb = new SolidBrush(Color.Black);
-			e.Graphics.DrawString("TR", f, sb, 6, 37);
+			e.Graphics.DrawString("TR", f, sb, 6, ClientSize.Height - f.Height);
 			f.Dispose();
 			sb.Dispose();
 			// The selection frame is painted last so it stays on top of the image and the label.
