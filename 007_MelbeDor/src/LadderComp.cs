@@ -280,7 +280,7 @@ public class LadderComp : VELRETORFormPanel
             fFileName = initFileName;
             try
             {
-                using (BinaryReader br2 = new BinaryReader(File.Open(fFileName, FileMode.Open)))
+                using (BinaryReader br2 = new BinaryReader(File.Open(fFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     PlcProgramLeft.OpenAllLadder(br2, false, null);
                 }
@@ -289,7 +289,7 @@ public class LadderComp : VELRETORFormPanel
                 // runs against it.
                 if (OpenFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    using (BinaryReader br2 = new BinaryReader(File.Open(OpenFileDialog.FileName, FileMode.Open)))
+                    using (BinaryReader br2 = new BinaryReader(File.Open(OpenFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                     {
                         PlcProgramRight.OpenAllLadder(br2, false, null);
                     }
