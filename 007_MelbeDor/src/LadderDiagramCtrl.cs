@@ -591,8 +591,13 @@ namespace MelbeDor {
             PerformDeleteLine(insertHereY, nrOfLines, true);
             Modified = true;
 
-            // Column 1 is used for the repaint position, so this needs an element there after the
-            // rows move.
+            // Column 1 is used for the repaint position. Without an element there after the rows
+            // move, the whole area is repainted.
+            if (Elements[1, insertHereY] == null)
+            {
+                ClientArea.Invalidate();
+                return;
+            }
             Point ScrollPositionMin = Elements[1, insertHereY].DispPaintLocation;
             ClientArea.Invalidate(new Rectangle(ScrollPositionMin.X, ScrollPositionMin.Y, this.Size.Width - ScrollPositionMin.X, this.Size.Height - ScrollPositionMin.Y));
         }
@@ -631,6 +636,8 @@ namespace MelbeDor {
         /// </summary>
         public void SelectFullLadderRunk(LadderElement Le, LadderElement.Direction dir, int MinX)
         {
+            if (RunkList.Contains(Le))
+                return;
             RunkList.Add(Le);
 
             if (dir != LadderElement.Direction.Right)
