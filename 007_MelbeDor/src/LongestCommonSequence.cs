@@ -191,13 +191,13 @@ namespace MelbeDor
 				}
 				return;
 			}
-			// Every matching Y element is paired with X[A], so X[A].Pair ends on the last match.
+			// Only the first matching Y element is paired with X[A]; the rest are only in Y.
 			if ((m == 1) && (n > 0))
 			{
 				bool foundMatch = false;
 				for (int i = 0; i < n; i++)
 				{
-					if (Compare(A, m, 0, B, n, i, false))
+					if (!foundMatch && Compare(A, m, 0, B, n, i, false))
 					{
 						SetPair(A, B + i);
 						foundMatch = true;
