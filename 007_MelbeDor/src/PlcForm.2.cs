@@ -18,6 +18,8 @@ namespace MelbeDor
 {
     public partial class PlcForm : TouchForm
     {
+        private static int toolBarIconUnscaledSize = -1;
+
         public void PlcFormInit(bool WithName)
         {
             PLCStates.Init();
@@ -29,8 +31,10 @@ namespace MelbeDor
                 {
                     // Scales the toolbar icon size from the 96 DPI baseline and rounds to the
                     // nearest pixel. For example, 32 at 144 DPI gives 32 * 1.5 + 0.5 = 48.5,
-                    // stored as 48. The static is multiplied on every call.
-                    Icons.ToolBarIconBase.xySize = (int)(Icons.ToolBarIconBase.xySize * g.DpiX / 96f + 0.5);
+                    // stored as 48. The unscaled size is kept from the first call and always used.
+                    if (toolBarIconUnscaledSize < 0)
+                        toolBarIconUnscaledSize = Icons.ToolBarIconBase.xySize;
+                    Icons.ToolBarIconBase.xySize = (int)(toolBarIconUnscaledSize * g.DpiX / 96f + 0.5);
                 }
                 TelmeDor.Config.SetFullPathName(!PCVersion);
 
