@@ -68,7 +68,7 @@ namespace MelbeDor
 					// The current program is cleared before reading. A missing file returns false
 					// without clearing anything.
 					newPlc(ladderOnly);
-					using(BinaryReader wReader = new BinaryReader(File.Open(plcName, FileMode.Open)))
+					using(BinaryReader wReader = new BinaryReader(File.Open(plcName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
 					{
 						if(PlcProgram.OpenAllLadder(wReader, ladderOnly, new tWriteToStatusDelegate(this.WriteToStatus)) == false)
 						{
@@ -486,6 +486,8 @@ namespace MelbeDor
 						(int)EventCodeCSharp.PLC_FILE_EXPORT,
 						"'" + saveFileDialogPlc.FileName + "'");
 					SaveProcess(ladderOnly, saveFileDialogPlc);
+					if (saveProcessFailed)
+						return false;
 
 					// Only a full save clears the dirty flag. A ladder-only save leaves it set.
 					if (!ladderOnly)
@@ -510,15 +512,20 @@ namespace MelbeDor
 					saveFileDialogPlc.FileName = tmpString + fPlcFileExt;
 				}
 				SaveProcess(ladderOnly, saveFileDialogPlc);
+				if (saveProcessFailed)
+					return false;
 				Modified = false;
 				return true;
 			}
 		} // end of PlcForm Class::SaveImpl(SaveAs)---
 
+		private bool saveProcessFailed = false;
+
 		private void SaveProcess(bool ladderOnly, FileDialogSaveNew saveFileDialog1)//---2015/04/22 Update メソッド整理
 		{
 			this.WriteToStatus(PLC_Language.State_SavePLCFile + "...");
 			WaitCursorOn();
+			saveProcessFailed = false;
 
 			try
 			{
@@ -536,8 +543,9 @@ namespace MelbeDor
 			catch (Exception ex)
 			{
 				VELRETORMessageBox.Show(this, "(10) " + PLC_Language.Err10 + ex.Message); //serialize failed.
+				saveProcessFailed = true;
 			}
-			if (!ladderOnly)
+			if (!ladderOnly && !saveProcessFailed)
 			{
 				PlcFileName = saveFileDialog1.FileName;
 			}
