@@ -661,8 +661,8 @@ namespace MelbeDor
                     {
                         if (le != null)
                         {
-                            if (le.myIndex.X < startLE.myIndex.X || le.myIndex.Y < startLE.myIndex.Y) startLE = le;
-                            if (MoveSelection && (le.myIndex.X > endLE.myIndex.X || le.myIndex.Y > endLE.myIndex.Y)) endLE = le;
+                            if (startLE == null || le.myIndex.X < startLE.myIndex.X || le.myIndex.Y < startLE.myIndex.Y) startLE = le;
+                            if (MoveSelection && (endLE == null || le.myIndex.X > endLE.myIndex.X || le.myIndex.Y > endLE.myIndex.Y)) endLE = le;
                         }
                     }
                 }
