@@ -103,6 +103,8 @@ namespace MelbeDor.PlcInterpreter {
 								eBx.progressBar1.Value++;
 					}
 				} catch (ApplicationException err) {
+					if (fileStream != null)
+						fileStream.Close();
 					// The line number is added so a compile error points at the source rung.
 					throw new ApplicationException(err.Message + "\r\n" + PLC_Language.Err_line + " [" + mnemonics[i].LineNumber + "]");
 				}
