@@ -89,6 +89,8 @@ namespace MelbeDor.PlcInterpreter
 		}
 		public bool Equals(PlcArg other)
 		{
+			if (object.ReferenceEquals(other, null))
+				return false;
 			if (fPlcArgModifier != other.PlcArgModifier)
 				return false;
 			if (fPlcArgType != other.PlcArgType)
@@ -101,12 +103,14 @@ namespace MelbeDor.PlcInterpreter
 		}
 		public static bool operator == (PlcArg a, PlcArg b)
 		{
+			if (object.ReferenceEquals(a, null))
+				return object.ReferenceEquals(b, null);
 			return a.Equals (b);
 		}
 		
 		public static bool operator !=(PlcArg a, PlcArg b)
 		{
-			return !(a.Equals(b));
+			return !(a == b);
 		}
 		#endregion
 
@@ -130,6 +134,7 @@ namespace MelbeDor.PlcInterpreter
             a.FindPhysicalName = FindPhysicalName;
             a.FindSymbolComment = FindSymbolComment;
             a.fstrOffsetSimbolic = fstrOffsetSimbolic;
+            a.fAutoArg = fAutoArg;
 
 
 			a.evIoport +=new IoportDelegate(iop);
@@ -534,10 +539,16 @@ namespace MelbeDor.PlcInterpreter
 		public bool IsNewAddressOk(string newAddr)
 		{
 			string backup = fArg;
+			PlcArgTypeEnum backupType = fPlcArgType;
+			PlcArgModifierEnum backupModifier = fPlcArgModifier;
+			string backupOffset = fstrOffsetSimbolic;
 			bool bOld = SetAddress(ref newAddr);
 			if (bOld)
 				return true;
 			fArg = backup;
+			fPlcArgType = backupType;
+			fPlcArgModifier = backupModifier;
+			fstrOffsetSimbolic = backupOffset;
 			return false;
 		}
 		//ok fArg in form sNNNN.nn
