@@ -318,14 +318,17 @@ namespace MelbeDor
             //Load Ladder diagrams
             int ladderCount = binReader.ReadInt32();
             // Loading continues after this message. One diagram is read for each existing control,
-            // whatever count is stored.
+            // but never more than the stored count.
             if (ladderCount > fLadderControls.Count)
             {
                 VELRETORMessageBox.Show(fParentForm, "(04) " + PLC_Language.Err04);
             } 
 
+            int loadedCount = 0;
             foreach (LadderDiagramCtrl ldc in fLadderControls)
             {
+                if (loadedCount >= ladderCount) break;
+                loadedCount++;
                 if (iWriteStatus != null) iWriteStatus(PLC_Language.State_Loading1 + " \"" + ldc.Text + "\" " + PLC_Language.State_Loading2 + "...");
                 if (ldc.Open(binReader, iWriteStatus) == false)
                 {
