@@ -736,7 +736,10 @@ namespace PlcSymb
             string newOffset, string newBit, tPlcSymb.GroupEnum iGroup)
         {
             tPlcSymb TestsymItem = new tPlcSymb(this);
-            TestsymItem.FillSymb(newSymbolicName, newPhysicalName, newComment, newBase, newOffset, newBit, iGroup);
+            if (!TestsymItem.FillSymb(newSymbolicName, newPhysicalName, newComment, newBase, newOffset, newBit, iGroup))
+            {
+                return false;
+            }
             if (AddSymb(TestsymItem))
             {
                 return true;
@@ -755,18 +758,29 @@ namespace PlcSymb
             PlcSymb = GetSymb(oldSymbolicName);
             if (PlcSymb == null)
                 return false;
+            tPlcSymb TestsymItem = new tPlcSymb(this);
+            bool valid = TestsymItem.FillSymb(newSymbolicName, newPhysicalName, newComment, newBase, newOffset, newBit, PlcSymb.Group);
+            TestsymItem.ResetBaseName();
+            if (!valid)
+                return false;
 
             // odvolani a odstraneni vsech symbolu uzivajiciho stareho symbolu; prirazeni do seznamu fa_PlcSymb
             List<tPlcSymb> fa_PlcSymb = new List<tPlcSymb>();
             foreach (string symbName in PlcSymb.BasedOnMe) {
                 tPlcSymb delSymbol = GetSymb(symbName);
+                if (delSymbol == null)
+                    continue;
                 Remove(delSymbol);
                 fa_PlcSymb.Add(delSymbol);
             }
 
             // odstraneni puvodniho symbolu, priovnani nove; pokud problem - false
             if (!Remove(PlcSymb))
+            {
+                foreach (tPlcSymb restored in fa_PlcSymb)
+                    AddSymb(restored);
                 return false;
+            }
             PlcSymb.FillSymb(newSymbolicName, newPhysicalName, newComment, newBase, newOffset, newBit, PlcSymb.Group);
             if (newSymbolicName != oldSymbolicName)
             {
@@ -777,10 +791,10 @@ namespace PlcSymb
             res = AddSymb(PlcSymb);
 
             foreach  (tPlcSymb dltedSymbol in fa_PlcSymb){
-                AddSymb(dltedSymbol);
                 // If the dependent's base name is unchanged, SetBaseName does nothing, so
                 // BasedOnMe is kept as before.
                 dltedSymbol.SetBaseName(newSymbolicName);
+                AddSymb(dltedSymbol);
             }
             return res;
         }
