@@ -284,15 +284,15 @@ namespace ScrollableControl
         }
 
         /// <summary>
-        /// Element under a mouse position, or null when the cell lies past the grid's right or
-        /// bottom edge.
+        /// Element under a mouse position, or null when the cell lies outside the grid, past any
+        /// of its edges.
         /// </summary>
         protected ScrElement GetItem(MouseEventArgs e)
         {
             MyScrollableControl msc = (MyScrollableControl)Parent;
             int x = e.X/msc.bmpSize + msc.AutoScrollPosition.X;
             int y = e.Y/msc.bmpSize + msc.AutoScrollPosition.Y;
-            if (x < msc.Elements.GetUpperBound(0) + 1 && y <msc.Elements.GetUpperBound(1) + 1)
+            if (x >= 0 && y >= 0 && x < msc.Elements.GetUpperBound(0) + 1 && y <msc.Elements.GetUpperBound(1) + 1)
                 return msc.Elements[x, y];
             return null;
         }
