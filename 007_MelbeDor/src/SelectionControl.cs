@@ -111,9 +111,9 @@ namespace MelbeDor
 					EndLocation.Y = ty;
 				}
 
-				for (int ix=myDownLocation.X;ix <= EndLocation.X; ix++)
+				for (int ix=Math.Max(myDownLocation.X, 0);ix <= Math.Min(EndLocation.X, this.Elements.GetLength(0)-1); ix++)
 				{
-					for (int iy=myDownLocation.Y; iy <= EndLocation.Y; iy++)
+					for (int iy=Math.Max(myDownLocation.Y, 0); iy <= Math.Min(EndLocation.Y, this.Elements.GetLength(1)-1); iy++)
 					{
 						if (this.Elements[ix,iy] != null)
 						{
