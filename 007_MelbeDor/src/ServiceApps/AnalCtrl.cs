@@ -74,6 +74,9 @@ namespace ServiceApps
             : base()
         {
             InitLines();
+            InitLabels();
+            for (int i = 0; i < mtext.Length; i++)
+                Controls.Add(mtext[i]);
             try
             {
                 // Ring buffer length, used as the modulus for sample positions and for wrapping
@@ -366,7 +369,15 @@ namespace ServiceApps
         }
         public void SaveScreen(string savename, ImageFormat imf)
         {
-            m_BmpOffScreen.Save(savename, imf);
+            mut.WaitOne();
+            try
+            {
+                m_BmpOffScreen.Save(savename, imf);
+            }
+            finally
+            {
+                mut.ReleaseMutex();
+            }
         }
 
         /// <summary>
@@ -375,10 +386,12 @@ namespace ServiceApps
         /// </summary>
         public void ClearScreen()
         {
+            mut.WaitOne();
             if(clrRdy==false)
                 RefreshEvent.Set();
 
             clrRdy = true;
+            mut.ReleaseMutex();
         }
 
         /// <summary>
@@ -464,7 +477,7 @@ namespace ServiceApps
 
             AlnoTo.Direct.Service.LogicAnalyzer.GetAnalTimeAndPos(ref TTime, ref TPos, ref isLA, ref isR, ref SoundOff);
             if (trigged == true) start += TPos;
-            if (endY >= bmp.Width) endY = bmp.Width-1;
+            if (endY >= bmp.Width / fXUnit) endY = bmp.Width / fXUnit - 1;
             int size = endY - startY + 1;
             // Chunk count rounded up: 52 columns give 1 chunk, 300 give 2.
             int MultSize = size / MultiBuffSize;
@@ -666,7 +679,9 @@ namespace ServiceApps
                         mut.ReleaseMutex();
                         if (drawCont == false)
                         {
+                            mut.WaitOne();
                             clrRdy=false;
+                            mut.ReleaseMutex();
                             RefreshEvent.WaitOne();
                             LPrecX = 0;
                         }
@@ -815,9 +830,18 @@ namespace ServiceApps
             bCreate = true;
             if (bFirstRun == true)
             {
+                bFirstRun = false;
                 // Starting here ensures a handle exists before the thread calls Invoke.
                 if (PaintThread != null)
                     PaintThread.Start();
+            }
+            else if (PaintThread != null)
+            {
+                fKillThread = false;
+                PaintThread = new Thread(DoPainting);
+                PaintThread.Priority = ThreadPriority.BelowNormal;
+                PaintThread.Name = "PaintAnalThread";
+                PaintThread.Start();
             }
             base.OnHandleCreated(e);
         }
