@@ -159,9 +159,8 @@ namespace ServiceApps
         }
         public int Lead
         {
-            // The getter assigns 0 to fLead and returns 0. Reading Lead therefore resets the row
-            // spacing used by later InitBoxes or SetSizes calls.
-            get { return fLead = 0; }
+            // The getter returns fLead, the row spacing used by InitBoxes and SetSizes.
+            get { return fLead; }
             set
             {
                 fLead = value;
