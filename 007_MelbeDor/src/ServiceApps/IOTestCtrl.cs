@@ -98,6 +98,10 @@ namespace ServiceApps
                     }
                     else
                     {
+                        if (this.fSelectedLineIndex >= value)
+                        {
+                            this.SelectedLineIndex = value - 1;
+                        }
                         for (Int32 i = value; i < this.LastNumberOfLines; i++)
                         {
                             this.Lines[i].ValueChanged -= l_ValueChanged;
@@ -311,19 +315,18 @@ namespace ServiceApps
             }
         }
         /// <summary>
-        /// Near the bottom it snaps to the last window; the selection request is out of row range
-        /// and goes through the setter's scroll-and-clamp path.
+        /// Near the bottom it snaps to the last window and selects its last row.
         /// </summary>
         private void PageDown()
         {
             if (this.vScrollBar1.Value < Config.NumberPlcMemSize - this.LastNumberOfLines)
             {
-                this.vScrollBar1.Value += this.LastNumberOfLines;
+                this.vScrollBar1.Value = Math.Min(this.vScrollBar1.Value + this.LastNumberOfLines, Config.NumberPlcMemSize - this.LastNumberOfLines);
             }
             else
             {
                 this.vScrollBar1.Value = Config.NumberPlcMemSize - this.LastNumberOfLines;
-                this.SelectedLineIndex = Config.NumberPlcMemSize - 1;
+                this.SelectedLineIndex = this.LastNumberOfLines - 1;
             }
         }
         public void GeneralKeyDown(KeyEventArgs e)
