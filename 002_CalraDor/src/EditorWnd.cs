@@ -1685,10 +1685,10 @@ namespace CalraDor
 				{
 					VELRETOREventClass.EventSetMsgFromCSharpFire(base.Index, 9, 125, ResourceMain.FileDialogOpen + ": '" + this.velretorOpenFileDialog.FileName + "'");
 					this.InitStartPos = 0;
-					this.fileName = this.velretorOpenFileDialog.FileName;
-					if (this.Comment != this.fileName)
+					string strOpenName = this.velretorOpenFileDialog.FileName;
+					if (this.Comment != strOpenName)
 					{
-						this.Comment = this.fileName;
+						this.Comment = strOpenName;
 					}
 					else
 					{
