@@ -363,8 +363,8 @@ namespace CalraDor {
       // The font factor is the smaller of the width and height ratios, so text never outgrows the
       // tighter axis. Growing from 638x455 to 957x455 gives 1.5 and 1.0, so fonts keep their size
       // while bounds widen by half.
-      d1 = (float)this.Width / (float)this.oldWidth;
-      d2 = (float)this.Height / (float)this.oldHeight;
+      d1 = (float)this.ClientSize.Width / (float)this.oldWidth;
+      d2 = (float)this.ClientSize.Height / (float)this.oldHeight;
       if (d1 > d2)
         d3 = d2;
       else
