@@ -400,8 +400,8 @@ namespace CalraDor
             float dFactY;
             float dFactMin;
 
-            dFactX = (float)Width / (float)oldWidth;
-            dFactY = (float)Height / (float)oldHeight;
+            dFactX = (float)ClientSize.Width / (float)oldWidth;
+            dFactY = (float)ClientSize.Height / (float)oldHeight;
             // The smaller factor keeps text inside both directions. With factors 2.0 and 1.5, a 10
             // pt font becomes 15 pt.
             if (dFactX > dFactY) dFactMin = dFactY;
