@@ -788,7 +788,7 @@ namespace CalraDor
 
             // Holding the resize button for 10 seconds without movement stops resizing and opens a
             // dialog for entering the bounds directly.
-            if (stM > -1 && tickc - stM > 10000) // 10 sec stop
+            if (stM != -1 && tickc - stM > 10000) // 10 sec stop
             {
                 mouseTimer.Enabled = false;
                 mouseSizeing = false;
