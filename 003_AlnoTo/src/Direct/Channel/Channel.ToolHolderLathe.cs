@@ -515,7 +515,7 @@ namespace AlnoTo.Direct.Channel
             public void Init()
             {
                 // Only the stop flag and the return slot follow the method ID in this layout.
-                MethodID.MethodID = M_SetToolHolderLathe_ImportStartStop; MethodID.NumOfParams = 4;
+                MethodID.MethodID = M_SetToolHolderLathe_ImportStartStop; MethodID.NumOfParams = 2;
                 Stop_Head.Dir = InterfaceConfig.eDataDir.d_in; Stop_Head.Length = 1;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = 1; Return_Data = -1;
             }
