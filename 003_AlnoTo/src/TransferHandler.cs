@@ -198,6 +198,12 @@ namespace AlnoTo
             InterfaceConfig.sIDHead ReqHeadExt = NewIDHead(StructData_Size, StructData_Size, -1);
             int ReqHeadExtSize = Marshal.SizeOf(ReqHeadExt);
             int DataLen = Data.Length * (ReqHeadExtSize + StructData_Size);
+            // Batches that do not fit the mapped buffer (and so the UInt16 length) are refused.
+            if (DataLen > InterfaceConfig.DEFAULT_BUFLEN)
+            {
+                StopMeasure();
+                return false;
+            }
             bool Ret = false;
             bool Exchanged = Exchange(DataLen, MsgTimeout, DataLen,
                 p =>
