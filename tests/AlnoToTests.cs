@@ -26,5 +26,18 @@ namespace Tests
             PLCStates.PlcMemoryRefresh();
             Assert.Equal(0x28, PLCStates.PlcMemory[120]);
         }
+
+        [Fact]
+        public void SetProgramNameToRT_FileThatDoesNotExist_FailsWithTheFileNameInTheError()
+        {
+            string missing = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AlnoToMissing_" + System.Guid.NewGuid().ToString("N") + ".prg");
+            string errortext = "";
+
+            int r = AlnoTo.Channel.Programs.SetProgramNameToRT(true, 0, missing, ref errortext);
+
+            // -5 is the code for a bad path or a missing file; nothing is loaded.
+            Assert.Equal(-5, r);
+            Assert.Contains(missing, errortext);
+        }
     }
 }
