@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -55,6 +57,46 @@ namespace Tests
             finally
             {
                 Config.RkeyMain.DeleteSubKeyTree(key, false);
+            }
+        }
+
+        [Fact]
+        public void Dxf_ClosedPolylinesWithExtraFlagBits_GetTheClosingArc_AndATruncatedFileEnds()
+        {
+            // Three corners, closed (flag 1 plus linetype generation 128), and the last vertex
+            // bulges 1: the closing segment back to the start is a half circle.
+            string lw = "0\nSECTION\n2\nENTITIES\n0\nLWPOLYLINE\n8\n0\n90\n3\n70\n129\n"
+                + "10\n0\n20\n0\n10\n10\n20\n0\n10\n10\n20\n10\n42\n1\n0\nENDSEC\n0\nEOF\n";
+            string poly = "0\nSECTION\n2\nENTITIES\n0\nPOLYLINE\n8\n0\n66\n1\n70\n129\n"
+                + "0\nVERTEX\n8\n0\n10\n0\n20\n0\n0\nVERTEX\n8\n0\n10\n10\n20\n0\n"
+                + "0\nVERTEX\n8\n0\n10\n10\n20\n10\n42\n1\n0\nSEQEND\n0\nENDSEC\n0\nEOF\n";
+            string file = Path.GetTempFileName();
+            try
+            {
+                DxfConverter dxf = new DxfConverter();
+                DxfConverter.TransformStruct trans = new DxfConverter.TransformStruct { ScaleI = 1, ScaleII = 1 };
+                foreach (string text in new[] { lw, poly })
+                {
+                    File.WriteAllText(file, text);
+                    List<int> counts = new List<int>();
+                    List<DxfConverter.GraphObject> objects = dxf.GetAllDataFromDxf(file, dxf.GetLayerListFromDxf(file), trans, ref counts);
+                    Assert.Equal(3, objects.Count);
+                    Assert.Equal("Arc", objects[2].Name);
+                    Assert.Equal(5 * System.Math.Sqrt(2), objects[2].Radius, 6);
+                }
+
+                // A layer table cut off before its ENDSEC: reading the layers ends at the end of
+                // the file.
+                File.WriteAllText(file, "0\nSECTION\n2\nTABLES\n0\nLAYER\n2\nL1\n70\n0\n62\n3\n");
+                SortedList<string, DxfConverter.LayerProperties> layers = null;
+                System.Threading.Thread reader = new System.Threading.Thread(() => layers = dxf.GetLayerListFromDxf(file)) { IsBackground = true };
+                reader.Start();
+                Assert.True(reader.Join(10000), "reading the layers of a truncated file never ends");
+                Assert.NotNull(layers);
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }
