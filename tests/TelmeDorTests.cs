@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -97,6 +98,49 @@ namespace Tests
             finally
             {
                 File.Delete(file);
+            }
+        }
+    
+
+        [Fact]
+        public void DataListView_TextBoxCell_ReturnWritesAShortRow_AndTheEditorFollowsCurrentRowIndex()
+        {
+            Form form = new Form { Size = new Size(500, 300) };
+            DataListView list = new DataListView { Bounds = new Rectangle(0, 0, 480, 250) };
+            form.Controls.Add(list);
+            list.Columns.Add("Name", CellType.TextBox);
+            list.Columns.Add("Value", CellType.TextBox);
+            DataListViewItem shortRow = new DataListViewItem();
+            shortRow.SubItems.Add("x");
+            DataListViewItem fullRow = new DataListViewItem();
+            fullRow.SubItems.Add("y");
+            fullRow.SubItems.Add("7");
+            list.Items.Add(fullRow);
+            list.Items.Add(shortRow);
+            form.Show();
+            try
+            {
+                Application.DoEvents();
+                // Click the Value cell of the first row.
+                int x = (int)Ui.Field(list, "widthMain") + list.Columns[0].Width + 5;
+                int y = (int)Ui.Field(list, "heightMain") + (int)Ui.Field(list, "lineHeight") / 2;
+                Ui.Call(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                Ui.Call(list, "OnClick", System.EventArgs.Empty);
+                TextBox editor = (TextBox)Ui.Field(list, "textbox");
+                Assert.Equal("7", editor.Text);
+
+                // Selecting the second row from code moves the editor there; that row has no
+                // Value sub item yet, and Return writes the typed value into it.
+                list.CurrentRowIndex = 1;
+                Assert.Equal("", editor.Text);
+                editor.Text = "5";
+                Ui.Call(list, "textbox_KeyDown", editor, new KeyEventArgs(Keys.Return));
+                Assert.Equal("5", shortRow.SubItems[1].Text);
+                Assert.Equal("7", fullRow.SubItems[1].Text);
+            }
+            finally
+            {
+                form.Close();
             }
         }
     }
