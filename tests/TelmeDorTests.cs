@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using TelmeDor;
@@ -141,6 +142,77 @@ namespace Tests
             finally
             {
                 form.Close();
+            }
+        }
+
+        [Fact]
+        public void FileStream_AsyncReadAndWrite_CountEachByteOnce()
+        {
+            // CRC-32 of "123456789" is 0xCBF43926, as the class comment says.
+            string path = Path.GetTempFileName();
+            byte[] data = Encoding.ASCII.GetBytes("123456789");
+            try
+            {
+                using (VELRETORFileStream fs = new VELRETORFileStream(path, FileMode.Create, FileAccess.ReadWrite))
+                {
+                    fs.EndWrite(fs.BeginWrite(data, 0, data.Length, null, null));
+                    Assert.Equal(9u, fs.WriteBytes);
+                    Assert.Equal(0xCBF43926u, fs.CRCforWrite);
+
+                    fs.Position = 0;
+                    byte[] buffer = new byte[32];
+                    Assert.Equal(9, fs.EndRead(fs.BeginRead(buffer, 0, buffer.Length, null, null)));
+                    Assert.Equal(9u, fs.ReadBytes);
+                    Assert.Equal(0xCBF43926u, fs.CRCforRead);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void ColumnHeaderSub_CopyToNewArray_AndIndexerSetReplacesTheShownHeader()
+        {
+            using (VELRETORColumnHeaderSub sub = new VELRETORColumnHeaderSub())
+            {
+                VELRETORColumnHeader first = new VELRETORColumnHeader();
+                VELRETORColumnHeader second = new VELRETORColumnHeader();
+                sub.Add(first);
+
+                VELRETORColumnHeader[] copy = new VELRETORColumnHeader[1];
+                sub.CopyTo(copy, 0);
+                Assert.Same(first, copy[0]);
+
+                sub[0] = second;
+                Assert.Same(second, sub[0]);
+                Assert.Contains(second, sub.Controls.Cast<Control>());
+                Assert.DoesNotContain(first, sub.Controls.Cast<Control>());
+            }
+        }
+
+        [Fact]
+        public void DbDisplay_RealValues_MapOntoTheScaleFromMinValue()
+        {
+            // Real range 0..MaxValueReal maps onto MinValue..MaxValue.
+            using (dB_DisplayCtrl bar = new dB_DisplayCtrl())
+            {
+                bar.MaxValueReal = 50;
+                bar.EnableChangeValue = true;
+                bar.PositionReal = 25;
+                Assert.Equal(50, bar.Position);
+                // One wheel notch toward the user raises the scale by 3.
+                bar.ScrollWheel(1, -120);
+                Assert.Equal(53, bar.Position);
+                Assert.Equal(26.5, bar.PositionReal, 6);
+            }
+            using (dB_DisplayCtrl bar = new dB_DisplayCtrl())
+            {
+                bar.MinValue = -20;
+                bar.MaxValueReal = 60;
+                bar.PositionReal = 30;
+                Assert.Equal(40, bar.Position);
             }
         }
     }
