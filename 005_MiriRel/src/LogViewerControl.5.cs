@@ -484,10 +484,9 @@ namespace MiriRel
                                         new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0);
                                 }
                             }
-                            // A machine start later than timeVal means the clock went back. This
-                            // is the same reset as the 5 s check, except that timeActfirst is
-                            // kept.
-                            if (timeAct[0].Ticks > timeVal.Ticks)// volt hiba a dátum beírásánál?
+                            // A machine start more than 5 s later than timeVal means the clock went
+                            // back. This is the same reset as the 5 s check.
+                            if (timeAct[0].Ticks > timeVal.Ticks && timeAct[0].Ticks - timeVal.Ticks > 50000000)// volt hiba a dátum beírásánál?
                             {
                                 timeAct[0] = (new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0));
                                 timeLogDiagram.ItemClear(-1);
@@ -497,6 +496,7 @@ namespace MiriRel
                                     strErrDay = timeAct[0].ToString("yyyy.MM.dd");
                                 }
                                 timeActstart = timeAct[0];
+                                timeActfirst = new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0);
                                 timeValLast = timeVal;
 
                                 timeLogDiagram.Items.Add(timeActstart.ToString("yyyy.MM.dd"), timeActstart.DayOfWeek == DayOfWeek.Sunday);
