@@ -44,5 +44,28 @@ namespace Tests
             }
             finally { File.Delete(file); }
         }
+
+        [Fact]
+        public void LogViewerControl_ControllerStartStampedSecondsEarly_StaysOnTheSameDay()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "mirirel_" + Guid.NewGuid().ToString("N") + ".log");
+            File.WriteAllLines(file, new[] {
+                "2026.01.05 08:00:00.0000 -----------------LOG START----------------",
+                "2026.01.05 08:00:05.0000 9 00900000 W: Controller start",
+                "2026.01.05 08:10:00.0000 9 01990101 W: AUTM mode",
+                "2026.01.05 08:09:58.0000 9 00900000 W: Controller start",
+                "2026.01.05 09:00:00.0000 9 01990101 W: EDIT mode" });
+            try
+            {
+                using (var lvc = new LogViewerControl())
+                {
+                    lvc.SetLoad(true);
+                    // A 2 s step back is no clock reset: no date error box, one day row.
+                    Assert.Empty(Ui.AnswerBoxes(() => lvc.FileImport(file)));
+                    Assert.Single(Field<TimeLogDiagram>(lvc, "timeLogDiagram").Items);
+                }
+            }
+            finally { File.Delete(file); }
+        }
     }
 }
