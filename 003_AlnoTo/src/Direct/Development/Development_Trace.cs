@@ -189,13 +189,12 @@ namespace AlnoTo.Direct.Development
             public InterfaceConfig.sParData Return_Head;
             public byte Return_Data;
 
-            /// <summary>
-            /// No Return_Head.Dir is set, so it keeps the struct's default value.
-            /// </summary>
             public void Init()
             {
                 MethodID.MethodID = M_IsTraceRunning;
                 MethodID.NumOfParams = 1;
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = 1;
                 Return_Data = 0;
             }
         }
