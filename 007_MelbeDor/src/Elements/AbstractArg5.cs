@@ -141,6 +141,7 @@ namespace MelbeDor.Elements
         {
             base.Open(br);
             SV4.Open(br, MyElement.FileVersion);
+            Index4Stack.Push(SV4.SymbolicName);
         }
 
         /// <summary>
