@@ -148,8 +148,7 @@ namespace MelbeDor.Elements
         {
             base.Open(br);
             SV2.Open(br, MyElement.FileVersion);
-            // Loading seeds the undo stack with the loaded value, so it can be rolled back to; SV3
-            // and SV4 are not seeded this way.
+            // Loading seeds the undo stack with the loaded value, so it can be rolled back to.
             Index2Stack.Push(SV2.Arg);
         }
 
