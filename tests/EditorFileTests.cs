@@ -82,6 +82,23 @@ namespace Tests
         }
 
         [Fact]
+        public void New_WhenTheAskedSaveFails_KeepsTheProgram()
+        {
+            PCPlcForm main = Start(out PCForm editor);
+            Fill(editor);
+            // The open file's folder is gone, so Save cannot write it.
+            editor.PlcFileName = Path.Combine(Path.GetTempPath(), "editor_" + Guid.NewGuid().ToString("N"), "prog.plc");
+
+            // Yes to saving: the write error is shown and nothing is discarded.
+            var boxes = Ui.AnswerBoxes(() => Menu(editor, "miNew"), "Si");
+            Assert.Equal(2, boxes.Count);
+            Assert.Contains("(10)", boxes[1]);
+            Assert.Equal(2, editor.PlcProgram.SymbolicView.PlcSymbTable.Count);
+            Assert.Equal("Door control", editor.PlcProgram.SummaryBox.Text);
+            main.Dispose();
+        }
+
+        [Fact]
         public void SaveAs_ThenOpen_RoundTripsEveryPart_AndSaveRewritesTheOpenedFile()
         {
             string first = Temp(), second = Temp();
