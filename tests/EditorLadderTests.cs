@@ -148,6 +148,34 @@ namespace Tests
         }
 
         [Fact]
+        public void InsertTwoLines_ThenUndoBoth_TheFirstUndoLeavesAnEmptyLine()
+        {
+            PCPlcForm main = NewEditor();
+            PlcForm form = (PlcForm)Ui.Field(main, "pcForm1");
+            LadderDiagramCtrl ladder = form.ActiveLadder;
+            const string rung0 = "Opened:0100.00 Out:0200.00";
+            try
+            {
+                Ui.Place(ladder, typeof(Opened), 1, 0, "0100.00");
+                Ui.Place(ladder, typeof(Out), 2, 0, "0200.00");
+
+                // Enter twice above the rung: the second line goes in on the first, empty one.
+                ClickCell(ladder, 1, 0);
+                Key(form, Keys.Enter);
+                Key(form, Keys.Enter);
+                Assert.Equal(rung0, Row(ladder, 2));
+                Key(form, Keys.Control | Keys.Z);
+                Assert.Equal(new[] { "", rung0 }, new[] { Row(ladder, 0), Row(ladder, 1) });
+                Key(form, Keys.Control | Keys.Z);
+                Assert.Equal(rung0, Row(ladder, 0));
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
         public void Navigate_SelectGoBackForwardCrossReferenceReviewScale()
         {
             PCPlcForm main = NewEditor();
