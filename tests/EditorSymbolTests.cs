@@ -114,6 +114,35 @@ namespace Tests
         }
 
         [Fact]
+        public void Edit_ABaseSymbolWhoseDependentWasDeleted()
+        {
+            PCForm form = Ui.NewEditor();
+            SymbolicListView view = form.PlcProgram.SymbolicView;
+            Add(form, () => form.AddSymbolicNameBut_SubCommand(""), "Speed", "0200", "Spindle speed");
+            Select(view, "Speed");
+            Ui.AnswerForm<AddSymbolForm>(form.AddRefSymbolicNameBut_SubCommand, add =>
+            {
+                Ui.Find<TextBox>(add, "OriginalTextBox").Text = "FeedRate";
+                Ui.Find<TextBox>(add, "OffsetBox").Text = "2";
+                Ui.Click(add, "OKBut");
+            });
+            Select(view, "FeedRate");
+            Ui.AnswerBoxes(() => form.DelItemBut_Command("Delete"), Yes());
+            Assert.Equal(new[] { "Speed" }, Names(view));
+
+            // The base's comment is edited after its dependent has gone.
+            Select(view, "Speed");
+            Ui.AnswerForm<AddSymbolForm>(form.EditSymbolicNameButton_Command, edit =>
+            {
+                Ui.Find<TextBox>(edit, "RemarkBox").Text = "Main spindle speed";
+                Ui.Click(edit, "OKBut");
+            });
+            Assert.Equal("Main spindle speed", view.GetSymb("Speed").Comment);
+            Assert.Equal("0200", view.GetSymb("Speed").AddStr);
+            Ui.CloseEditor(form);
+        }
+
+        [Fact]
         public void CopySymbols_PasteIntoAnotherProgram_AsTextThroughTheClipboard()
         {
             PCForm source = Ui.NewEditor();
