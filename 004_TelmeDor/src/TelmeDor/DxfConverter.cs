@@ -1872,21 +1872,7 @@ namespace TelmeDor
                         // segment joins back to the start. An empty vertex list throws here.
                         if (bIsCloseExist)
                         {
-                            var xLast = xVertex[xVertex.Count - 1];
-                            var yLast = yVertex[yVertex.Count - 1];
-                            xVertex.Add(xVertex[0]);
-                            yVertex.Add(yVertex[0]);
-                            double closeAngle = 4.0 * Math.Atan(dVertex_Bulge);
-                            double closeRadius = .0;
-                            if (dVertex_Bulge != .0)
-                            {
-                                closeRadius = Math.Sqrt(((xVertex[0] - xLast) * (xVertex[0] - xLast) + (yVertex[0] - yLast) * (yVertex[0] - yLast)) /
-                                                        (2 * (1 - Math.Cos(closeAngle))));
-                                if (Math.Abs(closeAngle) > Math.PI)
-                                    closeRadius = -closeRadius;
-                            }
-                            bulgeVertex.Add(closeAngle * 180 / Math.PI);
-                            radiusVertex.Add(closeRadius);
+                            AddClosingSegment(xVertex, yVertex, bulgeVertex, radiusVertex, dVertex_Bulge);
                         }
 
                         for (int i = 0; i < xVertex.Count; i++)
@@ -2080,21 +2066,7 @@ namespace TelmeDor
 
                         if (bIsCloseExist)
                         {
-                            var xLast = xVertex[xVertex.Count - 1];
-                            var yLast = yVertex[yVertex.Count - 1];
-                            xVertex.Add(xVertex[0]);
-                            yVertex.Add(yVertex[0]);
-                            double closeAngle = 4.0 * Math.Atan(dVertex_Bulge);
-                            double closeRadius = .0;
-                            if (dVertex_Bulge != .0)
-                            {
-                                closeRadius = Math.Sqrt(((xVertex[0] - xLast) * (xVertex[0] - xLast) + (yVertex[0] - yLast) * (yVertex[0] - yLast)) /
-                                                        (2 * (1 - Math.Cos(closeAngle))));
-                                if (Math.Abs(closeAngle) > Math.PI)
-                                    closeRadius = -closeRadius;
-                            }
-                            bulgeVertex.Add(closeAngle * 180 / Math.PI);
-                            radiusVertex.Add(closeRadius);
+                            AddClosingSegment(xVertex, yVertex, bulgeVertex, radiusVertex, dVertex_Bulge);
                         }
 
                         for (int i = 0; i < xVertex.Count; i++)
@@ -2804,6 +2776,29 @@ namespace TelmeDor
                            (TransStruct.MirrorI));
             dPoint.Y = TransStruct.ScaleII * dPoint.Y + TransStruct.OffsetII;
             return dPoint;
+        }
+
+        /// <summary>
+        /// Joins a closed polyline's last vertex back to its first, as an arc when the last
+        /// vertex carries a bulge (same sweep and radius as the other vertices' arcs).
+        /// </summary>
+        private static void AddClosingSegment(List<double> xVertex, List<double> yVertex, List<double> bulgeVertex, List<double> radiusVertex, double dVertex_Bulge)
+        {
+            var xLast = xVertex[xVertex.Count - 1];
+            var yLast = yVertex[yVertex.Count - 1];
+            xVertex.Add(xVertex[0]);
+            yVertex.Add(yVertex[0]);
+            double closeAngle = 4.0 * Math.Atan(dVertex_Bulge);
+            double closeRadius = .0;
+            if (dVertex_Bulge != .0)
+            {
+                closeRadius = Math.Sqrt(((xVertex[0] - xLast) * (xVertex[0] - xLast) + (yVertex[0] - yLast) * (yVertex[0] - yLast)) /
+                                        (2 * (1 - Math.Cos(closeAngle))));
+                if (Math.Abs(closeAngle) > Math.PI)
+                    closeRadius = -closeRadius;
+            }
+            bulgeVertex.Add(closeAngle * 180 / Math.PI);
+            radiusVertex.Add(closeRadius);
         }
 
         private int ReadCode(StreamReader ReadFromFile)
