@@ -619,8 +619,12 @@ namespace ServiceApps {
                 Bitmap img = WinCEAPI.GetDesktopImage(this);
 
                 if (img != null) {
-                    img.Save(strwrite, format);
-                    VELRETOREventClass.EventFileModifiedFire(strwrite, bFileExist);
+                    try {
+                        img.Save(strwrite, format);
+                        VELRETOREventClass.EventFileModifiedFire(strwrite, bFileExist);
+                    } catch {
+                        VELRETORMessageBox.Show(this, "Analisator: File save error");
+                    }
                 }
             }
             sfdbmp.Dispose();
