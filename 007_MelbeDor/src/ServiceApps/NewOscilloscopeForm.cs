@@ -1696,7 +1696,7 @@ namespace ServiceApps
             this.UnitPerDivYBox.Text = "1";
             triggerDirCombo.Text = "";
             this.triggerLevelBox.Text = "";
-            TriggerSelector.Value = 1;
+            upDownTrigger.Value = 1;
             dotsOnlyBox.Checked = false;
             chStartBox.Checked = false;
             readyBox.Checked = false;
@@ -1798,7 +1798,7 @@ namespace ServiceApps
                     }
                     triggerDirCombo.Text = sw.ReadLine();
                     this.triggerLevelBox.Text = sw.ReadLine();
-                    TriggerSelector.Value = Convert.ToDecimal(sw.ReadLine());
+                    upDownTrigger.Value = Convert.ToDecimal(sw.ReadLine());
                     s = sw.ReadLine();
                     if (s == "TRUE")
                         dotsOnlyBox.Checked = true;
@@ -1894,7 +1894,7 @@ namespace ServiceApps
             // into the text boxes. Setting the text alone does not raise Validated.
             timePerDivBox_Validated(this, ev);
             triggerLevelBox_Validated(this, ev);
-            TriggerSelector_ValueChanged(this, ev);
+            upDownTrigger_ValueChanged(this, ev);
         }
 
         private void miSaveSet_Command()
@@ -1942,7 +1942,7 @@ namespace ServiceApps
                         }
                         sw.WriteLine(triggerDirCombo.Text);
                         sw.WriteLine(this.triggerLevelBox.Text);
-                        sw.WriteLine(TriggerSelector.Value.ToString());
+                        sw.WriteLine(upDownTrigger.Value.ToString());
                         if (dotsOnlyBox.Checked)
                             sw.WriteLine("TRUE");
                         else
@@ -2075,8 +2075,15 @@ namespace ServiceApps
                 Bitmap myBitmap = WinCEAPI.GetDesktopImage(this);
                 if (myBitmap != null)
                 {
-                    myBitmap.Save(spn, img);
-                    VELRETOREventClass.EventFileModifiedFire(spn, exi);
+                    try
+                    {
+                        myBitmap.Save(spn, img);
+                        VELRETOREventClass.EventFileModifiedFire(spn, exi);
+                    }
+                    catch (Exception e)
+                    {
+                        VELRETORMessageBox.Show(this, e.Message);
+                    }
                 }
             }
             saveFileDialogE.Dispose();
@@ -2192,7 +2199,7 @@ namespace ServiceApps
                 np.Dispose();
                 ChSourcePick.SetInitControls();
                 oscilloscopeCtrl1.OpenData(filename, sep, lineS);
-                Chselect_SelectedIndexChanged(null, null);
+                upDownCH_ValueChanged(null, null);
                 EventArgs ev = new EventArgs();
                 for (int i = 0; i < this.maxCh; i++)
                 {
@@ -2208,7 +2215,7 @@ namespace ServiceApps
                 oscilloscopeCtrl1.Refresh();
                 timePerDivBox_Validated(this, ev);
                 triggerLevelBox_Validated(this, ev);
-                TriggerSelector_ValueChanged(this, ev);
+                upDownTrigger_ValueChanged(this, ev);
                 oscilloscopeCtrl1.Continue();
                 // MeasStop and the direct timer1_Tick call make the Ready/Trigged boxes reflect
                 // the controller state without starting a capture.
