@@ -469,7 +469,12 @@ namespace ServiceApps
                             }
 
                             int value = 0;
-                            int address = Convert.ToInt32(analPickBoxes1.Boxes[index].p1box.Text);
+                            int address;
+                            if (!Int32.TryParse(analPickBoxes1.Boxes[index].p1box.Text, out address))
+                            {
+                                VELRETORMessageBox.Show(this, "Error Value");
+                                return;
+                            }
                             if (analPickBoxes1.Boxes[index].GetBitBoxIndex == 1 || analPickBoxes1.Boxes[index].GetBitBoxIndex == 4)
                             {
                                 try
@@ -482,7 +487,13 @@ namespace ServiceApps
                                     VELRETORMessageBox.Show(this, "Error Value");
                                     return;
                                 }
-                                int shiftNr = 31 - Convert.ToInt32(analPickBoxes1.Boxes[index].p2box.Text);
+                                int bitNr;
+                                if (!Int32.TryParse(analPickBoxes1.Boxes[index].p2box.Text, out bitNr))
+                                {
+                                    VELRETORMessageBox.Show(this, "Error Value");
+                                    return;
+                                }
+                                int shiftNr = 31 - bitNr;
                                 uint mask = (uint)(0x80000000 >> shiftNr);
                                 // Any non-zero entry sets the bit, so "5" acts like "1".
                                 if (value == 0)
