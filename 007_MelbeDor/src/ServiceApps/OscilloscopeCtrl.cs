@@ -960,13 +960,16 @@ namespace ServiceApps
 
         /// <summary>
         /// On the first handle creation the painting thread is started here, since its first Invoke
-        /// needs a handle. Recreating the handle would start the same Thread again, which throws.
+        /// needs a handle. Later handle creations do not start it again, since a Thread starts only once.
         /// </summary>
         protected override void OnHandleCreated(EventArgs e)
         {
             bCreate = true;
             if (bFirstRun)
+            {
+                bFirstRun = false;
                 PaintingThread.Start();
+            }
             base.OnHandleCreated(e);
         }
         #endregion
@@ -1257,14 +1260,14 @@ namespace ServiceApps
 
                                     // A failed draw while the device reports ready ends this page.
                                     // Without this the loop would keep redrawing the same columns.
-                                    if (!bSuccess && Oscilloscope.GetReady())
+                                    if (!bSuccess && Oscilloscope.GetReady() && Command == eCmd.NoOperation)
                                     {
                                          Command = eCmd.Wait;
                                     }
                                     // Below one sample per pixel, the last 1/etalon1 pixels cannot
                                     // hold a whole sample. With etalon1 = 0.25 the page counts as
                                     // finished 4 px before the right edge.
-                                    if (iEndX >= m_bmpOffscreen.Width || (etalon1 < 1 && iEndX >= m_bmpOffscreen.Width - 1/etalon1) )
+                                    if ((iEndX >= m_bmpOffscreen.Width || (etalon1 < 1 && iEndX >= m_bmpOffscreen.Width - 1/etalon1)) && Command == eCmd.NoOperation)
                                         Command = eCmd.Wait;
                                 }
                             }
