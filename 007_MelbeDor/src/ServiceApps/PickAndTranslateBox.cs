@@ -163,7 +163,7 @@ namespace ServiceApps
         {
             get
             {
-                return SetBitBox.Text;
+                return p1box.Text;
             }
             set
             {
@@ -248,7 +248,7 @@ namespace ServiceApps
                                 s1 = s1 + iBitNo.ToString("D2");
                                 for (int i = 1; i < zzs1.Length; i++)
                                 {
-                                    s1 = s1 + zzs1[i] + ',';
+                                    s1 = s1 + ',' + zzs1[i];
                                 }
                             }
                         }
