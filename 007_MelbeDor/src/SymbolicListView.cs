@@ -304,12 +304,14 @@ namespace MelbeDor
 
         private void menuPaste_Click(object sender, EventArgs e)
         {
-            ((PlcForm)PlcProgram.ParentForm).miSymbolsPaste_Command();
+            if (fPlcProgram != null)
+                ((PlcForm)PlcProgram.ParentForm).miSymbolsPaste_Command();
         }
 
         private void menuCopy_Click(object sender, EventArgs e)
         {
-            ((PlcForm)PlcProgram.ParentForm).miSymbolsCopy_Command();
+            if (fPlcProgram != null)
+                ((PlcForm)PlcProgram.ParentForm).miSymbolsCopy_Command();
         }
 
         private void menuDelImported_Click(object sender, EventArgs e)
@@ -715,7 +717,7 @@ namespace MelbeDor
                 string[] astr;
 
                 // Each line must hold exactly three tab-separated fields; the first is split at
-                // '.' into base and bit, so it must contain a dot or astr[1] throws.
+                // '.' into base and bit; a field without a dot gives an empty bit.
                 str = sLine.Split(new char[] { '\t' });
                 astr = str[0].Split(new char[] { '.' });
 
@@ -724,7 +726,7 @@ namespace MelbeDor
                     VELRETORMessageBox.Show("Invalid line: \"" + sLine + "\"");
                     continue;
                 }
-                PlcSymbTable.AddSymb(str[1], "", str[2], astr[0], "0", astr[1], PlcSymb.tPlcSymb.GroupEnum.Import);
+                PlcSymbTable.AddSymb(str[1], "", str[2], astr[0], "0", astr.Length > 1 ? astr[1] : "", PlcSymb.tPlcSymb.GroupEnum.Import);
             }
             if (SortBySymbol)
                 SortBySym();
