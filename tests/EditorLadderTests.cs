@@ -74,6 +74,12 @@ namespace Tests
                 Assert.Equal("Closed:Door Set:0200.00", Row(ladder, 0));
                 Key(form, Keys.Control | Keys.Y);
                 Assert.Equal("Opened:Door Set:0200.00", Row(ladder, 0));
+
+                // A new edit after an undo drops what was left to redo.
+                ladder.YellowFocused = ladder.Elements[1, 0];
+                form.miInvertCondition_Command();
+                Key(form, Keys.Control | Keys.Y);
+                Assert.Equal("Closed:Door Set:0200.00", Row(ladder, 0));
             }
             finally
             {

@@ -86,6 +86,7 @@ namespace MelbeDor.Undo
                         throw new ApplicationException("ABORT2"); // next layer might want to know
                     }
             }
+            theRedoStack.Empty();
         }
 
 	}
