@@ -556,8 +556,8 @@ namespace MelbeDor
 							}
 
 							// Rows are reused from the top and new rows are only appended; rows
-							// beyond the file's row count keep their old content, and a file with
-							// more than twelve rows grows the list past twelve.
+							// beyond the file's row count are cleared to empty rows afterwards,
+							// and a file with more than twelve rows grows the list past twelve.
 							if (WatchData.Items.Count <= iRow)
 							{
 								WatchData.Items.Add(id.ToString());
@@ -581,6 +581,18 @@ namespace MelbeDor
 								WatchData.Items[iRow].SubItems[6].Text = sParam2;
 							}
 							iRow += 1;
+						}
+
+						for (int r = iRow; r < WatchData.Items.Count; r++)
+						{
+							WatchData.Items[r].Text = "-1";
+							WatchData.Items[r].SubItems[0].Text = "None";
+							WatchData.Items[r].SubItems[1].Text = "";
+							WatchData.Items[r].SubItems[2].Text = "0";
+							WatchData.Items[r].SubItems[3].Text = "";
+							WatchData.Items[r].SubItems[4].Text = "0";
+							WatchData.Items[r].SubItems[5].Text = "";
+							WatchData.Items[r].SubItems[6].Text = "";
 						}
 
 						Text = "Watch window - " + velretorOpenFileDialog.FileName;
