@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using PlcSymb;
 using QuareLin;
 using Xunit;
@@ -72,6 +73,10 @@ namespace Tests
                 for (int c = 1; c <= 3; c++)
                     range[1, c] = rows[r - 1, c - 1];
             }
+            // A second sheet holds one filled cell, which Excel gives as a plain value.
+            Worksheet lone = (Worksheet)book.Sheets.Add(After: sheet);
+            lone.get_Range(lone.Cells[1, 1], lone.Cells[1, 1])[1, 1] = "Lone";
+            sheet.Activate();
             book.SaveAs(file);
             app.Quit();
 
@@ -88,6 +93,9 @@ namespace Tests
             Assert.Equal(2, imported.Count);
             Assert.NotNull(imported.GetSymb("Door"));
             Assert.NotNull(imported.GetSymb("Speed"));
+
+            ((ComboBox)Ui.Field(import, "comboBox1")).SelectedIndex = 1;
+            Assert.Equal("1", ((TextBox)Ui.Field(import, "RowEnd")).Text);
             File.Delete(file);
         }
 

@@ -239,7 +239,7 @@ namespace QuareLin
             this.FreeObject(this.Range);
             this.Range = this.WorkSheet.UsedRange;
             this.FreeObject(this.DataArray);
-            this.DataArray = (object[,])this.Range.get_Value(XlRangeValueDataType.xlRangeValueDefault);
+            this.DataArray = this.ReadRangeValue();
             this.WorkSheet.EnableSelection = XlEnableSelection.xlNoSelection;
             bool result = true;
             if (this.DataArray != null)
@@ -295,6 +295,22 @@ namespace QuareLin
         }
 
         /// <summary>
+        /// Returns the value of Range as a 1-based 2D array. A single filled cell is returned by
+        /// Excel as a plain value, so it is wrapped in a 1x1 array.
+        /// </summary>
+        private object[,] ReadRangeValue()
+        {
+            object value = this.Range.get_Value(XlRangeValueDataType.xlRangeValueDefault);
+            if (value == null || value is object[,])
+            {
+                return (object[,])value;
+            }
+            object[,] array = (object[,])System.Array.CreateInstance(typeof(object), new int[] { 1, 1 }, new int[] { 1, 1 });
+            array[1, 1] = value;
+            return array;
+        }
+
+        /// <summary>
         /// Fills the preview for the chosen block. Unlike import, this accepts a block wider than
         /// the format needs. Returns false without a message if a box is not a number or the block
         /// is too narrow.
@@ -304,7 +320,7 @@ namespace QuareLin
             this.FreeObject(this.Range);
             this.Range = this.WorkSheet.UsedRange;
             this.FreeObject(this.DataArray);
-            this.DataArray = (object[,])this.Range.get_Value(XlRangeValueDataType.xlRangeValueDefault);
+            this.DataArray = this.ReadRangeValue();
             int num = 0;
             int num2 = 0;
             int num3 = 0;
@@ -418,7 +434,7 @@ namespace QuareLin
             this.Overwrite = false;
             this.AskUser = eAskUsr.AllEnable;
             this.FreeObject(this.DataArray);
-            this.DataArray = (object[,])this.Range.get_Value(XlRangeValueDataType.xlRangeValueDefault);
+            this.DataArray = this.ReadRangeValue();
             bool result;
             if (this.DataArray != null)
             {
