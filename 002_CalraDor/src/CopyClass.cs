@@ -430,7 +430,7 @@ namespace CalraDor
 							// The handle is opened with share mode 0, so this fails if another
 							// process holds the destination open.
 							IntPtr hFile = WinCEAPI.CreateFile(
-								((FileInfo)fDestination).FullName, 
+								fDestination.FullName, 
 								WinCEAPI.GENERIC_READ | WinCEAPI.GENERIC_WRITE, 
 								0, 
 								0, 

@@ -391,13 +391,13 @@ namespace CalraDor
 					if (value)
 					{
 						this.strMDI = "MDI ";
-						((VelretorMenuItem)this.miFile).Type = VelretorMenuItem.tItemMode.saveMenuItem;
+						this.miFile.Type = VelretorMenuItem.tItemMode.saveMenuItem;
 						((MenuItem)this.miFile).Text = ((MenuItem)this.miFileSave).Text;
 					}
 					else
 					{
 						this.strMDI = "";
-						((VelretorMenuItem)this.miFile).Type = VelretorMenuItem.tItemMode.noActive;
+						this.miFile.Type = VelretorMenuItem.tItemMode.noActive;
 						((MenuItem)this.miFile).Text = this.strOldName;
 					}
 					((MenuItem)this.miRunAut).Enabled = !this.bEditorForMDI;
@@ -1481,7 +1481,7 @@ namespace CalraDor
 				this.iChannelNr = 0;
 				if (Config.NumberOfRealChannels > 1)
 				{
-					((VelretorMenuItem)this.miRunAut).Type = VelretorMenuItem.tItemMode.noActive;
+					this.miRunAut.Type = VelretorMenuItem.tItemMode.noActive;
 					// With more than one real channel, the Run item turns into a submenu with one
 					// entry per used channel, and its own direct command is removed.
 					this.miRunAut.Command -= new VelretorMenuItem.tCommand(this.miRunAut_Command);

@@ -398,10 +398,10 @@ namespace CalraDor
                     // computed from the stored originals, so repeated resizes do not accumulate
                     // rounding.
                     c_original.ControlReference.Bounds = new Rectangle(
-                        (int)c_original.Left * ClientPanel.Width / oldWidth,
-                        (int)c_original.Top * ClientPanel.Height / oldHeight,
-                        (int)c_original.Width * ClientPanel.Width / oldWidth,
-                        (int)c_original.Height * ClientPanel.Height / oldHeight
+                        c_original.Left * ClientPanel.Width / oldWidth,
+                        c_original.Top * ClientPanel.Height / oldHeight,
+                        c_original.Width * ClientPanel.Width / oldWidth,
+                        c_original.Height * ClientPanel.Height / oldHeight
                         );
 
                     if (c_original.Fontsize > 0F)
