@@ -321,24 +321,24 @@ namespace DalreRix
 			// Row count for the overview grid: one row per three pages, rounded up, so 1..3 pages
 			// give one row, 4..6 give two and 9 gives three. Seven, eight and ten pages are forced
 			// to two rows instead of three.
-			int diagrams = cnt / 3;
+			int rows = cnt / 3;
 			if (cnt % 3 != 0)
-				diagrams++;
+				rows++;
 			if (cnt == 7 || cnt == 8)
-				diagrams = 2;
+				rows = 2;
 			if (cnt == 10)
-				diagrams = 2;
+				rows = 2;
 			string txt = "";
 			// Columns per row; dividing by rows minus 0.01 makes Convert.ToInt32 round an exact
 			// quotient slightly up. Example: 4 pages in 2 rows gives 4 / 1.99 = 2.01, so 2
 			// columns; 5 pages in 2 rows gives 2.51, so 3 columns; 10 pages in 2 rows gives 5.03,
 			// so 5 columns.
-			int diag6 = Convert.ToInt32((double)cnt / (double)(diagrams - 0.01));
-			int w = panelOnes.Width / diag6;
-			int h = panelOnes.Height / diagrams;
+			int columns = Convert.ToInt32((double)cnt / (double)(rows - 0.01));
+			int w = panelOnes.Width / columns;
+			int h = panelOnes.Height / rows;
 			int x = 0;
 			int dx = 0;
-			txt = "\r\n" + cnt + " " + (diagrams + 0.2) + " " + ((double)cnt / (double)diagrams).ToString();
+			txt = "\r\n" + cnt + " " + (rows + 0.2) + " " + ((double)cnt / (double)rows).ToString();
 			for (int i = 0; i < panellistMain.Length; i++)
 			{
 				if (panellistMain[i] != null)
@@ -348,16 +348,16 @@ namespace DalreRix
 					// by the leftover width, capped at 8, so integer division does not leave a
 					// strip at the right. Example: width 1003 with 2 columns gives w = 501; the
 					// second cell ends at 1002, so dx = 1.
-					if (i % diag6 * w + x + w > panelOnes.Width - 10)
+					if (i % columns * w + x + w > panelOnes.Width - 10)
 					{
-						dx = panelOnes.Width - (i % diag6 * w + x + w);
+						dx = panelOnes.Width - (i % columns * w + x + w);
 						if (dx > 8)
 							dx = 8;
 					}
 					else
 						dx = 0;
-					// Page i sits in column i % diag6 and row i / diag6, in tab order.
-					panellistMain[i].Bounds = new Rectangle(i % diag6 * w + x, i / diag6 * h, w + dx, h);
+					// Page i sits in column i % columns and row i / columns, in tab order.
+					panellistMain[i].Bounds = new Rectangle(i % columns * w + x, i / columns * h, w + dx, h);
 					panellist[i].Bounds = new Rectangle(1, 1, panellistMain[i].Width - 1, panellistMain[i].Height - 1);
 					txt += panellist[i].Bounds + "\r\n";
 					// The diagram takes whatever width the docked machine picture leaves in the
@@ -546,8 +546,8 @@ namespace DalreRix
 		{
 			// Refresh reloads when the page has a file and otherwise falls back to the open
 			// dialog.
-			string jj = this.openFile[tabControl1.SelectedIndex];
-			if (jj != null && jj.Length > 0)
+			string pageFile = this.openFile[tabControl1.SelectedIndex];
+			if (pageFile != null && pageFile.Length > 0)
 				menuItemRefresh_Click(null, e);
 			else
 				menuItemOpen_Click(null, e);

@@ -288,7 +288,7 @@ namespace CalraDor
         iCount++;
 
         // ADD DRIVE
-        foreach (string aa in arrDrives)
+        foreach (string drive in arrDrives)
         {
           if (fBreak) return;
           bool bDoit = true;
@@ -296,8 +296,8 @@ namespace CalraDor
           {
             // Drive strings are compared in lower case because the system drive names here are
             // lower case.
-            if (aa.ToLower() == SystemDrive[0] ||
-                (SystemDrive.Length > 1 && aa.ToLower() == SystemDrive[1]))
+            if (drive.ToLower() == SystemDrive[0] ||
+                (SystemDrive.Length > 1 && drive.ToLower() == SystemDrive[1]))
               bDoit = false;
           }
 
@@ -309,20 +309,20 @@ namespace CalraDor
 
             UInt32 VolumeSerialNumber = 0;
             StringBuilder VolumeName = new StringBuilder(256);
-            WinCEAPI.GetVolumeInformations(aa, FileSystemName, FileSystemName.Capacity, ref VolFlags, ref MaxComponentLength, ref VolumeSerialNumber, VolumeName, VolumeName.Capacity);
+            WinCEAPI.GetVolumeInformations(drive, FileSystemName, FileSystemName.Capacity, ref VolFlags, ref MaxComponentLength, ref VolumeSerialNumber, VolumeName, VolumeName.Capacity);
 
-            item = new MultiListViewItem("[" + aa + "]", theListView);
+            item = new MultiListViewItem("[" + drive + "]", theListView);
             item.SubItems.Add(VolumeName.ToString());
 
             strTemp = "";
-            WinCEAPI.GetLogicalDriveType(ref strTemp, aa);
+            WinCEAPI.GetLogicalDriveType(ref strTemp, drive);
             item.SubItems.Add("<DIR>");
             item.SubItems.Add(strTemp);
             item.SubItems.Add(VolFlags.ToString());
 
             if (fBreak) return;
             theListView.Items.Add(item);
-            if (strPrevDir != "" && aa == strPrevDir) index = theListView.Items.IndexOf(item);
+            if (strPrevDir != "" && drive == strPrevDir) index = theListView.Items.IndexOf(item);
             iCount++;
 
             if (iCount % nrVisItem == 0) //Repaint

@@ -154,23 +154,23 @@ namespace CalraDor
 			int res = 0;
 			
 			// Start is moved back to the beginning of its line so each pass works on whole lines.
-			int tmpo = (int)fEditor.Invoke(fEditor.GetLastIndexOf, "\n", start);
-			if(tmpo != -1)
+			int newlinePos = (int)fEditor.Invoke(fEditor.GetLastIndexOf, "\n", start);
+			if(newlinePos != -1)
 			{
-				start = tmpo + 1;
+				start = newlinePos + 1;
 			}
 			else
 			{
 				start = 0;
-				tmpo = (int)fEditor.Invoke(fEditor.GetIndexOfPrev, "\n", start);
-				if(tmpo != -1)
-					start = tmpo + 1;
+				newlinePos = (int)fEditor.Invoke(fEditor.GetIndexOfPrev, "\n", start);
+				if(newlinePos != -1)
+					start = newlinePos + 1;
 			}
 			// End is clipped to the last line break, so text after the final "\n" is never
 			// renumbered.
-			tmpo = (int)fEditor.Invoke(fEditor.GetLastIndexOf, "\n", fullLength);
-			if(tmpo != -1 && end > tmpo)
-				end = tmpo;
+			newlinePos = (int)fEditor.Invoke(fEditor.GetLastIndexOf, "\n", fullLength);
+			if(newlinePos != -1 && end > newlinePos)
+				end = newlinePos;
 
 			if(start > end)
 				return;
@@ -255,12 +255,12 @@ namespace CalraDor
 				end += strRep.Length;
 				if (start < iSelectStart)
 					iSelectStart += strRep.Length;
-				tmpo = (int)fEditor.Invoke(fEditor.GetIndexOfPrev, "\n", start);
-				if(tmpo != -1)
-					start = tmpo + 1;
+				newlinePos = (int)fEditor.Invoke(fEditor.GetIndexOfPrev, "\n", start);
+				if(newlinePos != -1)
+					start = newlinePos + 1;
 
 				_i++;
-			} while (tmpo != -1 && tmpo < end);
+			} while (newlinePos != -1 && newlinePos < end);
 		}
 
 		// --------------------------------------

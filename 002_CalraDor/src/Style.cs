@@ -1134,15 +1134,15 @@ namespace CalraDor
                 // size of 508 by 308, each cell is 125 by 15 pixels.
                 int maxX = (Width - 8) / 4;
                 int maxY = (Height - 8) / 20;
-                int xx = e.X / maxX;
-                int yy = e.Y / maxY;
+                int column = e.X / maxX;
+                int row = e.Y / maxY;
                 // Only rows above 20 fold back to row 0 of the same column. Row 20, the strip
                 // between the last swatch and the bottom edge, is passed through unchanged.
-                if (yy > 20) yy = 0;
+                if (row > 20) row = 0;
                 // Slots are numbered down each column, 20 per column. A click at (130, 40) gives
-                // xx = 1 and yy = 2, which reports slot 22. Handlers receive this raw grid index,
+                // column = 1 and row = 2, which reports slot 22. Handlers receive this raw grid index,
                 // which is 40 or more when the click falls in the bitmap columns.
-                int selIndex = xx * 20 + yy;
+                int selIndex = column * 20 + row;
                 EventChangeColorFire(selIndex);                
             }
             catch
