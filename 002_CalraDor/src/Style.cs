@@ -490,16 +490,13 @@ namespace CalraDor
         /// <summary>	Gets or sets the color of the comment. </summary>
         public Color ColorComment
         {
-            // The literal indices 30 to 38 equal the positions of ColorComment to ColorGraphZ in
-            // the Colors enum. Reordering or inserting enum members would make these properties
-            // read the wrong slots.
-            get { return ColorValues[30]; }
+            get { return ColorValues[(int)Colors.ColorComment]; }
 
             set
             {
-                if (ColorValues[30] != value)
+                if (ColorValues[(int)Colors.ColorComment] != value)
                 {
-                    ColorValues[30] = value;
+                    ColorValues[(int)Colors.ColorComment] = value;
                     Invalidate();
                 }
             }
@@ -507,13 +504,13 @@ namespace CalraDor
         /// <summary>	Gets or sets the color of the comment select. </summary>
         public Color ColorCommentSelect
         {
-            get { return ColorValues[31]; }
+            get { return ColorValues[(int)Colors.ColorCommentSelect]; }
 
             set
             {
-                if (ColorValues[31] != value)
+                if (ColorValues[(int)Colors.ColorCommentSelect] != value)
                 {
-                    ColorValues[31] = value;
+                    ColorValues[(int)Colors.ColorCommentSelect] = value;
                     Invalidate();
                 }
             }
@@ -521,13 +518,13 @@ namespace CalraDor
         /// <summary>	Gets or sets the color of the graph norm. </summary>    
         public Color ColorGraphNorm
         {
-            get { return ColorValues[32]; }
+            get { return ColorValues[(int)Colors.ColorGraphNorm]; }
 
             set
             {
-                if (ColorValues[32] != value)
+                if (ColorValues[(int)Colors.ColorGraphNorm] != value)
                 {
-                    ColorValues[32] = value;
+                    ColorValues[(int)Colors.ColorGraphNorm] = value;
                     Invalidate();
                 }
             }
@@ -535,13 +532,13 @@ namespace CalraDor
         /// <summary>	Gets or sets the color of the graph rapid. </summary>
         public Color ColorGraphRapid
         {
-            get { return ColorValues[33]; }
+            get { return ColorValues[(int)Colors.ColorGraphRapid]; }
 
             set
             {
-                if (ColorValues[33] != value)
+                if (ColorValues[(int)Colors.ColorGraphRapid] != value)
                 {
-                    ColorValues[33] = value;
+                    ColorValues[(int)Colors.ColorGraphRapid] = value;
                     Invalidate();
                 }
             }
@@ -549,12 +546,12 @@ namespace CalraDor
         /// <summary>	Gets or sets the color of the graph thread. </summary>
         public Color ColorGraphThread
         {
-            get { return ColorValues[34]; }
+            get { return ColorValues[(int)Colors.ColorGraphThread]; }
             set
             {
-                if (ColorValues[34] != value)
+                if (ColorValues[(int)Colors.ColorGraphThread] != value)
                 {
-                    ColorValues[34] = value;
+                    ColorValues[(int)Colors.ColorGraphThread] = value;
                     Invalidate();
                 }
             }
@@ -562,13 +559,13 @@ namespace CalraDor
         /// <summary>	Gets or sets the color of the graph back. </summary>
         public Color ColorGraphBack
         {
-            get { return ColorValues[35]; }
+            get { return ColorValues[(int)Colors.ColorGraphBack]; }
 
             set
             {
-                if (ColorValues[35] != value)
+                if (ColorValues[(int)Colors.ColorGraphBack] != value)
                 {
-                    ColorValues[35] = value;
+                    ColorValues[(int)Colors.ColorGraphBack] = value;
                     Invalidate();
                 }
             }
@@ -576,13 +573,13 @@ namespace CalraDor
         /// <summary>	Gets or sets the color of the graph X. </summary>
         public Color ColorGraphX
         {
-            get { return ColorValues[36]; }
+            get { return ColorValues[(int)Colors.ColorGraphX]; }
 
             set
             {
-                if (ColorValues[36] != value)
+                if (ColorValues[(int)Colors.ColorGraphX] != value)
                 {
-                    ColorValues[36] = value;
+                    ColorValues[(int)Colors.ColorGraphX] = value;
                     Invalidate();
                 }
             }
@@ -590,13 +587,13 @@ namespace CalraDor
         /// <summary>	Gets or sets the color of the graph Y. </summary>
         public Color ColorGraphY
         {
-            get { return ColorValues[37]; }
+            get { return ColorValues[(int)Colors.ColorGraphY]; }
 
             set
             {
-                if (ColorValues[37] != value)
+                if (ColorValues[(int)Colors.ColorGraphY] != value)
                 {
-                    ColorValues[37] = value;
+                    ColorValues[(int)Colors.ColorGraphY] = value;
                     Invalidate();
                 }
             }
@@ -604,13 +601,13 @@ namespace CalraDor
         /// <summary>	Gets or sets the color of the graph Z. </summary>
         public Color ColorGraphZ
         {
-            get { return ColorValues[38]; }
+            get { return ColorValues[(int)Colors.ColorGraphZ]; }
 
             set
             {
-                if (ColorValues[38] != value)
+                if (ColorValues[(int)Colors.ColorGraphZ] != value)
                 {
-                    ColorValues[38] = value;
+                    ColorValues[(int)Colors.ColorGraphZ] = value;
                     Invalidate();
                 }
             }
