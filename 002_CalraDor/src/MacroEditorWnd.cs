@@ -30,84 +30,84 @@ namespace CalraDor
 
 		private void webBrowser1_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
 		{
-			string text = "";
-			string text2 = e.Url.AbsolutePath;
-			text2 = Uri.UnescapeDataString(text2);
-			string[] array = text2.Split(new char[]
+			string filledHtml = "";
+			string path = e.Url.AbsolutePath;
+			path = Uri.UnescapeDataString(path);
+			string[] parts = path.Split(new char[]
 			{
 				'?'
 			});
 			// A submitted form navigates to its own path with the values after '?', so exactly two
 			// parts means a submit, not a page load.
-			if (array.Length == 2)
+			if (parts.Length == 2)
 			{
-				text2 = array[0];
+				path = parts[0];
 				this.OutputString = "";
-				char c = '\0';
-				string text3 = array[1];
-				for (int i = 0; i < text3.Length; i++)
+				char prev = '\0';
+				string query = parts[1];
+				for (int i = 0; i < query.Length; i++)
 				{
-					char c2 = text3[i];
-					if (c2 != '=' && c2 != '&')
+					char ch = query[i];
+					if (ch != '=' && ch != '&')
 					{
 						// Puts a space before each field name after the first,
 						// so "X=10&Y=5" becomes "X10 Y5".
-						if (c == '&' && this.OutputString.Length > 0)
+						if (prev == '&' && this.OutputString.Length > 0)
 						{
 							this.OutputString += " ";
 						}
-						this.OutputString += c2.ToString();
+						this.OutputString += ch.ToString();
 					}
-					c = c2;
+					prev = ch;
 				}
 				base.Close();
 				return;
 			}
 			// Splits words that are run together, so "G1X10.5Y2" becomes "g1 x10.5 y2".
-			string text4 = this.InputString.ToLower();
+			string inputText = this.InputString.ToLower();
 			this.InputString = "";
-			for (int j = 0; j < text4.Length; j++)
+			for (int j = 0; j < inputText.Length; j++)
 			{
-				if (j < text4.Length - 1)
+				if (j < inputText.Length - 1)
 				{
-					if (('0' <= text4[j] && text4[j] <= '9') || text4[j] == '.')
+					if (('0' <= inputText[j] && inputText[j] <= '9') || inputText[j] == '.')
 					{
-						if ('a' <= text4[j + 1] && text4[j + 1] <= 'z')
+						if ('a' <= inputText[j + 1] && inputText[j + 1] <= 'z')
 						{
-							this.InputString += text4[j].ToString();
+							this.InputString += inputText[j].ToString();
 							this.InputString += " ";
 							continue;
 						}
 					}
 				}
-				this.InputString += text4[j].ToString();
+				this.InputString += inputText[j].ToString();
 			}
 			if (this.InputString.Length > 0)
 			{
-				string[] array2 = this.InputString.ToLower().Split(new char[]
+				string[] words = this.InputString.ToLower().Split(new char[]
 				{
 					' '
 				});
 				// A path ending in '2' is the filled copy written below; skipping it stops
 				// reloading that copy from writing it again.
-				if (text2[text2.Length - 1] != '2')
+				if (path[path.Length - 1] != '2')
 				{
-					using (StreamReader streamReader = new StreamReader(text2, Encoding.Default))
+					using (StreamReader streamReader = new StreamReader(path, Encoding.Default))
 					{
 						TelmeDor.HtmlDocument htmlDocument = new TelmeDor.HtmlDocument(streamReader.ReadToEnd());
 						foreach (TelmeDor.HtmlElement htmlElement in htmlDocument.GetAllElement("input"))
 						{
-							foreach (string text5 in array2)
+							foreach (string word in words)
 							{
-								string text6 = "";
+								string inputName = "";
 								// The first letter of a word picks the input by name, ignoring
 								// case; the rest becomes its value, so "x10.5" gives input "X" the
 								// value "10.5".
-								if (htmlElement.GetAttribute(out text6, "name") && text5.Length > 0 && text6.ToLower() == text5.Substring(0, 1))
+								if (htmlElement.GetAttribute(out inputName, "name") && word.Length > 0 && inputName.ToLower() == word.Substring(0, 1))
 								{
 									try
 									{
-										htmlElement.SetAttribute("value", text5.Substring(1));
+										htmlElement.SetAttribute("value", word.Substring(1));
 									}
 									catch
 									{
@@ -115,17 +115,17 @@ namespace CalraDor
 								}
 							}
 						}
-						text = htmlDocument.WriteHtmlDocument();
-						this.webBrowser1.DocumentText = text;
+						filledHtml = htmlDocument.WriteHtmlDocument();
+						this.webBrowser1.DocumentText = filledHtml;
 					}
-					string str = text2 + "2";
-					using (StreamWriter streamWriter2 = new StreamWriter(text2 + "2", false, Encoding.Default))
+					string filledPath = path + "2";
+					using (StreamWriter streamWriter2 = new StreamWriter(path + "2", false, Encoding.Default))
 					{
-						streamWriter2.Write(text);
+						streamWriter2.Write(filledHtml);
 					}
-					if (str != text2)
+					if (filledPath != path)
 					{
-						this.webBrowser1.Url = new Uri("file://" + str);
+						this.webBrowser1.Url = new Uri("file://" + filledPath);
 					}
 				}
 			}
