@@ -1613,8 +1613,7 @@ namespace CalraDor
 		private void miListAut_Click(object sender, EventArgs e)
 		{
 			// The chosen channel index is stored, so later runs use that channel.
-			int itemIndex = ((VelretorMenuItem)sender).ItemIndex;
-			this.iChannelNr = itemIndex;
+			this.iChannelNr = ((VelretorMenuItem)sender).ItemIndex;
 			this.miRunAut_Command();
 		}
 
@@ -2624,8 +2623,7 @@ namespace CalraDor
             }
             this.GetFullAxisName();
 			VELRETORCoordSelectForm formInsertCoord = new VELRETORCoordSelectForm(this, this.chAxisNameSelectList, this.chNameList);
-			DialogResult dialogResult = formInsertCoord.ShowDialog();
-			if (dialogResult == DialogResult.OK)
+			if (formInsertCoord.ShowDialog() == DialogResult.OK)
 			{
 				bool flag = formInsertCoord.DataIsG53;
 				bool flag2 = formInsertCoord.DataIsNewLine;
@@ -2644,8 +2642,7 @@ namespace CalraDor
 						list2.Add(false);
 					}
 				}
-				string text = this.SetAxisCoordPaste(formInsertCoord.ChannelIndex, list2, flag, flag2);
-				this.velretorEditor.TextInsert(text);
+				this.velretorEditor.TextInsert(this.SetAxisCoordPaste(formInsertCoord.ChannelIndex, list2, flag, flag2));
 				list2.Clear();
 				list2 = null;
 			}

@@ -21,8 +21,7 @@ namespace CalraDor
 		public string ShowFromEditor(string iInputString, string iUrl)
 		{
 			this.InputString = iInputString;
-			Uri uri = new Uri(iUrl);
-			this.webBrowser1.Url = uri;
+			this.webBrowser1.Url = new Uri(iUrl);
 			base.ShowDialog();
 			// Empty unless a form was submitted during this or an earlier call.
 			return this.OutputString;
