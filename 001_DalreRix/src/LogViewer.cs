@@ -333,7 +333,7 @@ namespace DalreRix
 			// quotient slightly up. Example: 4 pages in 2 rows gives 4 / 1.99 = 2.01, so 2
 			// columns; 5 pages in 2 rows gives 2.51, so 3 columns; 10 pages in 2 rows gives 5.03,
 			// so 5 columns.
-			int columns = Convert.ToInt32((double)cnt / (double)(rows - 0.01));
+			int columns = Convert.ToInt32((double)cnt / (rows - 0.01));
 			int w = panelOnes.Width / columns;
 			int h = panelOnes.Height / rows;
 			int x = 0;
