@@ -2100,19 +2100,19 @@ namespace CalraDor
 		private void miSearchRepl_Command()
 		{
 			this.VisibleSearchStart();
-			string text = this.textBoxWhat.Text;
-			string text2 = this.textBoxWhereto.Text;
-			if (text.Length == 7 && text == "{ENTER}")
+			string whatText = this.textBoxWhat.Text;
+			string wheretoText = this.textBoxWhereto.Text;
+			if (whatText.Length == 7 && whatText == "{ENTER}")
 			{
-				text = "\r\n";
+				whatText = "\r\n";
 			}
-			if (text2.Length == 7 && text2 == "{ENTER}")
+			if (wheretoText.Length == 7 && wheretoText == "{ENTER}")
 			{
-				text2 = "\r\n";
+				wheretoText = "\r\n";
 			}
 			// A single replace runs on its own thread, which is not stored, so Cancel cannot reach
 			// it through searchClass.
-			SearchEditorClass searchEditorClass = new SearchEditorClass(this, text, text2);
+			SearchEditorClass searchEditorClass = new SearchEditorClass(this, whatText, wheretoText);
 			searchEditorClass.SearchPrev = this.searchPrev;
 			Thread thread = new Thread(new ThreadStart(searchEditorClass.DoWork));
 			// The search threads run below normal priority, so the panel stays responsive during
@@ -2131,17 +2131,17 @@ namespace CalraDor
 			{
 				this.searchClass.WorkBreak = true;
 			}
-			string text = this.textBoxWhat.Text;
-			string text2 = this.textBoxWhereto.Text;
-			if (text.Length == 7 && text == "{ENTER}")
+			string whatText = this.textBoxWhat.Text;
+			string wheretoText = this.textBoxWhereto.Text;
+			if (whatText.Length == 7 && whatText == "{ENTER}")
 			{
-				text = "\r\n";
+				whatText = "\r\n";
 			}
-			if (text2.Length == 7 && text2 == "{ENTER}")
+			if (wheretoText.Length == 7 && wheretoText == "{ENTER}")
 			{
-				text2 = "\r\n";
+				wheretoText = "\r\n";
 			}
-			this.searchClass = new SearchEditorClass(this, text, text2);
+			this.searchClass = new SearchEditorClass(this, whatText, wheretoText);
 			this.searchClass.SearchPrev = this.searchPrev;
 			this.searchClass.SearchAll = true;
 			if (this.tSearch != null)
@@ -2625,9 +2625,9 @@ namespace CalraDor
 			VELRETORCoordSelectForm formInsertCoord = new VELRETORCoordSelectForm(this, this.chAxisNameSelectList, this.chNameList);
 			if (formInsertCoord.ShowDialog() == DialogResult.OK)
 			{
-				bool flag = formInsertCoord.DataIsG53;
-				bool flag2 = formInsertCoord.DataIsNewLine;
-				List<bool> list2 = new List<bool>();
+				bool bG53 = formInsertCoord.DataIsG53;
+				bool bNewLine = formInsertCoord.DataIsNewLine;
+				List<bool> bAxisList = new List<bool>();
 				int formPropCount = formInsertCoord.GetFormPropCount();
 				for (int i = 0; i < formPropCount; i++)
 				{
@@ -2635,16 +2635,16 @@ namespace CalraDor
 					// that is turned into one flag per axis.
 					if (formInsertCoord.GetFormProperties(i) == "True")
 					{
-						list2.Add(true);
+						bAxisList.Add(true);
 					}
 					else
 					{
-						list2.Add(false);
+						bAxisList.Add(false);
 					}
 				}
-				this.velretorEditor.TextInsert(this.SetAxisCoordPaste(formInsertCoord.ChannelIndex, list2, flag, flag2));
-				list2.Clear();
-				list2 = null;
+				this.velretorEditor.TextInsert(this.SetAxisCoordPaste(formInsertCoord.ChannelIndex, bAxisList, bG53, bNewLine));
+				bAxisList.Clear();
+				bAxisList = null;
 			}
 		}
 
