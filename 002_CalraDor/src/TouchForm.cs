@@ -1067,26 +1067,26 @@ namespace CalraDor
 				// which leaves a height of 90.
 				if (XPLocationExamine)
 				{
-					int newsizefalw = Display.UserScreen.Right - this.Right;
-					if (relx > newsizefalw)
+					int limit = Display.UserScreen.Right - this.Right;
+					if (relx > limit)
 					{
-						relx = newsizefalw; // Max Screen mm
+						relx = limit; // Max Screen mm
 					}
-					newsizefalw = (Display.MenuBarHeight * 4) - this.Width;
-					if (relx < newsizefalw)
+					limit = (Display.MenuBarHeight * 4) - this.Width;
+					if (relx < limit)
 					{
-						relx = newsizefalw;
+						relx = limit;
 					}
 
-					newsizefalw = Display.UserScreen.Y - this.Top;
-					if (rely < newsizefalw)
+					limit = Display.UserScreen.Y - this.Top;
+					if (rely < limit)
 					{
-						rely = newsizefalw;
+						rely = limit;
 					}
-					newsizefalw = this.Height - (Display.MenuBarHeight * 3);
-					if (rely > newsizefalw)
+					limit = this.Height - (Display.MenuBarHeight * 3);
+					if (rely > limit)
 					{
-						rely = newsizefalw; // y Buttom zu nahe am Boden
+						rely = limit; // y Buttom zu nahe am Boden
 					}
 				}
 				Rectangle NewBounds = new Rectangle(
