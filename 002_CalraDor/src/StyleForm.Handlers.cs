@@ -766,37 +766,37 @@ namespace CalraDor
 
 		private void textBoxIP_Validated(object sender, EventArgs e)
 		{
-			ValidateIP(0, (Control)textBoxIP);
+			ValidateIP(0, textBoxIP);
 		}
 
 		private void textBoxSubnet_Validated(object sender, EventArgs e)
 		{
-			ValidateIP(1, (Control)textBoxSubnet);
+			ValidateIP(1, textBoxSubnet);
 		}
 
 		private void textBoxGateway_Validated(object sender, EventArgs e)
 		{
-			ValidateIP(2, (Control)textBoxGateway);
+			ValidateIP(2, textBoxGateway);
 		}
 
 		private void textBoxPDns_Validated(object sender, EventArgs e)
 		{
-			ValidateIP(3, (Control)textBoxPDns);
+			ValidateIP(3, textBoxPDns);
 		}
 
 		private void textBoxSDns_Validated(object sender, EventArgs e)
 		{
-			ValidateIP(4, (Control)textBoxSDns);
+			ValidateIP(4, textBoxSDns);
 		}
 
 		private void textBoxPWins_Validated(object sender, EventArgs e)
 		{
-			ValidateIP(5, (Control)textBoxPWins);
+			ValidateIP(5, textBoxPWins);
 		}
 
 		private void textBoxSWins_Validated(object sender, EventArgs e)
 		{
-			ValidateIP(6, (Control)textBoxSWins);
+			ValidateIP(6, textBoxSWins);
 		}
 
 		/// <summary>
