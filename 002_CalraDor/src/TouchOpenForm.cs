@@ -912,7 +912,7 @@ namespace CalraDor {
       /// the list confirms only for files, and elsewhere it confirms directly.
       /// </summary>
       private void C_KeyUp(object sender, KeyEventArgs e) {
-         if((int)e.KeyCode == 0)
+         if(e.KeyCode == Keys.None)
             return;
          if(e.KeyCode==Keys.Space) {
             if(sender == buttonBack)
