@@ -886,24 +886,24 @@ namespace CalraDor {
          // At width 400 the folder label is 310, and each of Back and Home gets (400-8-310)/2 =
          // 41.
          labelFolder.Size = new Size(Convert.ToInt32(ClientSizeMain.Width * 0.775F), Convert.ToInt32(20.0F / Config.ScaleDPI));
-         int temp = ClientSizeMain.Width - 8 - labelFolder.Width;
-         buttonBack.Bounds = new Rectangle(labelFolder.Left + labelFolder.Width + 2, 0, temp / 2, labelFolder.Height);
-         buttonHome.Bounds = new Rectangle(buttonBack.Left + buttonBack.Width + 2, 0, temp / 2, labelFolder.Height);
+         int buttonSpace = ClientSizeMain.Width - 8 - labelFolder.Width;
+         buttonBack.Bounds = new Rectangle(labelFolder.Left + labelFolder.Width + 2, 0, buttonSpace / 2, labelFolder.Height);
+         buttonHome.Bounds = new Rectangle(buttonBack.Left + buttonBack.Width + 2, 0, buttonSpace / 2, labelFolder.Height);
          // Column 0 takes up any change in list width, so the other columns keep their widths.
-         int temp1 = ClientSizeMain.Width - 4 - theListView.Width;
+         int widthChange = ClientSizeMain.Width - 4 - theListView.Width;
          if(theListView.theHeaderBar != null &&  theListView.theHeaderBar.buttons.Count > 0)
-            theListView.theHeaderBar.buttons[0].Width += temp1;
+            theListView.theHeaderBar.buttons[0].Width += widthChange;
          theListView.Bounds = new Rectangle(2, 2 + labelFolder.Height, ClientSizeMain.Width - 4, ClientSizeMain.Height - comboBoxType.Height - textBoxName.Height - labelFolder.Height - 12);
          labelName.Bounds = new Rectangle(1, ClientSizeMain.Height - comboBoxType.Height - textBoxName.Height - 8, Convert.ToInt32(ClientSizeMain.Width * 0.21F), textBoxName.Height);
          labelType.Bounds = new Rectangle(1, ClientSizeMain.Height - comboBoxType.Height - 4, labelName.Width, labelName.Height);
-         int temp2 = ClientSizeMain.Width * 3 / 4;
-         textBoxName.Bounds = new Rectangle(labelName.Left + labelName.Width + 1, ClientSizeMain.Height - comboBoxType.Height - textBoxName.Height - 8, temp2 - labelName.Width - 25, textBoxName.Height);
+         int okLeft = ClientSizeMain.Width * 3 / 4;
+         textBoxName.Bounds = new Rectangle(labelName.Left + labelName.Width + 1, ClientSizeMain.Height - comboBoxType.Height - textBoxName.Height - 8, okLeft - labelName.Width - 25, textBoxName.Height);
          buttonCreate.Bounds = new Rectangle(labelName.Left, textBoxName.Top, labelName.Width, textBoxName.Height);
-         comboBoxType.Bounds = new Rectangle(labelName.Left + labelName.Width + 1, ClientSizeMain.Height - comboBoxType.Height - 4, temp2 - labelName.Width - 25, comboBoxType.Height);
+         comboBoxType.Bounds = new Rectangle(labelName.Left + labelName.Width + 1, ClientSizeMain.Height - comboBoxType.Height - 4, okLeft - labelName.Width - 25, comboBoxType.Height);
          // OK and Cancel start at three quarters of the width and share the height below the list
          // equally.
-         buttonOK.Bounds = new Rectangle(temp2, theListView.Top + theListView.Height + 2, ClientSizeMain.Width / 5, (ClientSizeMain.Height - theListView.Top - theListView.Height - 4) / 2 - 2);
-         buttonCancel.Bounds = new Rectangle(temp2, buttonOK.Top + buttonOK.Height + 2, buttonOK.Width, buttonOK.Height);
+         buttonOK.Bounds = new Rectangle(okLeft, theListView.Top + theListView.Height + 2, ClientSizeMain.Width / 5, (ClientSizeMain.Height - theListView.Top - theListView.Height - 4) / 2 - 2);
+         buttonCancel.Bounds = new Rectangle(okLeft, buttonOK.Top + buttonOK.Height + 2, buttonOK.Width, buttonOK.Height);
          if(bPaint)
             labelFolder.Text = TrimCutName(fFolder, labelFolder.Width);
       }
