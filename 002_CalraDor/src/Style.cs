@@ -1174,8 +1174,8 @@ namespace CalraDor
                       color_BackFrame.B * 7 / 8),
                   color_BackFrame);
             int i = 0;
-            int xxx = 4;
-            int yyy = 4;
+            int cellX = 4;
+            int cellY = 4;
             // Create rectangle for ellipse
             Rectangle rect = new Rectangle(0, 0, 20, 13);
             Rectangle rectc = new Rectangle(0, 0, 20, 13);
@@ -1200,7 +1200,7 @@ namespace CalraDor
                 brushDraw.Color = ColorValues[i];
                 // The offset of 1 leaves a pixel gap above each swatch, so rows with a height of
                 // maxY - 2 do not touch.
-                rectc.X = xxx; rectc.Y = yyy + 1;
+                rectc.X = cellX; rectc.Y = cellY + 1;
                 gr.FillRectangle(brushDraw, rectc); // fill backgroung
                 // The label starts one pixel to the right of its swatch and shares its row.
                 rectk.X = rectc.X + rectc.Width + 1; rectk.Y = rectc.Y;
@@ -1208,23 +1208,23 @@ namespace CalraDor
                 // labels grow with the control.
                 gr.DrawString(ColorNames[i], Font, fTextBrush, rectk, TextAlignment);
                 i++;
-                yyy += maxY;
+                cellY += maxY;
                 // This wraps to the next column once another row would not fit above the bottom
                 // margin. With Height 308 and a swatch height of 13, the limit is 291. Rows start
                 // at y = 4, 19, ..., 289, so each column holds exactly 20 rows, which matches the
                 // divisor in OnMouseDown.
-                if (yyy > (Height - 4 - rectc.Height))
+                if (cellY > (Height - 4 - rectc.Height))
                 {
                     // Advances one column, 125 pixels at the minimum width, and restarts at the
                     // top margin.
-                    xxx += maxX;
-                    yyy = 4;
+                    cellX += maxX;
+                    cellY = 4;
                 }
             }
             i = 0;
             // Skips the two colour columns, giving x = 254 at a width of 508.
-            xxx = 4 + maxX + maxX;
-            yyy = 4;
+            cellX = 4 + maxX + maxX;
+            cellY = 4;
             // Bitmap rows are 13 per column, so the 25 bitmaps fit in two columns. At Height 308
             // this gives 23-pixel rows, 21-pixel square boxes and a label width of 125 - 21 - 2 = 102.
             maxY = (Height - 8) / 13;
@@ -1240,7 +1240,7 @@ namespace CalraDor
                 // The box is painted white behind every bitmap slot, so empty slots and
                 // transparent images show a white square.
                 brushDraw.Color = Color.White;
-                rectc.X = xxx; rectc.Y = yyy + 1;
+                rectc.X = cellX; rectc.Y = cellY + 1;
                 // The white box is filled before the label and image so that both draw on top of
                 // it.
                 gr.FillRectangle(brushDraw, rectc); // fill backgroung
@@ -1282,14 +1282,14 @@ namespace CalraDor
                     gr.DrawImage(gRaph, rect, new Rectangle(0, 0, gRaph.Width, gRaph.Height), GraphicsUnit.Pixel);
                 }
                 i++;
-                yyy += maxY;
+                cellY += maxY;
                 // Wraps after 13 rows. At Height 308 the limit is 308 - 4 - 21 = 283, and rows sit
                 // at y = 4 through 280.
-                if (yyy > (Height - 4 - rectc.Height))
+                if (cellY > (Height - 4 - rectc.Height))
                 {
                     // Advances one column and restarts at the top margin.
-                    xxx += maxX;
-                    yyy = 4;
+                    cellX += maxX;
+                    cellY = 4;
                 }
             }
         }
