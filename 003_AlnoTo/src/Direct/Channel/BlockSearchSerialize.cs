@@ -19,26 +19,26 @@ namespace AlnoTo.Direct.Channel
             s_70801 data = new s_70801();
             data.Init();
 
-            data.ch_Data = (int)ch;
+            data.ch_Data = ch;
 
-            data.aut_Data = (int)aut;
+            data.aut_Data = aut;
 
-            data.program_Data = (string)program;
+            data.program_Data = program;
 
-            data.charnumber_Data = (int)charnumber;
+            data.charnumber_Data = charnumber;
 
-            data.linelength_Data = (int)linelength;
+            data.linelength_Data = linelength;
 
-            data.iternumber_Data = (int)iternumber;
+            data.iternumber_Data = iternumber;
 
 
             // A failed transfer returns 0 and never reads Return_Data.
             if (!VELRETORInternal.Interface.TransferData(ref data))
             {
-                return (int)0;
+                return 0;
             }
 
-            return (int)data.Return_Data;
+            return data.Return_Data;
         }
 
         /// <summary>
@@ -128,19 +128,19 @@ namespace AlnoTo.Direct.Channel
             s_70802 data = new s_70802();
             data.Init();
 
-            data.ch_Data = (int)ch;
+            data.ch_Data = ch;
 
-            data.aut_Data = (int)aut;
+            data.aut_Data = aut;
 
-            data.searchstate_Data = (byte)searchstate;
+            data.searchstate_Data = searchstate;
 
 
             if (!VELRETORInternal.Interface.TransferData(ref data))
             {
-                return (int)0;
+                return 0;
             }
 
-            return (int)data.Return_Data;
+            return data.Return_Data;
         }
 
         private static UInt32 M_SetProgramSearchState = 70802;
@@ -194,24 +194,24 @@ namespace AlnoTo.Direct.Channel
             s_70803 data = new s_70803();
             data.Init();
 
-            data.ch_Data = (int)ch;
+            data.ch_Data = ch;
 
-            data.aut_Data = (int)aut;
+            data.aut_Data = aut;
 
             // searchstate is sent as an input and read back from the same field after the
             // transfer.
-            data.searchstate_Data = (byte)searchstate;
+            data.searchstate_Data = searchstate;
 
 
             // The state read uses TransferStatusData, while the other calls here use TransferData.
             if (!VELRETORInternal.Interface.TransferStatusData(ref data))
             {
-                return (int)0;
+                return 0;
             }
 
             searchstate = data.searchstate_Data;
 
-            return (int)data.Return_Data;
+            return data.Return_Data;
         }
 
         private static UInt32 M_GetProgramSearchState = 70803;
@@ -268,13 +268,13 @@ namespace AlnoTo.Direct.Channel
             s_70804 data = new s_70804();
             data.Init();
 
-            data.ch_Data = (int)ch;
+            data.ch_Data = ch;
 
-            data.blocks_Data = (string)blocks;
+            data.blocks_Data = blocks;
 
-            data.blocksPos_Data = (string)blocksPos;
+            data.blocksPos_Data = blocksPos;
 
-            data.end_Data = (bool)end;
+            data.end_Data = end;
 
 
             if (!VELRETORInternal.Interface.TransferData(ref data))
@@ -284,7 +284,7 @@ namespace AlnoTo.Direct.Channel
 
             // Return_Data is a Char, which is 2 bytes in this Unicode layout, while its header
             // declares 1.
-            return (char)data.Return_Data;
+            return data.Return_Data;
         }
 
         private static UInt32 M_SetProgramSearchRetsBlocks = 70804;
@@ -357,7 +357,7 @@ namespace AlnoTo.Direct.Channel
             s_70805 data = new s_70805();
             data.Init();
 
-            data.ch_Data = (int)ch;
+            data.ch_Data = ch;
 
             data.SrchData_Data = SrchData;
 
@@ -369,7 +369,7 @@ namespace AlnoTo.Direct.Channel
 
             SrchData = data.SrchData_Data;
 
-            return (byte)data.Return_Data;
+            return data.Return_Data;
         }
 
         private static UInt32 M_GetProgramSearchMST = 70805;
@@ -419,9 +419,9 @@ namespace AlnoTo.Direct.Channel
             s_70806 data = new s_70806();
             data.Init();
 
-            data.ch_Data = (int)ch;
+            data.ch_Data = ch;
 
-            data.SpPhyIndex_Data = (int)SpPhyIndex;
+            data.SpPhyIndex_Data = SpPhyIndex;
 
             data.SpindleData_Data = SpindleData;
 
@@ -433,7 +433,7 @@ namespace AlnoTo.Direct.Channel
 
             SpindleData = data.SpindleData_Data;
 
-            return (byte)data.Return_Data;
+            return data.Return_Data;
         }
 
         private static UInt32 M_GetProgramSearchSpindleData = 70806;
@@ -490,7 +490,7 @@ namespace AlnoTo.Direct.Channel
             s_70807 data = new s_70807();
             data.Init();
 
-            data.ch_Data = (int)ch;
+            data.ch_Data = ch;
 
             data.Remain_Data = Remain;
 
@@ -502,7 +502,7 @@ namespace AlnoTo.Direct.Channel
 
             Remain = data.Remain_Data;
 
-            return (byte)data.Return_Data;
+            return data.Return_Data;
         }
 
         private static UInt32 M_GetProgramSearchRemainPath = 70807;
@@ -553,28 +553,28 @@ namespace AlnoTo.Direct.Channel
             s_70808 data = new s_70808();
             data.Init();
 
-            data.ch_Data = (int)ch;
+            data.ch_Data = ch;
 
             // Only the inputs are set; the output fields are filled by the transfer.
-            data.ItemIndex = (int)iItemIndex;
+            data.ItemIndex = iItemIndex;
 
-            data.LastToolChange = (bool)iLastToolChange;
+            data.LastToolChange = iLastToolChange;
 
 
             if (!VELRETORInternal.Interface.TransferData(ref data))
             {
-                return (int)0;
+                return 0;
             }
 
-            oFileName = (string)data.FileName;
+            oFileName = data.FileName;
 
-            oFilePtrIntd = (int)data.FilePtrIntd;
+            oFilePtrIntd = data.FilePtrIntd;
 
-            oIntdLineLen = (int)data.IntdLineLen;
+            oIntdLineLen = data.IntdLineLen;
 
-            oIterNum = (int)data.IterNum;
+            oIterNum = data.IterNum;
 
-            return (int)data.Return_Data;
+            return data.Return_Data;
         }
 
         private static UInt32 M_GetProgramIntdData = 70808;
