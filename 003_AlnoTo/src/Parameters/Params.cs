@@ -145,7 +145,7 @@ namespace AlnoTo.Parameters
                 // Holds the display resolution per channel, range 1 to 16, falling back to 2; the
                 // axis loop reads it later to derive each axis increment, so channels must be set
                 // up before axes.
-                int[] AuxFxTypeCount = new int[(int)Config.NumberOfChannels];
+                int[] AuxFxTypeCount = new int[Config.NumberOfChannels];
 
                 InitVariablesOnly();
 
@@ -370,10 +370,10 @@ namespace AlnoTo.Parameters
 
                         switch (AuxFxTypeCount[(int)i])
                         {
-                            case (int)2: Channel[i].Increment += 1; break;
-                            case (int)4: Channel[i].Increment += 2; break;
-                            case (int)8: Channel[i].Increment += 3; break;
-                            case (int)16: Channel[i].Increment += 4; break;
+                            case 2: Channel[i].Increment += 1; break;
+                            case 4: Channel[i].Increment += 2; break;
+                            case 8: Channel[i].Increment += 3; break;
+                            case 16: Channel[i].Increment += 4; break;
                             default: break;
                         }
                     }

@@ -265,14 +265,14 @@ namespace AlnoTo.Direct.Channel
             {
                 // This handles any part item outside the ten listed. The part index stays -1 and
                 // no method ID is set here.
-                Init(); partIndex_Data = (Int32)(-1); Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                Init(); partIndex_Data = -1; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetDefault()
             {
                 // Same as the set default: part index -1 and no method ID is assigned by this
                 // method.
-                Init(); partIndex_Data = (Int32)(-1); Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                Init(); partIndex_Data = -1; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitGetHeight()
@@ -280,121 +280,121 @@ namespace AlnoTo.Direct.Channel
                 // Each specific Init pairs one method ID with one fixed part index. Changing
                 // either alone would send a mismatched request.
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_Height;
-                partIndex_Data = (Int32)0; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 0; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitSetHeight()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_Height;
-                partIndex_Data = (Int32)0; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 0; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitGetShaftLength()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ShaftLength;
-                partIndex_Data = (Int32)1; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 1; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitSetShaftLength()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ShaftLength;
-                partIndex_Data = (Int32)1; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 1; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitGetShaftWidth()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ShaftWidth;
-                partIndex_Data = (Int32)2; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 2; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitSetShaftWidth()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ShaftWidth;
-                partIndex_Data = (Int32)2; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 2; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitGetArborLength()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborLength;
-                partIndex_Data = (Int32)3; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 3; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitSetArborLength()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborLength;
-                partIndex_Data = (Int32)3; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 3; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitGetArborWidth()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborWidth;
-                partIndex_Data = (Int32)4; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 4; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitSetArborWidth()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborWidth;
-                partIndex_Data = (Int32)4; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 4; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitGetArborChamferLength()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborChamferLength;
-                partIndex_Data = (Int32)5; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 5; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitSetArborChamferLength()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborChamferLength;
-                partIndex_Data = (Int32)5; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 5; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitGetArborChamferWidth()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborChamferWidth;
-                partIndex_Data = (Int32)6; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 6; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitSetArborChamferWidth()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborChamferWidth;
-                partIndex_Data = (Int32)6; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 6; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitGetArborAngle()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborAngle;
-                partIndex_Data = (Int32)7; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 7; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitSetArborAngle()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborAngle;
-                partIndex_Data = (Int32)7; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 7; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitGetArborOverLength()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborOverLength;
-                partIndex_Data = (Int32)8; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 8; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitSetArborOverLength()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborOverLength;
-                partIndex_Data = (Int32)8; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 8; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitGetArborOverWidth()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborOverWidth;
-                partIndex_Data = (Int32)9; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 9; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitSetArborOverWidth()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborOverWidth;
-                partIndex_Data = (Int32)9; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 9; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             private void Init()

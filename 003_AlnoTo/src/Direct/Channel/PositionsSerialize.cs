@@ -46,7 +46,7 @@ namespace AlnoTo.Direct.Channel
 				p_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				// Takes the length from tAxPosOffs.Sizeof (7 doubles = 56 bytes) so it tracks the
 				// struct; it must change if fields are added.
-				p_Head.Length = (Int32)p_Data.Sizeof;
+				p_Head.Length = p_Data.Sizeof;
 
 				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
 				Return_Head.Length = 1;

@@ -273,7 +273,7 @@ namespace AlnoTo.Direct.Service
                 // unmanaged buffer.
                 int ret = 0;
                 // Each element is a 4-byte int, so a 256-element oData gives a 1024-byte buffer.
-                int p_size = (int)sizeof(int);
+                int p_size = sizeof(int);
                 // The size comes from oData.Length, so oData must be allocated before the call. A
                 // null array throws here.
                 IntPtr msg_ptr = Marshal.AllocHGlobal(oData.Length * p_size);
