@@ -177,35 +177,35 @@ namespace AlnoTo.Direct.EtherCAT
         /// </summary>
         public static byte GetSlData(ref Byte[] data, int len, int slidx, int dataType)
         {
-            s_50203 stxxx = new s_50203();
-            stxxx.Init();
-            if (stxxx.data_Head.Length > data.Length)
+            s_50203 st50203 = new s_50203();
+            st50203.Init();
+            if (st50203.data_Head.Length > data.Length)
             {
-                stxxx.data_Data = new byte[stxxx.data_Head.Length];
-                Buffer.BlockCopy(data, 0, stxxx.data_Data, 0, data.Length);
+                st50203.data_Data = new byte[st50203.data_Head.Length];
+                Buffer.BlockCopy(data, 0, st50203.data_Data, 0, data.Length);
             }
             else
             {
-                stxxx.data_Data = data;
+                st50203.data_Data = data;
             }
-            stxxx.len_Data = len;
-            stxxx.slidx_Data = slidx;
-            stxxx.dataType_Data = dataType;
+            st50203.len_Data = len;
+            st50203.slidx_Data = slidx;
+            st50203.dataType_Data = dataType;
 
-            bool b = VELRETORInternal.Interface.TransferData(ref stxxx);
+            bool b = VELRETORInternal.Interface.TransferData(ref st50203);
             if (!b)
             {
                 return 0;
             }
-            if (stxxx.data_Head.Length > data.Length)
+            if (st50203.data_Head.Length > data.Length)
             {
-                Buffer.BlockCopy(stxxx.data_Data, 0, data, 0, data.Length);
+                Buffer.BlockCopy(st50203.data_Data, 0, data, 0, data.Length);
             }
             else
             {
-                data = stxxx.data_Data;
+                data = st50203.data_Data;
             }
-            return stxxx.Return_Data;
+            return st50203.Return_Data;
         }
         #endregion
     }
