@@ -482,17 +482,17 @@ namespace AlnoTo
                         fLoadState = eLoadSt.WaitforINtimeIOService;
                         // Each I/O service wait gets one retry, so a slow node is allowed up to 2
                         // × 10 s before the lookup gives up.
-                        if ((ushort)ntxAPI.WaitForIoService(ntxLocation, 2, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
+                        if ((ushort)ntxAPI.WaitForIoService(ntxLocation, ntxAPI.NTX_WAIT_FOR_IOSERVICE, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
                         {
-                            if ((ushort)ntxAPI.WaitForIoService(ntxLocation, 2, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
+                            if ((ushort)ntxAPI.WaitForIoService(ntxLocation, ntxAPI.NTX_WAIT_FOR_IOSERVICE, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
                             {
                                 return false;
                             }
                         }
                         fLoadState = eLoadSt.WaitforINtimeIOproxy;
-                        if ((ushort)ntxAPI.WaitForIoService(ntxLocation, 1, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
+                        if ((ushort)ntxAPI.WaitForIoService(ntxLocation, ntxAPI.NTX_WAIT_FOR_IOPROXY, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
                         {
-                            if ((ushort)ntxAPI.WaitForIoService(ntxLocation, 1, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
+                            if ((ushort)ntxAPI.WaitForIoService(ntxLocation, ntxAPI.NTX_WAIT_FOR_IOPROXY, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
                             {
                                 return false;
                             }
@@ -501,12 +501,12 @@ namespace AlnoTo
                     else
                     {
                         fLoadState = eLoadSt.WaitforINtimeIOService;
-                        if ((ushort)ntxAPI.WaitForIoService(ntxLocation, 2, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
+                        if ((ushort)ntxAPI.WaitForIoService(ntxLocation, ntxAPI.NTX_WAIT_FOR_IOSERVICE, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
                         {
                             return false;
                         }
                         fLoadState = eLoadSt.WaitforINtimeIOproxy;
-                        if ((ushort)ntxAPI.WaitForIoService(ntxLocation, 1, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
+                        if ((ushort)ntxAPI.WaitForIoService(ntxLocation, ntxAPI.NTX_WAIT_FOR_IOPROXY, INtimeLocWaitTime * 10) != (ushort)ntxAPI.entxError.NTX_ERR_NONE)
                         {
                             return false;
                         }

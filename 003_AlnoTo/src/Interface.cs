@@ -173,7 +173,7 @@ namespace AlnoTo
             // result. On WinCE nothing is sent. oAddress is changed only when the controller
             // reports success, so on failure the caller keeps its previous value.
             InterfaceConfig.sLocalGetIPv4Addr tmpFuncCallData = new InterfaceConfig.sLocalGetIPv4Addr();
-            tmpFuncCallData.MethodID.MethodID = 4;
+            tmpFuncCallData.MethodID.MethodID = InterfaceConfig.M_GetRemoteIPAddr;
             tmpFuncCallData.MethodID.NumOfParams = 2;
             // Return value
             tmpFuncCallData.Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
@@ -289,13 +289,13 @@ namespace AlnoTo
             switch (iDirectory)
             {
                 case eDirType.LocalDrive:
-                    tmpFuncCallData.MethodID.MethodID = 6;
+                    tmpFuncCallData.MethodID.MethodID = InterfaceConfig.M_GetRemotePathCE;
                     break;
                 case eDirType.LocalProgDriver:
-                    tmpFuncCallData.MethodID.MethodID = 51;
+                    tmpFuncCallData.MethodID.MethodID = InterfaceConfig.M_GetRemoteProgPathCE;
                     break;
                 case eDirType.ServerName:
-                    tmpFuncCallData.MethodID.MethodID = 7;
+                    tmpFuncCallData.MethodID.MethodID = InterfaceConfig.M_GetRemoteServerName;
                     break;
                 default:
                     return false;

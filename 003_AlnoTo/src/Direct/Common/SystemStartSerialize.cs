@@ -120,7 +120,7 @@ namespace AlnoTo.Direct.Common
 				// The local shutdown uses a bare header with no parameters instead of an s_10104
 				// record, so iCode is not sent on this path.
 				InterfaceConfig.sBuffData iData = default(InterfaceConfig.sBuffData);
-				iData.MethodID = 49u;
+				iData.MethodID = InterfaceConfig.M_NCTrtCloseProcess;
 				iData.NumOfParams = 0;
 				if (!VELRETORInternal.Interface.TransferData(ref iData))
 				{
@@ -129,7 +129,7 @@ namespace AlnoTo.Direct.Common
 				// Blocks until the runtime process handle no longer reports type 1, polling every
 				// 50 ms with no timeout, so this call does not return while the process is still
 				// alive.
-				while (ntxAPI.GetType(VELRETORInternal.Interface.INtimeProcessHandle) == 1)
+				while (ntxAPI.GetType(VELRETORInternal.Interface.INtimeProcessHandle) == ntxAPI.NTX_TYPE_RT_PROCESS)
 				{
 					System.Threading.Thread.Sleep(50);
 				}

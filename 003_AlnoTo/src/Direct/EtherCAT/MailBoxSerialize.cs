@@ -43,7 +43,7 @@ namespace AlnoTo.Direct.EtherCAT
             {
 				// The method ID must match the matching M_ constant declared further down.
 				// NumOfParams must stay in step with what the receiver expects for this ID.
-				MethodID.MethodID = 50601;
+				MethodID.MethodID = M_DispNewRequest;
 				MethodID.NumOfParams = 6;
 				SlId_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				SlId_Head.Length = 4; // Size of Int32
@@ -86,7 +86,7 @@ namespace AlnoTo.Direct.EtherCAT
 			/// </summary>
 			public void Init()
 			{
-				MethodID.MethodID = 50602;
+				MethodID.MethodID = M_DispReadHeader;
 				MethodID.NumOfParams = 4;
 				SlId_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				SlId_Head.Length = 4; // Size of Int32
@@ -123,7 +123,7 @@ namespace AlnoTo.Direct.EtherCAT
 
 			public void Init()
 			{
-				MethodID.MethodID = 50603;
+				MethodID.MethodID = M_DispWriteData;
 				MethodID.NumOfParams = 4;
 				SlId_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				SlId_Head.Length = 4; // Size of Int32
@@ -168,7 +168,7 @@ namespace AlnoTo.Direct.EtherCAT
 
 			public void Init()
 			{
-				MethodID.MethodID = 50604;
+				MethodID.MethodID = M_DispReadData;
 				MethodID.NumOfParams = 5;
 				SlId_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				SlId_Head.Length = 4; // Size of Int32
@@ -208,7 +208,7 @@ namespace AlnoTo.Direct.EtherCAT
 
 			public void Init()
 			{
-				MethodID.MethodID = 50605;
+				MethodID.MethodID = M_DispGetMBState;
 				MethodID.NumOfParams = 6;
 				SlId_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				SlId_Head.Length = 4; // Size of Int32
@@ -245,7 +245,7 @@ namespace AlnoTo.Direct.EtherCAT
 
 			public void Init()
 			{
-				MethodID.MethodID = 50612;
+				MethodID.MethodID = M_GetSlMBError;
 				MethodID.NumOfParams = 3;
 				iSlaveIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				iSlaveIdx_Head.Length = 4; // Size of Int32
@@ -284,7 +284,7 @@ namespace AlnoTo.Direct.EtherCAT
 
 			public void Init()
 			{
-				MethodID.MethodID = 50606;
+				MethodID.MethodID = M_ECatMailRq;
 				MethodID.NumOfParams = 4;
 				data_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				data_Head.Length = 1500; // Size of byte*1500
@@ -320,7 +320,7 @@ namespace AlnoTo.Direct.EtherCAT
 
 			public void Init()
 			{
-				MethodID.MethodID = 50607;
+				MethodID.MethodID = M_ECatMailRead;
 				MethodID.NumOfParams = 5;
 				data_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				data_Head.Length = 1500; // Size of byte*1500
@@ -347,7 +347,7 @@ namespace AlnoTo.Direct.EtherCAT
 
 			public void Init()
 			{
-				MethodID.MethodID = 50608;
+				MethodID.MethodID = M_ECatRstMail;
 				MethodID.NumOfParams = 1;
 
 				// This call has no parameters, and its return header is d_void, so there is no
@@ -380,7 +380,7 @@ namespace AlnoTo.Direct.EtherCAT
 
 			public void Init()
 			{
-				MethodID.MethodID = 50609;
+				MethodID.MethodID = M_ECatSoERdRq;
 				MethodID.NumOfParams = 4;
 				slidx_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				slidx_Head.Length = 4; // Size of Int32
@@ -428,7 +428,7 @@ namespace AlnoTo.Direct.EtherCAT
 
 			public void Init()
 			{
-				MethodID.MethodID = 50610;
+				MethodID.MethodID = M_ECatSoEWrRq;
 				MethodID.NumOfParams = 7;
 				slidx_Head.Dir = InterfaceConfig.eDataDir.d_in;
 				slidx_Head.Length = 4; // Size of Int32
@@ -481,7 +481,7 @@ namespace AlnoTo.Direct.EtherCAT
 
 			public void Init()
 			{
-				MethodID.MethodID = 50611;
+				MethodID.MethodID = M_ECatSoEGetMail;
 				MethodID.NumOfParams = 8;
 
 				slidx_Head.Dir = InterfaceConfig.eDataDir.d_in;
