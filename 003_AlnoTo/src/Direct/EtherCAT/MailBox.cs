@@ -149,8 +149,7 @@ namespace AlnoTo.Direct.EtherCAT
             if (Config.HMIClientMode)
                 return MailBoxSerialize.DispNewRequest(iSlId, iType, iReq, ref iHead, iDataSize);
 
-            MBDataRes resA = MailBoxDLL.DispNewRequest(iSlId, iType, iReq, ref iHead, iDataSize);
-            return resA;
+            return MailBoxDLL.DispNewRequest(iSlId, iType, iReq, ref iHead, iDataSize);
         }
         /// <summary>
         /// Reads back the header and the data size of the current request. The returned state tells
@@ -161,8 +160,7 @@ namespace AlnoTo.Direct.EtherCAT
             if (Config.HMIClientMode)
                 return MailBoxSerialize.DispReadHeader(iSlId, ref oHead, ref oDataSize);
 
-            MBDataState resA = MailBoxDLL.DispReadHeader(iSlId, ref oHead, ref oDataSize);
-            return resA;
+            return MailBoxDLL.DispReadHeader(iSlId, ref oHead, ref oDataSize);
         }
 
         public static MBDataRes DispWriteData(int iSlId, byte[] iData, int iStartIndex, UInt16 iDataWrSize)
@@ -219,8 +217,7 @@ namespace AlnoTo.Direct.EtherCAT
             if (Config.HMIClientMode)
                 return MailBoxSerialize.DispGetMBState(iSlId, ref  oWorkRate, ref oDataRdSize, ref oDataWrSize, ref oErrorCode);
 
-            MBDataState resA = MailBoxDLL.DispGetMBState(iSlId, ref oWorkRate, ref oDataRdSize, ref oDataWrSize, ref oErrorCode);
-            return resA;
+            return MailBoxDLL.DispGetMBState(iSlId, ref oWorkRate, ref oDataRdSize, ref oDataWrSize, ref oErrorCode);
         }
         /// <summary>
         /// iErrorIdx selects which stored error entry is returned. The meaning of the byte result
@@ -231,8 +228,7 @@ namespace AlnoTo.Direct.EtherCAT
             if (Config.HMIClientMode)
                 return MailBoxSerialize.GetSlMBError(iSlaveIdx, ref oError, iErrorIdx);
 
-            Byte resA = MailBoxDLL.GetSlMBError(iSlaveIdx, ref oError, iErrorIdx);
-            return resA;
+            return MailBoxDLL.GetSlMBError(iSlaveIdx, ref oError, iErrorIdx);
         }
         public static Byte ECatMailRq(ref byte[] data, int slidx, int len, Byte mailType)
         {
@@ -289,8 +285,7 @@ namespace AlnoTo.Direct.EtherCAT
             if (Config.HMIClientMode)
                 return MailBoxSerialize.ECatSoERdRq(slidx, attr, idn);
 
-            bool resA = MailBoxDLL.ECatSoERdRq(slidx, attr, idn);
-            return resA;
+            return MailBoxDLL.ECatSoERdRq(slidx, attr, idn);
         }
         public static bool ECatSoEWrRq(int slidx, bool cmnd, byte attr, UInt16 idn, Int16 dLen, ref byte[] data)
         {
