@@ -191,7 +191,7 @@ namespace AlnoTo.Common
                 if (AutoRefresh.MainControl != null)
                 {
                     // The keyboard index 0..3 tells which slot of iButtonData changed.
-                    AutoRefresh.MainControl.Invoke(_riButton, e, (byte)iKeyboard);
+                    AutoRefresh.MainControl.Invoke(_riButton, e, iKeyboard);
                 }
                 else _riButton(e, iKeyboard);
             }

@@ -595,7 +595,7 @@ namespace AlnoTo.Direct.EtherCAT
 			s_50603 BufDef = new s_50603();
 			BufDef.Init();
 			BufDef.SlId = iSlId;
-			BufDef.DataWrSize = (UInt16)iDataWrSize;
+			BufDef.DataWrSize = iDataWrSize;
 			// The buffer is always the full 5120 bytes because the ByValArray field marshals
 			// exactly that size. The unused tail stays zero.
 			BufDef.Data = new byte[BufDef.Data_Head.Length];
