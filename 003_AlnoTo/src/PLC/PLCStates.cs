@@ -123,7 +123,7 @@ namespace AlnoTo.PLC
             {
                 // The channel is passed zero-based. A failure or exception leaves -1 to be
                 // reported.
-                iOTD_Ret = PLCOpenWinDelegate((int)lastPLCOpenWin.WindowId, (int)lastPLCOpenWin.Ch - 1, lastPLCOpenWin.Param1, lastPLCOpenWin.Param2);
+                iOTD_Ret = PLCOpenWinDelegate(lastPLCOpenWin.WindowId, lastPLCOpenWin.Ch - 1, lastPLCOpenWin.Param1, lastPLCOpenWin.Param2);
             }
             catch { }
             lock (OpenWinLock)

@@ -62,7 +62,7 @@ namespace AlnoTo.Direct.Channel {
                     // Clears only the code bits and then ORs in the new value masked to 12 bits,
                     // so flag bits survive; e.g. a value of 4097 is stored as 1.
                     fCode &= ~(uint)GraphVectMask_Gcode;
-                    fCode |= (ushort)(value & (int)GraphVectMask_Gcode);
+                    fCode |= (ushort)(value & GraphVectMask_Gcode);
                 }
             }
 
