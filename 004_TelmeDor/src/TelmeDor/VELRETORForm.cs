@@ -879,7 +879,7 @@ namespace TelmeDor
                     {
                         if (e.X > ClientSize.Width - 10)
                         {
-                            WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, 32644));
+                            WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, WinCEAPI.IDC_SIZEWE));
                             mouseMovePosPlace = 1;
                             bMouseMove = true;
                         }
@@ -924,7 +924,7 @@ namespace TelmeDor
                         }
                         else
                         {
-                            WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, 32644));
+                            WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, WinCEAPI.IDC_SIZEWE));
                         }
 
                         if (mouseMovePosPlace == 2)
@@ -977,7 +977,7 @@ namespace TelmeDor
                     }
                     else
                     {
-                        WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, 32644));
+                        WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, WinCEAPI.IDC_SIZEWE));
                     }
                 }
             }

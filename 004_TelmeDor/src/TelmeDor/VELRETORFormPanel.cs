@@ -937,7 +937,7 @@ namespace TelmeDor
                         {
                             if (e.X > this.ClientSize.Width - 10)
                             {
-                                WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, 32644));
+                                WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, WinCEAPI.IDC_SIZEWE));
                                 mouseMovePosPlace = 1;
                                 bMouseMove = true;
                             }
@@ -978,7 +978,7 @@ namespace TelmeDor
                             }
                             else
                             {
-                                WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, 32644));
+                                WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, WinCEAPI.IDC_SIZEWE));
                             }
 
                             if (mouseMovePosPlace == 2)
@@ -1039,7 +1039,7 @@ namespace TelmeDor
                     }
                     else
                     {
-                        WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, 32644));
+                        WinCEAPI.APISetCursor(WinCEAPI.APILoadCursor(0, WinCEAPI.IDC_SIZEWE));
                     }
                 }
             }
