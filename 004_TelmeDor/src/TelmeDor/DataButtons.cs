@@ -1128,7 +1128,7 @@ namespace TelmeDor
             // through MultiTouchMove.
             if (MouseEventFromTouch) return;
 
-            int j = (int)(e.Y / lineHeight);
+            int j = e.Y / lineHeight;
             // Dragging the pointer down by a line scrolls the content up by a line.
             if ((oldLine != j + vscrollValue) && bDown) ScrollMove(oldLine - (j + vscrollValue));
 

@@ -35,7 +35,7 @@ namespace TelmeDor
         // A null sound stops whatever is playing, so each Play replaces the previous sound instead
         // of overlapping it.
         if (Config.GetPlatformCE)
-          WCE_PlaySoundBytes(null, IntPtr.Zero, (int)0x0005);                                  // Stop Sound
+          WCE_PlaySoundBytes(null, IntPtr.Zero, 0x0005);                                       // Stop Sound
         else
           PlaySound((byte[])null, IntPtr.Zero, (Flags.SND_ASYNC | Flags.SND_MEMORY));         // Stop Sound
         if (s_pinnedSound.IsAllocated)
@@ -46,7 +46,7 @@ namespace TelmeDor
           // 0x00020001 is SND_FILENAME | SND_ASYNC from Flags, so the name is treated as a file
           // path and the call returns at once.
           if (Config.GetPlatformCE)
-            WCE_PlaySound(m_fileName, IntPtr.Zero, (int)0x00020001);                           // Play File
+            WCE_PlaySound(m_fileName, IntPtr.Zero, 0x00020001);                                // Play File
           else
             PlaySound(m_fileName, (UIntPtr)0, (Int32)0x00020001);                              // Play File
         }
@@ -57,7 +57,7 @@ namespace TelmeDor
           if (m_soundBytes != null)
             s_pinnedSound = GCHandle.Alloc(m_soundBytes, GCHandleType.Pinned);
           if (Config.GetPlatformCE)
-            WCE_PlaySoundBytes(m_soundBytes, IntPtr.Zero, (int)0x0005);                        // Play Bytes
+            WCE_PlaySoundBytes(m_soundBytes, IntPtr.Zero, 0x0005);                             // Play Bytes
           else
             PlaySound(m_soundBytes, IntPtr.Zero, (Flags.SND_ASYNC | Flags.SND_MEMORY));        // Play Bytes
         }

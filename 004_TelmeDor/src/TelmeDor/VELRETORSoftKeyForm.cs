@@ -772,7 +772,7 @@ namespace TelmeDor
 							lParamAct = m.LParam;
 							copyDataStruct = (WinCEAPI.COPYDATASTRUCT)Marshal.PtrToStructure(m.LParam, typeof(WinCEAPI.COPYDATASTRUCT));
 							if (copyDataStruct.cbData > 0)
-								strCopyData = (string)Marshal.PtrToStringUni(copyDataStruct.lpData);
+								strCopyData = Marshal.PtrToStringUni(copyDataStruct.lpData);
 							else
 								strCopyData = "";
 							Thread thmess = new System.Threading.Thread(new ThreadStart(this.GetMessageFromProcessStart));

@@ -922,7 +922,7 @@ namespace TelmeDor
         {
             if (bGDI)
             {
-                if ((hdc).ToInt32() != (int)0)
+                if ((hdc).ToInt32() != 0)
                 {
                     if (graphicsBuffer != null) graphicsBuffer.ReleaseHdc(hdc);
                 }
