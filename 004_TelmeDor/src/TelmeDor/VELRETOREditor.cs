@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace TelmeDor
 {
     /// <summary>
-    /// The editor of CalraDor's EditorWnd, written from that caller: VELRETORBigTextBox plus the
+    /// The editor of CalraDor's EditorWnd: VELRETORBigTextBox plus the
     /// members EditorWnd calls. Clicks on the status line and selection changes made by the user
     /// are reported through events. The wizard of a line is its turning cycle (G76) or a form page
     /// named after one of its words (Config.PathForms + "G81.htm"); it is opened through

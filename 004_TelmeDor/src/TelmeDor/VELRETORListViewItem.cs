@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace TelmeDor
 {
     /// <summary>
-    /// One row of VELRETORListViewSub, written from its caller: its cells (SubItems) stand side by
+    /// One row of VELRETORListViewSub: its cells (SubItems) stand side by
     /// side, and the row is as wide as all of them and as high as the highest, laid out again when
     /// a cell is resized. The cells' clicks and mouse buttons are the row's own, and a click gives
     /// the row the focus. ItemFrameVisible draws each cell's frame; ItemSelectedVisible shows the

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace TelmeDor
 {
     /// <summary>
-    /// Position display of one axis or spindle, written from its callers (VELRETORSpindleControl,
+    /// Position display of one axis or spindle, as its callers use it (VELRETORSpindleControl,
     /// VELRETORPosLabelProp). Left to right: the axis name, the channel as a small index below it
     /// (with EnabledGraph the state marks above it: R RefOK, N Noloop, B Braked, A Any), the
     /// diameter sign Ø (VisibleDiam reserves it, PropertyDiam shows it), the sign (SignEnabled), the
