@@ -1983,14 +1983,14 @@ namespace TelmeDor
                 // moves down by one label height.
                 LSpindlelabel[i].Location = new Point(tmpLeft,
                     lastCtrl + tmpTop + toolFullH);
-                int zozo = 0;
-                // zozo is the extra height the label has beyond its FullHeight. It keeps the unit
+                int extraHeight = 0;
+                // extraHeight is the label's height beyond its FullHeight. It keeps the unit
                 // label aligned with the text baseline.
                 if (LSpindlelabel[i].Height != LSpindlelabel[i].FullHeight)
-                    zozo = LSpindlelabel[i].Height - LSpindlelabel[i].FullHeight;
+                    extraHeight = LSpindlelabel[i].Height - LSpindlelabel[i].FullHeight;
                 Llabel[i, 7].Location = new Point(LSpindlelabel[i].Left + LSpindlelabel[i].FullWidth - 1,
                     LSpindlelabel[i].Top + LSpindlelabel[i].FullHeight
-                    - Llabel[i, 7].Height - LSpindlelabel[i].FontDifY / 2 + zozo);
+                    - Llabel[i, 7].Height - LSpindlelabel[i].FontDifY / 2 + extraHeight);
                 int fontDifY = LSpindlelabel[i].FontDifY;
                 Llabel[i, 0].Location = new Point(ClientSize.Width - scroll - Llabel[i, 1].Width
                         - Llabel[i, 0].Width,
