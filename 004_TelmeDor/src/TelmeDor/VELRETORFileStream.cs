@@ -110,8 +110,7 @@ namespace TelmeDor
 			// async flag reads through the overridden Read, which already folds them.
 			pendingReadBuffer = buffer;
 			pendingReadOffset = offset;
-			System.IAsyncResult ret = base.BeginRead(buffer,offset,count,callback,state);
-			return ret;
+			return base.BeginRead(buffer,offset,count,callback,state);
 		}
 		public override int EndRead(System.IAsyncResult asyncResult)
 		{
