@@ -173,7 +173,7 @@ namespace RaldeRex
             } catch { }
           }
         }
-        Image = (Bitmap) BMP;
+        Image = BMP;
       }
       Refresh ();
     }
@@ -216,7 +216,7 @@ namespace RaldeRex
         g.DrawImage (importBmp, new Rectangle (0, 0, BmpSize, BmpSize),
           new Rectangle (0, 0, BmpSize, BmpSize), GraphicsUnit.Pixel);
         // Show the result
-        Image = (Bitmap) BMP;
+        Image = BMP;
         Refresh ();
       } catch (Exception e) {
         VELRETORMessageBox.Show (e.Message);
@@ -283,7 +283,7 @@ namespace RaldeRex
         g.FillRectangle (new SolidBrush (VELRETORColors.ActiveBackColor), 0, 0, BmpSize, BmpSize);
         g.DrawRectangle (borderPen, new Rectangle (0, 0, BmpSize - 1, BmpSize - 1));
       }
-      Image = (Bitmap) BMP;
+      Image = BMP;
       Refresh ();
       g.Dispose ();
     }
