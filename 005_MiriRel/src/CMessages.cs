@@ -700,13 +700,13 @@ namespace MiriRel
                         //Индекс
                         lMessage.Ind = tmpNum % 100;
                         //ПАРАМЕТР целый
-                        lMessage.P = (int)iStream.ReadInt32();
+                        lMessage.P = iStream.ReadInt32();
                         //ПАРАМЕТР дробный
-                        lMessage.Pd = (double)iStream.ReadDouble();
+                        lMessage.Pd = iStream.ReadDouble();
                         //строковый признак записи
                         if (iStream.ReadByte() != 0)
                         {
-                            lMessage.Ps = (String)iStream.ReadString();
+                            lMessage.Ps = iStream.ReadString();
                         }
                         else
                         {
