@@ -530,8 +530,8 @@ namespace MiriRel
 		private void btnWeek_Click(object sender, EventArgs e)
 		{
 			this.iLastMode = 1;
-			TimeSpan ONEDAY = new TimeSpan(7, 0, 0, 0);
-			this.TickFrom = DateTime.Now.Subtract(ONEDAY);
+			TimeSpan ONEWEEK = new TimeSpan(7, 0, 0, 0);
+			this.TickFrom = DateTime.Now.Subtract(ONEWEEK);
 			this.TickFrom = new DateTime(this.TickFrom.Year, this.TickFrom.Month, this.TickFrom.Day, 0, 0, 0);
 			this.TickTo = DateTime.Now;
 			this.LDateFrom.Text = this.TickFrom.ToString(Language.GetDateFormat);
@@ -543,8 +543,8 @@ namespace MiriRel
 		{
 			this.iLastMode = 1;
 			// Thirty days back, at midnight, not a calendar month.
-			TimeSpan ONEDAY = new TimeSpan(30, 0, 0, 0);
-			this.TickFrom = DateTime.Now.Subtract(ONEDAY);
+			TimeSpan THIRTYDAYS = new TimeSpan(30, 0, 0, 0);
+			this.TickFrom = DateTime.Now.Subtract(THIRTYDAYS);
 			this.TickFrom = new DateTime(this.TickFrom.Year, this.TickFrom.Month, this.TickFrom.Day, 0, 0, 0);
 			this.TickTo = DateTime.Now;
 			this.LDateFrom.Text = this.TickFrom.ToString(Language.GetDateFormat);
