@@ -242,7 +242,7 @@ namespace RaldeRex
                     RowList[i].MsgII.Text = "";
                 }
             }
-            GetMessageForLabel(intMessage);
+            SetMessageLabel(intMessage);
             this.ResumeLayout();
 
             ReFreshAll = true;
@@ -579,7 +579,7 @@ namespace RaldeRex
             {
                 this.Controls.Add(this.labelMessage);
             }
-            GetMessageForLabel(intMessage);
+            SetMessageLabel(intMessage);
 
             this.MainPanel.Controls.Add(this.CHNumber);
             this.MainPanel.Controls.Add(this.CHPrior);
@@ -1484,7 +1484,7 @@ namespace RaldeRex
         private void MsgI_GotFocus(object sender, EventArgs e)
         {
             int index = Convert.ToInt32(((TextBox)sender).Name.Split('_')[1]);
-            GetMessageForLabel(index);
+            SetMessageLabel(index);
         }
 
         private void MsgI_TextChanged(object sender, EventArgs e)
@@ -1501,7 +1501,7 @@ namespace RaldeRex
                     // The text arrays are references shared with the stored entry, so one slot can
                     // be changed in place without re-adding the entry.
                     PLCMessagesList[MsgNumber].MsgI[comboBox1.SelectedIndex] = ((Control)sender).Text;
-                    this.GetMessageForLabel(index);
+                    this.SetMessageLabel(index);
                 }
                 else
                 {
@@ -1519,7 +1519,7 @@ namespace RaldeRex
         private void Variable_GotFocus(object sender, EventArgs e)
         {
             int index = Convert.ToInt32(((ComboBox)sender).Name.Split('_')[1]);
-            GetMessageForLabel(index);
+            SetMessageLabel(index);
         }
 
         private void Variable_SelectedIndexChanged(object sender, EventArgs e)
@@ -1550,7 +1550,7 @@ namespace RaldeRex
         private void MsgII_GotFocus(object sender, EventArgs e)
         {
             int index = Convert.ToInt32(((TextBox)sender).Name.Split('_')[1]);
-            GetMessageForLabel(index);
+            SetMessageLabel(index);
         }
 
         private void MsgII_TextChanged(object sender, EventArgs e)
@@ -1565,7 +1565,7 @@ namespace RaldeRex
                 if (PLCMessagesList.ContainsKey(MsgNumber))
                 {
                     PLCMessagesList[MsgNumber].MsgII[comboBox1.SelectedIndex] = ((Control)sender).Text;
-                    this.GetMessageForLabel(index);
+                    this.SetMessageLabel(index);
                 }
                 else
                 {
@@ -1612,7 +1612,7 @@ namespace RaldeRex
                 PLCMessagesList.Add(tmpMesStruct.Number, tmpMesStruct);
 
                 /// Set the Label to the new Message text
-                this.GetMessageForLabel(Index);
+                this.SetMessageLabel(Index);
 
                 this.SaveCurrentList("");
             }
@@ -1623,7 +1623,7 @@ namespace RaldeRex
         /// loses '*' and '#' to become "{0:F2}", which gives "123.46" and the label "Message012:
         /// Motor123.46hot".
         /// </summary>
-        private void GetMessageForLabel(int index)
+        private void SetMessageLabel(int index)
         {
             try
             {
