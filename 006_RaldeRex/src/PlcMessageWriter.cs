@@ -490,7 +490,7 @@ namespace RaldeRex
 		/// (focus only), LanguageList is left as it is, so focusing a box only refreshes the
 		/// preview.
 		/// </summary>
-		private void GetMessageChanged(string[] Names, string senderText, bool addMess)
+		private void ApplyMessageChange(string[] Names, string senderText, bool addMess)
 		{
 			AllTextListStruct allTextListStruct = default(AllTextListStruct);
 			if (LanguageList.ContainsKey(Names[0]))
@@ -553,13 +553,13 @@ namespace RaldeRex
 			// LanguageList key and the second says which text the box holds. A language name that
 			// contains an underscore splits into more parts and no longer finds its key.
 			string[] names = ((TextBox)sender).Name.Split('_');
-			GetMessageChanged(names, ((TextBox)sender).Text, false);
+			ApplyMessageChange(names, ((TextBox)sender).Text, false);
 		}
 
 		private void RowTb_TextChanged(object sender, EventArgs e)
 		{
 			string[] names = ((TextBox)sender).Name.Split('_');
-			GetMessageChanged(names, ((TextBox)sender).Text, true);
+			ApplyMessageChange(names, ((TextBox)sender).Text, true);
 		}
 
 		protected override void Dispose(bool disposing)
