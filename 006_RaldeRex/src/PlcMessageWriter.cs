@@ -111,17 +111,17 @@ namespace RaldeRex
 				{
 					// Rows are removed from the end so the lower RowList indices stay valid during
 					// removal.
-					for (int num = LastControlNumber - 1; num >= value; num--)
+					for (int row = LastControlNumber - 1; row >= value; row--)
 					{
-						velretorPanel1.Controls.Remove(RowList[num].RowLabel);
-						velretorPanel1.Controls.Remove(RowList[num].RowTb);
-						RowList[num].RowLabel.Dispose();
-						RowList[num].RowTb.Dispose();
-						velretorPanel1.Controls.Remove(RowList[num].VarLabel);
-						velretorPanel1.Controls.Remove(RowList[num].RowTb2);
-						RowList[num].VarLabel.Dispose();
-						RowList[num].RowTb2.Dispose();
-						RowList.Remove(RowList[num]);
+						velretorPanel1.Controls.Remove(RowList[row].RowLabel);
+						velretorPanel1.Controls.Remove(RowList[row].RowTb);
+						RowList[row].RowLabel.Dispose();
+						RowList[row].RowTb.Dispose();
+						velretorPanel1.Controls.Remove(RowList[row].VarLabel);
+						velretorPanel1.Controls.Remove(RowList[row].RowTb2);
+						RowList[row].VarLabel.Dispose();
+						RowList[row].RowTb2.Dispose();
+						RowList.Remove(RowList[row]);
 					}
 					LastControlNumber = value;
 				}
@@ -235,14 +235,14 @@ namespace RaldeRex
 				// a delta of 120 gives -3, which scrolls up three rows. Values past either end are
 				// clamped to the reachable range.
 				Delta /= -40;
-				int num = vScrollBar1.Value + Delta;
-				if (num >= vScrollBar1.Minimum && num < vScrollBar1.Maximum - vScrollBar1.LargeChange + 1)
+				int newValue = vScrollBar1.Value + Delta;
+				if (newValue >= vScrollBar1.Minimum && newValue < vScrollBar1.Maximum - vScrollBar1.LargeChange + 1)
 				{
 					vScrollBar1.Value += Delta;
 				}
 				else
 				{
-					vScrollBar1.Value = ((num < 0) ? vScrollBar1.Minimum : (vScrollBar1.Maximum - vScrollBar1.LargeChange + 1));
+					vScrollBar1.Value = ((newValue < 0) ? vScrollBar1.Minimum : (vScrollBar1.Maximum - vScrollBar1.LargeChange + 1));
 				}
 			}
 			base.MouseWheelEvent(e, Clicks, Delta);
@@ -265,23 +265,23 @@ namespace RaldeRex
 				base.SuspendLayout();
 				// Horizontal gap shared between the three header columns, where 300 is the width
 				// of those columns.
-				int num = (base.ClientRectangle.Width - 300) / 4;
+				int gap = (base.ClientRectangle.Width - 300) / 4;
 				numericUpDown1.Height = comboBox1.Height;
-				int num2 = (LNumber.Height - numericUpDown1.Height) / 2;
-				if (num2 < 0)
+				int centreOffset = (LNumber.Height - numericUpDown1.Height) / 2;
+				if (centreOffset < 0)
 				{
-					num2 = 0;
+					centreOffset = 0;
 				}
-				LNumber.Location = new Point(num, 4);
-				LPriority.Location = new Point(LNumber.Location.X + LNumber.Width + num, LNumber.Location.Y);
-				LVariable.Location = new Point(LPriority.Location.X + LPriority.Width + num, LPriority.Location.Y);
+				LNumber.Location = new Point(gap, 4);
+				LPriority.Location = new Point(LNumber.Location.X + LNumber.Width + gap, LNumber.Location.Y);
+				LVariable.Location = new Point(LPriority.Location.X + LPriority.Width + gap, LPriority.Location.Y);
 				MsgNrLabel.Location = new Point(LNumber.Location.X, LNumber.Location.Y + LNumber.Height + 2);
-				numericUpDown1.Location = new Point(MsgNrLabel.Location.X + MsgNrLabel.Width + num, MsgNrLabel.Location.Y + num2);
-				comboBox1.Location = new Point(numericUpDown1.Location.X + numericUpDown1.Width + num, numericUpDown1.Location.Y);
+				numericUpDown1.Location = new Point(MsgNrLabel.Location.X + MsgNrLabel.Width + gap, MsgNrLabel.Location.Y + centreOffset);
+				comboBox1.Location = new Point(numericUpDown1.Location.X + numericUpDown1.Width + gap, numericUpDown1.Location.Y);
 				LTexts.Bounds = new Rectangle(10, MsgNrLabel.Top + MsgNrLabel.Height + 2, base.ClientRectangle.Width - 35, MsgNrLabel.Height);
-				num = (base.ClientRectangle.Width - 2 * OkButton1.Width) / 3;
-				OkButton1.Location = new Point(num, base.ClientRectangle.Height - 10 - OkButton1.Height);
-				CancelButton2.Location = new Point(OkButton1.Location.X + OkButton1.Width + num, OkButton1.Location.Y);
+				gap = (base.ClientRectangle.Width - 2 * OkButton1.Width) / 3;
+				OkButton1.Location = new Point(gap, base.ClientRectangle.Height - 10 - OkButton1.Height);
+				CancelButton2.Location = new Point(OkButton1.Location.X + OkButton1.Width + gap, OkButton1.Location.Y);
 				int top = LTexts.Top + LTexts.Height + 2;
 				MsgFullLabel.Bounds = new Rectangle(2, top, base.ClientRectangle.Width - 4, MsgNrLabel.Height - 2);
 				velretorPanel1.Bounds = new Rectangle((30 - scrollsize) / 2, LTexts.Top + LTexts.Height + 2 + MsgNrLabel.Height, base.ClientRectangle.Width - 30, OkButton1.Location.Y - 10 - LTexts.Top - LTexts.Height - MsgNrLabel.Height);
@@ -319,25 +319,25 @@ namespace RaldeRex
 				}
 				// Space left over in the panel is shared evenly between the rows and above and
 				// below them.
-				int num3 = (velretorPanel1.ClientRectangle.Height - LastControlNumber * comboBox1.Height) / (LastControlNumber + 1);
-				int num4 = 80;
-				int num5 = velretorPanel1.ClientRectangle.Width - num4 - 42;
+				int rowGap = (velretorPanel1.ClientRectangle.Height - LastControlNumber * comboBox1.Height) / (LastControlNumber + 1);
+				int labelWidth = 80;
+				int textWidth = velretorPanel1.ClientRectangle.Width - labelWidth - 42;
 				for (int i = 0; i < LastControlNumber; i++)
 				{
-					RowList[i].RowLabel.Size = new Size(num4, comboBox1.Height);
-					RowList[i].RowTb.Size = new Size(num5 / 2, comboBox1.Height);
-					RowList[i].RowTb2.Size = new Size(num5 / 2, comboBox1.Height);
+					RowList[i].RowLabel.Size = new Size(labelWidth, comboBox1.Height);
+					RowList[i].RowTb.Size = new Size(textWidth / 2, comboBox1.Height);
+					RowList[i].RowTb2.Size = new Size(textWidth / 2, comboBox1.Height);
 					RowList[i].VarLabel.Size = new Size(30, comboBox1.Height);
 					if (i == 0)
 					{
-						RowList[i].RowLabel.Location = new Point(4, num3);
+						RowList[i].RowLabel.Location = new Point(4, rowGap);
 						RowList[i].RowTb.Location = new Point(RowList[i].RowLabel.Location.X + RowList[i].RowLabel.Width + 2, RowList[i].RowLabel.Location.Y);
 						RowList[i].VarLabel.Location = new Point(RowList[i].RowTb.Left + 2 + RowList[i].RowTb.Width, RowList[i].RowLabel.Location.Y);
 						RowList[i].RowTb2.Location = new Point(RowList[i].VarLabel.Left + 2 + RowList[i].VarLabel.Width, RowList[i].RowLabel.Location.Y);
 					}
 					else
 					{
-						RowList[i].RowLabel.Location = new Point(RowList[i - 1].RowLabel.Location.X, RowList[i - 1].RowLabel.Location.Y + RowList[i - 1].RowLabel.Height + num3);
+						RowList[i].RowLabel.Location = new Point(RowList[i - 1].RowLabel.Location.X, RowList[i - 1].RowLabel.Location.Y + RowList[i - 1].RowLabel.Height + rowGap);
 						RowList[i].RowTb.Location = new Point(RowList[i - 1].RowTb.Left, RowList[i].RowLabel.Location.Y);
 						RowList[i].VarLabel.Location = new Point(RowList[i - 1].VarLabel.Left, RowList[i].RowLabel.Location.Y);
 						RowList[i].RowTb2.Location = new Point(RowList[i - 1].RowTb2.Left, RowList[i].RowLabel.Location.Y);
