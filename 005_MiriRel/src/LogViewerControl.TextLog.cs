@@ -579,7 +579,7 @@ namespace MiriRel
 
                             if (bAddLine)
                             {
-                                int bitResult = -1;
+                                int indexInsert = -1;
 
                                 // обработка строк с сдвигом
                                 string[] strArray = CurrentLine.strLine.Split('\n');
@@ -589,23 +589,23 @@ namespace MiriRel
                                 // and "b" falls through to the common add below.
                                 if (strArray.Length > 1 && strArray[1].Length > 0)
                                 {
-                                    int num = 0;
+                                    int trailingEmpty = 0;
                                     if (strArray[strArray.Length - 1].Length == 0)
                                     {
-                                        num = 1;
+                                        trailingEmpty = 1;
                                     }
                                     int i = 0;
-                                    for (; i < strArray.Length - 1 - num; i++)
+                                    for (; i < strArray.Length - 1 - trailingEmpty; i++)
                                     {
                                         CurrentLine.strLine = strArray[i];
                                         CurrentLine.iLineLength = Convert.ToInt32(g.MeasureString(CurrentLine.strLine, velretorViewer1.Font).Width);
 
-                                        bitResult = velretorViewer1.Lines.Count;
+                                        indexInsert = velretorViewer1.Lines.Count;
                                         if (bDateOrder)
                                         {
-                                            bitResult = 0;
+                                            indexInsert = 0;
                                         }
-                                        velretorViewer1.SetHmax(CurrentLine.iLineLength, bitResult);
+                                        velretorViewer1.SetHmax(CurrentLine.iLineLength, indexInsert);
 
                                         if (bDateOrder)
                                         {
@@ -619,15 +619,15 @@ namespace MiriRel
                                     CurrentLine.strLine = strArray[i];
                                 }
 
-                                bitResult = velretorViewer1.Lines.Count;
+                                indexInsert = velretorViewer1.Lines.Count;
                                 if (bDateOrder)
                                 {
-                                    bitResult = 0;
+                                    indexInsert = 0;
                                 }
 
                                 CurrentLine.iLineLength = Convert.ToInt32(g.MeasureString(CurrentLine.strLine, velretorViewer1.Font).Width);
 
-                                velretorViewer1.SetHmax(CurrentLine.iLineLength, bitResult);
+                                velretorViewer1.SetHmax(CurrentLine.iLineLength, indexInsert);
 
                                 if (bDateOrder)
                                 {
