@@ -291,7 +291,7 @@ namespace MelbeDor
       {
         fSymbolicView.ChangeItem(selectedIndex, addsym.SymbolicText, addsym.NewText, addsym.Remark, addsym.Base, addsym.Offset, addsym.Bit);
 
-        // #425 - check if the replacement will generate duplicated symbol or reference
+        // Check if the replacement will generate duplicated symbol or reference
         System.Drawing.Point ret = IsReplaceGood(origSymb, addsym.SymbolicText);
         // X >= 0 means some ladder element cannot take the new name; the message shows the row (Y)
         // and then the column (X).
