@@ -678,14 +678,14 @@ namespace MelbeDor
             // consistent keys.
             PlcSymbTable.RepairInvalidPhysKeys();
 
-            var hhh = new PlcSymb.tPlcSymb(PlcSymbTable);
+            var symb = new PlcSymb.tPlcSymb(PlcSymbTable);
 
             String s1 = "";
             String s2 = "";
             PlcSymbTable.GetByPhysInit();
-            while (PlcSymbTable.GetByPhysNext(ref hhh))
+            while (PlcSymbTable.GetByPhysNext(ref symb))
             {
-                String newStr = hhh.AddStr;
+                String newStr = symb.AddStr;
                 // Equal addresses come next to each other in physical order, so comparing with the
                 // previous entry finds duplicates; addresses starting with '#' are exempt. An
                 // empty address would make s1[0] throw.
