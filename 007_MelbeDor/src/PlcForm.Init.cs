@@ -740,7 +740,7 @@ namespace MelbeDor
             ToolBarIcon i1 = new ToolBarIcon();
             i1.MyImage = LadderImages.ABMPIcon;
             i1.Elem = typeof(MelbeDor.Elements.Right);
-            i1.Cursor_type = 6;
+            i1.Cursor_type = Right_cur;
             lineGroup.iconList.Add(i1);
             lineGroup.Icon = i1;
 
@@ -748,63 +748,63 @@ namespace MelbeDor
             ToolBarIcon i2 = new ToolBarIcon();
             i2.MyImage = LadderImages.TBMPIcon;
             i2.Elem = typeof(MelbeDor.Elements.Down);
-            i2.Cursor_type = 5;
+            i2.Cursor_type = Down_cur;
             lineGroup.iconList.Add(i2);
 
             // BBMP/////////////////////////////////////////////////
             ToolBarIcon i3 = new ToolBarIcon();
             i3.MyImage = LadderImages.BBMPIcon;
             i3.Elem = typeof(MelbeDor.Elements.Left);
-            i3.Cursor_type = 4;
+            i3.Cursor_type = Left_cur;
             lineGroup.iconList.Add(i3);
 
             // UpsideTBMP///////////////////////////////////////////
             ToolBarIcon i4 = new ToolBarIcon();
             i4.MyImage = LadderImages.UpsideDnTBMPIcon;
             i4.Elem = typeof(MelbeDor.Elements.Up);
-            i4.Cursor_type = 12;
+            i4.Cursor_type = Up_cur;
             lineGroup.iconList.Add(i4);
 
             // VerticalLine/////////////////////////////////////////
             ToolBarIcon i5 = new ToolBarIcon();
             i5.MyImage = LadderImages.VerticalIcon;
             i5.Elem = typeof(MelbeDor.Elements.Vertical);
-            i5.Cursor_type = 9;
+            i5.Cursor_type = Vertical_cur;
             lineGroup.iconList.Add(i5);
 
             // SimpleLine//////////////////////////////////////////
             ToolBarIcon i6 = new ToolBarIcon();
             i6.MyImage = LadderImages.SimpleLineIcon;
             i6.Elem = typeof(MelbeDor.Elements.SimpleLine);
-            i6.Cursor_type = 10;
+            i6.Cursor_type = SimpleLine_cur;
             lineGroup.iconList.Add(i6);
 
             // Normal_L////////////////////////////////////////////
             ToolBarIcon i7 = new ToolBarIcon();
             i7.MyImage = LadderImages.NormalLIcon;
             i7.Elem = typeof(MelbeDor.Elements.NormalL);
-            i7.Cursor_type = 7;
+            i7.Cursor_type = NormalL_cur;
             lineGroup.iconList.Add(i7);
 
             // LBMP////////////////////////////////////////////////
             ToolBarIcon i8 = new ToolBarIcon();
             i8.MyImage = LadderImages.LBMPIcon;
             i8.Elem = typeof(MelbeDor.Elements.LForm);
-            i8.Cursor_type = 8;
+            i8.Cursor_type = LForm_cur;
             lineGroup.iconList.Add(i8);
 
             // Closed_BMP//////////////////////////////////////////
             ToolBarIcon i9 = new ToolBarIcon();
             i9.MyImage = LadderImages.ClosedBMPIcon;
             i9.Elem = typeof(MelbeDor.Elements.Closed);
-            i9.Cursor_type = 1;
+            i9.Cursor_type = Closed_cur;
             lineGroup.iconList.Add(i9);
 
             // Opened_BMP//////////////////////////////////////////
             ToolBarIcon i10 = new ToolBarIcon();
             i10.MyImage = LadderImages.OpenedBMPIcon;
             i10.Elem = typeof(MelbeDor.Elements.Opened);
-            i10.Cursor_type = 0;
+            i10.Cursor_type = Opened_cur;
             lineGroup.iconList.Add(i10);
         }
     }

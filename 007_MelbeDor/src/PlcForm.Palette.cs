@@ -41,7 +41,7 @@ namespace MelbeDor
             toolBarIcon.MyImage = LadderImages.OutBmpIcon;
             // Elem holds the element's Type, not an instance.
             toolBarIcon.Elem = typeof(Out);
-            toolBarIcon.Cursor_type = 2;
+            toolBarIcon.Cursor_type = Out_cur;
             outsGroup.iconList.Add(toolBarIcon);
             // Set right after the first Add, so the group's Icon is also a member of its iconList.
             // Every Create*Group method follows this pattern, so moving the first block in any of
@@ -54,7 +54,7 @@ namespace MelbeDor
 
                 toolBarIcon2.Elem = typeof(OutNot);
 
-                toolBarIcon2.Cursor_type = 3;
+                toolBarIcon2.Cursor_type = OutNot_cur;
 
                 outsGroup.iconList.Add(toolBarIcon2);
 
@@ -64,7 +64,7 @@ namespace MelbeDor
 
                 toolBarIcon3.Elem = typeof(Set);
 
-                toolBarIcon3.Cursor_type = 11;
+                toolBarIcon3.Cursor_type = Instruction_cur;
 
                 outsGroup.iconList.Add(toolBarIcon3);
 
@@ -74,7 +74,7 @@ namespace MelbeDor
 
                 toolBarIcon4.Elem = typeof(Reset);
 
-                toolBarIcon4.Cursor_type = 11;
+                toolBarIcon4.Cursor_type = Instruction_cur;
 
                 outsGroup.iconList.Add(toolBarIcon4);
 
@@ -84,7 +84,7 @@ namespace MelbeDor
 
                 toolBarIcon5.Elem = typeof(Difu);
 
-                toolBarIcon5.Cursor_type = 11;
+                toolBarIcon5.Cursor_type = Instruction_cur;
 
                 outsGroup.iconList.Add(toolBarIcon5);
 
@@ -94,7 +94,7 @@ namespace MelbeDor
 
                 toolBarIcon6.Elem = typeof(Difd);
 
-                toolBarIcon6.Cursor_type = 11;
+                toolBarIcon6.Cursor_type = Instruction_cur;
 
                 outsGroup.iconList.Add(toolBarIcon6);
 
@@ -104,7 +104,7 @@ namespace MelbeDor
 
                 toolBarIcon7.Elem = typeof(Section);
 
-                toolBarIcon7.Cursor_type = 11;
+                toolBarIcon7.Cursor_type = Instruction_cur;
 
                 outsGroup.iconList.Add(toolBarIcon7);
         }
@@ -121,7 +121,7 @@ namespace MelbeDor
 
             toolBarIcon.Elem = typeof(Tmr);
 
-            toolBarIcon.Cursor_type = 11;
+            toolBarIcon.Cursor_type = Instruction_cur;
 
             timGroup.iconList.Add(toolBarIcon);
 
@@ -133,7 +133,7 @@ namespace MelbeDor
 
             toolBarIcon2.Elem = typeof(Tmd);
 
-            toolBarIcon2.Cursor_type = 11;
+            toolBarIcon2.Cursor_type = Instruction_cur;
 
             timGroup.iconList.Add(toolBarIcon2);
 
@@ -143,7 +143,7 @@ namespace MelbeDor
 
             toolBarIcon3.Elem = typeof(Tpulse);
 
-            toolBarIcon3.Cursor_type = 11;
+            toolBarIcon3.Cursor_type = Instruction_cur;
 
             timGroup.iconList.Add(toolBarIcon3);
 
@@ -153,7 +153,7 @@ namespace MelbeDor
 
             toolBarIcon4.Elem = typeof(NewCnt);
 
-            toolBarIcon4.Cursor_type = 11;
+            toolBarIcon4.Cursor_type = Instruction_cur;
 
             timGroup.iconList.Add(toolBarIcon4);
 
@@ -163,7 +163,7 @@ namespace MelbeDor
 
             toolBarIcon5.Elem = typeof(NewCntR);
 
-            toolBarIcon5.Cursor_type = 11;
+            toolBarIcon5.Cursor_type = Instruction_cur;
 
             timGroup.iconList.Add(toolBarIcon5);
 
@@ -173,7 +173,7 @@ namespace MelbeDor
 
             toolBarIcon6.Elem = typeof(Shtr);
 
-            toolBarIcon6.Cursor_type = 11;
+            toolBarIcon6.Cursor_type = Instruction_cur;
 
             timGroup.iconList.Add(toolBarIcon6);
         }
@@ -190,7 +190,7 @@ namespace MelbeDor
 
             toolBarIcon.Elem = typeof(CompareRelay);
 
-            toolBarIcon.Cursor_type = 11;
+            toolBarIcon.Cursor_type = Instruction_cur;
 
             fixcompGroup.iconList.Add(toolBarIcon);
 
@@ -202,7 +202,7 @@ namespace MelbeDor
 
             toolBarIcon2.Elem = typeof(Cne);
 
-            toolBarIcon2.Cursor_type = 11;
+            toolBarIcon2.Cursor_type = Instruction_cur;
 
             fixcompGroup.iconList.Add(toolBarIcon2);
 
@@ -212,7 +212,7 @@ namespace MelbeDor
 
             toolBarIcon3.Elem = typeof(Clt);
 
-            toolBarIcon3.Cursor_type = 11;
+            toolBarIcon3.Cursor_type = Instruction_cur;
 
             fixcompGroup.iconList.Add(toolBarIcon3);
 
@@ -222,7 +222,7 @@ namespace MelbeDor
 
             toolBarIcon4.Elem = typeof(Cle);
 
-            toolBarIcon4.Cursor_type = 11;
+            toolBarIcon4.Cursor_type = Instruction_cur;
 
             fixcompGroup.iconList.Add(toolBarIcon4);
 
@@ -232,7 +232,7 @@ namespace MelbeDor
 
             toolBarIcon5.Elem = typeof(Cgt);
 
-            toolBarIcon5.Cursor_type = 11;
+            toolBarIcon5.Cursor_type = Instruction_cur;
 
             fixcompGroup.iconList.Add(toolBarIcon5);
 
@@ -242,7 +242,7 @@ namespace MelbeDor
 
             toolBarIcon6.Elem = typeof(Cge);
 
-            toolBarIcon6.Cursor_type = 11;
+            toolBarIcon6.Cursor_type = Instruction_cur;
 
             fixcompGroup.iconList.Add(toolBarIcon6);
         }
@@ -259,7 +259,7 @@ namespace MelbeDor
 
             toolBarIcon.Elem = typeof(Fleq);
 
-            toolBarIcon.Cursor_type = 11;
+            toolBarIcon.Cursor_type = Instruction_cur;
 
             floatcompGroup.iconList.Add(toolBarIcon);
 
@@ -271,7 +271,7 @@ namespace MelbeDor
 
             toolBarIcon2.Elem = typeof(Flne);
 
-            toolBarIcon2.Cursor_type = 11;
+            toolBarIcon2.Cursor_type = Instruction_cur;
 
             floatcompGroup.iconList.Add(toolBarIcon2);
 
@@ -281,7 +281,7 @@ namespace MelbeDor
 
             toolBarIcon3.Elem = typeof(Fllt);
 
-            toolBarIcon3.Cursor_type = 11;
+            toolBarIcon3.Cursor_type = Instruction_cur;
 
             floatcompGroup.iconList.Add(toolBarIcon3);
 
@@ -291,7 +291,7 @@ namespace MelbeDor
 
             toolBarIcon4.Elem = typeof(Flle);
 
-            toolBarIcon4.Cursor_type = 11;
+            toolBarIcon4.Cursor_type = Instruction_cur;
 
             floatcompGroup.iconList.Add(toolBarIcon4);
 
@@ -301,7 +301,7 @@ namespace MelbeDor
 
             toolBarIcon5.Elem = typeof(Flgt);
 
-            toolBarIcon5.Cursor_type = 11;
+            toolBarIcon5.Cursor_type = Instruction_cur;
 
             floatcompGroup.iconList.Add(toolBarIcon5);
 
@@ -311,7 +311,7 @@ namespace MelbeDor
 
             toolBarIcon6.Elem = typeof(Flge);
 
-            toolBarIcon6.Cursor_type = 11;
+            toolBarIcon6.Cursor_type = Instruction_cur;
 
             floatcompGroup.iconList.Add(toolBarIcon6);
         }
@@ -328,7 +328,7 @@ namespace MelbeDor
 
             toolBarIcon.Elem = typeof(Msg);
 
-            toolBarIcon.Cursor_type = 11;
+            toolBarIcon.Cursor_type = Instruction_cur;
 
             msgGroup.iconList.Add(toolBarIcon);
 
@@ -340,7 +340,7 @@ namespace MelbeDor
 
             toolBarIcon2.Elem = typeof(MsgFloat);
 
-            toolBarIcon2.Cursor_type = 11;
+            toolBarIcon2.Cursor_type = Instruction_cur;
 
             msgGroup.iconList.Add(toolBarIcon2);
 
@@ -350,7 +350,7 @@ namespace MelbeDor
 
             toolBarIcon3.Elem = typeof(Alr);
 
-            toolBarIcon3.Cursor_type = 11;
+            toolBarIcon3.Cursor_type = Instruction_cur;
 
             msgGroup.iconList.Add(toolBarIcon3);
 
@@ -360,7 +360,7 @@ namespace MelbeDor
 
             toolBarIcon4.Elem = typeof(Alrf);
 
-            toolBarIcon4.Cursor_type = 11;
+            toolBarIcon4.Cursor_type = Instruction_cur;
 
             msgGroup.iconList.Add(toolBarIcon4);
 
@@ -370,7 +370,7 @@ namespace MelbeDor
 
             toolBarIcon5.Elem = typeof(Rem);
 
-            toolBarIcon5.Cursor_type = 11;
+            toolBarIcon5.Cursor_type = Instruction_cur;
 
             msgGroup.iconList.Add(toolBarIcon5);
 
@@ -380,7 +380,7 @@ namespace MelbeDor
 
             toolBarIcon6.Elem = typeof(Remf);
 
-            toolBarIcon6.Cursor_type = 11;
+            toolBarIcon6.Cursor_type = Instruction_cur;
 
             msgGroup.iconList.Add(toolBarIcon6);
         }
@@ -397,7 +397,7 @@ namespace MelbeDor
 
             toolBarIcon.Elem = typeof(Mov);
 
-            toolBarIcon.Cursor_type = 11;
+            toolBarIcon.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon);
 
@@ -409,7 +409,7 @@ namespace MelbeDor
 
             toolBarIcon2.Elem = typeof(Mvn);
 
-            toolBarIcon2.Cursor_type = 11;
+            toolBarIcon2.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon2);
 
@@ -419,7 +419,7 @@ namespace MelbeDor
 
             toolBarIcon3.Elem = typeof(FPMov);
 
-            toolBarIcon3.Cursor_type = 11;
+            toolBarIcon3.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon3);
 
@@ -429,7 +429,7 @@ namespace MelbeDor
 
             toolBarIcon4.Elem = typeof(Ashl);
 
-            toolBarIcon4.Cursor_type = 11;
+            toolBarIcon4.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon4);
 
@@ -439,7 +439,7 @@ namespace MelbeDor
 
             toolBarIcon5.Elem = typeof(Ashr);
 
-            toolBarIcon5.Cursor_type = 11;
+            toolBarIcon5.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon5);
 
@@ -449,7 +449,7 @@ namespace MelbeDor
 
             toolBarIcon6.Elem = typeof(Artl);
 
-            toolBarIcon6.Cursor_type = 11;
+            toolBarIcon6.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon6);
 
@@ -459,7 +459,7 @@ namespace MelbeDor
 
             toolBarIcon7.Elem = typeof(Artr);
 
-            toolBarIcon7.Cursor_type = 11;
+            toolBarIcon7.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon7);
 
@@ -469,7 +469,7 @@ namespace MelbeDor
 
             toolBarIcon8.Elem = typeof(MacR);
 
-            toolBarIcon8.Cursor_type = 11;
+            toolBarIcon8.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon8);
 
@@ -479,7 +479,7 @@ namespace MelbeDor
 
             toolBarIcon9.Elem = typeof(MacW);
 
-            toolBarIcon9.Cursor_type = 11;
+            toolBarIcon9.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon9);
 
@@ -489,7 +489,7 @@ namespace MelbeDor
 
             toolBarIcon10.Elem = typeof(RegW);
 
-            toolBarIcon10.Cursor_type = 11;
+            toolBarIcon10.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon10);
 
@@ -499,7 +499,7 @@ namespace MelbeDor
 
             toolBarIcon11.Elem = typeof(MaxW);
 
-            toolBarIcon11.Cursor_type = 11;
+            toolBarIcon11.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon11);
 
@@ -509,7 +509,7 @@ namespace MelbeDor
 
             toolBarIcon12.Elem = typeof(SchW);
 
-            toolBarIcon12.Cursor_type = 11;
+            toolBarIcon12.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon12);
 
@@ -519,7 +519,7 @@ namespace MelbeDor
 
             toolBarIcon13.Elem = typeof(Scp);
 
-            toolBarIcon13.Cursor_type = 11;
+            toolBarIcon13.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon13);
 
@@ -529,7 +529,7 @@ namespace MelbeDor
 
             toolBarIcon14.Elem = typeof(MoveCommand);
 
-            toolBarIcon14.Cursor_type = 11;
+            toolBarIcon14.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon14);
 
@@ -539,7 +539,7 @@ namespace MelbeDor
 
             toolBarIcon15.Elem = typeof(MRead);
 
-            toolBarIcon15.Cursor_type = 11;
+            toolBarIcon15.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon15);
 
@@ -549,7 +549,7 @@ namespace MelbeDor
 
             toolBarIcon16.Elem = typeof(MWrite);
 
-            toolBarIcon16.Cursor_type = 11;
+            toolBarIcon16.Cursor_type = Instruction_cur;
 
             movGroup.iconList.Add(toolBarIcon16);
         }
@@ -567,7 +567,7 @@ namespace MelbeDor
 
             toolBarIcon.Elem = typeof(NewAdd);
 
-            toolBarIcon.Cursor_type = 11;
+            toolBarIcon.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon);
 
@@ -579,7 +579,7 @@ namespace MelbeDor
 
             toolBarIcon2.Elem = typeof(NewSub);
 
-            toolBarIcon2.Cursor_type = 11;
+            toolBarIcon2.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon2);
 
@@ -589,7 +589,7 @@ namespace MelbeDor
 
             toolBarIcon3.Elem = typeof(NewMul);
 
-            toolBarIcon3.Cursor_type = 11;
+            toolBarIcon3.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon3);
 
@@ -599,7 +599,7 @@ namespace MelbeDor
 
             toolBarIcon4.Elem = typeof(NewDiv);
 
-            toolBarIcon4.Cursor_type = 11;
+            toolBarIcon4.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon4);
 
@@ -609,7 +609,7 @@ namespace MelbeDor
 
             toolBarIcon5.Elem = typeof(Add);
 
-            toolBarIcon5.Cursor_type = 11;
+            toolBarIcon5.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon5);
 
@@ -619,7 +619,7 @@ namespace MelbeDor
 
             toolBarIcon6.Elem = typeof(Subtract);
 
-            toolBarIcon6.Cursor_type = 11;
+            toolBarIcon6.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon6);
 
@@ -629,7 +629,7 @@ namespace MelbeDor
 
             toolBarIcon7.Elem = typeof(Multiply);
 
-            toolBarIcon7.Cursor_type = 11;
+            toolBarIcon7.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon7);
 
@@ -639,7 +639,7 @@ namespace MelbeDor
 
             toolBarIcon8.Elem = typeof(Divide);
 
-            toolBarIcon8.Cursor_type = 11;
+            toolBarIcon8.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon8);
 
@@ -649,7 +649,7 @@ namespace MelbeDor
 
             toolBarIcon9.Elem = typeof(Neg);
 
-            toolBarIcon9.Cursor_type = 11;
+            toolBarIcon9.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon9);
 
@@ -659,7 +659,7 @@ namespace MelbeDor
 
             toolBarIcon10.Elem = typeof(NewAnd);
 
-            toolBarIcon10.Cursor_type = 11;
+            toolBarIcon10.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon10);
 
@@ -669,7 +669,7 @@ namespace MelbeDor
 
             toolBarIcon11.Elem = typeof(NewOr);
 
-            toolBarIcon11.Cursor_type = 11;
+            toolBarIcon11.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon11);
 
@@ -679,7 +679,7 @@ namespace MelbeDor
 
             toolBarIcon12.Elem = typeof(NewXor);
 
-            toolBarIcon12.Cursor_type = 11;
+            toolBarIcon12.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon12);
 
@@ -689,7 +689,7 @@ namespace MelbeDor
 
             toolBarIcon13.Elem = typeof(Compare);
 
-            toolBarIcon13.Cursor_type = 11;
+            toolBarIcon13.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon13);
 
@@ -699,7 +699,7 @@ namespace MelbeDor
 
             toolBarIcon14.Elem = typeof(Cmpx);
 
-            toolBarIcon14.Cursor_type = 11;
+            toolBarIcon14.Cursor_type = Instruction_cur;
 
             adbGroup.iconList.Add(toolBarIcon14);
         }
@@ -718,7 +718,7 @@ namespace MelbeDor
 
             toolBarIcon.Elem = typeof(FPAdd);
 
-            toolBarIcon.Cursor_type = 11;
+            toolBarIcon.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon);
 
@@ -730,7 +730,7 @@ namespace MelbeDor
 
             toolBarIcon2.Elem = typeof(FPSubtract);
 
-            toolBarIcon2.Cursor_type = 11;
+            toolBarIcon2.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon2);
 
@@ -740,7 +740,7 @@ namespace MelbeDor
 
             toolBarIcon3.Elem = typeof(FPMultiply);
 
-            toolBarIcon3.Cursor_type = 11;
+            toolBarIcon3.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon3);
 
@@ -750,7 +750,7 @@ namespace MelbeDor
 
             toolBarIcon4.Elem = typeof(FPDivide);
 
-            toolBarIcon4.Cursor_type = 11;
+            toolBarIcon4.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon4);
 
@@ -760,7 +760,7 @@ namespace MelbeDor
 
             toolBarIcon5.Elem = typeof(FPCmp);
 
-            toolBarIcon5.Cursor_type = 11;
+            toolBarIcon5.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon5);
 
@@ -770,7 +770,7 @@ namespace MelbeDor
 
             toolBarIcon6.Elem = typeof(FPPwr);
 
-            toolBarIcon6.Cursor_type = 11;
+            toolBarIcon6.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon6);
 
@@ -780,7 +780,7 @@ namespace MelbeDor
 
             toolBarIcon7.Elem = typeof(FPSqrt);
 
-            toolBarIcon7.Cursor_type = 11;
+            toolBarIcon7.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon7);
 
@@ -790,7 +790,7 @@ namespace MelbeDor
 
             toolBarIcon8.Elem = typeof(FPSin);
 
-            toolBarIcon8.Cursor_type = 11;
+            toolBarIcon8.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon8);
 
@@ -800,7 +800,7 @@ namespace MelbeDor
 
             toolBarIcon9.Elem = typeof(FPCos);
 
-            toolBarIcon9.Cursor_type = 11;
+            toolBarIcon9.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon9);
 
@@ -810,7 +810,7 @@ namespace MelbeDor
 
             toolBarIcon10.Elem = typeof(FPTan);
 
-            toolBarIcon10.Cursor_type = 11;
+            toolBarIcon10.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon10);
 
@@ -820,7 +820,7 @@ namespace MelbeDor
 
             toolBarIcon11.Elem = typeof(FPAsin);
 
-            toolBarIcon11.Cursor_type = 11;
+            toolBarIcon11.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon11);
 
@@ -830,7 +830,7 @@ namespace MelbeDor
 
             toolBarIcon12.Elem = typeof(FPAcos);
 
-            toolBarIcon12.Cursor_type = 11;
+            toolBarIcon12.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon12);
 
@@ -840,7 +840,7 @@ namespace MelbeDor
 
             toolBarIcon13.Elem = typeof(FPAtan);
 
-            toolBarIcon13.Cursor_type = 11;
+            toolBarIcon13.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon13);
 
@@ -850,7 +850,7 @@ namespace MelbeDor
 
             toolBarIcon14.Elem = typeof(FPExp);
 
-            toolBarIcon14.Cursor_type = 11;
+            toolBarIcon14.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon14);
 
@@ -860,7 +860,7 @@ namespace MelbeDor
 
             toolBarIcon15.Elem = typeof(FPLog);
 
-            toolBarIcon15.Cursor_type = 11;
+            toolBarIcon15.Cursor_type = Instruction_cur;
 
             floatGroup.iconList.Add(toolBarIcon15);
         }
@@ -878,7 +878,7 @@ namespace MelbeDor
 
             toolBarIcon.Elem = typeof(BIN);
 
-            toolBarIcon.Cursor_type = 11;
+            toolBarIcon.Cursor_type = Instruction_cur;
 
             convertGroup.iconList.Add(toolBarIcon);
 
@@ -890,7 +890,7 @@ namespace MelbeDor
 
             toolBarIcon2.Elem = typeof(BCD);
 
-            toolBarIcon2.Cursor_type = 11;
+            toolBarIcon2.Cursor_type = Instruction_cur;
 
             convertGroup.iconList.Add(toolBarIcon2);
 
@@ -900,7 +900,7 @@ namespace MelbeDor
 
             toolBarIcon3.Elem = typeof(FPFlt);
 
-            toolBarIcon3.Cursor_type = 11;
+            toolBarIcon3.Cursor_type = Instruction_cur;
 
             convertGroup.iconList.Add(toolBarIcon3);
 
@@ -910,7 +910,7 @@ namespace MelbeDor
 
             toolBarIcon4.Elem = typeof(FPFix);
 
-            toolBarIcon4.Cursor_type = 11;
+            toolBarIcon4.Cursor_type = Instruction_cur;
 
             convertGroup.iconList.Add(toolBarIcon4);
 
@@ -920,7 +920,7 @@ namespace MelbeDor
 
             toolBarIcon5.Elem = typeof(FPDeg);
 
-            toolBarIcon5.Cursor_type = 11;
+            toolBarIcon5.Cursor_type = Instruction_cur;
 
             convertGroup.iconList.Add(toolBarIcon5);
 
@@ -930,7 +930,7 @@ namespace MelbeDor
 
             toolBarIcon6.Elem = typeof(FPRad);
 
-            toolBarIcon6.Cursor_type = 11;
+            toolBarIcon6.Cursor_type = Instruction_cur;
 
             convertGroup.iconList.Add(toolBarIcon6);
         }
@@ -947,7 +947,7 @@ namespace MelbeDor
 
             toolBarIcon.Elem = typeof(Rot);
 
-            toolBarIcon.Cursor_type = 11;
+            toolBarIcon.Cursor_type = Instruction_cur;
 
             toolGroup.iconList.Add(toolBarIcon);
 
@@ -968,7 +968,7 @@ namespace MelbeDor
 
             toolBarIcon.Elem = typeof(SBS);
 
-            toolBarIcon.Cursor_type = 11;
+            toolBarIcon.Cursor_type = Instruction_cur;
 
             sbsGroup.iconList.Add(toolBarIcon);
 
@@ -980,7 +980,7 @@ namespace MelbeDor
 
             toolBarIcon2.Elem = typeof(SBN);
 
-            toolBarIcon2.Cursor_type = 11;
+            toolBarIcon2.Cursor_type = Instruction_cur;
 
             sbsGroup.iconList.Add(toolBarIcon2);
 
@@ -990,7 +990,7 @@ namespace MelbeDor
 
             toolBarIcon3.Elem = typeof(RET);
 
-            toolBarIcon3.Cursor_type = 11;
+            toolBarIcon3.Cursor_type = Instruction_cur;
 
             sbsGroup.iconList.Add(toolBarIcon3);
 
@@ -1000,7 +1000,7 @@ namespace MelbeDor
 
             toolBarIcon4.Elem = typeof(END);
 
-            toolBarIcon4.Cursor_type = 11;
+            toolBarIcon4.Cursor_type = Instruction_cur;
 
             sbsGroup.iconList.Add(toolBarIcon4);
 
@@ -1010,7 +1010,7 @@ namespace MelbeDor
 
             toolBarIcon5.Elem = typeof(Jmp);
 
-            toolBarIcon5.Cursor_type = 11;
+            toolBarIcon5.Cursor_type = Instruction_cur;
 
             sbsGroup.iconList.Add(toolBarIcon5);
 
@@ -1020,7 +1020,7 @@ namespace MelbeDor
 
             toolBarIcon6.Elem = typeof(Jme);
 
-            toolBarIcon6.Cursor_type = 11;
+            toolBarIcon6.Cursor_type = Instruction_cur;
 
             sbsGroup.iconList.Add(toolBarIcon6);
 
