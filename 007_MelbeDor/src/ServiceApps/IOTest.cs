@@ -906,8 +906,8 @@ namespace ServiceApps
         private void SetBitBox_KeyUp(object sender, KeyEventArgs e)
         {
             // Enter jumps only when Ctrl, Shift or Alt is not the sole modifier.
-            if (((Keys)e.Modifiers != Keys.Control) && ((Keys)e.Modifiers != Keys.Shift) &&
-                ((Keys)e.Modifiers != Keys.Alt) && (e.KeyCode == Keys.Enter))
+            if ((e.Modifiers != Keys.Control) && (e.Modifiers != Keys.Shift) &&
+                (e.Modifiers != Keys.Alt) && (e.KeyCode == Keys.Enter))
                 miJump_Command();
         }
         /// <summary>

@@ -245,7 +245,7 @@ namespace ServiceApps
                 else
                 {
                     li.Text = "0";
-                    this.fRegisterValue &= (uint)~mask;
+                    this.fRegisterValue &= ~mask;
                     if (this.PlcSetBit != null)
                     {
                         this.PlcSetBit(this.RegisterName, (Int32)mask, 0);

@@ -1649,7 +1649,7 @@ namespace ServiceApps
                         err = AlnoTo.Direct.Service.Oscilloscope.GetData(j, i, ref retvalue);
                     }
                     else
-                        err = AlnoTo.Direct.Service.Oscilloscope.GetData(j, (int)oldHScrollValue, ref retvalue);
+                        err = AlnoTo.Direct.Service.Oscilloscope.GetData(j, oldHScrollValue, ref retvalue);
                     if (Config.EnabledDebugger)
                         sAdd = " " + i + " " + oldHScrollValue + " " + oscilloscopeCtrl1.Width;
 

@@ -422,7 +422,7 @@ namespace ServiceApps
                     // The bit number in p2box must be 0..31. Shifting 0x80000000 right by (31 -
                     // bit) gives 1 << bit, so bit 3 shifts by 28 and gives mask 0x8.
                     int shiftNr = 31 - Convert.ToInt32(analPickBoxes1.Boxes[index].p2box.Text);
-                    uint mask = (uint)(0x80000000 >> shiftNr);
+                    uint mask = 0x80000000 >> shiftNr;
                     if (bitu.Checked)
                     {
                         AlnoTo.Direct.PLC.Registers.PlcSetBit(regNr, (int)mask, 1);
@@ -494,7 +494,7 @@ namespace ServiceApps
                                     return;
                                 }
                                 int shiftNr = 31 - bitNr;
-                                uint mask = (uint)(0x80000000 >> shiftNr);
+                                uint mask = 0x80000000 >> shiftNr;
                                 // Any non-zero entry sets the bit, so "5" acts like "1".
                                 if (value == 0)
                                 {

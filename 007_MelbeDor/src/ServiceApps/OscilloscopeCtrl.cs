@@ -1062,7 +1062,7 @@ namespace ServiceApps
                                 // at Width/2.
                                 if (istartX == 0 && currStart == ch_id)
                                 {
-                                    int posLine = Convert.ToInt32((double)OffsetX * BaseSampleRate * PixelPerDiv / SecPerDivX * -1 + picture.Width / 2);
+                                    int posLine = Convert.ToInt32(OffsetX * BaseSampleRate * PixelPerDiv / SecPerDivX * -1 + picture.Width / 2);
                                     VELRETORGraphics.DrawLine2P(picture, new Point(posLine, 0), new Point(posLine, picture.Height), Color.Red);
                                 }
 
