@@ -167,8 +167,7 @@ namespace MelbeDor
 
         public override bool SetFilter(ref PlcSymb.tPlcSymb PlcSymb)
 		{
-            bool res = base.SetFilter(ref PlcSymb);
-			return res;
+			return base.SetFilter(ref PlcSymb);
 		}
 
         protected override void Dispose(bool disposing)
