@@ -318,7 +318,7 @@ namespace ServiceApps
 		{
 			// Key codes 65 to 90 are A to Z. The focus jumps to the first symbol whose name starts
 			// with that upper-case letter. An empty name would throw on Text[0].
-			if (symbolicSetView1.Focused && 65 <= (int)e.KeyCode && (int)e.KeyCode <= 90)
+			if (symbolicSetView1.Focused && (int)Keys.A <= (int)e.KeyCode && (int)e.KeyCode <= (int)Keys.Z)
 			{
 				char pismeno = Convert.ToChar((Byte)e.KeyCode);
 				for (int i = 0; i < symbolicSetView1.Items.Count; i++)
