@@ -647,7 +647,7 @@ namespace MelbeDor {
                     // Index 1 links toward X+1 and index 3 toward X-1; index 0 links up and index
                     // 2 links down.
                     LadderElement LeftNeigh = Elements[Le.myIndex.X + 1, Le.myIndex.Y];
-                    SelectFullLadderRunk((LadderElement)LeftNeigh, LadderElement.Direction.Left, MinX);
+                    SelectFullLadderRunk(LeftNeigh, LadderElement.Direction.Left, MinX);
                 }
             }
             
