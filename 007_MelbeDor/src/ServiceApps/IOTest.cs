@@ -634,10 +634,10 @@ namespace ServiceApps
                 i = ioTestCtrl1.GetSelectedLineIndex();
                 // The selected register supplies both the hex display and the first word of the
                 // double.
-                uint tempVal = ioTestCtrl1.Lines[i].RegisterValue;
+                uint selectedValue = ioTestCtrl1.Lines[i].RegisterValue;
 
-                uint tempVal2 = 0;
-                TelmeDor.FloatConverter tempVal3 = null; ;
+                uint nextValue = 0;
+                TelmeDor.FloatConverter converter = null; ;
 
                 try
                 {
@@ -653,25 +653,25 @@ namespace ServiceApps
 
                         ioTestCtrl1.Lines[i].RegisterValue = (uint)PLCStates.PlcMemory[(ioTestCtrl1.Lines[i - 1].RegisterName) + 1];
                     }
-                    tempVal2 = ioTestCtrl1.Lines[i].RegisterValue;
-                    // Any failure in the two-register read leaves tempVal3 null. The double then
+                    nextValue = ioTestCtrl1.Lines[i].RegisterValue;
+                    // Any failure in the two-register read leaves converter null. The double then
                     // shows "err", and the signed and unsigned labels also show "err", while the
                     // hex label still shows the selected register.
-                    tempVal3 = new TelmeDor.FloatConverter(tempVal, tempVal2);
+                    converter = new TelmeDor.FloatConverter(selectedValue, nextValue);
                     // The decimal comma is replaced so the value always shows a point, whatever
                     // the culture.
-                    DoubleFloatValueLab.Text = (tempVal3.dVal.ToString()).Replace(",", ".");
+                    DoubleFloatValueLab.Text = (converter.dVal.ToString()).Replace(",", ".");
                 }
                 catch
                 {
                     DoubleFloatValueLab.Text = "err";
                 }
 
-                HexaValueLab.Text = HexaToString(tempVal);
-                if (tempVal3 != null)
+                HexaValueLab.Text = HexaToString(selectedValue);
+                if (converter != null)
                 {
-                    SignedValueLab.Text = tempVal3.SignedVal.ToString();
-                    UnsignedLab.Text = tempVal3.UnsignedVal.ToString();
+                    SignedValueLab.Text = converter.SignedVal.ToString();
+                    UnsignedLab.Text = converter.UnsignedVal.ToString();
                 }
                 else
                 {
