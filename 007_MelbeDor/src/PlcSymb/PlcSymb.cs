@@ -125,10 +125,10 @@ namespace PlcSymb
             fIndex = br.ReadInt32();
             Comment = br.ReadString();
             fBaseName = br.ReadString();
-            Offset = (int)br.ReadInt32();
+            Offset = br.ReadInt32();
             if (ver >= 7)
             {
-                Bit = (int)br.ReadInt32();
+                Bit = br.ReadInt32();
             }
             doubleConstant = br.ReadDouble();
             if (ver >= 21)
@@ -161,7 +161,7 @@ namespace PlcSymb
             try
             {
                 bw.Write(Name);
-                bw.Write((int)Type);
+                bw.Write(Type);
                 bw.Write(fIndex);
                 if (Comment == null)
                 {
@@ -181,10 +181,10 @@ namespace PlcSymb
             {
                 bw.Write(BaseName);
             }
-            bw.Write((int)Offset);
-            bw.Write((int)Bit);
-            bw.Write((double)doubleConstant);
-            bw.Write((int)intConstant);
+            bw.Write(Offset);
+            bw.Write(Bit);
+            bw.Write(doubleConstant);
+            bw.Write(intConstant);
             bw.Write((int)Group);
         }
 
@@ -634,7 +634,7 @@ namespace PlcSymb
             int count = br.ReadInt32();
             // Progress is reported about every 1 % of the items; the step is at least 1 so small
             // files do not divide by zero.
-            int stepIncrement = (int)count / 100;
+            int stepIncrement = count / 100;
             if (stepIncrement < 1) stepIncrement = 1;
             for (int i = 0; i < count; i++)
             {
@@ -958,7 +958,7 @@ namespace PlcSymb
 
                 while (result != 0)
                 {
-                    result = (byte)AlnoTo.Direct.PLC.PLCStates.GetPlcSymb(index, ref var_name, ref address, ref type, ref descName);
+                    result = AlnoTo.Direct.PLC.PLCStates.GetPlcSymb(index, ref var_name, ref address, ref type, ref descName);
                     if (result != 0)
                     {
                         System.Object NCsym = PLC_NCSymb.ResourceManager.GetObject(var_name, TelmeDor.Language.Culture);
