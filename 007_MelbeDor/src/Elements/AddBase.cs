@@ -220,7 +220,7 @@ namespace MelbeDor.Elements
                 }
                 else
                 {
-                    VELRETORMessageBox.Show((Control)(PlcForm)this.ParentDiagram.PlcProgram.ParentForm,
+                    VELRETORMessageBox.Show((PlcForm)this.ParentDiagram.PlcProgram.ParentForm,
                         "(01) " + PLC_Language.Err01 + this.myIndex.Y.ToString() + PLC_Language.ErrCol + this.myIndex.X.ToString());
                     throw new ApplicationException("ABORT");
                 }

@@ -59,7 +59,7 @@ namespace MelbeDor.Elements {
         else {
           retArray[2] = false;
         }
-        LadderElement left = GetNeighbourUnsafe(Direction.Left) as LadderElement;
+        LadderElement left = GetNeighbourUnsafe(Direction.Left);
         if (left != null) {
           if (left.NeighBourEnabled[1]) {
             retArray[3] = true;
@@ -84,17 +84,17 @@ namespace MelbeDor.Elements {
     /// </summary>
     public void PerformInvertDownLink() {
       PerformDoInvertDownLink(!DownLink);
-      LadderElement down = GetNeighbourUnsafe(Direction.Down) as LadderElement;
+      LadderElement down = GetNeighbourUnsafe(Direction.Down);
       if (down != null) {
         // An element below gets its up link set to match, keeping both halves of the joint in
         // step.
         down.PerformDoInvertUpLink(DownLink);
       }
       else {
-        LadderElement left = GetNeighbourUnsafe(Direction.Left) as LadderElement;
+        LadderElement left = GetNeighbourUnsafe(Direction.Left);
         LadderElement leftdown = null;
         if (left != null) {
-          leftdown = left.GetNeighbourUnsafe(Direction.Down) as LadderElement;
+          leftdown = left.GetNeighbourUnsafe(Direction.Down);
         }
         // With nothing below, a new Vertical is added below only when the left column reaches that
         // row and the link was just turned on.

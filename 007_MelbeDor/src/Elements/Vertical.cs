@@ -61,7 +61,7 @@ namespace MelbeDor.Elements {
           }
           // In the small form, the left side opens only if the left neighbour is open to the
           // right.
-          LadderElement left = GetNeighbourUnsafe(Direction.Left) as LadderElement;
+          LadderElement left = GetNeighbourUnsafe(Direction.Left);
           if (left != null) {
             if (left.NeighBourEnabled[1]) {
               retArray[3] = true;
@@ -115,8 +115,8 @@ namespace MelbeDor.Elements {
     /// </summary>
     public void PerformInvertUpLink() {
       PerformDoInvertUpLink(!UpLink);
-      LadderElement up = GetNeighbourUnsafe(Direction.Up) as LadderElement;
-      LadderElement left = GetAcrossNeighbourUnsafe(Direction.Left, Direction.Up) as LadderElement;
+      LadderElement up = GetNeighbourUnsafe(Direction.Up);
+      LadderElement left = GetAcrossNeighbourUnsafe(Direction.Left, Direction.Up);
       if (up != null) {
         up.PerformDoInvertDownLink(UpLink);
         if (left != null) {
@@ -172,8 +172,8 @@ namespace MelbeDor.Elements {
     }
     public void PerformInvertDownLink() {
       PerformDoInvertDownLink(!DownLink);
-      LadderElement element = GetNeighbourUnsafe(Direction.Down) as LadderElement;
-      LadderElement left = GetAcrossNeighbourUnsafe(Direction.Left, Direction.Down) as LadderElement;
+      LadderElement element = GetNeighbourUnsafe(Direction.Down);
+      LadderElement left = GetAcrossNeighbourUnsafe(Direction.Left, Direction.Down);
       if (element != null) {
         element.PerformDoInvertUpLink(DownLink);
         if (left != null) {
@@ -277,7 +277,7 @@ namespace MelbeDor.Elements {
       // In the small form, the left neighbour is told its edge value 1 before this element
       // refreshes.
       if (links != VerticalLinks.Large) {
-        LadderElement left = GetNeighbour(Direction.Left) as LadderElement;
+        LadderElement left = GetNeighbour(Direction.Left);
         if (left != null) {
           left.SetEdgeValues(1);
         }
