@@ -20,8 +20,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode (CommandArg ca)
         {
-            int cmdCode = ARTL;
-            CreateCode(ca, cmdCode);
+            CreateCode(ca, ARTL);
         }
 
         public override string MnemonicCommandName { get { return "ARTL"; } }

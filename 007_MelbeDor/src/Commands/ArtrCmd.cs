@@ -20,8 +20,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode (CommandArg ca) 
         {
-            int cmdCode = ARTR;
-            CreateCode(ca, cmdCode);
+            CreateCode(ca, ARTR);
         }
 
         public override string MnemonicCommandName { get { return "ARTR"; } }

@@ -20,8 +20,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode (CommandArg ca) 
         {
-            int cmdCode = ASHL;
-            CreateCode(ca, cmdCode);
+            CreateCode(ca, ASHL);
         }
 
         public override string MnemonicCommandName { get { return "ASHL"; } }

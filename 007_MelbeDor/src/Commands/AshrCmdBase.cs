@@ -51,8 +51,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode (CommandArg ca) 
         {
-            int cmdCode = ASHR;
-            CreateCode(ca, cmdCode);
+            CreateCode(ca, ASHR);
         }
 
         public override string MnemonicCommandName { get { return "ASHR"; } }

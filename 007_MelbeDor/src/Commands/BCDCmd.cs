@@ -16,8 +16,7 @@ namespace MelbeDor.Commands {
         /// Uses the BCD code for every operand combination.
         /// </summary>
         public override void InterpreterCode(CommandArg ca) {
-            int cmdCode = BCD;
-            CreateCode(ca, cmdCode);
+            CreateCode(ca, BCD);
         }
     }
 

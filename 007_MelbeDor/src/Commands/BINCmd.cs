@@ -22,8 +22,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode (CommandArg ca) 
         {
-            int cmdCode = BIN;
-            CreateCode(ca, cmdCode);
+            CreateCode(ca, BIN);
         }
     }
 }

@@ -20,8 +20,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode (CommandArg ca) 
         {
-            int cmdCode = CGE;
-            this.CreateCode(ca, cmdCode);
+            this.CreateCode(ca, CGE);
         }
 
         public override string MnemonicCommandName { get { return "CGE"; } }

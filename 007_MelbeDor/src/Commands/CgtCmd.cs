@@ -21,8 +21,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode(CommandArg ca)
         {
-            int cmdCode = CGT;
-            this.CreateCode(ca, cmdCode);
+            this.CreateCode(ca, CGT);
         }
 
         public override string MnemonicCommandName { get { return "CGT"; } }

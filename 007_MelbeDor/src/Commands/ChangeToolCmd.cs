@@ -20,8 +20,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode (CommandArg ca) 
         {
-            int cmdCode = CTL;
-            CreateCode(ca, cmdCode);
+            CreateCode(ca, CTL);
         }
     }
 }

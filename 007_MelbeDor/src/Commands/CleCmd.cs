@@ -20,8 +20,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode(CommandArg ca)
         {
-            int cmdCode = CLE;
-            this.CreateCode(ca, cmdCode);
+            this.CreateCode(ca, CLE);
         }
 
         public override string MnemonicCommandName { get { return "CLE"; } }

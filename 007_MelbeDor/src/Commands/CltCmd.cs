@@ -21,8 +21,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode(CommandArg ca)
         {
-            int cmdCode = CLT;
-            this.CreateCode(ca, cmdCode);
+            this.CreateCode(ca, CLT);
         }
 
         public override string MnemonicCommandName { get { return "CLT"; } }

@@ -20,8 +20,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode(CommandArg ca)
         {
-            int cmdCode = CNE;
-            this.CreateCode(ca, cmdCode);
+            this.CreateCode(ca, CNE);
         }
 
         public override string MnemonicCommandName { get { return "CNE"; } }

@@ -17,8 +17,7 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            int cmdCode = CUSTOM;
-            CreateCode(ca, cmdCode);
+            CreateCode(ca, CUSTOM);
         }
     }
 }

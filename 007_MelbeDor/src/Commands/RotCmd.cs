@@ -18,8 +18,7 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            int cmdCode = ROT;
-            CreateCode(ca, cmdCode);
+            CreateCode(ca, ROT);
         }
     }
 }
