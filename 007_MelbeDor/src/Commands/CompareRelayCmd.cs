@@ -18,8 +18,7 @@ namespace MelbeDor.Commands
         /// </summary>
         public override void InterpreterCode(CommandArg ca)
         {
-            int c = CPR;
-            CreateCode(ca, c);
+            CreateCode(ca, CPR);
         }
 
         public override string MnemonicCommandName

@@ -20,8 +20,7 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            int c = DCT;
-            CreateCode(ca, c);
+            CreateCode(ca, DCT);
         }
     }
 }

@@ -15,8 +15,7 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            int c = FLEQ;
-            CreateCode(ca, c);
+            CreateCode(ca, FLEQ);
         }
 
         public override string MnemonicCommandName

@@ -15,8 +15,7 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            int c = FLGE;
-            CreateCode(ca, c);
+            CreateCode(ca, FLGE);
         }
 
         public override string MnemonicCommandName

@@ -15,8 +15,7 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            int c = FLGT;
-            CreateCode(ca, c);
+            CreateCode(ca, FLGT);
         }
 
         public override string MnemonicCommandName

@@ -15,8 +15,7 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            int c = FLLE;
-            CreateCode(ca, c);
+            CreateCode(ca, FLLE);
         }
 
         public override string MnemonicCommandName

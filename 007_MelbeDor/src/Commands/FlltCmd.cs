@@ -15,8 +15,7 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            int c = FLLT;
-            CreateCode(ca, c);
+            CreateCode(ca, FLLT);
         }
 
         public override string MnemonicCommandName

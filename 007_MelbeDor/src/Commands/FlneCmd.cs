@@ -15,8 +15,7 @@ namespace MelbeDor.Commands
 
         public override void InterpreterCode(CommandArg ca)
         {
-            int c = FLNE;
-            CreateCode(ca, c);
+            CreateCode(ca, FLNE);
         }
 
         public override string MnemonicCommandName
