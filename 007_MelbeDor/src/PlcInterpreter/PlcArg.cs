@@ -542,8 +542,7 @@ namespace MelbeDor.PlcInterpreter
 			PlcArgTypeEnum backupType = fPlcArgType;
 			PlcArgModifierEnum backupModifier = fPlcArgModifier;
 			string backupOffset = fstrOffsetSimbolic;
-			bool bOld = SetAddress(ref newAddr);
-			if (bOld)
+			if (SetAddress(ref newAddr))
 				return true;
 			fArg = backup;
 			fPlcArgType = backupType;
