@@ -893,7 +893,7 @@ namespace QuareLin
 			RetVal = this.PlcProgram.SymbolicView.PlcSymbTable.AddSymb(sNewSymb[0], sNewSymb[1], sNewSymb[2], sAddrRef[0], sAddrRef[1], sAddrRef[2], eGroup);// Save
 			//¤¤¤¤¤¤¤¤¤¤¤¤¤¤¤
 			
-			if ((0x01 & (byte)AskUser) != 0 && RetVal==false) //check if asking is allowed
+			if ((AskUser & eAskUsr.Ask_Overwrite) != 0 && RetVal==false) //check if asking is allowed
 			{
 				tPlcSymb in_plc_used_symb = this.PlcProgram.SymbolicView.PlcSymbTable.GetSymb(sNewSymb[0]);
 				
