@@ -304,8 +304,7 @@ namespace QuareLin
                 }
                 else if (i % step == 0)
                 {
-                    ProgressBar value = progressBar1;
-                    value.Value = value.Value + 1;
+                    progressBar1.Value = progressBar1.Value + 1;
                 }
             }
     
