@@ -321,24 +321,24 @@ namespace QuareLin
             this.Range = this.WorkSheet.UsedRange;
             this.FreeObject(this.DataArray);
             this.DataArray = this.ReadRangeValue();
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
+            int firstRow = 0;
+            int lastRow = 0;
+            int firstColumn = 0;
+            int lastColumn = 0;
             bool result;
             try
             {
-                num = Convert.ToInt32(this.RowStart.Text);
-                num2 = Convert.ToInt32(this.RowEnd.Text);
-                num3 = Convert.ToInt32(this.ColumnStart.Text);
-                num4 = Convert.ToInt32(this.ColumnEnd.Text);
-                int num5 = num4 - num3;
-                if ((this.Format == eFormat.EPLAN_3 || this.Format == eFormat.VELRETOR_3) && num5 < 2)
+                firstRow = Convert.ToInt32(this.RowStart.Text);
+                lastRow = Convert.ToInt32(this.RowEnd.Text);
+                firstColumn = Convert.ToInt32(this.ColumnStart.Text);
+                lastColumn = Convert.ToInt32(this.ColumnEnd.Text);
+                int columnSpan = lastColumn - firstColumn;
+                if ((this.Format == eFormat.EPLAN_3 || this.Format == eFormat.VELRETOR_3) && columnSpan < 2)
                 {
                     result = false;
                     return result;
                 }
-                if (this.Format == eFormat.VELRETOR_6 && num5 < 5)
+                if (this.Format == eFormat.VELRETOR_6 && columnSpan < 5)
                 {
                     result = false;
                     return result;
@@ -352,33 +352,33 @@ namespace QuareLin
             // Also clears the old preview rows, because ListView.Clear removes items as well as
             // columns.
             this.ListViewRefreshColumns();
-            for (int i = num; i <= num2; i++)
+            for (int i = firstRow; i <= lastRow; i++)
             {
                 this.listView1.Items.Add(i.ToString());
-                for (int j = num3; j <= num4; j++)
+                for (int j = firstColumn; j <= lastColumn; j++)
                 {
-                    this.listView1.Items[i - num].SubItems.Add("");
-                    int num6 = j - num3;
+                    this.listView1.Items[i - firstRow].SubItems.Add("");
+                    int subItem = j - firstColumn;
                     // EPLAN lists the physical name first. The first two cells are swapped so the
                     // preview matches the order ProcessSymbol passes on.
-                    if (this.Format == eFormat.EPLAN_3 && j - num3 < 2)
+                    if (this.Format == eFormat.EPLAN_3 && j - firstColumn < 2)
                     {
-                        if (num6 == 0)
+                        if (subItem == 0)
                         {
-                            num6 = 1;
+                            subItem = 1;
                         }
-                        else if (num6 == 1)
+                        else if (subItem == 1)
                         {
-                            num6 = 0;
+                            subItem = 0;
                         }
                     }
                     if (this.DataArray[i, j] != null)
                     {
-                        this.listView1.Items[i - num].SubItems[num6].Text = this.DataArray[i, j].ToString();
+                        this.listView1.Items[i - firstRow].SubItems[subItem].Text = this.DataArray[i, j].ToString();
                     }
                     else
                     {
-                        this.listView1.Items[i - num].SubItems[num6].Text = "";
+                        this.listView1.Items[i - firstRow].SubItems[subItem].Text = "";
                     }
                 }
             }
@@ -428,7 +428,7 @@ namespace QuareLin
             this.progressBar1.Value = 0;
             this.FreeObject(this.Range);
             this.Range = this.WorkSheet.UsedRange;
-            int num = 0;
+            int importedCount = 0;
             // Reset on each import so an earlier "overwrite all" answer does not carry into a new
             // run.
             this.Overwrite = false;
@@ -438,24 +438,24 @@ namespace QuareLin
             bool result;
             if (this.DataArray != null)
             {
-                int num2 = 0;
-                int num3 = 0;
-                int num4 = 0;
-                int num5 = 0;
-                int num6 = 0;
+                int firstRow = 0;
+                int lastRow = 0;
+                int firstColumn = 0;
+                int lastColumn = 0;
+                int columnSpan = 0;
                 try
                 {
-                    num2 = Convert.ToInt32(this.RowStart.Text);
-                    num3 = Convert.ToInt32(this.RowEnd.Text);
-                    num4 = Convert.ToInt32(this.ColumnStart.Text);
-                    num5 = Convert.ToInt32(this.ColumnEnd.Text);
-                    num6 = num5 - num4;
-                    if ((this.Format == eFormat.EPLAN_3 || this.Format == eFormat.VELRETOR_3) && num6 != 2)
+                    firstRow = Convert.ToInt32(this.RowStart.Text);
+                    lastRow = Convert.ToInt32(this.RowEnd.Text);
+                    firstColumn = Convert.ToInt32(this.ColumnStart.Text);
+                    lastColumn = Convert.ToInt32(this.ColumnEnd.Text);
+                    columnSpan = lastColumn - firstColumn;
+                    if ((this.Format == eFormat.EPLAN_3 || this.Format == eFormat.VELRETOR_3) && columnSpan != 2)
                     {
                         result = false;
                         return result;
                     }
-                    if (this.Format == eFormat.VELRETOR_6 && num6 != 5)
+                    if (this.Format == eFormat.VELRETOR_6 && columnSpan != 5)
                     {
                         result = false;
                         return result;
@@ -470,29 +470,29 @@ namespace QuareLin
                 // adds 100/rows, e.g. 30 rows add 3 each and reach 90. Otherwise every
                 // (rows/100+1)th row index adds 1, e.g. 250 rows step 3, about 83 steps. Both stay
                 // at or below 100, and the bar is set to 100 at the end.
-                int num7 = num3 - num2 + 1;
-                bool flag = num7 < 100;
-                if (flag)
+                int progressStep = lastRow - firstRow + 1;
+                bool fewRows = progressStep < 100;
+                if (fewRows)
                 {
-                    num7 = 100 / num7;
+                    progressStep = 100 / progressStep;
                 }
                 else
                 {
-                    num7 = num7 / 100 + 1;
+                    progressStep = progressStep / 100 + 1;
                 }
-                for (int i = num2; i <= num3; i++)
+                for (int i = firstRow; i <= lastRow; i++)
                 {
                     // Always 6 slots. With a 3-column format, slots 3 to 5 stay null.
                     string[] array = new string[6];
-                    for (int j = num4; j <= num5 && j - num4 < array.Length; j++)
+                    for (int j = firstColumn; j <= lastColumn && j - firstColumn < array.Length; j++)
                     {
                         if (this.DataArray[i, j] != null)
                         {
-                            array[j - num4] = this.DataArray[i, j].ToString();
+                            array[j - firstColumn] = this.DataArray[i, j].ToString();
                         }
                         else
                         {
-                            array[j - num4] = "";
+                            array[j - firstColumn] = "";
                         }
                     }
                     this.Statuslabel.Text = QuareLin_Language.do_importing + ": \"" + array[0] + " | " + array[1] + "\"";
@@ -501,13 +501,13 @@ namespace QuareLin
                     this.Statuslabel.Refresh();
                     if (this.ProcessSymbol(array, this.Format))
                     {
-                        num++;
+                        importedCount++;
                     }
-                    if (flag)
+                    if (fewRows)
                     {
-                        this.progressBar1.Value += num7;
+                        this.progressBar1.Value += progressStep;
                     }
-                    else if (i % num7 == 0)
+                    else if (i % progressStep == 0)
                     {
                         this.progressBar1.Value++;
                     }
@@ -528,7 +528,7 @@ namespace QuareLin
             {
                 this.SymbList.SortBySym();
             }
-            VELRETORMessageBox.Show(new Rectangle(base.Location, base.Size), QuareLin_Language.do_imported_symbols + ": " + num.ToString(), "", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Asterisk, VELRETORMessageBoxDefaultButton.Button1);
+            VELRETORMessageBox.Show(new Rectangle(base.Location, base.Size), QuareLin_Language.do_imported_symbols + ": " + importedCount.ToString(), "", VELRETORMessageBoxButtons.OK, VELRETORMessageBoxIcon.Asterisk, VELRETORMessageBoxDefaultButton.Button1);
             base.Close();
             result = false;
             return result;
@@ -576,21 +576,21 @@ namespace QuareLin
             {
                 if (AddSymbolForm.AllNum(this.ColumnStart.Text))
                 {
-                    int num = Convert.ToInt32(this.ColumnStart.Text);
-                    int num2 = 2;
+                    int start = Convert.ToInt32(this.ColumnStart.Text);
+                    int span = 2;
                     if (this.Format == eFormat.VELRETOR_6)
                     {
-                        num2 = 5;
+                        span = 5;
                     }
-                    if (num < this.nColStart || this.nColEnd < num + num2)
+                    if (start < this.nColStart || this.nColEnd < start + span)
                     {
                         VELRETORMessageBox.Show(new Rectangle(base.Location, base.Size), "Value out of range");
                         e.Cancel = true;
                     }
                     else
                     {
-                        this.ColumnEnd.Text = (Convert.ToInt32(this.ColumnStart.Text) + num2).ToString();
-                        if (this.nColEnd - num < 5)
+                        this.ColumnEnd.Text = (Convert.ToInt32(this.ColumnStart.Text) + span).ToString();
+                        if (this.nColEnd - start < 5)
                         {
                             this.radioButton3.Enabled = false;
                         }
@@ -619,8 +619,8 @@ namespace QuareLin
             {
                 if (AddSymbolForm.AllNum(this.RowStart.Text))
                 {
-                    int num = Convert.ToInt32(this.RowStart.Text);
-                    if (num < this.nRowStart || this.nRowEnd < num)
+                    int start = Convert.ToInt32(this.RowStart.Text);
+                    if (start < this.nRowStart || this.nRowEnd < start)
                     {
                         VELRETORMessageBox.Show(new Rectangle(base.Location, base.Size), "Value out of range");
                         e.Cancel = true;
@@ -646,9 +646,9 @@ namespace QuareLin
                 if (AddSymbolForm.AllNum(this.RowEnd.Text))
                 {
                     // End must lie between the current RowStart and the last used row.
-                    int num = Convert.ToInt32(this.RowStart.Text);
-                    int num2 = Convert.ToInt32(this.RowEnd.Text);
-                    if (num2 < 0 || this.nRowEnd < num2 || num2 < num)
+                    int start = Convert.ToInt32(this.RowStart.Text);
+                    int end = Convert.ToInt32(this.RowEnd.Text);
+                    if (end < 0 || this.nRowEnd < end || end < start)
                     {
                         VELRETORMessageBox.Show(new Rectangle(base.Location, base.Size), "Value out of range");
                         e.Cancel = true;
@@ -678,57 +678,57 @@ namespace QuareLin
             int result;
             try
             {
-                string[] array = input.Split(new char[]
+                string[] parts = input.Split(new char[]
                 {
                     ','
                 });
-                string[] array2 = array[0].Split(new char[]
+                string[] nameAndBit = parts[0].Split(new char[]
                 {
                     '.'
                 });
                 // A numeric first part is not accepted as a name, e.g. "12.3" returns -1.
-                if (AddSymbolForm.AllNum(array2[0]))
+                if (AddSymbolForm.AllNum(nameAndBit[0]))
                 {
                     result = -1;
                 }
                 else
                 {
-                    string text = array2[0];
-                    bool flag = false;
-                    bool flag2 = false;
-                    if (array.Length == 2 && array[1][0] == '#')
+                    string refName = nameAndBit[0];
+                    bool hasOffset = false;
+                    bool hasBit = false;
+                    if (parts.Length == 2 && parts[1][0] == '#')
                     {
-                        int num = Convert.ToInt32(array[1].Substring(1));
-                        if (0 <= num)
+                        int offset = Convert.ToInt32(parts[1].Substring(1));
+                        if (0 <= offset)
                         {
-                            oBase[1] = num.ToString();
+                            oBase[1] = offset.ToString();
                             oBase[2] = "-1";
-                            flag = true;
+                            hasOffset = true;
                         }
                     }
-                    if (array2.Length == 2 && array2.Length == 2)
+                    if (nameAndBit.Length == 2 && nameAndBit.Length == 2)
                     {
-                        int num2 = Convert.ToInt32(array2[1]);
+                        int bit = Convert.ToInt32(nameAndBit[1]);
                         // Bit number must be 0 to 31. Values outside that are ignored rather than
                         // rejected.
-                        if (0 <= num2 && num2 < 32)
+                        if (0 <= bit && bit < 32)
                         {
-                            if (!flag)
+                            if (!hasOffset)
                             {
                                 oBase[1] = "0";
                             }
-                            oBase[2] = num2.ToString();
-                            flag2 = true;
+                            oBase[2] = bit.ToString();
+                            hasBit = true;
                         }
                     }
-                    if (flag || flag2)
+                    if (hasOffset || hasBit)
                     {
-                        oBase[0] = text;
+                        oBase[0] = refName;
                         result = 0;
                     }
-                    else if (array2.Length == 1 && array.Length == 1 && input == array2[0] && input == array[0])
+                    else if (nameAndBit.Length == 1 && parts.Length == 1 && input == nameAndBit[0] && input == parts[0])
                     {
-                        oBase[0] = text;
+                        oBase[0] = refName;
                         oBase[1] = "0";
                         oBase[2] = "-1";
                         result = 0;
@@ -753,7 +753,7 @@ namespace QuareLin
         /// </summary>
         private void ListViewRefreshColumns()
         {
-            int[] array = new int[]
+            int[] widths = new int[]
             {
                 80,
                 80,
@@ -764,11 +764,11 @@ namespace QuareLin
             };
             for (int i = 0; i < this.listView1.Columns.Count; i++)
             {
-                array[i] = this.listView1.Columns[i].Width;
+                widths[i] = this.listView1.Columns[i].Width;
             }
             this.listView1.Clear();
             this.listView1.View = View.Details;
-            int num = 2;
+            int span = 2;
             if (this.Format == eFormat.VELRETOR_3 || this.Format == eFormat.EPLAN_3)
             {
                 this.listView1.Columns.Add(QuareLin_Language.SymCol1);
@@ -776,7 +776,7 @@ namespace QuareLin
                 this.listView1.Columns.Add(QuareLin_Language.SymCol3);
                 for (int j = 0; j < 3; j++)
                 {
-                    this.listView1.Columns[j].Width = array[j];
+                    this.listView1.Columns[j].Width = widths[j];
                 }
             }
             else if (this.Format == eFormat.VELRETOR_6)
@@ -789,18 +789,18 @@ namespace QuareLin
                 this.listView1.Columns.Add(QuareLin_Language.SymCol6);
                 for (int k = 0; k < 6; k++)
                 {
-                    this.listView1.Columns[k].Width = array[k];
+                    this.listView1.Columns[k].Width = widths[k];
                 }
-                num = 5;
+                span = 5;
             }
             // Moves ColumnEnd to the new format's width only when that block fits; otherwise the
             // old end stays.
             if (AddSymbolForm.AllNum(this.ColumnStart.Text) && 0 < this.ColumnStart.Text.Length)
             {
-                int num2 = Convert.ToInt32(this.ColumnStart.Text);
-                if (num2 >= this.nColStart && this.nColEnd >= num2 + num)
+                int start = Convert.ToInt32(this.ColumnStart.Text);
+                if (start >= this.nColStart && this.nColEnd >= start + span)
                 {
-                    this.ColumnEnd.Text = (Convert.ToInt32(this.ColumnStart.Text) + num).ToString();
+                    this.ColumnEnd.Text = (Convert.ToInt32(this.ColumnStart.Text) + span).ToString();
                 }
             }
         }
