@@ -646,8 +646,8 @@ namespace MelbeDor {
                 {
                     // Index 1 links toward X+1 and index 3 toward X-1; index 0 links up and index
                     // 2 links down.
-                    LadderElement RightNeigh = Elements[Le.myIndex.X + 1, Le.myIndex.Y];
-                    SelectFullLadderRunk(RightNeigh, LadderElement.Direction.Left, MinX);
+                    LadderElement LeftNeigh = Elements[Le.myIndex.X + 1, Le.myIndex.Y];
+                    SelectFullLadderRunk(LeftNeigh, LadderElement.Direction.Left, MinX);
                 }
             }
             
@@ -662,8 +662,8 @@ namespace MelbeDor {
             if (dir != LadderElement.Direction.Left)
                  if (Le.myIndex.X > MinX  &&  Le.NeighBourEnabled[3] == true)
                 {
-                    LadderElement LeftNeigh = Elements[Le.myIndex.X - 1, Le.myIndex.Y];
-                    SelectFullLadderRunk(LeftNeigh, LadderElement.Direction.Right, MinX);
+                    LadderElement RightNeigh = Elements[Le.myIndex.X - 1, Le.myIndex.Y];
+                    SelectFullLadderRunk(RightNeigh, LadderElement.Direction.Right, MinX);
                 }
 
             if (dir != LadderElement.Direction.Up)
