@@ -201,7 +201,7 @@ namespace CalraDor
 			base.AutoDrawCaption = false;
 			this.FormClass = FormClassEnum.EDITOR;
 			this.captionBar.MoveBtnVisible = true;
-			this.strOldName = ((MenuItem)this.miFile).Text;
+			this.strOldName = this.miFile.Text;
 			this.SearchReady = new SearchReadyDelegate(this.PerformSearchReady);
 			this.GetSelectedText = new GetSelectedTextDelegate(this.PerformGetSelectedText);
 			this.SetSelectedText = new SetSelectedTextDelegate(this.PerformSetSelectedText);
@@ -246,15 +246,15 @@ namespace CalraDor
 			{
 				this.miListAut.Add(null);
 			}
-			((MenuItem)this.miSetBlockBreak).Checked = this.velretorEditor.WordWrap;
+			this.miSetBlockBreak.Checked = this.velretorEditor.WordWrap;
 			if (this.miSetSmall != null)
 			{
-				((MenuItem)this.miSetSmall).Checked = (base.Font.Size == this.defaultSize - 3f);
-				((MenuItem)this.miSetMiddle).Checked = (base.Font.Size == this.defaultSize);
-				((MenuItem)this.miSetBlock).Checked = (base.Font.Size == this.defaultSize + 3f);
+				this.miSetSmall.Checked = (base.Font.Size == this.defaultSize - 3f);
+				this.miSetMiddle.Checked = (base.Font.Size == this.defaultSize);
+				this.miSetBlock.Checked = (base.Font.Size == this.defaultSize + 3f);
 			}
-			((MenuItem)this.miSearchCRLF).Text = ResourceMain.EditorLooking + " " + ResourceMain.EditorCRLF;
-			((MenuItem)this.miSearchCRLFrepl).Text = ResourceMain.EditorLookingChange + " " + ResourceMain.EditorCRLF;
+			this.miSearchCRLF.Text = ResourceMain.EditorLooking + " " + ResourceMain.EditorCRLF;
+			this.miSearchCRLFrepl.Text = ResourceMain.EditorLookingChange + " " + ResourceMain.EditorCRLF;
 			base.ServiceWindow = true;
 			base.SendShowKeyboardVisible = true;
 			this.velretorOpenFileDialog.FileName = "";
@@ -280,15 +280,15 @@ namespace CalraDor
 			catch
 			{
 			}
-			((MenuItem)this.miScriptErrorSupressed).Enabled = Config.EnabledMyNCThtml;
+			this.miScriptErrorSupressed.Enabled = Config.EnabledMyNCThtml;
 			if (Config.EnabledMyNCThtml)
 			{
-				((MenuItem)this.miWizardOn).Checked = this.ReadRegistry("WizardOn");
+				this.miWizardOn.Checked = this.ReadRegistry("WizardOn");
 				// The wizard is only switched on when the option check passes. MyVelretorENa
 				// remembers that, so later toggles respect it.
 				if (AlnoTo.Common.State.CheckOption(10, 12, -1))
 				{
-					this.velretorEditor.WizardOn = ((MenuItem)this.miWizardOn).Checked;
+					this.velretorEditor.WizardOn = this.miWizardOn.Checked;
 					this.MyVelretorENa = true;
 				}
 				else
@@ -296,10 +296,10 @@ namespace CalraDor
 					this.velretorEditor.WizardOn = false;
 					this.MyVelretorENa = false;
 				}
-				((MenuItem)this.miWizardAutSize).Checked = this.ReadRegistry("WizardAutSize");
-				this.velretorEditor.WizardAutSize = ((MenuItem)this.miWizardAutSize).Checked;
-				((MenuItem)this.miScriptErrorSupressed).Checked = this.ReadRegistry("ScriptErrorSupressed");
-				this.velretorEditor.ScriptErrorSupressed = ((MenuItem)this.miScriptErrorSupressed).Checked;
+				this.miWizardAutSize.Checked = this.ReadRegistry("WizardAutSize");
+				this.velretorEditor.WizardAutSize = this.miWizardAutSize.Checked;
+				this.miScriptErrorSupressed.Checked = this.ReadRegistry("ScriptErrorSupressed");
+				this.velretorEditor.ScriptErrorSupressed = this.miScriptErrorSupressed.Checked;
 			}
 		}
 
@@ -392,15 +392,15 @@ namespace CalraDor
 					{
 						this.strMDI = "MDI ";
 						this.miFile.Type = VelretorMenuItem.tItemMode.saveMenuItem;
-						((MenuItem)this.miFile).Text = ((MenuItem)this.miFileSave).Text;
+						this.miFile.Text = this.miFileSave.Text;
 					}
 					else
 					{
 						this.strMDI = "";
 						this.miFile.Type = VelretorMenuItem.tItemMode.noActive;
-						((MenuItem)this.miFile).Text = this.strOldName;
+						this.miFile.Text = this.strOldName;
 					}
-					((MenuItem)this.miRunAut).Enabled = !this.bEditorForMDI;
+					this.miRunAut.Enabled = !this.bEditorForMDI;
 				}
 			}
 		}
@@ -482,10 +482,10 @@ namespace CalraDor
 		{
 			if (this.bEnableMI != enable)
 			{
-				((MenuItem)this.miSearchReplAll).Enabled = enable;
-				((MenuItem)this.miSearchRepl).Enabled = enable;
-				((MenuItem)this.miSearchLast).Enabled = enable;
-				((MenuItem)this.miSearchNext).Enabled = enable;
+				this.miSearchReplAll.Enabled = enable;
+				this.miSearchRepl.Enabled = enable;
+				this.miSearchLast.Enabled = enable;
+				this.miSearchNext.Enabled = enable;
 				this.bEnableMI = enable;
 				if (base.softkeyForm != null)
 				{
@@ -815,10 +815,10 @@ namespace CalraDor
 					// clears it, and Save only writes while it is false.
 					this.bNoSaved = true;
 					FileAttributes attributes = new FileInfo(base.Comment).Attributes;
-					((MenuItem)this.miPropArchive).Checked = ((attributes & FileAttributes.Archive) == FileAttributes.Archive);
-					((MenuItem)this.miPropSystem).Checked = ((attributes & FileAttributes.System) == FileAttributes.System);
-					((MenuItem)this.miPropRead).Checked = ((attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly);
-					((MenuItem)this.miPropHidden).Checked = ((attributes & FileAttributes.Hidden) == FileAttributes.Hidden);
+					this.miPropArchive.Checked = ((attributes & FileAttributes.Archive) == FileAttributes.Archive);
+					this.miPropSystem.Checked = ((attributes & FileAttributes.System) == FileAttributes.System);
+					this.miPropRead.Checked = ((attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly);
+					this.miPropHidden.Checked = ((attributes & FileAttributes.Hidden) == FileAttributes.Hidden);
 					try
 					{
 						this.velretorEditor.ScrollToCaret();
@@ -830,15 +830,15 @@ namespace CalraDor
 				else
 				{
 					this.bNoSaved = false;
-					((MenuItem)this.miPropArchive).Checked = false;
-					((MenuItem)this.miPropSystem).Checked = false;
-					((MenuItem)this.miPropRead).Checked = false;
-					((MenuItem)this.miPropHidden).Checked = false;
+					this.miPropArchive.Checked = false;
+					this.miPropSystem.Checked = false;
+					this.miPropRead.Checked = false;
+					this.miPropHidden.Checked = false;
 				}
 			}
 			else
 			{
-				VELRETORMessageBox.Show(this, ((MenuItem)this.miFileOpen).Text + "\r\n" + this.velretorEditor.TextError);
+				VELRETORMessageBox.Show(this, this.miFileOpen.Text + "\r\n" + this.velretorEditor.TextError);
 			}
 			this.fileName = base.Comment;
 			if (this.fileName.Length > 0)
@@ -872,9 +872,9 @@ namespace CalraDor
 				// of 13. Other sizes leave the current marks as they are.
 				if (this.miSetSmall != null && Math.Round((Double)this.defaultSize) == Math.Round((Double)value.Size))
 				{
-					((MenuItem)this.miSetSmall).Checked = (base.Font.Size == this.defaultSize - 3f);
-					((MenuItem)this.miSetMiddle).Checked = (base.Font.Size == this.defaultSize);
-					((MenuItem)this.miSetBlock).Checked = (base.Font.Size == this.defaultSize + 3f);
+					this.miSetSmall.Checked = (base.Font.Size == this.defaultSize - 3f);
+					this.miSetMiddle.Checked = (base.Font.Size == this.defaultSize);
+					this.miSetBlock.Checked = (base.Font.Size == this.defaultSize + 3f);
 				}
 			}
 		}
@@ -1081,157 +1081,157 @@ namespace CalraDor
 		{
 			if (this.miFile != null)
 			{
-				((Component)this.miFile).Dispose();
+				this.miFile.Dispose();
 			}
 			this.miFile = null;
 			if (this.miFileNew != null)
 			{
-				((Component)this.miFileNew).Dispose();
+				this.miFileNew.Dispose();
 			}
 			this.miFileNew = null;
 			if (this.miFileOpen != null)
 			{
-				((Component)this.miFileOpen).Dispose();
+				this.miFileOpen.Dispose();
 			}
 			this.miFileOpen = null;
 			if (this.miFileSave != null)
 			{
-				((Component)this.miFileSave).Dispose();
+				this.miFileSave.Dispose();
 			}
 			this.miFileSave = null;
 			if (this.miFileSaveas != null)
 			{
-				((Component)this.miFileSaveas).Dispose();
+				this.miFileSaveas.Dispose();
 			}
 			this.miFileSaveas = null;
 			if (this.miEdit != null)
 			{
-				((Component)this.miEdit).Dispose();
+				this.miEdit.Dispose();
 			}
 			this.miEdit = null;
 			if (this.miEditUndo != null)
 			{
-				((Component)this.miEditUndo).Dispose();
+				this.miEditUndo.Dispose();
 			}
 			this.miEditUndo = null;
 			if (this.miEditCut != null)
 			{
-				((Component)this.miEditCut).Dispose();
+				this.miEditCut.Dispose();
 			}
 			this.miEditCut = null;
 			if (this.miEditCopy != null)
 			{
-				((Component)this.miEditCopy).Dispose();
+				this.miEditCopy.Dispose();
 			}
 			this.miEditCopy = null;
 			if (this.miEditPaste != null)
 			{
-				((Component)this.miEditPaste).Dispose();
+				this.miEditPaste.Dispose();
 			}
 			this.miEditPaste = null;
 			if (this.miEditSelAll != null)
 			{
-				((Component)this.miEditSelAll).Dispose();
+				this.miEditSelAll.Dispose();
 			}
 			this.miEditSelAll = null;
 			if (this.miEditSearch != null)
 			{
-				((Component)this.miEditSearch).Dispose();
+				this.miEditSearch.Dispose();
 			}
 			this.miEditSearch = null;
 			if (this.miWizard != null)
 			{
-				((Component)this.miWizard).Dispose();
+				this.miWizard.Dispose();
 			}
 			this.miWizard = null;
 			if (this.miSearchNext != null)
 			{
-				((Component)this.miSearchNext).Dispose();
+				this.miSearchNext.Dispose();
 			}
 			this.miSearchNext = null;
 			if (this.miSearchLast != null)
 			{
-				((Component)this.miSearchLast).Dispose();
+				this.miSearchLast.Dispose();
 			}
 			this.miSearchLast = null;
 			if (this.miSearchRepl != null)
 			{
-				((Component)this.miSearchRepl).Dispose();
+				this.miSearchRepl.Dispose();
 			}
 			this.miSearchRepl = null;
 			if (this.miSearchReplAll != null)
 			{
-				((Component)this.miSearchReplAll).Dispose();
+				this.miSearchReplAll.Dispose();
 			}
 			this.miSearchReplAll = null;
 			if (this.miSearchCancel != null)
 			{
-				((Component)this.miSearchCancel).Dispose();
+				this.miSearchCancel.Dispose();
 			}
 			this.miSearchCancel = null;
 			if (this.miInsert != null)
 			{
-				((Component)this.miInsert).Dispose();
+				this.miInsert.Dispose();
 			}
 			this.miInsert = null;
 			if (this.miInsMix != null)
 			{
-				((Component)this.miInsMix).Dispose();
+				this.miInsMix.Dispose();
 			}
 			this.miInsMix = null;
 			if (this.miInsNumber != null)
 			{
-				((Component)this.miInsNumber).Dispose();
+				this.miInsNumber.Dispose();
 			}
 			this.miInsNumber = null;
 			if (this.miInsDate != null)
 			{
-				((Component)this.miInsDate).Dispose();
+				this.miInsDate.Dispose();
 			}
 			this.miInsDate = null;
 			if (this.miInsWhile != null)
 			{
-				((Component)this.miInsWhile).Dispose();
+				this.miInsWhile.Dispose();
 			}
 			this.miInsWhile = null;
 			if (this.miInsDO != null)
 			{
-				((Component)this.miInsDO).Dispose();
+				this.miInsDO.Dispose();
 			}
 			this.miInsDO = null;
 			if (this.miInsEND != null)
 			{
-				((Component)this.miInsEND).Dispose();
+				this.miInsEND.Dispose();
 			}
 			this.miInsEND = null;
 			if (this.miInsBprnt != null)
 			{
-				((Component)this.miInsBprnt).Dispose();
+				this.miInsBprnt.Dispose();
 			}
 			this.miInsBprnt = null;
 			if (this.miInsDprnt != null)
 			{
-				((Component)this.miInsDprnt).Dispose();
+				this.miInsDprnt.Dispose();
 			}
 			this.miInsDprnt = null;
 			if (this.miInsPopen != null)
 			{
-				((Component)this.miInsPopen).Dispose();
+				this.miInsPopen.Dispose();
 			}
 			this.miInsPopen = null;
 			if (this.miInsPclos != null)
 			{
-				((Component)this.miInsPclos).Dispose();
+				this.miInsPclos.Dispose();
 			}
 			this.miInsPclos = null;
 			if (this.miInsSetvn != null)
 			{
-				((Component)this.miInsSetvn).Dispose();
+				this.miInsSetvn.Dispose();
 			}
 			this.miInsSetvn = null;
 			if (this.miInsCond != null)
 			{
-				((Component)this.miInsCond).Dispose();
+				this.miInsCond.Dispose();
 			}
 			this.miInsCond = null;
 			base.DisposeAll();
@@ -1284,15 +1284,15 @@ namespace CalraDor
 
 		protected override void OnActivated(EventArgs e)
 		{
-			if (this.miFileNew != null && ((MenuItem)this.miFileNew).Enabled)
+			if (this.miFileNew != null && this.miFileNew.Enabled)
 			{
-				((MenuItem)this.miEditPaste).Enabled = this.GetIsPasteText();
+				this.miEditPaste.Enabled = this.GetIsPasteText();
 			}
 			// The comment-from-T flag is static and shared by every editor window. Activating a
 			// window syncs its check mark with the current value.
-			if (EditorWnd.EnabledTcommentFromTValue != ((MenuItem)this.miEnCommFromT).Checked)
+			if (EditorWnd.EnabledTcommentFromTValue != this.miEnCommFromT.Checked)
 			{
-				((MenuItem)this.miEnCommFromT).Checked = EditorWnd.EnabledTcommentFromTValue;
+				this.miEnCommFromT.Checked = EditorWnd.EnabledTcommentFromTValue;
 			}
 			base.OnActivated(e);
 		}
@@ -1372,7 +1372,7 @@ namespace CalraDor
 			this.GetChar = null;
 			if (this.fRenumber != null)
 			{
-				((Component)this.fRenumber).Dispose();
+				this.fRenumber.Dispose();
 			}
 			this.fRenumber = null;
 			if (this.labelWhat != null)
@@ -1387,12 +1387,12 @@ namespace CalraDor
 			this.labelWhereto = null;
 			if (this.textBoxWhat != null)
 			{
-				((Component)this.textBoxWhat).Dispose();
+				this.textBoxWhat.Dispose();
 			}
 			this.textBoxWhat = null;
 			if (this.textBoxWhereto != null)
 			{
-				((Component)this.textBoxWhereto).Dispose();
+				this.textBoxWhereto.Dispose();
 			}
 			this.textBoxWhereto = null;
 			if (this.miListAut != null)
@@ -1402,12 +1402,12 @@ namespace CalraDor
 			this.miListAut = null;
 			if (this.velretorEditor != null)
 			{
-				((Component)this.velretorEditor).Dispose();
+				this.velretorEditor.Dispose();
 			}
 			this.velretorEditor = null;
 			if (this.velretorFontDialog != null)
 			{
-				((Component)this.velretorFontDialog).Dispose();
+				this.velretorFontDialog.Dispose();
 			}
 			this.velretorFontDialog = null;
 			if (this.velretorOpenFileDialog != null)
@@ -1495,8 +1495,8 @@ namespace CalraDor
 							this.miListAut[num].Click += new EventHandler(this.miListAut_Click);
 							// The entries read like "Run\r\nCH1" for channel index 0, because
 							// channel numbers shown to the user are 1-based.
-							this.miListAut[num].Text = ((MenuItem)this.miRunAut).Text + "\r\n" + "CH" + (num + 1).ToString();
-							((Menu)this.miRunAut).MenuItems.Add(this.miListAut[num]);
+							this.miListAut[num].Text = this.miRunAut.Text + "\r\n" + "CH" + (num + 1).ToString();
+							this.miRunAut.MenuItems.Add(this.miListAut[num]);
 						}
 					}
 				}
@@ -1514,7 +1514,7 @@ namespace CalraDor
 			{
 				enabled = true;
 			}
-			((MenuItem)this.miRunAut).Enabled = enabled;
+			this.miRunAut.Enabled = enabled;
 			base.OnLoad(e);
 			this.bLoad = true;
 		}
@@ -2007,9 +2007,9 @@ namespace CalraDor
 
 		private void miEdit_Command()
 		{
-			if (((MenuItem)this.miFileNew).Enabled)
+			if (this.miFileNew.Enabled)
 			{
-				((MenuItem)this.miEditPaste).Enabled = this.GetIsPasteText();
+				this.miEditPaste.Enabled = this.GetIsPasteText();
 			}
 		}
 
@@ -2023,7 +2023,7 @@ namespace CalraDor
 			if (this.velretorEditor.SelectedText.Length > 0)
 			{
 				System.Windows.Forms.Clipboard.SetDataObject(this.velretorEditor.SelectedText);
-				((MenuItem)this.miEditPaste).Enabled = true;
+				this.miEditPaste.Enabled = true;
 				this.velretorEditor.Cut();
 			}
 		}
@@ -2033,7 +2033,7 @@ namespace CalraDor
 			if (this.velretorEditor.SelectedText.Length > 0)
 			{
 				System.Windows.Forms.Clipboard.SetDataObject(this.velretorEditor.SelectedText);
-				((MenuItem)this.miEditPaste).Enabled = true;
+				this.miEditPaste.Enabled = true;
 			}
 		}
 
@@ -2677,23 +2677,23 @@ namespace CalraDor
 
 		private void miNrAuto_Command()
 		{
-			this.velretorEditor.TextAutoNumber = ((MenuItem)this.miNrAuto).Checked;
+			this.velretorEditor.TextAutoNumber = this.miNrAuto.Checked;
 		}
 
 		private void miSetBlockBreak_Command()
 		{
-			this.velretorEditor.WordWrap = ((MenuItem)this.miSetBlockBreak).Checked;
+			this.velretorEditor.WordWrap = this.miSetBlockBreak.Checked;
 		}
 
 		private void miEnCommFromT_Command()
 		{
-			EditorWnd.EnabledTcommentFromTValue = ((MenuItem)this.miEnCommFromT).Checked;
+			EditorWnd.EnabledTcommentFromTValue = this.miEnCommFromT.Checked;
 		}
 
 		private void miScriptErrorSupressed_Command()
 		{
-			this.velretorEditor.ScriptErrorSupressed = ((MenuItem)this.miScriptErrorSupressed).Checked;
-			this.ChangeRegistry("ScriptErrorSupressed", ((MenuItem)this.miScriptErrorSupressed).Checked);
+			this.velretorEditor.ScriptErrorSupressed = this.miScriptErrorSupressed.Checked;
+			this.ChangeRegistry("ScriptErrorSupressed", this.miScriptErrorSupressed.Checked);
 		}
 
 		private void miWizardOn_Command()
@@ -2702,20 +2702,20 @@ namespace CalraDor
 			// registry.
 			if (AlnoTo.Common.State.CheckOption(10, 12, -1) && this.MyVelretorENa)
 			{
-				this.velretorEditor.WizardOn = ((MenuItem)this.miWizardOn).Checked;
-				if (((MenuItem)this.miWizardOn).Checked)
+				this.velretorEditor.WizardOn = this.miWizardOn.Checked;
+				if (this.miWizardOn.Checked)
 				{
-					((MenuItem)this.miWizardAutSize).Checked = true;
+					this.miWizardAutSize.Checked = true;
 					this.miWizardAutSize_Command();
 				}
-				this.ChangeRegistry("WizardOn", ((MenuItem)this.miWizardOn).Checked);
+				this.ChangeRegistry("WizardOn", this.miWizardOn.Checked);
 			}
 		}
 
 		private void miWizardAutSize_Command()
 		{
-			this.velretorEditor.WizardAutSize = ((MenuItem)this.miWizardAutSize).Checked;
-			this.ChangeRegistry("WizardAutSize", ((MenuItem)this.miWizardAutSize).Checked);
+			this.velretorEditor.WizardAutSize = this.miWizardAutSize.Checked;
+			this.ChangeRegistry("WizardAutSize", this.miWizardAutSize.Checked);
 		}
 
 		private void ChangeRegistry(string regkey, bool value)
@@ -2785,14 +2785,14 @@ namespace CalraDor
 			// its check, so the toggle is undone here.
 			if (this.securityValue > 3)
 			{
-				((MenuItem)this.miPropArchive).Checked = !((MenuItem)this.miPropArchive).Checked;
+				this.miPropArchive.Checked = !this.miPropArchive.Checked;
 				return;
 			}
 			// If changing the attribute fails or is refused, the check mark is put back so it
 			// keeps showing the file's real state.
 			if (!this.SetAttributes(FileAttributes.Archive))
 			{
-				((MenuItem)this.miPropArchive).Checked = !((MenuItem)this.miPropArchive).Checked;
+				this.miPropArchive.Checked = !this.miPropArchive.Checked;
 				return;
 			}
 		}
@@ -2801,12 +2801,12 @@ namespace CalraDor
 		{
 			if (this.securityValue > 3)
 			{
-				((MenuItem)this.miPropRead).Checked = !((MenuItem)this.miPropRead).Checked;
+				this.miPropRead.Checked = !this.miPropRead.Checked;
 				return;
 			}
 			if (!this.SetAttributes(FileAttributes.ReadOnly))
 			{
-				((MenuItem)this.miPropRead).Checked = !((MenuItem)this.miPropRead).Checked;
+				this.miPropRead.Checked = !this.miPropRead.Checked;
 				return;
 			}
 		}
@@ -2816,12 +2816,12 @@ namespace CalraDor
 			// Hidden is locked from level 2, matching the mask built in SetSecurity.
 			if (this.securityValue > 1)
 			{
-				((MenuItem)this.miPropHidden).Checked = !((MenuItem)this.miPropHidden).Checked;
+				this.miPropHidden.Checked = !this.miPropHidden.Checked;
 				return;
 			}
 			if (!this.SetAttributes(FileAttributes.Hidden))
 			{
-				((MenuItem)this.miPropHidden).Checked = !((MenuItem)this.miPropHidden).Checked;
+				this.miPropHidden.Checked = !this.miPropHidden.Checked;
 				return;
 			}
 		}
@@ -2831,12 +2831,12 @@ namespace CalraDor
 			// System may only be changed at level 0.
 			if (this.securityValue != 0)
 			{
-				((MenuItem)this.miPropSystem).Checked = !((MenuItem)this.miPropSystem).Checked;
+				this.miPropSystem.Checked = !this.miPropSystem.Checked;
 				return;
 			}
 			if (!this.SetAttributes(FileAttributes.System))
 			{
-				((MenuItem)this.miPropSystem).Checked = !((MenuItem)this.miPropSystem).Checked;
+				this.miPropSystem.Checked = !this.miPropSystem.Checked;
 				return;
 			}
 		}
@@ -2903,77 +2903,77 @@ namespace CalraDor
 			// off whatever the value of enabled.
 			if (this.velretorEditor.WizardExits)
 			{
-				((MenuItem)this.miWizard).Enabled = enabled;
+				this.miWizard.Enabled = enabled;
 			}
 			else
 			{
-				((MenuItem)this.miWizard).Enabled = false;
+				this.miWizard.Enabled = false;
 			}
-			((MenuItem)this.miEditCopy).Enabled = enabled;
-			((MenuItem)this.miEditCut).Enabled = enabled;
+			this.miEditCopy.Enabled = enabled;
+			this.miEditCut.Enabled = enabled;
 			if (enabled)
 			{
-				((MenuItem)this.miEditPaste).Enabled = this.GetIsPasteText();
+				this.miEditPaste.Enabled = this.GetIsPasteText();
 			}
 			else
 			{
-				((MenuItem)this.miEditPaste).Enabled = enabled;
+				this.miEditPaste.Enabled = enabled;
 			}
-			((MenuItem)this.miEditUndo).Enabled = enabled;
-			((MenuItem)this.miEditSelAll).Enabled = enabled;
-			((MenuItem)this.miSearchLast).Enabled = enabled;
-			((MenuItem)this.miSearchNext).Enabled = enabled;
-			((MenuItem)this.miSearchRepl).Enabled = enabled;
-			((MenuItem)this.miSearchReplAll).Enabled = enabled;
-			((MenuItem)this.miNrRenum).Enabled = enabled;
-			((MenuItem)this.miFileNew).Enabled = enabled;
-			((MenuItem)this.miFileOpen).Enabled = enabled;
-			((MenuItem)this.miFileSave).Enabled = enabled;
-			((MenuItem)this.miFileSaveas).Enabled = enabled;
-			((MenuItem)this.miInsABS).Enabled = enabled;
-			((MenuItem)this.miInsACOS).Enabled = enabled;
-			((MenuItem)this.miInsAND).Enabled = enabled;
-			((MenuItem)this.miInsASIN).Enabled = enabled;
-			((MenuItem)this.miInsATAN).Enabled = enabled;
-			((MenuItem)this.miInsBCD).Enabled = enabled;
-			((MenuItem)this.miInsBIN).Enabled = enabled;
-			((MenuItem)this.miInsBprnt).Enabled = enabled;
-			((MenuItem)this.miInsCond).Enabled = enabled;
-			((MenuItem)this.miInsCoord).Enabled = enabled;
-			((MenuItem)this.miInsCOS).Enabled = enabled;
-			((MenuItem)this.miInsDate).Enabled = enabled;
-			((MenuItem)this.miInsDO).Enabled = enabled;
-			((MenuItem)this.miInsDprnt).Enabled = enabled;
-			((MenuItem)this.miInsEND).Enabled = enabled;
-			((MenuItem)this.miInsEQ).Enabled = enabled;
-			((MenuItem)this.miInsEXP).Enabled = enabled;
-			((MenuItem)this.miInsFIX).Enabled = enabled;
-			((MenuItem)this.miInsFnc).Enabled = enabled;
-			((MenuItem)this.miInsFUP).Enabled = enabled;
-			((MenuItem)this.miInsGE).Enabled = enabled;
-			((MenuItem)this.miInsGOTO).Enabled = enabled;
-			((MenuItem)this.miInsGT).Enabled = enabled;
-			((MenuItem)this.miInsIF).Enabled = enabled;
-			((MenuItem)this.miInsLE).Enabled = enabled;
-			((MenuItem)this.miInsLN).Enabled = enabled;
-			((MenuItem)this.miInsLT).Enabled = enabled;
-			((MenuItem)this.miInsMix).Enabled = enabled;
-			((MenuItem)this.miInsMOD).Enabled = enabled;
-			((MenuItem)this.miInsNE).Enabled = enabled;
-			((MenuItem)this.miInsNOT).Enabled = enabled;
-			((MenuItem)this.miInsNumber).Enabled = enabled;
-			((MenuItem)this.miInsOpr).Enabled = enabled;
-			((MenuItem)this.miInsOR).Enabled = enabled;
-			((MenuItem)this.miInsPclos).Enabled = enabled;
-			((MenuItem)this.miInsPopen).Enabled = enabled;
-			((MenuItem)this.miInsSetvn).Enabled = enabled;
-			((MenuItem)this.miInsSIN).Enabled = enabled;
-			((MenuItem)this.miInsSQRT).Enabled = enabled;
-			((MenuItem)this.miInsTAN).Enabled = enabled;
-			((MenuItem)this.miInsTHEN).Enabled = enabled;
-			((MenuItem)this.miInsWhile).Enabled = enabled;
-			((MenuItem)this.miInsXOR).Enabled = enabled;
-			((MenuItem)this.miSetBlock).Enabled = enabled;
+			this.miEditUndo.Enabled = enabled;
+			this.miEditSelAll.Enabled = enabled;
+			this.miSearchLast.Enabled = enabled;
+			this.miSearchNext.Enabled = enabled;
+			this.miSearchRepl.Enabled = enabled;
+			this.miSearchReplAll.Enabled = enabled;
+			this.miNrRenum.Enabled = enabled;
+			this.miFileNew.Enabled = enabled;
+			this.miFileOpen.Enabled = enabled;
+			this.miFileSave.Enabled = enabled;
+			this.miFileSaveas.Enabled = enabled;
+			this.miInsABS.Enabled = enabled;
+			this.miInsACOS.Enabled = enabled;
+			this.miInsAND.Enabled = enabled;
+			this.miInsASIN.Enabled = enabled;
+			this.miInsATAN.Enabled = enabled;
+			this.miInsBCD.Enabled = enabled;
+			this.miInsBIN.Enabled = enabled;
+			this.miInsBprnt.Enabled = enabled;
+			this.miInsCond.Enabled = enabled;
+			this.miInsCoord.Enabled = enabled;
+			this.miInsCOS.Enabled = enabled;
+			this.miInsDate.Enabled = enabled;
+			this.miInsDO.Enabled = enabled;
+			this.miInsDprnt.Enabled = enabled;
+			this.miInsEND.Enabled = enabled;
+			this.miInsEQ.Enabled = enabled;
+			this.miInsEXP.Enabled = enabled;
+			this.miInsFIX.Enabled = enabled;
+			this.miInsFnc.Enabled = enabled;
+			this.miInsFUP.Enabled = enabled;
+			this.miInsGE.Enabled = enabled;
+			this.miInsGOTO.Enabled = enabled;
+			this.miInsGT.Enabled = enabled;
+			this.miInsIF.Enabled = enabled;
+			this.miInsLE.Enabled = enabled;
+			this.miInsLN.Enabled = enabled;
+			this.miInsLT.Enabled = enabled;
+			this.miInsMix.Enabled = enabled;
+			this.miInsMOD.Enabled = enabled;
+			this.miInsNE.Enabled = enabled;
+			this.miInsNOT.Enabled = enabled;
+			this.miInsNumber.Enabled = enabled;
+			this.miInsOpr.Enabled = enabled;
+			this.miInsOR.Enabled = enabled;
+			this.miInsPclos.Enabled = enabled;
+			this.miInsPopen.Enabled = enabled;
+			this.miInsSetvn.Enabled = enabled;
+			this.miInsSIN.Enabled = enabled;
+			this.miInsSQRT.Enabled = enabled;
+			this.miInsTAN.Enabled = enabled;
+			this.miInsTHEN.Enabled = enabled;
+			this.miInsWhile.Enabled = enabled;
+			this.miInsXOR.Enabled = enabled;
+			this.miSetBlock.Enabled = enabled;
 		}
 
 		private bool GetIsPasteText()
@@ -3143,10 +3143,10 @@ namespace CalraDor
 			this.velretorEditor.Name = "velretorEditor";
 			this.velretorEditor.SelectedText = "";
 			this.velretorEditor.WordWrap = false;
-			((Menu)this.miFile).MenuItems.Add(this.miFileNew);
-			((Menu)this.miFile).MenuItems.Add(this.miFileOpen);
-			((Menu)this.miFile).MenuItems.Add(this.miFileSave);
-			((Menu)this.miFile).MenuItems.Add(this.miFileSaveas);
+			this.miFile.MenuItems.Add(this.miFileNew);
+			this.miFile.MenuItems.Add(this.miFileOpen);
+			this.miFile.MenuItems.Add(this.miFileSave);
+			this.miFile.MenuItems.Add(this.miFileSaveas);
 			resources.ApplyResources(this.miFile, "miFile");
 			this.miFile.Type = VelretorMenuItem.tItemMode.noActive;
 			this.miFile.Command += new VelretorMenuItem.tCommand(this.miFile_Command);
@@ -3162,16 +3162,16 @@ namespace CalraDor
 			resources.ApplyResources(this.miFileSaveas, "miFileSaveas");
 			this.miFileSaveas.Type = VelretorMenuItem.tItemMode.saveMenuItem;
 			this.miFileSaveas.Command += new VelretorMenuItem.tCommand(this.miFileSaveas_Command);
-			((Menu)this.miEdit).MenuItems.Add(this.miEditUndo);
-			((Menu)this.miEdit).MenuItems.Add(this.miEditCut);
-			((Menu)this.miEdit).MenuItems.Add(this.miEditCopy);
-			((Menu)this.miEdit).MenuItems.Add(this.miEditPaste);
-			((Menu)this.miEdit).MenuItems.Add(this.miEditSelAll);
-			((Menu)this.miEdit).MenuItems.Add(this.miEditSearch);
-			((Menu)this.miEdit).MenuItems.Add(this.miEditSelLine);
-			((Menu)this.miEdit).MenuItems.Add(this.miEdit6);
-			((Menu)this.miEdit).MenuItems.Add(this.miEditComm);
-			((Menu)this.miEdit).MenuItems.Add(this.miEditCommUn);
+			this.miEdit.MenuItems.Add(this.miEditUndo);
+			this.miEdit.MenuItems.Add(this.miEditCut);
+			this.miEdit.MenuItems.Add(this.miEditCopy);
+			this.miEdit.MenuItems.Add(this.miEditPaste);
+			this.miEdit.MenuItems.Add(this.miEditSelAll);
+			this.miEdit.MenuItems.Add(this.miEditSearch);
+			this.miEdit.MenuItems.Add(this.miEditSelLine);
+			this.miEdit.MenuItems.Add(this.miEdit6);
+			this.miEdit.MenuItems.Add(this.miEditComm);
+			this.miEdit.MenuItems.Add(this.miEditCommUn);
 			resources.ApplyResources(this.miEdit, "miEdit");
 			this.miEdit.Type = VelretorMenuItem.tItemMode.noActive;
 			this.miEdit.Command += new VelretorMenuItem.tCommand(this.miEdit_Command);
@@ -3203,16 +3203,16 @@ namespace CalraDor
 			resources.ApplyResources(this.miEditCommUn, "miEditCommUn");
 			this.miEditCommUn.Type = VelretorMenuItem.tItemMode.saveMenuItem;
 			this.miEditCommUn.Command += new VelretorMenuItem.tCommand(this.miEditCommUn_Command);
-			((Menu)this.miEditSearch).MenuItems.Add(this.miSearchNext);
-			((Menu)this.miEditSearch).MenuItems.Add(this.miSearchLast);
-			((Menu)this.miEditSearch).MenuItems.Add(this.miSearchRepl);
-			((Menu)this.miEditSearch).MenuItems.Add(this.miSearchReplAll);
-			((Menu)this.miEditSearch).MenuItems.Add(this.miSearchCancel);
-            ((Menu)this.miEditSearch).MenuItems.Add(new VelretorMenuItem());
-            ((Menu)this.miEditSearch).MenuItems.Add(new VelretorMenuItem());
-            ((Menu)this.miEditSearch).MenuItems.Add(new VelretorMenuItem());
-            ((Menu)this.miEditSearch).MenuItems.Add(this.miSearchCRLF);
-			((Menu)this.miEditSearch).MenuItems.Add(this.miSearchCRLFrepl);
+			this.miEditSearch.MenuItems.Add(this.miSearchNext);
+			this.miEditSearch.MenuItems.Add(this.miSearchLast);
+			this.miEditSearch.MenuItems.Add(this.miSearchRepl);
+			this.miEditSearch.MenuItems.Add(this.miSearchReplAll);
+			this.miEditSearch.MenuItems.Add(this.miSearchCancel);
+            this.miEditSearch.MenuItems.Add(new VelretorMenuItem());
+            this.miEditSearch.MenuItems.Add(new VelretorMenuItem());
+            this.miEditSearch.MenuItems.Add(new VelretorMenuItem());
+            this.miEditSearch.MenuItems.Add(this.miSearchCRLF);
+			this.miEditSearch.MenuItems.Add(this.miSearchCRLFrepl);
 			resources.ApplyResources(this.miEditSearch, "miEditSearch");
 			this.miEditSearch.Type = VelretorMenuItem.tItemMode.noActive;
 			this.miEditSearch.Command += new VelretorMenuItem.tCommand(this.miEditSearch_Command);
@@ -3238,24 +3238,24 @@ namespace CalraDor
 			resources.ApplyResources(this.miSearchCRLFrepl, "miSearchCRLFrepl");
 			this.miSearchCRLFrepl.Type = VelretorMenuItem.tItemMode.saveMenuItem;
 			this.miSearchCRLFrepl.Command += new VelretorMenuItem.tCommand(this.miSearchCRLFrepl_Command);
-			((Menu)this.miInsert).MenuItems.Add(this.miInsMix);
-			((Menu)this.miInsert).MenuItems.Add(this.miInsCond);
-			((Menu)this.miInsert).MenuItems.Add(this.miInsOpr);
-			((Menu)this.miInsert).MenuItems.Add(this.miInsFnc);
-			((Menu)this.miInsert).MenuItems.Add(this.miInsCoord);
+			this.miInsert.MenuItems.Add(this.miInsMix);
+			this.miInsert.MenuItems.Add(this.miInsCond);
+			this.miInsert.MenuItems.Add(this.miInsOpr);
+			this.miInsert.MenuItems.Add(this.miInsFnc);
+			this.miInsert.MenuItems.Add(this.miInsCoord);
 			resources.ApplyResources(this.miInsert, "miInsert");
 			this.miInsert.Type = VelretorMenuItem.tItemMode.noActive;
 			this.miInsert.Command += new VelretorMenuItem.tCommand(this.miInsert_Command);
-			((Menu)this.miInsMix).MenuItems.Add(this.miInsNumber);
-			((Menu)this.miInsMix).MenuItems.Add(this.miInsDate);
-			((Menu)this.miInsMix).MenuItems.Add(this.miInsWhile);
-			((Menu)this.miInsMix).MenuItems.Add(this.miInsDO);
-			((Menu)this.miInsMix).MenuItems.Add(this.miInsEND);
-			((Menu)this.miInsMix).MenuItems.Add(this.miInsBprnt);
-			((Menu)this.miInsMix).MenuItems.Add(this.miInsDprnt);
-			((Menu)this.miInsMix).MenuItems.Add(this.miInsPopen);
-			((Menu)this.miInsMix).MenuItems.Add(this.miInsPclos);
-			((Menu)this.miInsMix).MenuItems.Add(this.miInsSetvn);
+			this.miInsMix.MenuItems.Add(this.miInsNumber);
+			this.miInsMix.MenuItems.Add(this.miInsDate);
+			this.miInsMix.MenuItems.Add(this.miInsWhile);
+			this.miInsMix.MenuItems.Add(this.miInsDO);
+			this.miInsMix.MenuItems.Add(this.miInsEND);
+			this.miInsMix.MenuItems.Add(this.miInsBprnt);
+			this.miInsMix.MenuItems.Add(this.miInsDprnt);
+			this.miInsMix.MenuItems.Add(this.miInsPopen);
+			this.miInsMix.MenuItems.Add(this.miInsPclos);
+			this.miInsMix.MenuItems.Add(this.miInsSetvn);
 			resources.ApplyResources(this.miInsMix, "miInsMix");
 			this.miInsMix.Type = VelretorMenuItem.tItemMode.noActive;
 			this.miInsMix.Command += new VelretorMenuItem.tCommand(this.miInsMix_Command);
@@ -3289,16 +3289,16 @@ namespace CalraDor
 			resources.ApplyResources(this.miInsSetvn, "miInsSetvn");
 			this.miInsSetvn.Type = VelretorMenuItem.tItemMode.saveMenuItem;
 			this.miInsSetvn.Command += new VelretorMenuItem.tCommand(this.miInsSetvn_Command);
-			((Menu)this.miInsCond).MenuItems.Add(this.miInsIF);
-			((Menu)this.miInsCond).MenuItems.Add(this.miInsLT);
-			((Menu)this.miInsCond).MenuItems.Add(this.miInsLE);
-			((Menu)this.miInsCond).MenuItems.Add(this.miInsEQ);
-			((Menu)this.miInsCond).MenuItems.Add(this.miInsNE);
-			((Menu)this.miInsCond).MenuItems.Add(this.miInsGE);
-			((Menu)this.miInsCond).MenuItems.Add(this.miInsGT);
-			((Menu)this.miInsCond).MenuItems.Add(this.miInsGOTO);
-			((Menu)this.miInsCond).MenuItems.Add(this.miInsTHEN);
-			((Menu)this.miInsCond).MenuItems.Add(this.miIns10);
+			this.miInsCond.MenuItems.Add(this.miInsIF);
+			this.miInsCond.MenuItems.Add(this.miInsLT);
+			this.miInsCond.MenuItems.Add(this.miInsLE);
+			this.miInsCond.MenuItems.Add(this.miInsEQ);
+			this.miInsCond.MenuItems.Add(this.miInsNE);
+			this.miInsCond.MenuItems.Add(this.miInsGE);
+			this.miInsCond.MenuItems.Add(this.miInsGT);
+			this.miInsCond.MenuItems.Add(this.miInsGOTO);
+			this.miInsCond.MenuItems.Add(this.miInsTHEN);
+			this.miInsCond.MenuItems.Add(this.miIns10);
 			resources.ApplyResources(this.miInsCond, "miInsCond");
 			this.miInsCond.Type = VelretorMenuItem.tItemMode.noActive;
 			this.miInsCond.Command += new VelretorMenuItem.tCommand(this.miInsCond_Command);
@@ -3332,16 +3332,16 @@ namespace CalraDor
 			resources.ApplyResources(this.miIns10, "miIns10");
 			this.miIns10.Type = VelretorMenuItem.tItemMode.saveMenuItem;
 			this.miIns10.Command += new VelretorMenuItem.tCommand(this.miIns10_Command);
-			((Menu)this.miInsOpr).MenuItems.Add(this.miInsABS);
-			((Menu)this.miInsOpr).MenuItems.Add(this.miInsBIN);
-			((Menu)this.miInsOpr).MenuItems.Add(this.miInsBCD);
-			((Menu)this.miInsOpr).MenuItems.Add(this.miInsFIX);
-			((Menu)this.miInsOpr).MenuItems.Add(this.miInsFUP);
-			((Menu)this.miInsOpr).MenuItems.Add(this.miInsNOT);
-			((Menu)this.miInsOpr).MenuItems.Add(this.miInsOR);
-			((Menu)this.miInsOpr).MenuItems.Add(this.miInsXOR);
-			((Menu)this.miInsOpr).MenuItems.Add(this.miInsAND);
-			((Menu)this.miInsOpr).MenuItems.Add(this.miInsMOD);
+			this.miInsOpr.MenuItems.Add(this.miInsABS);
+			this.miInsOpr.MenuItems.Add(this.miInsBIN);
+			this.miInsOpr.MenuItems.Add(this.miInsBCD);
+			this.miInsOpr.MenuItems.Add(this.miInsFIX);
+			this.miInsOpr.MenuItems.Add(this.miInsFUP);
+			this.miInsOpr.MenuItems.Add(this.miInsNOT);
+			this.miInsOpr.MenuItems.Add(this.miInsOR);
+			this.miInsOpr.MenuItems.Add(this.miInsXOR);
+			this.miInsOpr.MenuItems.Add(this.miInsAND);
+			this.miInsOpr.MenuItems.Add(this.miInsMOD);
 			resources.ApplyResources(this.miInsOpr, "miInsOpr");
 			this.miInsOpr.Type = VelretorMenuItem.tItemMode.noActive;
 			this.miInsOpr.Command += new VelretorMenuItem.tCommand(this.miInsOpr_Command);
@@ -3375,15 +3375,15 @@ namespace CalraDor
 			resources.ApplyResources(this.miInsMOD, "miInsMOD");
 			this.miInsMOD.Type = VelretorMenuItem.tItemMode.saveMenuItem;
 			this.miInsMOD.Command += new VelretorMenuItem.tCommand(this.miInsMOD_Command);
-			((Menu)this.miInsFnc).MenuItems.Add(this.miInsSIN);
-			((Menu)this.miInsFnc).MenuItems.Add(this.miInsCOS);
-			((Menu)this.miInsFnc).MenuItems.Add(this.miInsTAN);
-			((Menu)this.miInsFnc).MenuItems.Add(this.miInsEXP);
-            ((Menu)this.miInsFnc).MenuItems.Add(this.miInsASIN);
-            ((Menu)this.miInsFnc).MenuItems.Add(this.miInsACOS);
-            ((Menu)this.miInsFnc).MenuItems.Add(this.miInsATAN);
-            ((Menu)this.miInsFnc).MenuItems.Add(this.miInsLN);
-            ((Menu)this.miInsFnc).MenuItems.Add(this.miInsSQRT);
+			this.miInsFnc.MenuItems.Add(this.miInsSIN);
+			this.miInsFnc.MenuItems.Add(this.miInsCOS);
+			this.miInsFnc.MenuItems.Add(this.miInsTAN);
+			this.miInsFnc.MenuItems.Add(this.miInsEXP);
+            this.miInsFnc.MenuItems.Add(this.miInsASIN);
+            this.miInsFnc.MenuItems.Add(this.miInsACOS);
+            this.miInsFnc.MenuItems.Add(this.miInsATAN);
+            this.miInsFnc.MenuItems.Add(this.miInsLN);
+            this.miInsFnc.MenuItems.Add(this.miInsSQRT);
             resources.ApplyResources(this.miInsFnc, "miInsFnc");
 			this.miInsFnc.Type = VelretorMenuItem.tItemMode.noActive;
 			this.miInsFnc.Command += new VelretorMenuItem.tCommand(this.miInsFnc_Command);
@@ -3417,11 +3417,11 @@ namespace CalraDor
             resources.ApplyResources(this.miInsCoord, "miInsCoord");
 			this.miInsCoord.Type = VelretorMenuItem.tItemMode.saveMenuItem;
 			this.miInsCoord.Command += new VelretorMenuItem.tCommand(this.miInsCoord_Command);
-			((Menu)this.miNr).MenuItems.Add(this.miNrRenum);
-			((Menu)this.miNr).MenuItems.Add(this.miNrCancel);
-			((Menu)this.miNr).MenuItems.Add(this.miNr2);
-			((Menu)this.miNr).MenuItems.Add(this.miNr3);
-			((Menu)this.miNr).MenuItems.Add(this.miNrAuto);
+			this.miNr.MenuItems.Add(this.miNrRenum);
+			this.miNr.MenuItems.Add(this.miNrCancel);
+			this.miNr.MenuItems.Add(this.miNr2);
+			this.miNr.MenuItems.Add(this.miNr3);
+			this.miNr.MenuItems.Add(this.miNrAuto);
 			resources.ApplyResources(this.miNr, "miNr");
 			this.miNr.Type = VelretorMenuItem.tItemMode.noActive;
 			this.miNr.Command += new VelretorMenuItem.tCommand(this.miNr_Command);
@@ -3445,10 +3445,10 @@ namespace CalraDor
 			this.miEdit7.Type = VelretorMenuItem.tItemMode.saveMenuItem;
 			resources.ApplyResources(this.miEdit8, "miEdit8");
 			this.miEdit8.Type = VelretorMenuItem.tItemMode.saveMenuItem;
-			((Menu)this.miProp).MenuItems.Add(this.miPropArchive);
-			((Menu)this.miProp).MenuItems.Add(this.miPropRead);
-			((Menu)this.miProp).MenuItems.Add(this.miPropHidden);
-			((Menu)this.miProp).MenuItems.Add(this.miPropSystem);
+			this.miProp.MenuItems.Add(this.miPropArchive);
+			this.miProp.MenuItems.Add(this.miPropRead);
+			this.miProp.MenuItems.Add(this.miPropHidden);
+			this.miProp.MenuItems.Add(this.miPropSystem);
 			resources.ApplyResources(this.miProp, "miProp");
 			this.miProp.Type = VelretorMenuItem.tItemMode.noActive;
 			resources.ApplyResources(this.miPropArchive, "miPropArchive");
@@ -3477,14 +3477,14 @@ namespace CalraDor
 			this.miEditOp7.Type = VelretorMenuItem.tItemMode.saveMenuItem;
 			resources.ApplyResources(this.miEditOp8, "miEditOp8");
 			this.miEditOp8.Type = VelretorMenuItem.tItemMode.saveMenuItem;
-			((Menu)this.miEditOpFont).MenuItems.Add(this.miSetSmall);
-			((Menu)this.miEditOpFont).MenuItems.Add(this.miSetMiddle);
-			((Menu)this.miEditOpFont).MenuItems.Add(this.miSetBlock);
-			((Menu)this.miEditOpFont).MenuItems.Add(this.miSetCustom);
+			this.miEditOpFont.MenuItems.Add(this.miSetSmall);
+			this.miEditOpFont.MenuItems.Add(this.miSetMiddle);
+			this.miEditOpFont.MenuItems.Add(this.miSetBlock);
+			this.miEditOpFont.MenuItems.Add(this.miSetCustom);
 			resources.ApplyResources(this.miEditOpFont, "miEditOpFont");
 			this.miEditOpFont.Type = VelretorMenuItem.tItemMode.noActive;
 			this.miEditOpFont.Command += new VelretorMenuItem.tCommand(this.miEditOpFont_Command);
-			((MenuItem)this.miSetSmall).Checked = true;
+			this.miSetSmall.Checked = true;
 			resources.ApplyResources(this.miSetSmall, "miSetSmall");
 			this.miSetSmall.Type = VelretorMenuItem.tItemMode.saveCheck;
 			this.miSetSmall.Command += new VelretorMenuItem.tCommand(this.miSetSmall_Command);
@@ -3503,16 +3503,16 @@ namespace CalraDor
 			resources.ApplyResources(this.miSetBlockBreak, "miSetBlockBreak");
 			this.miSetBlockBreak.Type = VelretorMenuItem.tItemMode.saveActive;
 			this.miSetBlockBreak.Command += new VelretorMenuItem.tCommand(this.miSetBlockBreak_Command);
-			((MenuItem)this.miWizardOn).Text = "myVELRETOR ON";
+			this.miWizardOn.Text = "myVELRETOR ON";
 			this.miWizardOn.Type = VelretorMenuItem.tItemMode.saveActive;
 			this.miWizardOn.Command += new VelretorMenuItem.tCommand(this.miWizardOn_Command);
-			((MenuItem)this.miWizardAutSize).Text = "myVELRETOR Autosize";
+			this.miWizardAutSize.Text = "myVELRETOR Autosize";
 			this.miWizardAutSize.Type = VelretorMenuItem.tItemMode.saveActive;
 			this.miWizardAutSize.Command += new VelretorMenuItem.tCommand(this.miWizardAutSize_Command);
-			((MenuItem)this.miScriptErrorSupressed).Text = "Err. Supressed";
+			this.miScriptErrorSupressed.Text = "Err. Supressed";
 			this.miScriptErrorSupressed.Type = VelretorMenuItem.tItemMode.saveActive;
 			this.miScriptErrorSupressed.Command += new VelretorMenuItem.tCommand(this.miScriptErrorSupressed_Command);
-			((MenuItem)this.miEnCommFromT).Text = "Comment from T value";
+			this.miEnCommFromT.Text = "Comment from T value";
 			this.miEnCommFromT.Type = VelretorMenuItem.tItemMode.saveActive;
 			this.miEnCommFromT.Command += new VelretorMenuItem.tCommand(this.miEnCommFromT_Command);
 			this.AutoScaleDimensions = new SizeF(96f, 96f);
