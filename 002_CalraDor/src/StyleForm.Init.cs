@@ -81,7 +81,7 @@ namespace CalraDor
 
 			this.InitializeComponent();
 			
-			((Control)this).SuspendLayout();
+			this.SuspendLayout();
 
 			captionBar.MoveBtnVisible = true; 
 
@@ -90,36 +90,36 @@ namespace CalraDor
 			this.AutoDrawCaption = false;
 
 			this.FormClass = FormClassEnum.FSettigs;
-			((Control)comboCodepage).EnabledChanged += new EventHandler(ComboCodepage_EnabledChanged);
+			comboCodepage.EnabledChanged += new EventHandler(ComboCodepage_EnabledChanged);
 
 			if (!TelmeDor.Config.GetPlatformCE)
 			{
-				((ComboBox)comboCalib).Items.Clear();
-				((ComboBox)comboCalib).Items.Add((object)"Type1 (HIDeGalaxTouch.exe)");
-				((ComboBox)comboCalib).Items.Add((object)"Type2 (DMT-DD.exe)");
+				comboCalib.Items.Clear();
+				comboCalib.Items.Add((object)"Type1 (HIDeGalaxTouch.exe)");
+				comboCalib.Items.Add((object)"Type2 (DMT-DD.exe)");
 			}
-			((ComboBox)comboLang).DropDownStyle = ComboBoxStyle.DropDownList;
-			((ComboBox)comboHelp).DropDownStyle = ComboBoxStyle.DropDownList;
-			((ComboBox)comboCalib).DropDownStyle = ComboBoxStyle.DropDownList;
-			((ComboBox)comboAdapter).DropDownStyle = ComboBoxStyle.DropDownList;
-			((ComboBox)comboCodepage).DropDownStyle = ComboBoxStyle.DropDownList;
-			((ComboBox)comboKbLang).DropDownStyle = ComboBoxStyle.DropDownList;
+			comboLang.DropDownStyle = ComboBoxStyle.DropDownList;
+			comboHelp.DropDownStyle = ComboBoxStyle.DropDownList;
+			comboCalib.DropDownStyle = ComboBoxStyle.DropDownList;
+			comboAdapter.DropDownStyle = ComboBoxStyle.DropDownList;
+			comboCodepage.DropDownStyle = ComboBoxStyle.DropDownList;
+			comboKbLang.DropDownStyle = ComboBoxStyle.DropDownList;
 
-			((ListControl)comboCalib).SelectedIndex = 0;
-			((Control)labelMailTUserName).Height = ((Control)textBoxMailUserName).Height;
-			((Control)labelMailTPassword).Height = ((Control)labelMailTUserName).Height;
-			((Control)labelMailTSendTo).Height = ((Control)labelMailTUserName).Height;
+			comboCalib.SelectedIndex = 0;
+			labelMailTUserName.Height = textBoxMailUserName.Height;
+			labelMailTPassword.Height = labelMailTUserName.Height;
+			labelMailTSendTo.Height = labelMailTUserName.Height;
 
-			((Control)checkBoxEditor).Enabled = !TelmeDor.Config.HMIClientMode;
+			checkBoxEditor.Enabled = !TelmeDor.Config.HMIClientMode;
 			
 			if (!TelmeDor.Config.GetPlatformCE)
 			{
-				((Control)labelMACvalue).Font = new Font(((Control)labelMACvalue).Font.Name,9,((Control)labelMACvalue).Font.Style);
+				labelMACvalue.Font = new Font(labelMACvalue.Font.Name,9,labelMACvalue.Font.Style);
 			}
 
 			imageNetStatus.GlyphImage = (Image)TelmeDor.CommonImage.NCReady;
 			
-			((ComboBox)comboSysLang).Items.Clear();
+			comboSysLang.Items.Clear();
 			string s = "";
 			for (int iii = 0; iii < TelmeDor.Config.LanguageStringsName.Length;iii++)
 			{
@@ -135,7 +135,7 @@ namespace CalraDor
 				}
 				s += TelmeDor.Config.LanguageStringsName[iii] + "\"";
 				
-				((ComboBox)comboSysLang).Items.Add((object)s);
+				comboSysLang.Items.Add((object)s);
 			}
 
 			listCodepage.Clear();
@@ -166,11 +166,11 @@ namespace CalraDor
 			this.ServiceWindow = true;
 			checkBoxLogs.Checked = true;
 			checkBoxSystemReport.Checked = true;
-			((Control)btnMail).Enabled = !TelmeDor.Config.GetPlatformCE;
+			btnMail.Enabled = !TelmeDor.Config.GetPlatformCE;
 			// A mask character is set only if none is set already.
-			if (((TextBox)textBoxMailPassword).PasswordChar == '\0')
+			if (textBoxMailPassword.PasswordChar == '\0')
 			{
-				((TextBox)textBoxMailPassword).PasswordChar = '*';
+				textBoxMailPassword.PasswordChar = '*';
 			}
 
 			// On CE without NewEcatNVRAM the security page is removed. The timer also checks
@@ -262,7 +262,7 @@ namespace CalraDor
 			velretorOpenFileDialog.SetParentForm(this);
 			velretorSaveFileDialog.SetParentForm(this);
 			
-			((ComboBox)comboHelp).Items.Clear();
+			comboHelp.Items.Clear();
 			try
 			{
 				DirectoryInfo HelpHTMInfo = new DirectoryInfo(TelmeDor.Config.PathHelpHTM);
@@ -278,12 +278,12 @@ namespace CalraDor
 							try
 							{
 								CultureInfo cInfo = new CultureInfo(dir.Name);
-								((ComboBox)comboHelp).Items.Add(dir.Name + " \"" + cInfo.NativeName + " \"");
+								comboHelp.Items.Add(dir.Name + " \"" + cInfo.NativeName + " \"");
 							}
 							catch (Exception exc)
 							{
 								string str = exc.Message;
-								((ComboBox)comboHelp).Items.Add(errorHelpText);
+								comboHelp.Items.Add(errorHelpText);
 								
 							}
 							
@@ -357,98 +357,98 @@ namespace CalraDor
 
 			if (!TelmeDor.Config.GetPlatformCE)
 			{
-				((Control)panelCal).Controls.Add(((Control)labelRes));
-				((Control)panelCal).Height = Convert.ToInt32((float)(164.0 / TelmeDor.Config.ScaleDPI));
+				panelCal.Controls.Add(labelRes);
+				panelCal.Height = Convert.ToInt32((float)(164.0 / TelmeDor.Config.ScaleDPI));
 				// Heights are divided by ScaleDPI so the layout keeps its size under scaling.
 				int ihigh = Convert.ToInt32((float)(18.0 / TelmeDor.Config.ScaleDPI));
-				((Control)labelRes).Bounds = new Rectangle(1, ((Control)panelCal).Height - 2 - ((Control)labelRes).Height, ((Control)panelCal).Width - 2, ((Control)labelRes).Height);
+				labelRes.Bounds = new Rectangle(1, panelCal.Height - 2 - labelRes.Height, panelCal.Width - 2, labelRes.Height);
 
 				TelmeDor.VELRETORPanel panelIntegrat = new TelmeDor.VELRETORPanel();
 				panelIntegrat.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FlatBorder;
-				((Control)panelIntegrat).Bounds = new Rectangle(5,Convert.ToInt32(50.0 /TelmeDor.Config.ScaleDPI),((Control)labelRes).Width / 2 - 10,Convert.ToInt32(40.0/TelmeDor.Config.ScaleDPI));
+				panelIntegrat.Bounds = new Rectangle(5,Convert.ToInt32(50.0 /TelmeDor.Config.ScaleDPI),labelRes.Width / 2 - 10,Convert.ToInt32(40.0/TelmeDor.Config.ScaleDPI));
 
 				TelmeDor.VELRETORLabel labelIntegrat = new TelmeDor.VELRETORLabel();
-                ((Control)labelIntegrat).Font = ((Control)labelIcons).Font;
-				labelIntegrat.SetColors(((Control)this).BackColor, ((Control)this).ForeColor, Display.ColorActiveFormBorder);
+                labelIntegrat.Font = labelIcons.Font;
+				labelIntegrat.SetColors(this.BackColor, this.ForeColor, Display.ColorActiveFormBorder);
 				labelIntegrat.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
-				((Control)labelIntegrat).Text = "Integrated";
+				labelIntegrat.Text = "Integrated";
 
-				((Control)labelIntegrat).Bounds = new Rectangle(1, 1, ((Control)panelIntegrat).Width - 2, ihigh + 2);
-				((Control)panelIntegrat).Controls.Add((Control)labelIntegrat);
+				labelIntegrat.Bounds = new Rectangle(1, 1, panelIntegrat.Width - 2, ihigh + 2);
+				panelIntegrat.Controls.Add(labelIntegrat);
 
 				CheckBox checkBoxIntegratTouch = new CheckBox();
 				checkBoxIntegratTouch.Font = checkBoxFreezeAll.Font;
-				checkBoxIntegratTouch.Bounds = new Rectangle(10, ihigh + 2, ((Control)panelIntegrat).Width / 2 - 5, ihigh);
+				checkBoxIntegratTouch.Bounds = new Rectangle(10, ihigh + 2, panelIntegrat.Width / 2 - 5, ihigh);
 				checkBoxIntegratTouch.Text = "Touch";
 				checkBoxIntegratTouch.Enabled = false;
-				((Control)panelIntegrat).Controls.Add((Control)checkBoxIntegratTouch);
+				panelIntegrat.Controls.Add(checkBoxIntegratTouch);
 
 				CheckBox checkBoxIntegratPen = new CheckBox();
 				checkBoxIntegratPen.Font = checkBoxFreezeAll.Font;
-				checkBoxIntegratPen.Bounds = new Rectangle((((Control)panelIntegrat).Width / 2) + 5, ihigh + 2, ((Control)panelIntegrat).Width / 2 - 10, ihigh);
+				checkBoxIntegratPen.Bounds = new Rectangle((panelIntegrat.Width / 2) + 5, ihigh + 2, panelIntegrat.Width / 2 - 10, ihigh);
 				checkBoxIntegratPen.Text = "Pen";
 				checkBoxIntegratPen.Enabled = false;
-				((Control)panelIntegrat).Controls.Add((Control)checkBoxIntegratPen);
+				panelIntegrat.Controls.Add(checkBoxIntegratPen);
 
-				((Control)panelCal).Controls.Add((Control)panelIntegrat);
+				panelCal.Controls.Add(panelIntegrat);
 
 				TelmeDor.VELRETORPanel panelExternal = new TelmeDor.VELRETORPanel();
 				panelExternal.BorderStyle = TelmeDor.VELRETORPanel.tBorderStyle.FlatBorder;
-				((Control)panelExternal).Bounds = ((Control)panelIntegrat).Bounds;
-				((Control)panelExternal).Left = (((Control)labelRes).Width /2 ) + 5; 
+				panelExternal.Bounds = panelIntegrat.Bounds;
+				panelExternal.Left = (labelRes.Width /2 ) + 5; 
 
 				TelmeDor.VELRETORLabel labelExternal = new TelmeDor.VELRETORLabel();
-                ((Control)labelExternal).Font = ((Control)labelIcons).Font;
-				labelExternal.SetColors(((Control)this).BackColor, ((Control)this).ForeColor, Display.ColorActiveFormBorder);
+                labelExternal.Font = labelIcons.Font;
+				labelExternal.SetColors(this.BackColor, this.ForeColor, Display.ColorActiveFormBorder);
 				labelExternal.TextAlign = TelmeDor.VELRETORLabel.tTextAlign.MiddleCenter;
-				((Control)labelExternal).Text = "External";
+				labelExternal.Text = "External";
 
-				((Control)labelExternal).Bounds = new Rectangle(1, 1, ((Control)panelExternal).Width - 2, ihigh + 2);
-				((Control)panelExternal).Controls.Add((Control)labelExternal);
+				labelExternal.Bounds = new Rectangle(1, 1, panelExternal.Width - 2, ihigh + 2);
+				panelExternal.Controls.Add(labelExternal);
 
 				CheckBox checkBoxExternalTouch = new CheckBox();
 				checkBoxExternalTouch.Font = checkBoxFreezeAll.Font;
-				checkBoxExternalTouch.Bounds = new Rectangle(10, ihigh + 2, ((Control)panelExternal).Width / 2 - 5, ihigh);
+				checkBoxExternalTouch.Bounds = new Rectangle(10, ihigh + 2, panelExternal.Width / 2 - 5, ihigh);
 				checkBoxExternalTouch.Text = "Touch";
 				checkBoxExternalTouch.Enabled = false;
-				((Control)panelExternal).Controls.Add((Control)checkBoxExternalTouch);
+				panelExternal.Controls.Add(checkBoxExternalTouch);
 
 				CheckBox checkBoxExternalPen = new CheckBox();
 				checkBoxExternalPen.Font = checkBoxFreezeAll.Font;
-				checkBoxExternalPen.Bounds = new Rectangle((((Control)panelExternal).Width / 2) + 5, ihigh + 2, ((Control)panelExternal).Width / 2 - 10, ihigh);
+				checkBoxExternalPen.Bounds = new Rectangle((panelExternal.Width / 2) + 5, ihigh + 2, panelExternal.Width / 2 - 10, ihigh);
 				checkBoxExternalPen.Text = "Pen";
 				checkBoxExternalPen.Enabled = false;
-				((Control)panelExternal).Controls.Add((Control)checkBoxExternalPen);
+				panelExternal.Controls.Add(checkBoxExternalPen);
 
-				((Control)panelCal).Controls.Add((Control)panelExternal);
+				panelCal.Controls.Add(panelExternal);
 
 				CheckBox checkBoxStackReady = new CheckBox();
 				checkBoxStackReady.Font = checkBoxFreezeAll.Font;
-				checkBoxStackReady.Bounds = new Rectangle(80 , ((Control)panelExternal).Top + ((Control)panelExternal).Height + 5, ((Control)panelExternal).Width / 2 + 5, ihigh + 2);
+				checkBoxStackReady.Bounds = new Rectangle(80 , panelExternal.Top + panelExternal.Height + 5, panelExternal.Width / 2 + 5, ihigh + 2);
 				checkBoxStackReady.Text = "StackReady";
 				checkBoxStackReady.Enabled = false;
-				((Control)panelCal).Controls.Add((Control)checkBoxStackReady);
+				panelCal.Controls.Add(checkBoxStackReady);
 
 				Label labelDeviceID = new Label();
 				labelDeviceID.Font = checkBoxFreezeAll.Font;
-				labelDeviceID.Bounds = new Rectangle(((Control)panelExternal).Width + 20, checkBoxStackReady.Top ,((Control)panelExternal).Width / 2 + 5, ihigh + 2);
+				labelDeviceID.Bounds = new Rectangle(panelExternal.Width + 20, checkBoxStackReady.Top ,panelExternal.Width / 2 + 5, ihigh + 2);
 				labelDeviceID.Text ="MultiInput:-";
-				((Control)panelCal).Controls.Add((Control)labelDeviceID);
+				panelCal.Controls.Add(labelDeviceID);
 
 				// bInitAll is raised while the boxes are set from configuration and cleared right
 				// after.
 				this.bInitAll = true;
 				checkBoxDisTouch.Checked = !TelmeDor.Config.EnabledTouchEvent;
 				this.bInitAll = false;
-				checkBoxDisTouch.Bounds = new Rectangle(checkBoxStackReady.Left, checkBoxStackReady.Top + ihigh+10, ((Control)panelExternal).Width, ihigh+2);
-				((Control)panelCal).Controls.Add((Control)checkBoxDisTouch);
+				checkBoxDisTouch.Bounds = new Rectangle(checkBoxStackReady.Left, checkBoxStackReady.Top + ihigh+10, panelExternal.Width, ihigh+2);
+				panelCal.Controls.Add(checkBoxDisTouch);
 
 				this.bInitAll = true;
 				checkBaseGesture.Checked = TelmeDor.Config.BaseTouchGestureEnabled;
                 checkBoxVisDrives.Checked = TelmeDor.Config.ShowActSysDrive;
 				this.bInitAll = false;
 				checkBaseGesture.Bounds = new Rectangle(checkBoxStackReady.Left + checkBoxDisTouch.Width, checkBoxStackReady.Top + ihigh + 10, 140, ihigh + 2);
-				((Control)panelCal).Controls.Add((Control)checkBaseGesture);
+				panelCal.Controls.Add(checkBaseGesture);
 
 				try
 				{
@@ -470,7 +470,7 @@ namespace CalraDor
 				{
 				}
 			}
-			((Control)this).ResumeLayout(false);
+			this.ResumeLayout(false);
 		}
 
 		private void EventChangeColorFire(int style, int selIndex)
@@ -522,16 +522,16 @@ namespace CalraDor
 			try
 			{
 				// The OK buttons are re-enabled from the timer once a pending change is flagged.
-				if (!((Control)btnDispl).Enabled && bChangeDispl)
+				if (!btnDispl.Enabled && bChangeDispl)
 				{
-					((Control)btnDispl).Enabled = true;
+					btnDispl.Enabled = true;
 				}
 
-				if (!((Control)btnDate).Enabled)
+				if (!btnDate.Enabled)
 				{
 					if (bChangeDate || bChangeTime)
 					{
-						((Control)btnDate).Enabled = true;
+						btnDate.Enabled = true;
 					}
 				}
 
@@ -627,11 +627,11 @@ namespace CalraDor
 						// TimeSpan ticks are 100 ns, so milliseconds are multiplied by 10000. For
 						// example, 90061001 ms shows as 1day(s) 01:01:01:001.
 						tsOpTime = new TimeSpan(lOpTime * 10000);
-						((Control)labelOpTime).Text = "Op.Sys. Running Time: \r\n" + (int)tsOpTime.TotalDays + "day(s) " + tsOpTime.Hours.ToString("D2") + ":" + tsOpTime.Minutes.ToString("D2") + ":" + tsOpTime.Seconds.ToString("D2") + ":" + tsOpTime.Milliseconds.ToString("D3");
+						labelOpTime.Text = "Op.Sys. Running Time: \r\n" + (int)tsOpTime.TotalDays + "day(s) " + tsOpTime.Hours.ToString("D2") + ":" + tsOpTime.Minutes.ToString("D2") + ":" + tsOpTime.Seconds.ToString("D2") + ":" + tsOpTime.Milliseconds.ToString("D3");
 					}
 					else
 					{
-						((Control)labelOpTime).Text = "Op.Sys. Running Time: \r\n" + "---";
+						labelOpTime.Text = "Op.Sys. Running Time: \r\n" + "---";
 					}
 				}
 				else if (SettingsTab.SelectedIndex == 1)
@@ -694,12 +694,12 @@ namespace CalraDor
 
 					if (bActIp)
 					{
-						((Control)imageNetStatus).Text = myip;
+						imageNetStatus.Text = myip;
 					}
 					// The gateway is probed only when the adapter list holds more than one entry.
 					// A failed Connect throws, and the catch below then marks the status as an
 					// error.
-					if (((ComboBox)comboAdapter).Items.Count > 1)
+					if (comboAdapter.Items.Count > 1)
 					{
                         if (TelmeDor.WinCEAPI.IPGateway.Length > 0) 
 						{
@@ -724,7 +724,7 @@ namespace CalraDor
 								// starting at index 1.
 								for (int iii = 1; iii < localhost.AddressList.Length; iii++)
 								{
-									((Control)imageNetStatus).Text += " " + localhost.AddressList[iii];
+									imageNetStatus.Text += " " + localhost.AddressList[iii];
 								}
 							}
 						}
@@ -733,7 +733,7 @@ namespace CalraDor
 							ConnectionReturnString = "No Connected";
 							if (bActIp)
 							{
-								((Control)imageNetStatus).Text = "";
+								imageNetStatus.Text = "";
 							}
 							hasIp = false;
 						}
@@ -751,7 +751,7 @@ namespace CalraDor
 				// connection text is shown.
 				if (!bActIp)
 				{
-					((Control)imageNetStatus).Text = ConnectionReturnString;
+					imageNetStatus.Text = ConnectionReturnString;
 				}
 
 				// The back colour signals the state only when there is no glyph image.
@@ -759,11 +759,11 @@ namespace CalraDor
 				{
 					if (hasIp)
 					{
-						((Control)imageNetStatus).BackColor = Display.ColorStart;
+						imageNetStatus.BackColor = Display.ColorStart;
 					}
 					else
 					{
-						((Control)imageNetStatus).BackColor = Display.ColorStop;
+						imageNetStatus.BackColor = Display.ColorStop;
 					}
 				}
 
@@ -772,8 +772,8 @@ namespace CalraDor
 			catch
 			{
 				imageNetStatus.ImageFirstPart = true;
-				((Control)imageNetStatus).BackColor = ((Control)this).BackColor;
-				((Control)imageNetStatus).Text = "error";
+				imageNetStatus.BackColor = this.BackColor;
+				imageNetStatus.Text = "error";
 				bGetIPinfoRun = false;
 			}
 		}
