@@ -179,7 +179,7 @@ namespace CalraDor
                     this.Text = ResourceMain.CopyForm;
                 }
                 this.buttonCancel.Text = ResourceMain.FindCancel;
-                ((MenuItem)this.miCancel).Text = ResourceMain.FindCancel;
+                this.miCancel.Text = ResourceMain.FindCancel;
 
                 this.SrcLabel.Text = ResourceMain.CopyFrom + ": " + src;
                 this.DestLabel.Text = ResourceMain.CopyTo + ": " + dest;
@@ -356,16 +356,16 @@ namespace CalraDor
                 {
                     int sx = 0;
                     int sy = 0;
-                    if (((Control)this.fParent).TopLevelControl != null)
+                    if (this.fParent.TopLevelControl != null)
                     {
-                        sx = ((Control)this.fParent).TopLevelControl.Left;
-                        sy = ((Control)this.fParent).TopLevelControl.Top;
+                        sx = this.fParent.TopLevelControl.Left;
+                        sy = this.fParent.TopLevelControl.Top;
                     }
                     // Centres the dialog over the parent panel. The panel's Left and Top are
                     // relative to its top-level form, so that form's offset is added. Example: a
                     // panel at 100,50 of size 400x300, a 298x135 dialog and the form at 10,20 give
                     // 100+51+10 = 161 and 50+82+20 = 152.
-                    this.Location = new Point(((Control)this.fParent).Left + (((Control)this.fParent).Width - this.Width) / 2 + sx, ((Control)this.fParent).Top + (((Control)this.fParent).Height - this.Height) / 2 + sy);
+                    this.Location = new Point(this.fParent.Left + (this.fParent.Width - this.Width) / 2 + sx, this.fParent.Top + (this.fParent.Height - this.Height) / 2 + sy);
                 }
                 this.skeyAllMenu.ThisForm = this;
                 if (this.fParent != null)
@@ -490,7 +490,7 @@ namespace CalraDor
                     // with 500 bytes free is refused.
                     if (Convert.ToUInt64(fi.Length) >= iSpace)
                     {
-                        VELRETORMessageBox.Show((Control)this.fParent, ResourceMain.CopyNoFreeSpace);
+                        VELRETORMessageBox.Show(this.fParent, ResourceMain.CopyNoFreeSpace);
                         this.miCancel_Command();
                     }
                 }
@@ -515,7 +515,7 @@ namespace CalraDor
 
                     // Modal question on the UI thread; destFile must already hold the target path
                     // from PerformSetDesFileName, or the prompt shows a stale name.
-                    VELRETORDialogResult result = VELRETORMessageBox.Show((Control)this.fParent, this.destFile + "\r\n" + ResourceMain.CopyExistsFile, ResourceMain.CopyOverwrite + "?",
+                    VELRETORDialogResult result = VELRETORMessageBox.Show(this.fParent, this.destFile + "\r\n" + ResourceMain.CopyExistsFile, ResourceMain.CopyOverwrite + "?",
                         VELRETORMessageBoxButtons.YesNo, VELRETORMessageBoxIcon.Warning,
                         VELRETORMessageBoxDefaultButton.Button1);
 
@@ -545,7 +545,7 @@ namespace CalraDor
 
                 try
                 {
-                    VELRETORDialogResult velreTorDialogResult = VELRETORMessageBox.Show((Control)this.fParent, text, caption, VELRETORMessageBoxButtons.OKCancel, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
+                    VELRETORDialogResult velreTorDialogResult = VELRETORMessageBox.Show(this.fParent, text, caption, VELRETORMessageBoxButtons.OKCancel, VELRETORMessageBoxIcon.Warning, VELRETORMessageBoxDefaultButton.Button1);
                     // Cancel in the warning stops the whole job, not just this file.
                     if (velreTorDialogResult == VELRETORDialogResult.Cancel)
                     {
@@ -811,56 +811,56 @@ namespace CalraDor
                 // miCancel
                 // 
                 this.miCancel.MenuImage = null;
-                ((MenuItem)this.miCancel).Text = "Cancel";
+                this.miCancel.Text = "Cancel";
                 this.miCancel.Type = VelretorMenuItem.tItemMode.Normal;
                 this.miCancel.Command += new VelretorMenuItem.tCommand(this.miCancel_Command);
                 // 
                 // miCopy2
                 // 
                 this.miCopy2.MenuImage = null;
-                ((MenuItem)this.miCopy2).Text = "";
+                this.miCopy2.Text = "";
                 this.miCopy2.Type = VelretorMenuItem.tItemMode.Normal;
                 // 
                 // miCopy3
                 // 
                 this.miCopy3.MenuImage = null;
-                ((MenuItem)this.miCopy3).Text = "";
+                this.miCopy3.Text = "";
                 this.miCopy3.Type = VelretorMenuItem.tItemMode.Normal;
                 // 
                 // miCopy4
                 // 
                 this.miCopy4.MenuImage = null;
-                ((MenuItem)this.miCopy4).Text = "";
+                this.miCopy4.Text = "";
                 this.miCopy4.Type = VelretorMenuItem.tItemMode.Normal;
                 // 
                 // miCopy5
                 // 
                 this.miCopy5.MenuImage = null;
-                ((MenuItem)this.miCopy5).Text = "";
+                this.miCopy5.Text = "";
                 this.miCopy5.Type = VelretorMenuItem.tItemMode.Normal;
                 // 
                 // miCopy6
                 // 
                 this.miCopy6.MenuImage = null;
-                ((MenuItem)this.miCopy6).Text = "";
+                this.miCopy6.Text = "";
                 this.miCopy6.Type = VelretorMenuItem.tItemMode.Normal;
                 // 
                 // miCopy7
                 // 
                 this.miCopy7.MenuImage = null;
-                ((MenuItem)this.miCopy7).Text = "";
+                this.miCopy7.Text = "";
                 this.miCopy7.Type = VelretorMenuItem.tItemMode.Normal;
                 // 
                 // miCopy8
                 // 
                 this.miCopy8.MenuImage = null;
-                ((MenuItem)this.miCopy8).Text = "";
+                this.miCopy8.Text = "";
                 this.miCopy8.Type = VelretorMenuItem.tItemMode.Normal;
                 // 
                 // miCopy9
                 // 
                 this.miCopy9.MenuImage = null;
-                ((MenuItem)this.miCopy9).Text = "";
+                this.miCopy9.Text = "";
                 this.miCopy9.Type = VelretorMenuItem.tItemMode.Normal;
                 // 
                 // labelSum
