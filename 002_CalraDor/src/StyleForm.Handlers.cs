@@ -736,8 +736,8 @@ namespace CalraDor
 				s += "\r\nMem: " + ((Config.GetMemoryData.dwTotalPhys - Config.GetMemoryData.dwAvailPhys) / 1024) + " / " + (Config.GetMemoryData.dwTotalPhys / 1024) + " KB";
 				trackMem.Value = Math.Min(trackMem.Maximum, (int)Config.GetMemoryData.dwMemoryLoad);
 			}
-			if (((Control)labelMemInfo).Text != s)
-				((Control)labelMemInfo).Text = s;
+			if (labelMemInfo.Text != s)
+				labelMemInfo.Text = s;
 		}
 		#endregion
 
@@ -805,9 +805,9 @@ namespace CalraDor
 		private void checkDHCP_CheckStateChanged(object sender, EventArgs e)
 		{
 			bool bStatic = !checkDHCP.Checked;
-			((Control)textBoxIP).Enabled = bStatic;
-			((Control)textBoxSubnet).Enabled = bStatic;
-			((Control)textBoxGateway).Enabled = bStatic;
+			textBoxIP.Enabled = bStatic;
+			textBoxSubnet.Enabled = bStatic;
+			textBoxGateway.Enabled = bStatic;
 			bChangeIP = true;
 			Modified = true;
 		}
@@ -824,7 +824,7 @@ namespace CalraDor
 			{
 				using (Ping ping = new Ping())
 				{
-					PingReply reply = ping.Send(((Control)textPing).Text.Trim(), 2000);
+					PingReply reply = ping.Send(textPing.Text.Trim(), 2000);
 					text = reply.Status == IPStatus.Success
 						? reply.Address + ": " + reply.RoundtripTime + " ms"
 						: reply.Status.ToString();
@@ -834,7 +834,7 @@ namespace CalraDor
 			{
 				text = exc.Message;
 			}
-			VELRETORMessageBox.Show(this, ((Control)textPing).Text + "\r\n" + text);
+			VELRETORMessageBox.Show(this, textPing.Text + "\r\n" + text);
 		}
 
 		/// <summary>
@@ -879,8 +879,8 @@ namespace CalraDor
 		/// </summary>
 		private void textBoxMailSmtp_Validated(object sender, EventArgs e)
 		{
-			goodMail = !checkBoxMailSend.Checked || ((Control)textBoxMailSmtp).Text.Trim().Length > 0;
-			((Control)textBoxMailSmtp).ForeColor = goodMail ? Display.ColorEditText : Display.ColorError;
+			goodMail = !checkBoxMailSend.Checked || textBoxMailSmtp.Text.Trim().Length > 0;
+			textBoxMailSmtp.ForeColor = goodMail ? Display.ColorEditText : Display.ColorError;
 		}
 
 		private void checkBoxMailSsl_CheckStateChanged(object sender, EventArgs e)
@@ -894,8 +894,8 @@ namespace CalraDor
 		/// </summary>
 		private void checkBoxMailAuthor_CheckStateChanged(object sender, EventArgs e)
 		{
-			((Control)textBoxMailUserName).Enabled = checkBoxMailAuthor.Checked;
-			((Control)textBoxMailPassword).Enabled = checkBoxMailAuthor.Checked;
+			textBoxMailUserName.Enabled = checkBoxMailAuthor.Checked;
+			textBoxMailPassword.Enabled = checkBoxMailAuthor.Checked;
 			bChangeMail = true;
 			Modified = true;
 		}
