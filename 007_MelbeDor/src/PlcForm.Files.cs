@@ -140,8 +140,8 @@ namespace MelbeDor
 				Compiled = false;
 				if(!PCVersion)
 				{
- 					((MenuItem)(this.miSave)).Enabled = false;
- 					((MenuItem)(this.miSaveAs)).Enabled = false;
+ 					this.miSave.Enabled = false;
+ 					this.miSaveAs.Enabled = false;
 				}
 			}
 		} // end of PlcForm Class::OpenButton_Command()---
@@ -237,8 +237,8 @@ namespace MelbeDor
 				Compiled = false;
 				if(!PCVersion)
 				{
- 					((MenuItem)(this.miSave)).Enabled = false;
- 					((MenuItem)(this.miSaveAs)).Enabled = false;
+ 					this.miSave.Enabled = false;
+ 					this.miSaveAs.Enabled = false;
 				}
 			}		
 		}

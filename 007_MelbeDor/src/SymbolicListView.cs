@@ -394,7 +394,7 @@ namespace MelbeDor
                 {
                     // Delete passes the caption of the form's own delete menu item, matching what
                     // the context menu handler sends.
-                    string txt = ((MenuItem)(((PlcForm)PlcProgram.ParentForm).miSymDelete)).Text;
+                    string txt = ((PlcForm)PlcProgram.ParentForm).miSymDelete.Text;
                     ((PlcForm)PlcProgram.ParentForm).DelItemBut_Command(txt);
                 }
             }
