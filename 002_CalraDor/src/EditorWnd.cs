@@ -314,9 +314,9 @@ namespace CalraDor
 				Microsoft.Win32.RegistryKey keyOnly = Config.RkeyMain.OpenSubKey(Config.RegistryPathName + "\\" + regkey);
 				if (keyOnly != null)
 				{
-					string text = (string)keyOnly.GetValue("Checked");
+					string checkedValue = (string)keyOnly.GetValue("Checked");
 					keyOnly.Close();
-					if (text == "true")
+					if (checkedValue == "true")
 					{
 						return true;
 					}
@@ -678,13 +678,13 @@ namespace CalraDor
 				}
 				catch (System.Exception ex)
 				{
-					string text = ex.Message;
+					string message = ex.Message;
 					if (ex.InnerException != null)
 					{
-						text = text + " - " + ex.InnerException.Message;
+						message = message + " - " + ex.InnerException.Message;
 					}
-					VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, text);
-					VELRETORMessageBox.Show(this, text);
+					VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, message);
+					VELRETORMessageBox.Show(this, message);
 					return false;
 				}
 			}
@@ -954,15 +954,15 @@ namespace CalraDor
 		/// </summary>
 		public void PerformSetSelectedText(string text)
 		{
-			int num = -1;
+			int oldSelectionStart = -1;
 			if (this.searchPrev)
 			{
-				num = this.velretorEditor.SelectionStart;
+				oldSelectionStart = this.velretorEditor.SelectionStart;
 			}
 			this.velretorEditor.SelectedText = text;
-			if (num > -1)
+			if (oldSelectionStart > -1)
 			{
-				this.velretorEditor.Select(num, -1);
+				this.velretorEditor.Select(oldSelectionStart, -1);
 			}
 		}
 
@@ -978,15 +978,15 @@ namespace CalraDor
 			{
 				newtext = "\r\n";
 			}
-			bool flag = true;
+			bool found = true;
 			// Replace first moves to the next match when the current selection is not the search
 			// text. It replaces only if the selection then matches exactly, and it finishes by
 			// selecting the following match.
 			if (this.velretorEditor.SelectedText != text)
 			{
-				flag = this.SearchNextPrev(text, this.searchPrev);
+				found = this.SearchNextPrev(text, this.searchPrev);
 			}
-			if (!flag)
+			if (!found)
 			{
 				return false;
 			}
@@ -1005,20 +1005,20 @@ namespace CalraDor
 		private bool SearchNextPrev(string text, bool directionBack)
 		{
 			this.searchPrev = directionBack;
-			int num = 0;
+			int matchIndex = 0;
 			if (directionBack)
 			{
-				num = this.velretorEditor.IndexOfLast(text, this.velretorEditor.SelectionStart - 1);
+				matchIndex = this.velretorEditor.IndexOfLast(text, this.velretorEditor.SelectionStart - 1);
 			}
 			else
 			{
 				// Starting one past the selection start skips the match already selected;
 				// otherwise repeated Find Next would stay on it.
-				num = this.velretorEditor.IndexOf(text, this.velretorEditor.SelectionStart + 1);
+				matchIndex = this.velretorEditor.IndexOf(text, this.velretorEditor.SelectionStart + 1);
 			}
-			if (num != -1)
+			if (matchIndex != -1)
 			{
-				this.velretorEditor.Select(num, text.Length);
+				this.velretorEditor.Select(matchIndex, text.Length);
 				return true;
 			}
 			return false;
@@ -1035,10 +1035,10 @@ namespace CalraDor
 			this.searchPrev = false;
 			if (text.Length > 0)
 			{
-				int num = this.velretorEditor.IndexOf(text, this.velretorEditor.SelectionStart + 1);
-				if (num != -1)
+				int matchIndex = this.velretorEditor.IndexOf(text, this.velretorEditor.SelectionStart + 1);
+				if (matchIndex != -1)
 				{
-					this.velretorEditor.Select(num, text.Length);
+					this.velretorEditor.Select(matchIndex, text.Length);
 					return true;
 				}
 				return false;
@@ -1055,10 +1055,10 @@ namespace CalraDor
 			this.searchPrev = true;
 			if (text.Length > 0)
 			{
-				int num = this.velretorEditor.IndexOfLast(text, this.velretorEditor.SelectionStart - 1);
-				if (num != -1)
+				int matchIndex = this.velretorEditor.IndexOfLast(text, this.velretorEditor.SelectionStart - 1);
+				if (matchIndex != -1)
 				{
-					this.velretorEditor.Select(num, text.Length);
+					this.velretorEditor.Select(matchIndex, text.Length);
 					return true;
 				}
 				return false;
@@ -1243,8 +1243,8 @@ namespace CalraDor
 			{
 				if (filenames != null && filenames.Length != 0)
 				{
-					string text = filenames[0];
-					if (text.Length == 0)
+					string droppedFile = filenames[0];
+					if (droppedFile.Length == 0)
 					{
 						return;
 					}
@@ -1259,9 +1259,9 @@ namespace CalraDor
 					{
 						this.miFileSave_Command();
 					}
-					VELRETOREventClass.EventSetMsgFromCSharpFire(base.Index, 9, 125, ResourceMain.FileDialogOpen + " drop : '" + text + "'");
+					VELRETOREventClass.EventSetMsgFromCSharpFire(base.Index, 9, 125, ResourceMain.FileDialogOpen + " drop : '" + droppedFile + "'");
 					this.InitStartPos = 0;
-					this.fileName = text;
+					this.fileName = droppedFile;
 					// If the path equals the current Comment, the setter would not reload it, so
 					// the file is opened directly.
 					if (this.Comment != this.fileName)
@@ -1475,7 +1475,7 @@ namespace CalraDor
 
 		protected override void OnLoad(EventArgs e)
 		{
-			int num;
+			int channel;
 			if (base.softkeyForm != null)
 			{
 				this.iChannelNr = 0;
@@ -1485,18 +1485,18 @@ namespace CalraDor
 					// With more than one real channel, the Run item turns into a submenu with one
 					// entry per used channel, and its own direct command is removed.
 					this.miRunAut.Command -= new VelretorMenuItem.tCommand(this.miRunAut_Command);
-					for (num = 0; num < Config.NumberOfChannels; num++)
+					for (channel = 0; channel < Config.NumberOfChannels; channel++)
 					{
-						if (Params.Channel[num].Used)
+						if (Params.Channel[channel].Used)
 						{
-							this.miListAut[num] = new VelretorMenuItem();
-							this.miListAut[num].ItemIndex = num;
-							this.miListAut[num].Command += new VelretorMenuItem.tCommand(this.miListAut_Command);
-							this.miListAut[num].Click += new EventHandler(this.miListAut_Click);
+							this.miListAut[channel] = new VelretorMenuItem();
+							this.miListAut[channel].ItemIndex = channel;
+							this.miListAut[channel].Command += new VelretorMenuItem.tCommand(this.miListAut_Command);
+							this.miListAut[channel].Click += new EventHandler(this.miListAut_Click);
 							// The entries read like "Run\r\nCH1" for channel index 0, because
 							// channel numbers shown to the user are 1-based.
-							this.miListAut[num].Text = this.miRunAut.Text + "\r\n" + "CH" + (num + 1).ToString();
-							this.miRunAut.MenuItems.Add(this.miListAut[num]);
+							this.miListAut[channel].Text = this.miRunAut.Text + "\r\n" + "CH" + (channel + 1).ToString();
+							this.miRunAut.MenuItems.Add(this.miListAut[channel]);
 						}
 					}
 				}
@@ -1542,8 +1542,8 @@ namespace CalraDor
 
 		protected override void OnKeyUp(KeyEventArgs e)
 		{
-			bool flag = false;
-			string text = "";
+			bool toolWordFound = false;
+			string toolNumber = "";
 			// Pressing space within the first 6 columns checks for a tool word. The digits after
 			// the last 't' or 'T' on the line are collected; for example, "T12 " gives "12". A
 			// later 't' restarts the collection.
@@ -1558,14 +1558,14 @@ namespace CalraDor
 						char cCenn = this.velretorEditor.GetCharText(selectionStart - colNumber);
 						if (cCenn.ToString().ToLower() == "t")
 						{
-							flag = true;
-							text = "";
+							toolWordFound = true;
+							toolNumber = "";
 						}
 						else
 						{
-							if (flag && cCenn <= '9' && cCenn >= '0')
+							if (toolWordFound && cCenn <= '9' && cCenn >= '0')
 							{
-								text += cCenn.ToString();
+								toolNumber += cCenn.ToString();
 							}
 						}
 						colNumber--;
@@ -1575,9 +1575,9 @@ namespace CalraDor
 			// The base key handling runs first, so the comment is inserted after the space has
 			// been processed.
 			base.OnKeyUp(e);
-			if (flag && text.Length > 0)
+			if (toolWordFound && toolNumber.Length > 0)
 			{
-				string toffsetCom = this.GetToffsetCom(text);
+				string toffsetCom = this.GetToffsetCom(toolNumber);
 				if (toffsetCom.Length > 0)
 				{
 					this.velretorEditor.SelectedText = toffsetCom;
@@ -1587,18 +1587,18 @@ namespace CalraDor
 
 		protected virtual string GetToffsetCom(string value)
 		{
-			string text = "";
+			string comment = "";
 			if (base.softkeyForm != null)
 			{
-				text = base.softkeyForm.GetToffsetComment(value);
+				comment = base.softkeyForm.GetToffsetComment(value);
 			}
 			// If no comment is known, nothing is inserted. Otherwise the text is wrapped as
 			// "(text)", so it reads as a program comment.
-			if (text.Length == 0)
+			if (comment.Length == 0)
 			{
-				return text;
+				return comment;
 			}
-			return "(" + text + ")";
+			return "(" + comment + ")";
 		}
 
 		private void miRunAut_Command()
@@ -1699,12 +1699,12 @@ namespace CalraDor
 			}
 			catch (System.Exception ex)
 			{
-				string text = Config.GetMemoryException(ex);
-				text = text + " - " + ex.StackTrace;
-				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, text);
+				string message = Config.GetMemoryException(ex);
+				message = message + " - " + ex.StackTrace;
+				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, message);
 				try
 				{
-					VELRETORMessageBox.Show(null, text);
+					VELRETORMessageBox.Show(null, message);
 				}
 				catch
 				{
@@ -1740,27 +1740,27 @@ namespace CalraDor
 								// below is skipped, so nothing is written.
 								if (this.velretorSaveFileDialog.ShowDialog() == DialogResult.OK)
 								{
-									string text2 = "";
+									string filterExtension = "";
 									// The extension follows the chosen filter: 1 .prg, 2
 									// .velretor, 3 .txt. For example, "part" with filter 1 becomes
 									// "part.prg"; "PART.PRG" is left as it is, because the
 									// comparison ignores case.
 									if (this.velretorSaveFileDialog.FilterIndex == 1)
 									{
-										text2 = ".prg";
+										filterExtension = ".prg";
 									}
 									if (this.velretorSaveFileDialog.FilterIndex == 2)
 									{
-										text2 = ".velretor";
+										filterExtension = ".velretor";
 									}
 									if (this.velretorSaveFileDialog.FilterIndex == 3)
 									{
-										text2 = ".txt";
+										filterExtension = ".txt";
 									}
 									this.fileName = this.velretorSaveFileDialog.FileName;
-									if (this.fileName.Length < text2.Length || this.fileName.Substring(this.fileName.Length - text2.Length).ToLower() != text2.ToLower())
+									if (this.fileName.Length < filterExtension.Length || this.fileName.Substring(this.fileName.Length - filterExtension.Length).ToLower() != filterExtension.ToLower())
 									{
-										this.fileName += text2;
+										this.fileName += filterExtension;
 									}
 								}
 							}
@@ -1849,17 +1849,17 @@ namespace CalraDor
 			}
 			catch (System.Exception ex)
 			{
-				string text3 = "";
+				string message = "";
 				if (ex.GetType() == typeof(System.NotSupportedException))
 				{
-					text3 = "Save error: '" + this.fileName + "'";
+					message = "Save error: '" + this.fileName + "'";
 				}
-				text3 += Config.GetMemoryException(ex);
-				text3 = text3 + " - " + ex.StackTrace;
-				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, text3);
+				message += Config.GetMemoryException(ex);
+				message = message + " - " + ex.StackTrace;
+				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, message);
 				try
 				{
-					VELRETORMessageBox.Show(null, text3);
+					VELRETORMessageBox.Show(null, message);
 				}
 				catch
 				{
@@ -1904,24 +1904,24 @@ namespace CalraDor
 						}
 						if (this.velretorSaveFileDialog.ShowDialog() == DialogResult.OK)
 						{
-							string text2 = "";
+							string filterExtension = "";
 							FileInfo fileInfo = null;
 							if (this.velretorSaveFileDialog.FilterIndex == 1)
 							{
-								text2 = ".prg";
+								filterExtension = ".prg";
 							}
 							if (this.velretorSaveFileDialog.FilterIndex == 2)
 							{
-								text2 = ".velretor";
+								filterExtension = ".velretor";
 							}
 							if (this.velretorSaveFileDialog.FilterIndex == 3)
 							{
-								text2 = ".txt";
+								filterExtension = ".txt";
 							}
 							this.fileName = this.velretorSaveFileDialog.FileName;
-							if (this.fileName.Length < text2.Length || this.fileName.Substring(this.fileName.Length - text2.Length).ToLower() != text2.ToLower())
+							if (this.fileName.Length < filterExtension.Length || this.fileName.Substring(this.fileName.Length - filterExtension.Length).ToLower() != filterExtension.ToLower())
 							{
-								this.fileName += text2;
+								this.fileName += filterExtension;
 							}
 							fileInfo = new FileInfo(this.fileName);
 							if (fileInfo.Exists)
@@ -1987,17 +1987,17 @@ namespace CalraDor
 			}
 			catch (System.Exception ex)
 			{
-				string text3 = "";
+				string message = "";
 				if (ex.GetType() == typeof(System.NotSupportedException))
 				{
-					text3 = "SaveAs error: '" + this.fileName + "'";
+					message = "SaveAs error: '" + this.fileName + "'";
 				}
-				text3 += Config.GetMemoryException(ex);
-				text3 = text3 + " - " + ex.StackTrace;
-				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, text3);
+				message += Config.GetMemoryException(ex);
+				message = message + " - " + ex.StackTrace;
+				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, message);
 				try
 				{
-					VELRETORMessageBox.Show(null, text3);
+					VELRETORMessageBox.Show(null, message);
 				}
 				catch
 				{
@@ -2201,55 +2201,55 @@ namespace CalraDor
 					// holding the selection end in "(" and ")". A selection inside a single line
 					// is wrapped on its own.
 					int selectionStart = this.velretorEditor.SelectionStart;
-					int num2 = this.velretorEditor.SelectionStart + this.velretorEditor.SelectionLength;
-					int num3 = this.velretorEditor.TextForefrontInsert(null);
-					int num4 = this.velretorEditor.IndexOf("\n", num2);
-					if (num4 < 0)
+					int selectionEnd = this.velretorEditor.SelectionStart + this.velretorEditor.SelectionLength;
+					int lowerBound = this.velretorEditor.TextForefrontInsert(null);
+					int nextNewline = this.velretorEditor.IndexOf("\n", selectionEnd);
+					if (nextNewline < 0)
 					{
 						// With no newline after the selection, this is set one past the text end,
 						// so the ")" goes at the very end of the last line.
-						num4 = this.velretorEditor.TextLength + 1;
+						nextNewline = this.velretorEditor.TextLength + 1;
 					}
-					int num5 = num4;
-					int num6 = this.velretorEditor.IndexOfLast("\n", num5 - 1);
+					int lineEnd = nextNewline;
+					int prevNewline = this.velretorEditor.IndexOfLast("\n", lineEnd - 1);
 					// When the selection starts after the previous newline and ends before the
 					// next one, it lies within a single line. In that case only the selected span
 					// is wrapped, and the lower bound stops the loop after one pass.
-					if (num6 < selectionStart && num5 > num2 && this.velretorEditor.SelectionLength > 0)
+					if (prevNewline < selectionStart && lineEnd > selectionEnd && this.velretorEditor.SelectionLength > 0)
 					{
-						num5 = num2 + 1;
-						num6 = selectionStart - 1;
-						num3 = num6;
+						lineEnd = selectionEnd + 1;
+						prevNewline = selectionStart - 1;
+						lowerBound = prevNewline;
 					}
 					// Updates are locked so each line edit does not redraw. The catch below
 					// unlocks them again if an edit throws.
 					this.velretorEditor.LockUpdate(true);
 					// Lines are walked from last to first, so the offsets already found for
 					// earlier lines stay valid after the insertions.
-					while (num6 >= num3)
+					while (prevNewline >= lowerBound)
 					{
-						char cCenn = this.velretorEditor.GetcharFromPos(num6 + 1);
+						char cCenn = this.velretorEditor.GetcharFromPos(prevNewline + 1);
 						// A line that already starts with "(" or is empty is skipped, so running
 						// the command again does not nest parentheses.
 						if (cCenn != '(' && cCenn != '\0' && cCenn != '\r')
 						{
 							// ")" is inserted at the line end before "(" at its start. Inserting
 							// "(" first would shift the end offset by one.
-							this.velretorEditor.Select(num5 - 1, 0);
+							this.velretorEditor.Select(lineEnd - 1, 0);
 							this.velretorEditor.TextInsert(")");
-							this.velretorEditor.Select(num6 + 1, 0);
+							this.velretorEditor.Select(prevNewline + 1, 0);
 							this.velretorEditor.TextInsert("(");
 						}
-						num5 = num6;
-						if (num5 > 0)
+						lineEnd = prevNewline;
+						if (lineEnd > 0)
 						{
-							num6 = this.velretorEditor.IndexOfLast("\n", num5 - 1);
+							prevNewline = this.velretorEditor.IndexOfLast("\n", lineEnd - 1);
 						}
 						else
 						{
 							// -2 ends the loop once the first line has been handled, because it
 							// lies below any lower bound of -1 or more.
-							num6 = -2;
+							prevNewline = -2;
 						}
 					}
 					this.velretorEditor.LockUpdate(false);
@@ -2264,17 +2264,17 @@ namespace CalraDor
 				catch
 				{
 				}
-				string text = "";
+				string message = "";
 				if (ex.GetType() == typeof(System.NotSupportedException))
 				{
-					text = "Edit comment: ";
+					message = "Edit comment: ";
 				}
-				text += Config.GetMemoryException(ex);
-				text = text + " - " + ex.StackTrace;
-				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, text);
+				message += Config.GetMemoryException(ex);
+				message = message + " - " + ex.StackTrace;
+				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, message);
 				try
 				{
-					VELRETORMessageBox.Show(null, text);
+					VELRETORMessageBox.Show(null, message);
 				}
 				catch
 				{
@@ -2290,83 +2290,83 @@ namespace CalraDor
 				{
 					char c;
 					int selectionStart = this.velretorEditor.SelectionStart;
-					int num2 = this.velretorEditor.SelectionStart + this.velretorEditor.SelectionLength;
-					int num3 = this.velretorEditor.TextForefrontInsert(null);
-					int num4 = this.velretorEditor.IndexOf("\n", num2);
-					bool flag = false;
-					if (num4 < 0)
+					int selectionEnd = this.velretorEditor.SelectionStart + this.velretorEditor.SelectionLength;
+					int lowerBound = this.velretorEditor.TextForefrontInsert(null);
+					int nextNewline = this.velretorEditor.IndexOf("\n", selectionEnd);
+					bool lastLineNoBreak = false;
+					if (nextNewline < 0)
 					{
-						flag = true;
-						num4 = this.velretorEditor.TextLength;
+						lastLineNoBreak = true;
+						nextNewline = this.velretorEditor.TextLength;
 					}
-					int num5 = num4;
-					int num6 = this.velretorEditor.IndexOfLast("\n", num5 - 1);
-					if (num6 > 0)
+					int lineEnd = nextNewline;
+					int prevNewline = this.velretorEditor.IndexOfLast("\n", lineEnd - 1);
+					if (prevNewline > 0)
 					{
-						c = this.velretorEditor.GetcharFromPos(num6 - 1);
+						c = this.velretorEditor.GetcharFromPos(prevNewline - 1);
 					}
 					else
 					{
-						c = this.velretorEditor.GetcharFromPos(num5 - 1);
+						c = this.velretorEditor.GetcharFromPos(lineEnd - 1);
 					}
-					int num7 = 0;
-					// num7 steps over the '\r' of a CRLF ending, so the ")" is looked for just
-					// before the line break. The last line, which has no break, uses flag instead.
+					int crOffset = 0;
+					// crOffset steps over the '\r' of a CRLF ending, so the ")" is looked for just
+					// before the line break. The last line, which has no break, uses lastLineNoBreak instead.
 					if (c == '\r')
 					{
-						num7 = 1;
+						crOffset = 1;
 					}
 					// For a selection inside one line, only a "(" and ")" exactly at the selection
 					// edges are removed.
-					if (num6 < selectionStart && num5 > num2 && this.velretorEditor.SelectionLength > 0)
+					if (prevNewline < selectionStart && lineEnd > selectionEnd && this.velretorEditor.SelectionLength > 0)
 					{
-						num5 = num2;
-						num6 = selectionStart - 1;
-						num3 = num6;
-						num7 = 0;
+						lineEnd = selectionEnd;
+						prevNewline = selectionStart - 1;
+						lowerBound = prevNewline;
+						crOffset = 0;
 					}
 					this.velretorEditor.LockUpdate(true);
-					while (num6 >= num3)
+					while (prevNewline >= lowerBound)
 					{
 						char char1;
-						if (flag)
+						if (lastLineNoBreak)
 						{
-							char1 = this.velretorEditor.GetcharFromPos(num5 - 1);
+							char1 = this.velretorEditor.GetcharFromPos(lineEnd - 1);
 						}
 						else
 						{
-							char1 = this.velretorEditor.GetcharFromPos(num5 - 1 - num7);
+							char1 = this.velretorEditor.GetcharFromPos(lineEnd - 1 - crOffset);
 						}
-						c = this.velretorEditor.GetcharFromPos(num6 + 1);
+						c = this.velretorEditor.GetcharFromPos(prevNewline + 1);
 						// A line is only uncommented when it both starts with "(" and ends with
 						// ")"; lines with just one of them stay untouched.
 						if (c == '(' && char1 == ')')
 						{
-							if (flag)
+							if (lastLineNoBreak)
 							{
 								// The closing ")" is removed before the opening "(", so the
 								// earlier index does not shift.
-								this.velretorEditor.Select(num5 - 1, 1);
+								this.velretorEditor.Select(lineEnd - 1, 1);
 							}
 							else
 							{
-								this.velretorEditor.Select(num5 - 1 - num7, 1);
+								this.velretorEditor.Select(lineEnd - 1 - crOffset, 1);
 							}
 							this.velretorEditor.TextInsert("");
-							this.velretorEditor.Select(num6 + 1, 1);
+							this.velretorEditor.Select(prevNewline + 1, 1);
 							this.velretorEditor.TextInsert("");
 						}
 						// Only the first line handled can be the final line without a break; every
 						// earlier line ends in a newline.
-						flag = false;
-						num5 = num6;
-						if (num5 > 0)
+						lastLineNoBreak = false;
+						lineEnd = prevNewline;
+						if (lineEnd > 0)
 						{
-							num6 = this.velretorEditor.IndexOfLast("\n", num5 - 1);
+							prevNewline = this.velretorEditor.IndexOfLast("\n", lineEnd - 1);
 						}
 						else
 						{
-							num6 = -2;
+							prevNewline = -2;
 						}
 					}
 					this.velretorEditor.LockUpdate(false);
@@ -2381,17 +2381,17 @@ namespace CalraDor
 				catch
 				{
 				}
-				string text = "";
+				string message = "";
 				if (ex.GetType() == typeof(System.NotSupportedException))
 				{
-					text = "Edit uncomment: ";
+					message = "Edit uncomment: ";
 				}
-				text += Config.GetMemoryException(ex);
-				text = text + " - " + ex.StackTrace;
-				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, text);
+				message += Config.GetMemoryException(ex);
+				message = message + " - " + ex.StackTrace;
+				VELRETOREventClass.EventSetMsgFromCSharpFire(0, 9, 902, message);
 				try
 				{
-					VELRETORMessageBox.Show(null, text);
+					VELRETORMessageBox.Show(null, message);
 				}
 				catch
 				{
@@ -2745,7 +2745,7 @@ namespace CalraDor
 			}
 			catch (System.Exception exception)
 			{
-				string text = exception.Message;
+				string message = exception.Message;
 			}
 		}
 
