@@ -213,22 +213,22 @@ namespace TelmeDor
 
         private void VELRETORFormDrive_DoubleClick(object sender, EventArgs e)
         {
-            int num = -1;
+            int row = -1;
             try
             {
                 // Both row buttons and labels carry their row index as their Name. A cast that
-                // fails is ignored, so whichever type matches sets num.
-                num = Convert.ToInt32(((VELRETORButton)sender).Name);
+                // fails is ignored, so whichever type matches sets row.
+                row = Convert.ToInt32(((VELRETORButton)sender).Name);
             }
             catch { }
             try
             {
-                num = Convert.ToInt32(((VELRETORLabel)sender).Name);
+                row = Convert.ToInt32(((VELRETORLabel)sender).Name);
             }
             catch { }
             // A pending edit is committed against the old CurrentRown before the selection moves.
             if (EditBoxProperties.EditBoxVisible) SetNewValue();//Запись измененных данных в таблицу
-            CurrentRown = vScroll.Value + num;              //Индекс из таблицы, который выделен
+            CurrentRown = vScroll.Value + row;              //Индекс из таблицы, который выделен
             SetBordestyle();
             // A double click opens the edit box through the same F2 path as the keyboard.
             OnKeyDown(new KeyEventArgs(Keys.F2));
@@ -237,19 +237,19 @@ namespace TelmeDor
         //Нажатие на ячейку
         private void VELRETORFormDrive_Click(object sender, EventArgs e)
         {
-            int num = -1;
+            int row = -1;
             try
             {
-                num = Convert.ToInt32(((VELRETORButton)sender).Name);
+                row = Convert.ToInt32(((VELRETORButton)sender).Name);
             }
             catch { }
             try
             {
-                num = Convert.ToInt32(((VELRETORLabel)sender).Name);
+                row = Convert.ToInt32(((VELRETORLabel)sender).Name);
             }
             catch { }
             if (EditBoxProperties.EditBoxVisible) SetNewValue();//Запись измененных данных в таблицу
-            CurrentRown = vScroll.Value + num;              //Индекс из таблицы, который выделен
+            CurrentRown = vScroll.Value + row;              //Индекс из таблицы, который выделен
             SetBordestyle();
         }
         
@@ -470,17 +470,17 @@ namespace TelmeDor
                     serialPort1.WriteLine(str);
 
                     serialPort1.ReadTimeout = 500;
-                    string str2 = "";
+                    string reply = "";
                     try
                     {
-                        str2 = serialPort1.ReadLine();
+                        reply = serialPort1.ReadLine();
                     }
                     catch
                     {
-                        str2 = "";
+                        reply = "";
                     }
                     if (serialPort1.IsOpen) serialPort1.Close();
-                    if ((str2 != "") && (str2[0] == Convert.ToChar(int.Parse("09", System.Globalization.NumberStyles.HexNumber))))
+                    if ((reply != "") && (reply[0] == Convert.ToChar(int.Parse("09", System.Globalization.NumberStyles.HexNumber))))
                     {
                         // On the first good reply after no link, the table is uploaded straight
                         // away; later good replies only turn the port box a different green.
@@ -696,18 +696,18 @@ namespace TelmeDor
         //Освновная процедура для расчета ширины таблицы
         private void HFixLabelSet(object sender)
         {
-            int num = System.Convert.ToInt32(((VELRETORColumnHeader)sender).Name);
+            int column = System.Convert.ToInt32(((VELRETORColumnHeader)sender).Name);
             // The last column has nothing to its right to balance against, so dragging it is
             // undone.
-            if (num != 3)
+            if (column != 3)
             {
                 //Расчет приращения ширины текущей колонки (в процентах от ширины свободного места),
                 //относительно изменения ширины текущей колонки
                 double nan = ((double)OriginalWidth - (double)((VELRETORColumnHeader)sender).Width) / (double)(this.ClientRectangle.Width-25);
                 //Корректировка ширины колонки
-                SubWidht[num] -= nan;
-                nan /= (3 - num);
-                for (int i = num + 1; i < 4; i++)
+                SubWidht[column] -= nan;
+                nan /= (3 - column);
+                for (int i = column + 1; i < 4; i++)
                 {
                     SubWidht[i] += nan;
                 }
