@@ -442,11 +442,11 @@ namespace TelmeDor
         public void RefreshStatusControl()
         {
             if (!statusPanel.Visible) return;
-            string text = (fSelectLine + 1).ToString() + "/" + Lines.Count.ToString();
-            if (!fStatusOnlyRow && fFileName.Length > 0) text = fFileName + "  " + text;
-            if (TextTime.Length > 0) text += "  " + TextTime;
-            if (fErrorMessage.Length > 0) text += "  " + fErrorMessage;
-            statusLabel.Text = text;
+            string statusText = (fSelectLine + 1).ToString() + "/" + Lines.Count.ToString();
+            if (!fStatusOnlyRow && fFileName.Length > 0) statusText = fFileName + "  " + statusText;
+            if (TextTime.Length > 0) statusText += "  " + TextTime;
+            if (fErrorMessage.Length > 0) statusText += "  " + fErrorMessage;
+            statusLabel.Text = statusText;
             statusLabel.ForeColor = fErrorMessage.Length > 0 ? fColorError : ForeColor;
         }
 
@@ -552,8 +552,8 @@ namespace TelmeDor
         /// <summary>Starts a search for the search box text from the selected line.</summary>
         public bool SearchString(bool bFront, bool bFirst)
         {
-            string text = searchBox.Text;
-            if (text.Length == 0 || Lines.Count == 0) return false;
+            string searchText = searchBox.Text;
+            if (searchText.Length == 0 || Lines.Count == 0) return false;
             if (searchClass != null) searchClass.WorkBreak = true;
             FileStream fs = null;
             StreamReader sr = null;
@@ -562,7 +562,7 @@ namespace TelmeDor
                 fs = new FileStream(fFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 sr = new StreamReader(fs, Config.EncodingDefault);
             }
-            searchClass = new SearchTextClass(this, text, SearchNew ? -1 : fSelectChar, openNr, fs, sr);
+            searchClass = new SearchTextClass(this, searchText, SearchNew ? -1 : fSelectChar, openNr, fs, sr);
             searchClass.WorkLower = StatusSearchLower;
             searchClass.WorkFront = bFront;
             searchClass.WorkFirst = bFirst;
@@ -640,17 +640,17 @@ namespace TelmeDor
             for (int i = first; i < Lines.Count && (i - first) * lh < area.Height; i++)
             {
                 Rectangle row = new Rectangle(area.X, area.Y + (i - first) * lh, area.Width, lh);
-                string text = Lines[i].strLine ?? "";
+                string lineText = Lines[i].strLine ?? "";
                 Color fore = ForeColor;
                 if (i == fSelectLine)
                 {
                     Color selBack = fSelectColor.IsEmpty ? fColorSelectedBack : fSelectColor;
-                    using (SolidBrush b = new SolidBrush(selBack)) g.FillRectangle(b, row);
+                    using (SolidBrush selBrush = new SolidBrush(selBack)) g.FillRectangle(selBrush, row);
                     fore = fColorSelectedText;
                 }
                 Rectangle textRect = fWordWrap ? new Rectangle(area.X + 2, row.Y, area.Width - 2, lh) : new Rectangle(xoff, row.Y, Math.Max(area.Width, hMax + 8), lh);
                 using (SolidBrush brush = new SolidBrush(fore))
-                    g.DrawString(text, Font, brush, textRect, sf);
+                    g.DrawString(lineText, Font, brush, textRect, sf);
             }
             sf.Dispose();
             base.OnPaint(e);
