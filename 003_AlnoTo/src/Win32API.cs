@@ -124,8 +124,8 @@ namespace AlnoTo
         {
             lock (Handles)
             {
-                object obj;
-                return Handles.TryGetValue(hHandle, out obj) ? obj : null;
+                object handleObject;
+                return Handles.TryGetValue(hHandle, out handleObject) ? handleObject : null;
             }
         }
 
@@ -169,16 +169,16 @@ namespace AlnoTo
 
         public static bool CloseHandle(IntPtr hObject)
         {
-            object obj;
+            object handleObject;
             lock (Handles)
             {
-                if (!Handles.TryGetValue(hObject, out obj))
+                if (!Handles.TryGetValue(hObject, out handleObject))
                 {
                     return false;
                 }
                 Handles.Remove(hObject);
             }
-            ((IDisposable)obj).Dispose();
+            ((IDisposable)handleObject).Dispose();
             return true;
         }
 
