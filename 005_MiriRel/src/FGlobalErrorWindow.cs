@@ -271,14 +271,14 @@ namespace MiriRel
         velretorViewer1.SetHmax(HmaxLength, HmaxIndex);
         // The Graphics object is only used to measure line widths and is disposed after the loop.
         Graphics g = velretorViewer1.CreateGraphics();
-        AlnoTo.Direct.Common.Messages.tMessage b;
+        AlnoTo.Direct.Common.Messages.tMessage tMessage;
         DateTime tDateTime;
-        string text = "";
+        string lineText = "";
         for (int j = 0; j <CMessages.MessageListByNegTime.Count; j++)
         {
           tLine = new ViewerStruct();
           z = 0;
-          b = CMessages.MessageListByNegTime[j];
+          tMessage = CMessages.MessageListByNegTime[j];
 
           // In VELRETOR300Mode the stored time fields are read as UTC and shown in local time.
           // Otherwise they are shown unchanged.
@@ -287,7 +287,7 @@ namespace MiriRel
           {
             tDateTimeKind = DateTimeKind.Utc;
           }
-          tDateTime=new DateTime(b.Year, b.Month, b.Day, b.Hour, b.Min, b.Sec,b.Ms
+          tDateTime=new DateTime(tMessage.Year, tMessage.Month, tMessage.Day, tMessage.Hour, tMessage.Min, tMessage.Sec,tMessage.Ms
                                      ,tDateTimeKind);
 
           if (AlnoTo.Direct.Config.VELRETOR300Mode)
@@ -298,15 +298,15 @@ namespace MiriRel
           // Ind=6 gives 1000000+200000+34500+6 = 1234506, which is shown as "01234506" after
           // padding to 8 digits.
           int tMessageDescriptionNumber =
-            (b.Ch * 1000000 + b.Gr * 100000 + b.Nr * 100 + b.Ind);
-          text =
+            (tMessage.Ch * 1000000 + tMessage.Gr * 100000 + tMessage.Nr * 100 + tMessage.Ind);
+          lineText =
             tMessageDescriptionNumber.ToString().PadLeft(8,'0') + " " +
             tDateTime.ToString("yyyy.MM.dd HH:mm:ss.ffff")  + " " +
-            CMessages.MessageToString(b, ref z);
+            CMessages.MessageToString(tMessage, ref z);
           
-          tLine.strLine       = text;
-          tLine.iCharNumber   = text.Length;
-          tLine.iLineLength   = Convert.ToInt32(g.MeasureString(text, velretorViewer1.Font).Width);
+          tLine.strLine       = lineText;
+          tLine.iCharNumber   = lineText.Length;
+          tLine.iLineLength   = Convert.ToInt32(g.MeasureString(lineText, velretorViewer1.Font).Width);
           if (tLine.iLineLength > HmaxLength)
           {
             HmaxLength        = tLine.iLineLength;
