@@ -260,12 +260,12 @@ namespace MiriRel
                          {
                              // With bDateOrder the list is reversed, so the last line holds the
                              // oldest entry. The swap below still keeps TickFrom <= TickTo.
-                             string str1 = velretorViewer1.Lines[velretorViewer1.Lines.Count - 1].strLine;
-                             if (str1.Length > 0)
+                             string lastLine = velretorViewer1.Lines[velretorViewer1.Lines.Count - 1].strLine;
+                             if (lastLine.Length > 0)
                              {
                                  // A last line shorter than 10 characters or not starting with a
                                  // date throws here. It is ignored and Dend stays at TickTo.
-                                 string[] strtime = str1.Substring(0, 10).Split('.');
+                                 string[] strtime = lastLine.Substring(0, 10).Split('.');
                                  Dend = new DateTime(Convert.ToInt32(strtime[0]), Convert.ToInt32(strtime[1]), Convert.ToInt32(strtime[2]));
                              }
                          }
