@@ -107,7 +107,7 @@ namespace MiriRel
                 {
                     return;
                 }
-                string text = "";
+                string stateWord = "";
                 int height = 0;
                 // The viewer's current line count is stored with every segment added during this
                 // call; it is 0 without a viewer.
@@ -792,54 +792,54 @@ namespace MiriRel
                                     // For text lines, CRLF is stripped, an optional "W:" or "A:"
                                     // prefix is skipped, and only the first word selects the
                                     // state.
-                                    text = texttimeMes.TrimEnd(new char[]
+                                    stateWord = texttimeMes.TrimEnd(new char[]
                                     {
                                     '\n'
                                     });
-                                    text = text.TrimEnd(new char[]
+                                    stateWord = stateWord.TrimEnd(new char[]
                                     {
                                     '\r'
                                     });
-                                    int spacePos = text.IndexOf(" ");
+                                    int spacePos = stateWord.IndexOf(" ");
                                     if (spacePos == 2)
                                     {
-                                        string prefix = text.Substring(0, spacePos);
+                                        string prefix = stateWord.Substring(0, spacePos);
                                         if (prefix == "W:" || prefix == "A:")
                                         {
-                                            text = text.Substring(spacePos + 1);
-                                            spacePos = text.IndexOf(" ");
+                                            stateWord = stateWord.Substring(spacePos + 1);
+                                            spacePos = stateWord.IndexOf(" ");
                                         }
                                     }
                                     // A second word of TEST (TESZT is rewritten to TEST) selects
-                                    // test_operation and empties text, so the mode word cannot
+                                    // test_operation and empties stateWord, so the mode word cannot
                                     // override it. This check only runs when a further word
                                     // follows the second one; otherwise the first word is used.
                                     if (spacePos != -1)
                                     {
-                                        spacePos = text.IndexOf(" ", spacePos + 1);
+                                        spacePos = stateWord.IndexOf(" ", spacePos + 1);
                                         if (spacePos != -1)
                                         {
-                                            text = text.Substring(0, spacePos);
-                                            text = text.Replace(" TESZT", " TEST");
-                                            if (text.IndexOf(" TEST") != -1)
+                                            stateWord = stateWord.Substring(0, spacePos);
+                                            stateWord = stateWord.Replace(" TESZT", " TEST");
+                                            if (stateWord.IndexOf(" TEST") != -1)
                                             {
                                                 newState = TimeLogDiagram.TimeLogState.Test;
-                                                text = "";
+                                                stateWord = "";
                                             }
                                         }
-                                        text = text.TrimEnd(new char[]
+                                        stateWord = stateWord.TrimEnd(new char[]
                                         {
                                         ' '
                                         });
                                     }
-                                    spacePos = text.IndexOf(" ");
+                                    spacePos = stateWord.IndexOf(" ");
                                     if (spacePos != -1)
                                     {
-                                        text = text.Substring(0, spacePos);
+                                        stateWord = stateWord.Substring(0, spacePos);
                                     }
                                     // English and localized mode names map to the same state. An
                                     // unknown word leaves the state as it is.
-                                    switch (text)
+                                    switch (stateWord)
                                     {
                                         case "EMG":
                                         case "VÉSZ":
@@ -936,24 +936,24 @@ namespace MiriRel
                             }
                             if (!fromNcBits)
                             {
-                                text = texttimeMes.TrimEnd(new char[]
+                                stateWord = texttimeMes.TrimEnd(new char[]
                                 {
                                 '\n'
                                 });
-                                text = text.TrimEnd(new char[]
+                                stateWord = stateWord.TrimEnd(new char[]
                                 {
                                 '\r'
                                 });
-                                text = text.TrimEnd(new char[]
+                                stateWord = stateWord.TrimEnd(new char[]
                                 {
                                 ' '
                                 });
-                                int spacePos = text.IndexOf(" ");
+                                int spacePos = stateWord.IndexOf(" ");
                                 if (spacePos > -1)
                                 {
-                                    text = text.Substring(0, spacePos);
+                                    stateWord = stateWord.Substring(0, spacePos);
                                 }
-                                if (text.Length == 5 && text == "START")
+                                if (stateWord.Length == 5 && stateWord == "START")
                                 {
                                     newState = TimeLogDiagram.TimeLogState.Auto | TimeLogDiagram.TimeLogState.Start;
                                 }
