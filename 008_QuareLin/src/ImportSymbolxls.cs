@@ -305,9 +305,9 @@ namespace QuareLin
             {
                 return (object[,])value;
             }
-            object[,] array = (object[,])System.Array.CreateInstance(typeof(object), new int[] { 1, 1 }, new int[] { 1, 1 });
-            array[1, 1] = value;
-            return array;
+            object[,] singleCell = (object[,])System.Array.CreateInstance(typeof(object), new int[] { 1, 1 }, new int[] { 1, 1 });
+            singleCell[1, 1] = value;
+            return singleCell;
         }
 
         /// <summary>
@@ -483,23 +483,23 @@ namespace QuareLin
                 for (int i = firstRow; i <= lastRow; i++)
                 {
                     // Always 6 slots. With a 3-column format, slots 3 to 5 stay null.
-                    string[] array = new string[6];
-                    for (int j = firstColumn; j <= lastColumn && j - firstColumn < array.Length; j++)
+                    string[] rowCells = new string[6];
+                    for (int j = firstColumn; j <= lastColumn && j - firstColumn < rowCells.Length; j++)
                     {
                         if (this.DataArray[i, j] != null)
                         {
-                            array[j - firstColumn] = this.DataArray[i, j].ToString();
+                            rowCells[j - firstColumn] = this.DataArray[i, j].ToString();
                         }
                         else
                         {
-                            array[j - firstColumn] = "";
+                            rowCells[j - firstColumn] = "";
                         }
                     }
-                    this.Statuslabel.Text = QuareLin_Language.do_importing + ": \"" + array[0] + " | " + array[1] + "\"";
+                    this.Statuslabel.Text = QuareLin_Language.do_importing + ": \"" + rowCells[0] + " | " + rowCells[1] + "\"";
                     // The loop runs on the UI thread without pumping messages, so the label is
                     // repainted explicitly.
                     this.Statuslabel.Refresh();
-                    if (this.ProcessSymbol(array, this.Format))
+                    if (this.ProcessSymbol(rowCells, this.Format))
                     {
                         importedCount++;
                     }
@@ -552,9 +552,9 @@ namespace QuareLin
             }
             if (iFormat == eFormat.EPLAN_3)
             {
-                string text = input[0];
+                string physical = input[0];
                 input[0] = input[1];
-                input[1] = text;
+                input[1] = physical;
             }
             return this.do_ImportEvent != null && this.do_ImportEvent(input, ref this.Overwrite, ref this.AskUser, iFormat == eFormat.VELRETOR_6, false);
         }
