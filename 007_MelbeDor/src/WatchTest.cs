@@ -243,9 +243,9 @@ namespace MelbeDor
 			if (col == 0)
 			{
 				string name = "";
-				string p1 = "";
-				string value1 = "";
-				string p2 = "";
+				string param1Name = "";
+				string param2Name = "";
+				string comment = "";
 				int i = -1;
 				// Choosing "None" leaves the id at -1 and clears all texts, so the timer skips
 				// this row.
@@ -254,25 +254,25 @@ namespace MelbeDor
 					i = AlnoTo.Direct.Service.Oscilloscope.GetScopeId(value);
 					// If the symbol lookup does not return 1, the row keeps the picked name and
 					// shows "----" for the details instead of failing.
-					if (AlnoTo.Direct.Service.Oscilloscope.GetScopeSymb((uint)i, ref name, ref p1, ref value1, ref p2) != 1)
+					if (AlnoTo.Direct.Service.Oscilloscope.GetScopeSymb((uint)i, ref name, ref param1Name, ref param2Name, ref comment) != 1)
 					{
 						name = value;
-						p1 = "----";
-						value1 = "----";
-						p2 = "----";
+						param1Name = "----";
+						param2Name = "----";
+						comment = "----";
 					}
 				}
 
 				WatchData.Items[row].Text = i.ToString();
 				WatchData.Items[row].SubItems[0].Text = name;
-				WatchData.Items[row].SubItems[1].Text = p1;
+				WatchData.Items[row].SubItems[1].Text = param1Name;
 				// Picking a new symbol always resets both parameters to "0", because the old
 				// values may not suit the new symbol.
 				WatchData.Items[row].SubItems[2].Text = "0";
-				WatchData.Items[row].SubItems[3].Text = value1;
+				WatchData.Items[row].SubItems[3].Text = param2Name;
 				WatchData.Items[row].SubItems[4].Text = "0";
 				WatchData.Items[row].SubItems[5].Text = "";
-				WatchData.Items[row].SubItems[6].Text = p2;
+				WatchData.Items[row].SubItems[6].Text = comment;
 
 				WatchData.InvalidateAll();
 			}
@@ -348,28 +348,28 @@ namespace MelbeDor
 					int row = WatchData.Items.Count - 1;
 					int i = AlnoTo.Direct.Service.Oscilloscope.GetScopeId(pickDef.Selected);
 					string name = "";
-					string p1 = "";
-					string value1 = "";
-					string p2 = "";
-					if (AlnoTo.Direct.Service.Oscilloscope.GetScopeSymb((uint)i, ref name, ref p1, ref value1, ref p2) != 1)
+					string param1Name = "";
+					string param2Name = "";
+					string comment = "";
+					if (AlnoTo.Direct.Service.Oscilloscope.GetScopeSymb((uint)i, ref name, ref param1Name, ref param2Name, ref comment) != 1)
 					{
 						name = pickDef.Selected;
-						p1 = "----";
-						value1 = "----";
-						p2 = "----";
+						param1Name = "----";
+						param2Name = "----";
+						comment = "----";
 					}
 
 					//set values
 					WatchData.Items[row].Text = i.ToString();
 					WatchData.Items[row].SubItems.Add(name);
-					WatchData.Items[row].SubItems.Add(p1);
+					WatchData.Items[row].SubItems.Add(param1Name);
 					// Param1 and Param2 start at "0" so the timer tick can parse them with
 					// Convert.ToUInt32 before the user edits them.
 					WatchData.Items[row].SubItems.Add("0");
-					WatchData.Items[row].SubItems.Add(value1);
+					WatchData.Items[row].SubItems.Add(param2Name);
 					WatchData.Items[row].SubItems.Add("0");
 					WatchData.Items[row].SubItems.Add("");
-					WatchData.Items[row].SubItems.Add(p2);
+					WatchData.Items[row].SubItems.Add(comment);
 					WatchData.InvalidateColumn();
 				}
 
@@ -478,14 +478,14 @@ namespace MelbeDor
 						System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
 						string line = "";
 
-						string sr1 = "";
+						string rowLine = "";
 						int i = 0;
 						int iRow = 0;
 						int id = 0;				//id watch symbol
 						string sName = "";		//name watch symbol
 						string sParam1 = "";	//param 1 watch symbol
+						string sComment = "";	//comment of watch symbol
 						string sParam2 = "";	//param 2 watch symbol
-						string c2 = "";
 						while (!sr.EndOfStream)
 						{
 							line = sr.ReadLine();
@@ -498,20 +498,20 @@ namespace MelbeDor
 								switch (i)
 								{
 									case 1:
-										sr1 = AlnoTo.Direct.Service.Oscilloscope.GetScopeId(line) + ";";
+										rowLine = AlnoTo.Direct.Service.Oscilloscope.GetScopeId(line) + ";";
 										break;
 									case 2:
-										sr1 = sr1 + line + ";";
+										rowLine = rowLine + line + ";";
 										break;
 									case 3:
-										sr1 = sr1 + line + ";";
+										rowLine = rowLine + line + ";";
 										break;
 								}
 								// 3 * 2 is six lines per row; a trailing group shorter than six
 								// lines never reaches lines, so it is lost.
 								if (i >= (3 * 2))
 								{
-									lines.Add(sr1);
+									lines.Add(rowLine);
 									i = 0;
 								}
 							}
@@ -539,20 +539,20 @@ namespace MelbeDor
 							if (id > -1)
 							{
 								if (AlnoTo.Direct.Service.Oscilloscope.GetScopeSymb((uint)id, ref sName, ref sParam1,
-										ref c2, ref sParam2) != 1)
+										ref sParam2, ref sComment) != 1)
 								{
 									sName = "unknow";
 									sParam1 = "----";
-									c2 = "----";
 									sParam2 = "----";
+									sComment = "----";
 								}
 							}
 							else
 							{
 								sName = "None";
 								sParam1 = "";
-								c2 = "";
 								sParam2 = "";
+								sComment = "";
 							}
 
 							// Rows are reused from the top and new rows are only appended; rows
@@ -564,10 +564,10 @@ namespace MelbeDor
 								WatchData.Items[iRow].SubItems.Add(sName);
 								WatchData.Items[iRow].SubItems.Add(sParam1);
 								WatchData.Items[iRow].SubItems.Add(ss[1]);
-								WatchData.Items[iRow].SubItems.Add(c2);
+								WatchData.Items[iRow].SubItems.Add(sParam2);
 								WatchData.Items[iRow].SubItems.Add(ss[2]);
 								WatchData.Items[iRow].SubItems.Add("");
-								WatchData.Items[iRow].SubItems.Add(sParam2);
+								WatchData.Items[iRow].SubItems.Add(sComment);
 							}
 							else
 							{
@@ -575,10 +575,10 @@ namespace MelbeDor
 								WatchData.Items[iRow].SubItems[0].Text = sName;
 								WatchData.Items[iRow].SubItems[1].Text = sParam1;
 								WatchData.Items[iRow].SubItems[2].Text = ss[1];
-								WatchData.Items[iRow].SubItems[3].Text = c2;
+								WatchData.Items[iRow].SubItems[3].Text = sParam2;
 								WatchData.Items[iRow].SubItems[4].Text = ss[2];
 								WatchData.Items[iRow].SubItems[5].Text = "";
-								WatchData.Items[iRow].SubItems[6].Text = sParam2;
+								WatchData.Items[iRow].SubItems[6].Text = sComment;
 							}
 							iRow += 1;
 						}
