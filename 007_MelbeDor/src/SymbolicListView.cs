@@ -680,27 +680,27 @@ namespace MelbeDor
 
             var symb = new PlcSymb.tPlcSymb(PlcSymbTable);
 
-            String s1 = "";
-            String s2 = "";
+            String prevStr = "";
+            String wrongEntries = "";
             PlcSymbTable.GetByPhysInit();
             while (PlcSymbTable.GetByPhysNext(ref symb))
             {
                 String newStr = symb.AddStr;
                 // Equal addresses come next to each other in physical order, so comparing with the
                 // previous entry finds duplicates; addresses starting with '#' are exempt. An
-                // empty address would make s1[0] throw.
-                if (s1 == newStr && s1[0] != '#')
-                    s2 = s2 + newStr + "\r\n";
-                s1 = newStr;
+                // empty address would make prevStr[0] throw.
+                if (prevStr == newStr && prevStr[0] != '#')
+                    wrongEntries = wrongEntries + newStr + "\r\n";
+                prevStr = newStr;
             }
 
-            if (s2.Length == 0)
+            if (wrongEntries.Length == 0)
             {
                 VELRETORMessageBox.Show("It's OK!");
                 return;
             }
 
-            VELRETORMessageBox.Show("Wrong entries: \r\n" + s2);
+            VELRETORMessageBox.Show("Wrong entries: \r\n" + wrongEntries);
         }
 
         /// <summary>
