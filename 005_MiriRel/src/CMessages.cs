@@ -266,9 +266,9 @@ namespace MiriRel
                             // Only group 6 numbers from 100 to 299 open a modal box, and 200 to
                             // 299 add an OK button. A channel already showing a box (MsgboxInd
                             // above 0) gets no second one. A channel of -1 means no box.
-                            bool b2 = (MessageListByNegTime[0].Nr >= 100 && MessageListByNegTime[0].Nr < 300);
+                            bool isModalNr = (MessageListByNegTime[0].Nr >= 100 && MessageListByNegTime[0].Nr < 300);
 
-                            if ((tmpCh > -1 && CMessages.MsgboxInd[tmpCh] <= 0) & b2)
+                            if ((tmpCh > -1 && CMessages.MsgboxInd[tmpCh] <= 0) & isModalNr)
                             {
                                 {
                                     CMessages.MsgboxInd[tmpCh] = CMessages.MessageListByNegTime[0].Nr;
