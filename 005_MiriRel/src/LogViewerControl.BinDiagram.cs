@@ -42,7 +42,7 @@ namespace MiriRel
                         {
                             // There is no day item to write into before any message has opened
                             // one.
-                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / 10000, k);
+                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                         }
                         timeAct[i] = timeAct[0];
                     }
@@ -91,7 +91,7 @@ namespace MiriRel
                                 lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                             }
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
-                                (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
+                                (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             timeAct[0] = timeVal;
                             lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                         }
@@ -112,7 +112,7 @@ namespace MiriRel
                             if (i <= TelmeDor.Config.NumberOfRealChannels)
                             {
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                    (timeValLast.Ticks - timeAct[i].Ticks) / 10000, k);
+                                    (timeValLast.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             }
                             timeAct[i] = timeValLast;
                             lastState[i] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOff;
@@ -157,14 +157,14 @@ namespace MiriRel
                         if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm)
                         {
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
-                                  (timeValLast.Ticks - timeAct[0].Ticks) / 10000, k);
+                                  (timeValLast.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
                         }
                         for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                         {
                             if ((i <= TelmeDor.Config.NumberOfRealChannels) && (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.Alarm))
                             {
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                      (timeValLast.Ticks - timeAct[i].Ticks) / 10000, k);
+                                      (timeValLast.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             }
                             timeAct[i] = timeValLast;
 
@@ -189,7 +189,7 @@ namespace MiriRel
                             if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm)
                             {
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
-                                   (timeActNextDaystart.Ticks - timeAct[0].Ticks) / 10000, k);
+                                   (timeActNextDaystart.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             }
                             for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                             {
@@ -203,7 +203,7 @@ namespace MiriRel
                                 if (i <= TelmeDor.Config.NumberOfRealChannels)
                                 {
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000, k);
+                                (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                 }
                                 timeAct[i] =
                                     new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
@@ -234,12 +234,12 @@ namespace MiriRel
                             if ((int)lastState[iMessage.Ch] <= 1)
                             {
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, TelmeDor.TimeLogDiagram.TimeLogState.None,
-                                    (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
+                                    (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             }
                             else
                             {
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[readch],
-                                (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
+                                (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             }
                         }
                         for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
@@ -247,7 +247,7 @@ namespace MiriRel
                             if (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.PowerOn)
                             {
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                        (timeVal.Ticks - timeAct[i].Ticks) / 10000, k);
+                                        (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             }
                             timeAct[i] = timeVal;
                         }
@@ -255,7 +255,7 @@ namespace MiriRel
                     else
                     {
                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[iMessage.Ch],
-                                (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
+                                (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / TimeSpan.TicksPerMillisecond, k);
                     }
                     timeAct[iMessage.Ch] = timeVal;
                     // Channel 1 keeps the machine start time in step with its own.
@@ -330,7 +330,7 @@ namespace MiriRel
                                             if (i <= TelmeDor.Config.NumberOfRealChannels)
                                             {
                                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                            (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000, k);
+                                            (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                             }
                                             timeAct[i] =
                                                 new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
@@ -350,14 +350,14 @@ namespace MiriRel
                                     if (lastState[iMessage.Ch] != TelmeDor.TimeLogDiagram.TimeLogState.PowerOn)
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[iMessage.Ch],
-                                        (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
+                                        (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                     }
                                     for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                                     {
                                         if (lastState[iMessage.Ch] == TelmeDor.TimeLogDiagram.TimeLogState.PowerOn)
                                         {
                                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                                (timeVal.Ticks - timeAct[i].Ticks) / 10000, k);
+                                                (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                         }
                                         timeAct[i] = timeVal;
                                     }
@@ -365,7 +365,7 @@ namespace MiriRel
                                 else
                                 {
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[iMessage.Ch],
-                                    (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
+                                    (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                 }
                                 timeAct[iMessage.Ch] = timeVal;
                                 // The state is updated after the segment is closed, so the segment
@@ -392,7 +392,7 @@ namespace MiriRel
                                 if (((iMessage.Ch == 0)) & (ivan) && (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm))
                                 {// csak a startot nullázzuk újra másnál
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
-                                                   (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
+                                                   (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
 
                                     timeAct[iMessage.Ch] = timeVal;
                                     for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
@@ -406,7 +406,7 @@ namespace MiriRel
                                     if (i <= TelmeDor.Config.NumberOfRealChannels)
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                              (timeVal.Ticks - timeAct[i].Ticks) / 10000, k);
+                                              (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                     }
                                     timeAct[i] = timeVal;
                                 }
@@ -440,7 +440,7 @@ namespace MiriRel
                                 if ((lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm) || ((int)lastState[0] == 0))
                                 {// nem volt indítás előtte
                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
-                                       (timeValLast.Ticks - timeAct[0].Ticks) / 10000, k);
+                                       (timeValLast.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                 }
                                 else
                                 {
@@ -452,7 +452,7 @@ namespace MiriRel
                                     if ((i <= TelmeDor.Config.NumberOfRealChannels) && (!ivan))
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                (timeValLast.Ticks - timeAct[i].Ticks) / 10000, k);
+                                (timeValLast.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                     }
                                     timeAct[i] = timeValLast;
                                     // Channels restart as Edit and the machine as StartHand, all
@@ -507,7 +507,7 @@ namespace MiriRel
                             if (iMessage.Gr == 0)
                             {// NC-t kell piszkálni
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TelmeDor.TimeLogDiagram.TimeLogState.None,
-                                   (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
+                                   (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             }
                             else
                             {
@@ -516,12 +516,12 @@ namespace MiriRel
                                     if (blogStartMess)
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TelmeDor.TimeLogDiagram.TimeLogState.Alarm,
-                                       (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
+                                       (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                     }
                                     else
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TelmeDor.TimeLogDiagram.TimeLogState.None,
-                                           (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
+                                           (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                     }
                                 }
                             }
@@ -634,7 +634,7 @@ namespace MiriRel
                                         if (i <= TelmeDor.Config.NumberOfRealChannels)
                                         {
                                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                        (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000, k);
+                                        (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                         }
                                         timeAct[i] =
                                             new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
@@ -648,7 +648,7 @@ namespace MiriRel
                                     new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0);
                             }
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[iMessage.Ch],
-                                        (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
+                                        (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             timeAct[iMessage.Ch] = timeVal;
                             lastState[iMessage.Ch] = icur03;
                             break;
@@ -813,7 +813,7 @@ namespace MiriRel
                                                 if (i <= TelmeDor.Config.NumberOfRealChannels)
                                                 {
                                                     timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                                (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000, k);
+                                                (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                                 }
                                                 timeAct[i] =
                                                     new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
@@ -836,7 +836,7 @@ namespace MiriRel
                                             if (i <= TelmeDor.Config.NumberOfRealChannels)
                                             {
                                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                                        (timeVal.Ticks - timeAct[i].Ticks) / 10000, k);
+                                                        (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                             }
                                             timeAct[i] = timeVal;
                                         }
@@ -846,7 +846,7 @@ namespace MiriRel
                                     if ((iMessage.Ch == 0) || (lastState[0] != TelmeDor.TimeLogDiagram.TimeLogState.Alarm))
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[iMessage.Ch],
-                                            (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
+                                            (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                     }
                                     timeAct[iMessage.Ch] = timeVal;
                                     lastState[iMessage.Ch] = rsz1;
@@ -912,7 +912,7 @@ namespace MiriRel
                                         if (i <= TelmeDor.Config.NumberOfRealChannels)
                                         {
                                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                        (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000, k);
+                                        (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                         }
                                         timeAct[i] =
                                             new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
@@ -926,7 +926,7 @@ namespace MiriRel
                                     new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0);
                             }
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[iMessage.Ch],
-                                        (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
+                                        (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             timeAct[iMessage.Ch] = timeVal;
                             lastState[iMessage.Ch] = rsz1;
                             break;
@@ -968,19 +968,19 @@ namespace MiriRel
                                         if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm)
                                         {
                                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, TelmeDor.TimeLogDiagram.TimeLogState.Alarm,
-                                                (timeVal.Ticks - timeAct[i].Ticks) / 10000, k);
+                                                (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                         }
                                         else
                                         {
                                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                                (timeVal.Ticks - timeAct[i].Ticks) / 10000, k);
+                                                (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                         }
                                     }
                                     timeAct[i] = timeVal;
                                 }
                             }
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)iMessage.Ch, lastState[iMessage.Ch],
-                                        (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / 10000, k);
+                                        (timeVal.Ticks - timeAct[iMessage.Ch].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             timeAct[iMessage.Ch] = timeVal;
                             lastState[iMessage.Ch] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOff;
                             break;
@@ -1004,7 +1004,7 @@ namespace MiriRel
                                     }
                                 }
                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
-                                            (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
+                                            (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                 timeAct[0] = timeVal;
                                 lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                             }
@@ -1038,7 +1038,7 @@ namespace MiriRel
                                             if (i <= TelmeDor.Config.NumberOfRealChannels)
                                             {
                                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                                        (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000, k);
+                                                        (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                             }
                                             timeAct[i] =
                                                 new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
@@ -1140,7 +1140,7 @@ namespace MiriRel
                                     if (lastState[0] == TelmeDor.TimeLogDiagram.TimeLogState.Alarm)
                                     {
                                         timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
-                                           (timeActNextDaystart.Ticks - timeAct[0].Ticks) / 10000, k);
+                                           (timeActNextDaystart.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                         for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
                                         {
                                             timeAct[i] = new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
@@ -1153,7 +1153,7 @@ namespace MiriRel
                                             if (i <= TelmeDor.Config.NumberOfRealChannels)
                                             {
                                                 timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i],
-                                                        (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000, k);
+                                                        (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, k);
                                             }
                                             timeAct[i] =
                                                 new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
@@ -1179,7 +1179,7 @@ namespace MiriRel
                                 break;
                             }
                             timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0],
-                                        (timeVal.Ticks - timeAct[0].Ticks) / 10000, k);
+                                        (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, k);
                             timeAct[0] = timeVal;
                             lastState[0] = TelmeDor.TimeLogDiagram.TimeLogState.PowerOn;
                             for (int i = 1; i <= TelmeDor.Config.NumberOfChannels; i++)
