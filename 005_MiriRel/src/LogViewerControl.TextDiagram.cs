@@ -171,7 +171,7 @@ namespace MiriRel
                         }
                         // Durations are passed in milliseconds. Ticks are 100 ns, so dividing by
                         // 10000 turns one hour (36,000,000,000 ticks) into 3,600,000.
-                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
+                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                         timeAct[0] = timeVal;
                         lastState[0] = TimeLogDiagram.TimeLogState.PowerOn;
                     }
@@ -191,7 +191,7 @@ namespace MiriRel
                             // are only drawn for the first NumberOfRealChannels.
                             if (i <= Config.NumberOfRealChannels)
                             {
-                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeValLast.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeValLast.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                             }
                             timeAct[i] = timeValLast;
                             lastState[i] = TimeLogDiagram.TimeLogState.PowerOff;
@@ -230,13 +230,13 @@ namespace MiriRel
                             // segment; the channel rows are not drawn.
                             if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm)
                             {
-                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeValLast.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeValLast.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                             }
                             for (int k = 1; k <= Config.NumberOfChannels; k++)
                             {
                                 if (k <= Config.NumberOfRealChannels && lastState[0] != TimeLogDiagram.TimeLogState.Alarm)
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)k, lastState[k], (timeValLast.Ticks - timeAct[k].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)k, lastState[k], (timeValLast.Ticks - timeAct[k].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                 }
                                 timeAct[k] = timeValLast;
                                 lastState[k] = TimeLogDiagram.TimeLogState.PowerOff;
@@ -257,7 +257,7 @@ namespace MiriRel
                             {
                                 if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm)
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeActNextDaystart.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeActNextDaystart.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                 }
                                 for (int l = 1; l <= Config.NumberOfChannels; l++)
                                 {
@@ -270,7 +270,7 @@ namespace MiriRel
                                 {
                                     if (m <= Config.NumberOfRealChannels)
                                     {
-                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)m, lastState[m], (timeActNextDaystart.Ticks - timeAct[m].Ticks) / 10000L, height);
+                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)m, lastState[m], (timeActNextDaystart.Ticks - timeAct[m].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                     }
                                     timeAct[m] = new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
                                 }
@@ -296,25 +296,25 @@ namespace MiriRel
                             {
                                 if (lastState[readch] <= TimeLogDiagram.TimeLogState.PowerOff)
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, TimeLogDiagram.TimeLogState.None, (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, TimeLogDiagram.TimeLogState.None, (timeVal.Ticks - timeAct[readch].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                 }
                                 else
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                 }
                             }
                             for (int n = 1; n <= Config.NumberOfChannels; n++)
                             {
                                 if (lastState[readch] == TimeLogDiagram.TimeLogState.PowerOn)
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)n, lastState[n], (timeVal.Ticks - timeAct[n].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)n, lastState[n], (timeVal.Ticks - timeAct[n].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                 }
                                 timeAct[n] = timeVal;
                             }
                         }
                         else
                         {
-                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
+                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / TimeSpan.TicksPerMillisecond, height);
                         }
                         timeAct[readch] = timeVal;
                         if (readch == 1)
@@ -354,7 +354,7 @@ namespace MiriRel
                                 {
                                     if (i <= Config.NumberOfRealChannels)
                                     {
-                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeValLast.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeValLast.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                     }
                                     timeAct[i] = timeValLast;
                                     lastState[i] = TimeLogDiagram.TimeLogState.Edit;
@@ -381,7 +381,7 @@ namespace MiriRel
                             }
                             // The time since the last segment start on channel 0, including any
                             // gap between logs, is drawn as undefined.
-                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.None, (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
+                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.None, (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                             timeAct[0] = timeVal;
                             lastState[0] = TimeLogDiagram.TimeLogState.PowerOff;
                             timeActstart = new DateTime(timeAct[0].Year, timeAct[0].Month, timeAct[0].Day, 0, 0, 0);
@@ -405,7 +405,7 @@ namespace MiriRel
                                 timeAct[0] = timeVal;
                                 for (int i = 1; i <= Config.NumberOfChannels; i++)
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                     timeAct[i] = timeAct[0];
                                 }
                                 return;
@@ -427,7 +427,7 @@ namespace MiriRel
                                 bool channelZeroAdded = true;
                                 if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm || lastState[0] == TimeLogDiagram.TimeLogState.None)
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeValLast.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeValLast.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                 }
                                 else
                                 {
@@ -437,7 +437,7 @@ namespace MiriRel
                                 {
                                     if (i <= Config.NumberOfRealChannels && !channelZeroAdded)
                                     {
-                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeValLast.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeValLast.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                     }
                                     timeAct[i] = timeValLast;
                                     lastState[i] = TimeLogDiagram.TimeLogState.Edit;
@@ -480,13 +480,13 @@ namespace MiriRel
                             // is drawn as undefined, and skipped when it has zero length.
                             if (blogStartMess)
                             {
-                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.Alarm, (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.Alarm, (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                             }
                             else
                             {
                                 if (timeVal.Ticks != timeAct[0].Ticks)
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.None, (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, TimeLogDiagram.TimeLogState.None, (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                 }
                                 blogNCready = false;
                             }
@@ -574,7 +574,7 @@ namespace MiriRel
                                     {
                                         if (i <= Config.NumberOfRealChannels)
                                         {
-                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                         }
                                         timeAct[i] = new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
                                     }
@@ -586,7 +586,7 @@ namespace MiriRel
                             }
                             // This closes the channel's old segment and starts the new state at
                             // this line.
-                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
+                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / TimeSpan.TicksPerMillisecond, height);
                             timeAct[readch] = timeVal;
                             lastState[readch] = newState;
                             break;
@@ -642,7 +642,7 @@ namespace MiriRel
                                         {
                                             if (i <= Config.NumberOfRealChannels)
                                             {
-                                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                             }
                                             timeAct[i] = new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
                                         }
@@ -659,20 +659,20 @@ namespace MiriRel
                                 {
                                     if (lastState[readch] != TimeLogDiagram.TimeLogState.PowerOn)
                                     {
-                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
+                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                     }
                                     for (int i = 1; i <= Config.NumberOfChannels; i++)
                                     {
                                         if (lastState[readch] == TimeLogDiagram.TimeLogState.PowerOn)
                                         {
-                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                         }
                                         timeAct[i] = timeVal;
                                     }
                                 }
                                 else
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                 }
                                 timeAct[readch] = timeVal;
                                 lastState[readch] = newState;
@@ -692,7 +692,7 @@ namespace MiriRel
                                 {
                                     if (readch == 0 & unchanged && lastState[0] == TimeLogDiagram.TimeLogState.Alarm)
                                     {
-                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                         timeAct[readch] = timeVal;
                                         for (int i = 1; i <= Config.NumberOfChannels; i++)
                                         {
@@ -705,7 +705,7 @@ namespace MiriRel
                                         {
                                             if (i <= Config.NumberOfRealChannels)
                                             {
-                                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                             }
                                             timeAct[i] = timeVal;
                                         }
@@ -891,7 +891,7 @@ namespace MiriRel
                                             timeActNextDaystart = timeActstart.AddDays(1.0);
                                             for (int i = 1; i <= Config.NumberOfChannels; i++)
                                             {
-                                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                                 timeAct[i] = new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
                                             }
                                             timeActstart = timeActstart.AddDays(1.0);
@@ -908,7 +908,7 @@ namespace MiriRel
                                             timeAct[0] = timeVal;
                                             if (i <= Config.NumberOfRealChannels)
                                             {
-                                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                             }
                                             timeAct[i] = timeVal;
                                         }
@@ -917,7 +917,7 @@ namespace MiriRel
                                     // not drawn, but their start time still moves to this line.
                                     if (readch == 0 || lastState[0] != TimeLogDiagram.TimeLogState.Alarm)
                                     {
-                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
+                                        timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                     }
                                     timeAct[readch] = timeVal;
                                     lastState[readch] = newState;
@@ -985,7 +985,7 @@ namespace MiriRel
                                     {
                                         if (i <= Config.NumberOfRealChannels)
                                         {
-                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                         }
                                         timeAct[i] = new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
                                     }
@@ -995,7 +995,7 @@ namespace MiriRel
                                 }
                                 timeAct[readch] = new DateTime(timeVal.Year, timeVal.Month, timeVal.Day, 0, 0, 0);
                             }
-                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
+                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / TimeSpan.TicksPerMillisecond, height);
                             timeAct[readch] = timeVal;
                             lastState[readch] = newState;
                             break;
@@ -1034,17 +1034,17 @@ namespace MiriRel
                                     {
                                         if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm)
                                         {
-                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, TimeLogDiagram.TimeLogState.Alarm, (timeVal.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, TimeLogDiagram.TimeLogState.Alarm, (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                         }
                                         else
                                         {
-                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeVal.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                         }
                                     }
                                     timeAct[i] = timeVal;
                                 }
                             }
-                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / 10000L, height);
+                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)readch, lastState[readch], (timeVal.Ticks - timeAct[readch].Ticks) / TimeSpan.TicksPerMillisecond, height);
                             timeAct[readch] = timeVal;
                             lastState[readch] = TimeLogDiagram.TimeLogState.PowerOff;
                             break;
@@ -1066,7 +1066,7 @@ namespace MiriRel
                                         {
                                             if (i <= Config.NumberOfRealChannels)
                                             {
-                                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                             }
                                             timeAct[i] = new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
                                         }
@@ -1171,7 +1171,7 @@ namespace MiriRel
                                         timeActNextDaystart = timeActstart.AddDays(1.0);
                                         if (lastState[0] == TimeLogDiagram.TimeLogState.Alarm)
                                         {
-                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeActNextDaystart.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                            timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeActNextDaystart.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                             for (int i = 1; i <= Config.NumberOfChannels; i++)
                                             {
                                                 timeAct[i] = new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
@@ -1183,7 +1183,7 @@ namespace MiriRel
                                             {
                                                 if (i <= Config.NumberOfRealChannels)
                                                 {
-                                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / 10000L, height);
+                                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add((short)i, lastState[i], (timeActNextDaystart.Ticks - timeAct[i].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                                 }
                                                 timeAct[i] = new DateTime(timeActNextDaystart.Year, timeActNextDaystart.Month, timeActNextDaystart.Day, 0, 0, 0);
                                             }
@@ -1202,7 +1202,7 @@ namespace MiriRel
                                 // closes the undefined stretch, and every channel starts off here.
                                 if (lastState[0] == TimeLogDiagram.TimeLogState.None && timeLogDiagram.Items.Count > 0)
                                 {
-                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                    timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                     timeAct[0] = timeVal;
                                     lastState[0] = TimeLogDiagram.TimeLogState.PowerOn;
                                     for (int i = 1; i <= Config.NumberOfChannels; i++)
@@ -1234,7 +1234,7 @@ namespace MiriRel
                                         lastState[i] = TimeLogDiagram.TimeLogState.PowerOn;
                                     }
                                 }
-                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / 10000L, height);
+                                timeLogDiagram.Items[timeLogDiagram.Items.Count - 1].SubItems.Add(0, lastState[0], (timeVal.Ticks - timeAct[0].Ticks) / TimeSpan.TicksPerMillisecond, height);
                                 timeAct[0] = timeVal;
                                 lastState[0] = TimeLogDiagram.TimeLogState.PowerOn;
                             }
