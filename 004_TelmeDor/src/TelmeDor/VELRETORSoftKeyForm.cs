@@ -1063,10 +1063,7 @@ namespace TelmeDor
 							}
 						}
 					}
-					// The arguments are passed in the order offset then local, while the virtual's
-					// parameters are named local then offset. Overrides receive them in that
-					// order.
-					RewriteValueWP_fromProcess(newch, offsetindex, localindex, dValue, bIncr, bMetr);
+					RewriteValueWP_fromProcess(newch, localindex, offsetindex, dValue, bIncr, bMetr);
 				}
 			}
 			catch (Exception e)
