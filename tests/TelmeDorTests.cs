@@ -193,6 +193,17 @@ namespace Tests
         }
 
         [Fact]
+        public void HtmlDocument_SelfClosingTags_ParseAndTheFilledInputIsWrittenBack()
+        {
+            // As MacroEditorWnd fills the macro form's inputs from the typed words.
+            TelmeDor.HtmlDocument doc = new TelmeDor.HtmlDocument("<form><input name=\"X\" type=\"text\" /><br/><div/><p>X</p></form>");
+            List<TelmeDor.HtmlElement> inputs = doc.GetAllElement("input");
+            Assert.Single(inputs);
+            inputs[0].SetAttribute("value", "10.5");
+            Assert.Equal("<form><input name=\"X\" type=\"text\" value=\"10.5\"><br><div></div><p>X</p></form>", doc.WriteHtmlDocument());
+        }
+
+        [Fact]
         public void DbDisplay_RealValues_MapOntoTheScaleFromMinValue()
         {
             // Real range 0..MaxValueReal maps onto MinValue..MaxValue.

@@ -94,20 +94,21 @@ namespace TelmeDor
 
         /// <summary>
         /// Each element consumes its own text from the front of text. Text before '&lt;' becomes
-        /// OuterTextPre, trimmed. The tag name ends at a space or '&gt;', and everything up to
-        /// '&gt;' is parsed as attributes.
+        /// OuterTextPre, trimmed. The tag name ends at a space, '/' or '&gt;', and everything up to
+        /// '&gt;' is parsed as attributes; a '/' just before '&gt;' closes the element itself.
         /// </summary>
         public HtmlElement(ref string text)
         {
 
             fOuterTextPre = Literal2(ref text, new char[] { '<' });
             Character(ref text, '<');
-            fTagName = Literal2(ref text, new char[] { ' ', '>' });
-            Attributes(Literal2(ref text, new char[] { '>' }));
+            fTagName = Literal2(ref text, new char[] { ' ', '/', '>' });
+            string attributes = Literal2(ref text, new char[] { '>' });
+            Attributes(attributes.TrimEnd('/').TrimEnd());
             Character(ref text, '>');
             try
             {
-                if (!Unary)
+                if (!Unary && !attributes.EndsWith("/"))
                 {
                     // Script content is taken raw up to the first "</script>" and never parsed for
                     // children.
