@@ -80,6 +80,12 @@ namespace Tests
                 form.miInvertCondition_Command();
                 Key(form, Keys.Control | Keys.Y);
                 Assert.Equal("Closed:Door Set:0200.00", Row(ladder, 0));
+
+                // A compare block's dialog is modal; editing is on again once it is closed.
+                Pick(Ui.Find<GroupIcon>(form, "adbGroup"), typeof(Cmpx));
+                ClickCell(ladder, 1, 2);
+                Ui.AnswerForm<ElementPopUp>(() => ladder.Elements[1, 2].OnDoubleClick(), p => Ui.Click(p, "CancelBut"));
+                Assert.False(form.EditDisabled);
             }
             finally
             {

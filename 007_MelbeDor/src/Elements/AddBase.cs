@@ -111,8 +111,8 @@ namespace MelbeDor.Elements
                 epu.Index2Label.Text = this.ArgumentNames[2] + ":";
             }
             catch { }
-            epu.ShowDialog();
             ((PlcForm)this.ParentDiagram.PlcProgram.ParentForm).EditDisabled = true;
+            epu.ShowDialog();
         }
         /// <summary>
         /// Editing is turned back on whatever result the dialog closed with.
