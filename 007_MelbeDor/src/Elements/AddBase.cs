@@ -26,9 +26,6 @@ namespace MelbeDor.Elements
             {
                 return this.arg2 == ((AddBase)le).arg2;
             }
-            // On a mismatch the second operand is hooked to the symbol table, so physical names
-            // can be found for it.
-            this.arg2.FindPhysicalName += new PlcArg.FindPhysicalNameDelegate(this.ParentDiagram.PlcProgram.SymbolicView.PlcSymbTable.FindPhysicalName);
             return false;
         }
 
@@ -48,8 +45,9 @@ namespace MelbeDor.Elements
             // Of the four neighbour slots, only the last is enabled.
             this.NeighBourEnabled = 
 				new bool[] { false, false, false, true };
-            // The second operand looks up I/O ports through the parent diagram, just as the other
-            // arguments do.
+            // The second operand looks up physical names in the symbol table and I/O ports through
+            // the parent diagram, just as the other arguments do.
+            this.arg2.FindPhysicalName += new PlcArg.FindPhysicalNameDelegate(this.ParentDiagram.PlcProgram.SymbolicView.PlcSymbTable.FindPhysicalName);
             this.arg2.evIoport += new PlcArg.IoportDelegate(this.ParentDiagram.GetIoPorts);
         }
 
