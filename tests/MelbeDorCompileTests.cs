@@ -43,6 +43,11 @@ namespace Tests
                 "LD 0100.03", "MOV 0400\r\n#5", "DRAIN",
             }, Code(ladder));
             AssertCompiles(form, ladder);
+
+            // A rotation block in its differentiated form gives a differentiated command.
+            Rot rot = (Rot)ladder.CreateLadderElement(typeof(Rot));
+            rot.RightHandDifu = true;
+            Assert.True((bool)Ui.Field(rot.CommandList[0], "fIsDifferentiated"));
         }
 
         [Fact]

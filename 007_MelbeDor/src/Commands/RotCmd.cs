@@ -9,9 +9,10 @@ namespace MelbeDor.Commands
     public class RotCmd : NewCntBase5ArgCmd
     {
         public RotCmd(bool iTail, PlcArg addr, PlcArg sv,
-            PlcArg sv2, PlcArg sv3, PlcArg sv4, int nrLine)
+            PlcArg sv2, PlcArg sv3, PlcArg sv4, int nrLine, bool diff)
             : base(iTail, addr, sv, sv2, sv3, sv4, nrLine)
         {
+            this.fIsDifferentiated = diff;
             this.fDeltaSp = -4;
         }
         public override string MnemonicCommandName { get { return "ROT"; } }

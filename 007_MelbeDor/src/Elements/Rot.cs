@@ -69,9 +69,9 @@ namespace MelbeDor.Elements
         {
             get
             {
-                // The five argument fields map in order onto fName and SV to SV4; the feet are not
-                // part of the command.
-                return new List<PlcCommand> { new RotCmd(Tail.Value, fName, SV, SV2, SV3, SV4, LineNumber) };
+                // The five argument fields map in order onto fName and SV to SV4, followed by the
+                // differentiation flag; the feet are not part of the command.
+                return new List<PlcCommand> { new RotCmd(Tail.Value, fName, SV, SV2, SV3, SV4, LineNumber, RightHandDifu) };
             }
         }
     }
