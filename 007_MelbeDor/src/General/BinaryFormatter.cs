@@ -117,6 +117,8 @@ namespace General
         
        public static void Serialize(BinaryWriter bw, object graph)
        {
+        // A null field is written as an empty type name, which Deserialize reads back as null.
+        if (graph == null) { bw.Write(string.Empty); return; }
         Type tp = graph.GetType();
         
         bw.Write(tp.FullName);
@@ -142,6 +144,7 @@ namespace General
         Assembly a = System.Reflection.Assembly.GetExecutingAssembly();
 
         string name = br.ReadString();
+        if (name.Length == 0) return null;
         Type requested = a.GetType(name);
         // A name that resolves in this assembly is instantiated only if its type carries the
         // Serializable attribute above.
