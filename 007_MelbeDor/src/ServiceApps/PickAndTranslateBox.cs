@@ -167,6 +167,7 @@ namespace ServiceApps
             }
             set
             {
+                p1box.Text = value;
                 oldP1box = value;
             }
         }
