@@ -63,11 +63,9 @@ namespace AlnoTo.Direct.Channel
         //  ch ist der logische Kanalindex
         //  SrchData ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchMST(byte ch, ChSearchDatas SrchData)
+        public static byte GetProgramSearchMST(byte ch, ref ChSearchDatas SrchData)
         {
-            // SrchData is passed by value, so the data filled in by the serializer goes into a
-            // local copy and the caller's struct is never updated; only the return code reaches
-            // the caller.
+            // SrchData is passed by ref, so the data filled in by the serializer reaches the caller.
             return BlockSearchSerialize.GetProgramSearchMST(ch, ref SrchData);
         }
         // gibt die Daten der Spindel SpPhyIndex zurück
@@ -254,7 +252,7 @@ namespace AlnoTo.Direct.Channel
         /// Copies the old layout into the current struct, calls the reader, and copies the result
         /// back, so both layouts share one transfer path.
         /// </summary>
-        public static byte GetProgramSearchMST(byte ch, ChSearchDatasOld SrchData)
+        public static byte GetProgramSearchMST(byte ch, ref ChSearchDatasOld SrchData)
         {
             ChSearchDatas pSrchData = new ChSearchDatas
             {
@@ -263,11 +261,9 @@ namespace AlnoTo.Direct.Channel
                 S = SrchData.S,
                 T = SrchData.T
             };
-            // The called overload takes its struct by value, so pSrchData is unchanged when it
-            // returns and the copy-back below restores the original values.
-            byte iRetVal = GetProgramSearchMST(ch, pSrchData);
-            // SrchData is itself a by-value parameter, so these assignments are not visible to the
-            // caller.
+            // The called overload fills pSrchData by ref; the copy-back below hands the result
+            // to the caller's SrchData.
+            byte iRetVal = GetProgramSearchMST(ch, ref pSrchData);
             SrchData.Mwordbits = pSrchData.Mwordbits;
             SrchData.M = pSrchData.M;
             SrchData.S = pSrchData.S;
@@ -433,10 +429,10 @@ namespace AlnoTo.Direct.Channel
         //  ch ist der logische Kanalindex
         //  SrchData ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchMST(byte ch, BlockSearch.ChSearchDatasOld SrchData)
+        public static byte GetProgramSearchMST(byte ch, ref BlockSearch.ChSearchDatasOld SrchData)
         {
             // Forwards to the adapter that converts the old M/S/T layout into the current one.
-            return BlockSearch.GetProgramSearchMST(ch, SrchData);
+            return BlockSearch.GetProgramSearchMST(ch, ref SrchData);
         }
         // gibt die Daten der Spindel SpPhyIndex zurück
         //  ch ist der logische Kanalindex
