@@ -73,10 +73,9 @@ namespace AlnoTo.Direct.Channel
         //  SpPhyIndex ist die phys. Spindelnummer  
         //  SpindleData ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchSpindleData(byte ch, int SpPhyIndex, ChSearchSpData SpindleData)
+        public static byte GetProgramSearchSpindleData(byte ch, int SpPhyIndex, ref ChSearchSpData SpindleData)
         {
-            // SpindleData is a value-type parameter, so the data read back stays in this local
-            // copy and the caller's struct is not changed.
+            // SpindleData is passed by ref, so the data read back reaches the caller's struct.
             return BlockSearchSerialize.GetProgramSearchSpindleData(ch, SpPhyIndex, ref SpindleData);
         }
 
@@ -439,9 +438,9 @@ namespace AlnoTo.Direct.Channel
         //  SpPhyIndex ist die phys. Spindelnummer  
         //  SpindleData ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchSpindleData(byte ch, int SpPhyIndex, BlockSearch.ChSearchSpData SpindleData)
+        public static byte GetProgramSearchSpindleData(byte ch, int SpPhyIndex, ref BlockSearch.ChSearchSpData SpindleData)
         {
-            return BlockSearch.GetProgramSearchSpindleData(ch, SpPhyIndex, SpindleData);
+            return BlockSearch.GetProgramSearchSpindleData(ch, SpPhyIndex, ref SpindleData);
         }
 
         // gibt die Daten der Trajektorie zurück
