@@ -83,10 +83,9 @@ namespace AlnoTo.Direct.Channel
         //  ch ist der logische Kanalindex
         //  Remain ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchRemainPath(byte ch, ChSearchRemainPath Remain)
+        public static byte GetProgramSearchRemainPath(byte ch, ref ChSearchRemainPath Remain)
         {
-            // Remain is passed by value; the filled path data is discarded when this method
-            // returns.
+            // Remain is passed by ref, so the filled path data reaches the caller.
             return BlockSearchSerialize.GetProgramSearchRemainPath(ch, ref Remain);
         }
 
@@ -447,9 +446,9 @@ namespace AlnoTo.Direct.Channel
         //  ch ist der logische Kanalindex
         //  Remain ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchRemainPath(byte ch, BlockSearch.ChSearchRemainPath Remain)
+        public static byte GetProgramSearchRemainPath(byte ch, ref BlockSearch.ChSearchRemainPath Remain)
         {
-            return BlockSearch.GetProgramSearchRemainPath(ch, Remain);
+            return BlockSearch.GetProgramSearchRemainPath(ch, ref Remain);
         }
 
         // Interpreterdaten
