@@ -207,12 +207,12 @@ namespace AlnoTo.Direct.Channel
             public void InitGetType( )
             {
                 Init(); MethodID.MethodID =  M_GetToolHolderLathe_Type;
-                Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
             public void InitSetType( )
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_Type;
-                Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
             private void Init( )
             {
