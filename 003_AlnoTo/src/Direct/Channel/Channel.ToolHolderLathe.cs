@@ -280,121 +280,121 @@ namespace AlnoTo.Direct.Channel
                 // Each specific Init pairs one method ID with one fixed part index. Changing
                 // either alone would send a mismatched request.
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_Height;
-                partIndex_Data = 0; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 0; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetHeight()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_Height;
-                partIndex_Data = 0; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 0; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetShaftLength()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ShaftLength;
-                partIndex_Data = 1; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 1; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetShaftLength()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ShaftLength;
-                partIndex_Data = 1; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 1; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetShaftWidth()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ShaftWidth;
-                partIndex_Data = 2; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 2; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetShaftWidth()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ShaftWidth;
-                partIndex_Data = 2; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 2; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborLength()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborLength;
-                partIndex_Data = 3; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 3; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborLength()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborLength;
-                partIndex_Data = 3; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 3; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborWidth()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborWidth;
-                partIndex_Data = 4; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 4; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborWidth()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborWidth;
-                partIndex_Data = 4; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 4; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborChamferLength()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborChamferLength;
-                partIndex_Data = 5; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 5; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborChamferLength()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborChamferLength;
-                partIndex_Data = 5; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 5; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborChamferWidth()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborChamferWidth;
-                partIndex_Data = 6; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 6; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborChamferWidth()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborChamferWidth;
-                partIndex_Data = 6; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 6; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborAngle()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborAngle;
-                partIndex_Data = 7; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 7; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborAngle()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborAngle;
-                partIndex_Data = 7; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 7; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborOverLength()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborOverLength;
-                partIndex_Data = 8; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 8; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborOverLength()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborOverLength;
-                partIndex_Data = 8; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 8; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             public void InitGetArborOverWidth()
             {
                 Init(); MethodID.MethodID = M_GetToolHolderLathe_ArborOverWidth;
-                partIndex_Data = 9; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                partIndex_Data = 9; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
             }
 
             public void InitSetArborOverWidth()
             {
                 Init(); MethodID.MethodID = M_SetToolHolderLathe_ArborOverWidth;
-                partIndex_Data = 9; Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
+                partIndex_Data = 9; Value_Head.Dir = InterfaceConfig.eDataDir.d_in;
             }
 
             private void Init()
