@@ -399,8 +399,8 @@ namespace AlnoTo.Direct.Channel
 
             private void Init()
             {
-                // The count of 4 is used even though this layout also carries partIndex.
-                MethodID.NumOfParams = 4;
+                // The count of 5 is channel, offset, part index, value and return.
+                MethodID.NumOfParams = 5;
                 chIndex_Head.Dir = InterfaceConfig.eDataDir.d_in; chIndex_Head.Length = 4;
                 offsetIndex_Head.Dir = InterfaceConfig.eDataDir.d_in; offsetIndex_Head.Length = 4;
                 partIndex_Head.Dir = InterfaceConfig.eDataDir.d_in; partIndex_Head.Length = 4;
