@@ -307,6 +307,9 @@ namespace AlnoTo.Direct.Channel
                 chIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 chIdx_Head.Length = 4;
 
+                NumbOfElements_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                NumbOfElements_Head.Length = 4;
+
                 OutElem_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 // 260 bytes times 7 elements gives 1820 bytes.
                 OutElem_Head.Length = 260 * NumbOfMultiVectors;
