@@ -353,8 +353,9 @@ namespace AlnoTo.Direct.Channel
                 NumbOfElements_Head.Length = 4;
 
                 CollisionResult_Head.Dir = InterfaceConfig.eDataDir.d_in;
-                // This header declares 1 byte for a field that carries an array of elements.
-                CollisionResult_Head.Length = 1;
+                // 8 bytes per element (4-byte RequestID, 1-byte isCollision padded to 4) times 7
+                // elements gives 56 bytes.
+                CollisionResult_Head.Length = 8 * NumbOfMultiVectors;
 
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = 1;
