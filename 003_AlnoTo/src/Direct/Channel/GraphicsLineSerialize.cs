@@ -59,7 +59,8 @@ namespace AlnoTo.Direct.Channel
 				// The length is in bytes and matches the 4-byte int channel field.
 				ch_Head.Length = 4;
 				Coords_Head.Dir = InterfaceConfig.eDataDir.d_in;
-				Coords_Head.Length = 36;
+				// Same length as the identical 25-vector array in s_70612.
+				Coords_Head.Length = 1000;
 				Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
 				Return_Head.Length = 1;
 				Return_Data = 0;
