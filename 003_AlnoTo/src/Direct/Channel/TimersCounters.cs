@@ -122,8 +122,8 @@ namespace AlnoTo.Direct.Channel
         #endregion
 
         /// <summary>
-        /// The caller's struct is copied in and sent, because its head is marked d_in, then
-        /// overwritten from the reply.
+        /// The caller's struct is copied into the request, but its head is d_out, so only the
+        /// reply fills it; it is overwritten from the reply on success.
         /// </summary>
         public static byte GetChCounters(int ChNr, ref TimersCounters.sTimersCounters p)
         {
@@ -132,7 +132,7 @@ namespace AlnoTo.Direct.Channel
 
             // ---- Pack input data -------
             data.ChNr_Data = ChNr;
-            // Sent to the server because p_Head is marked d_in rather than d_out.
+            // p_Head is d_out, so this value is not read by the server.
             data.p_Data = p;
 
             // ---- Send data Structure and Receive Response Structure -----
@@ -242,9 +242,8 @@ namespace AlnoTo.Direct.Channel
                 MethodID.MethodID = TimersCountersSerialize.M_GetChCounters;
                 MethodID.NumOfParams = 3;
                 ChNr_Head.Dir = InterfaceConfig.eDataDir.d_in; ChNr_Head.Length = 4;
-                // Declared length 40 while sTimersCounters itself is larger; the server decides
-                // how this head is read.
-                p_Head.Dir = InterfaceConfig.eDataDir.d_in; p_Head.Length = 40;
+                // 72 bytes: six Int64, four UInt32 and one Int64 of sTimersCounters.
+                p_Head.Dir = InterfaceConfig.eDataDir.d_out; p_Head.Length = 72;
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret; Return_Head.Length = 1;
                 Return_Data = 0;
             }
