@@ -151,9 +151,14 @@ namespace AlnoTo.Direct.Common
             }
             else
             {
-                // The strings are passed by value here, so any text the native side writes does
-                // not reach oServerPath or oClientPath. Only the bool result comes back.
-                return SystemStartDLL.GetDirName(oServerPath, oClientPath);
+                // The native side writes both paths into 260-character buffers (as the serialized
+                // record holds them), which are copied back into oServerPath and oClientPath.
+                var sbServer = new System.Text.StringBuilder(260);
+                var sbClient = new System.Text.StringBuilder(260);
+                bool result = SystemStartDLL.GetDirName(sbServer, sbClient);
+                oServerPath = sbServer.ToString();
+                oClientPath = sbClient.ToString();
+                return result;
             }
         }
 
@@ -429,7 +434,7 @@ namespace AlnoTo.Direct.Common
         /// </summary>
         [DllImport("NCTrtlib.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
         [return: MarshalAs(UnmanagedType.U1)]
-        public extern static bool GetDirName([MarshalAs(UnmanagedType.LPWStr)] string oServerPath, [MarshalAs(UnmanagedType.LPWStr)] string oClientPath);
+        public extern static bool GetDirName([MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder oServerPath, [MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder oClientPath);
 
         // TASK LOADER START
         [DllImport("NCTrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
