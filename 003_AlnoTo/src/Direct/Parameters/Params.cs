@@ -503,9 +503,10 @@ namespace AlnoTo.Direct.Parameters
             }
             else
             {
-                // Size in bytes, not characters. PtrToStringUni reads UTF-16, so 64 bytes hold 31
-                // characters plus a two-byte terminator.
-                int cnt = 64;
+                // Size in bytes, not characters. The native side gets no length, so the buffer
+                // holds a full string parameter (Config.NumberOfCharsInStrPar UTF-16 characters)
+                // plus a two-byte terminator.
+                int cnt = (Config.NumberOfCharsInStrPar + 1) * 2;
 
                 // Unmanaged buffer owned by this method. It is released below on the normal return
                 // path whatever the native result is.
@@ -513,8 +514,8 @@ namespace AlnoTo.Direct.Parameters
 
                 int ret = -1;
 
-                // The native function writes into pString and receives no length. The amount it
-                // writes is bounded only by the native side.
+                // The native function writes into pString and receives no length; it writes at
+                // most one string parameter and its terminator, which the buffer above holds.
                 ret = ParamsDLL.GetString(iPrmNum, iIndex, iSource, pString);
 
                 // Non-negative results count as success. On a negative result oData is left as the
