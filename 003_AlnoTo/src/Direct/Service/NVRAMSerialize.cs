@@ -144,10 +144,8 @@ namespace AlnoTo.Direct.Service
                 ArrayIndex_Head.Length = sizeof(int);
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = sizeof(int);
-                // RequestID_Head's direction and length are assigned a second time here. The later
-                // assignment is the one that is transmitted.
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                RequestID_Head.Length = sizeof(int);
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = sizeof(int);
                 Return_Data = -1;
             }
         }
