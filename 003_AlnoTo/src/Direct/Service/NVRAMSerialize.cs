@@ -234,8 +234,8 @@ namespace AlnoTo.Direct.Service
                 // The declared data length matches SizeConst. The full 5120-byte buffer is always
                 // sent, however many bytes the caller supplied.
                 Data_head.Length = 5120;
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                RequestID_Head.Length = sizeof(int);
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = sizeof(int);
                 Return_Data = -1;
             }
         }
@@ -276,8 +276,8 @@ namespace AlnoTo.Direct.Service
                 ArrayIndex_Head.Length = sizeof(int);
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = sizeof(int);
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                RequestID_Head.Length = sizeof(int);
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = sizeof(int);
                 Return_Data = -1;
             }
         }
