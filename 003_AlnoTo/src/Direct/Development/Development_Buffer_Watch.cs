@@ -40,8 +40,8 @@ namespace AlnoTo.Direct.Development
         /// </summary>
         public static byte GetChannelFields(int ch, ref IntPtr data, int iBuffLength)
         {
-            // Only the remote path can replace data. The direct path passes data by value, so
-            // native code writes into the buffer the caller supplied.
+            // Both paths write into the buffer the caller supplied and leave data itself as it
+            // is; the direct path passes it by value to native code.
             if (Config.HMIClientMode)
                 return BufferWatchSerialize.GetChannelFields(ch, ref data, iBuffLength);
             else
@@ -242,8 +242,15 @@ namespace AlnoTo.Direct.Development
                 return 0;
             else
             {
-                // Replaces the caller's pointer with a new BSTR and does not free the old one.
-                data = Marshal.StringToBSTR(S100103.data_Data);
+                // The text is copied into the caller's buffer, as the direct path writes it, cut to
+                // iBuffLength bytes including a two-byte terminator; data itself is not replaced.
+                if (data != IntPtr.Zero && iBuffLength >= 2)
+                {
+                    char[] text = (S100103.data_Data ?? string.Empty).ToCharArray();
+                    int count = System.Math.Min(text.Length, iBuffLength / 2 - 1);
+                    Marshal.Copy(text, 0, data, count);
+                    Marshal.WriteInt16(data, count * 2, 0);
+                }
 
                 return S100103.Return_Data;
             }
