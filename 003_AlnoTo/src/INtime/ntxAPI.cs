@@ -510,10 +510,10 @@ namespace INtime
         /// A null netId is replaced with a 16-byte array because the ByValArray field is marshalled
         /// with a fixed size of 16.
         /// </summary>
-        public static UInt16 GetRtNodeInfo(IntPtr iLocation, NTXNODEINFO iNodeInfo)
+        public static UInt16 GetRtNodeInfo(IntPtr iLocation, ref NTXNODEINFO iNodeInfo)
         {
-            // Filling netId here only affects the local copy of the struct, since it was passed by
-            // value.
+            // The struct is passed by ref, so netId and the node info the native call fills in
+            // reach the caller.
             if(iNodeInfo.netId == null)
                 iNodeInfo.netId = new byte[16];
             if (Is64Bit == true)
