@@ -43,12 +43,13 @@ namespace AlnoTo.Direct.EtherCAT
         /// 通过PDO通道，获取一个本地slave内部寄存器SM对应的数据
         /// 从slave的内部views
         /// </summary>
-        public static void GetSlaveSmData(int slid, int smid, ref Byte[] data, int offset, int len)
+        public static bool GetSlaveSmData(int slid, int smid, ref Byte[] data, int offset, int len)
         {
+            // Client mode returns false when the transfer fails and data was not filled; the
+            // native call has no status, so the local path returns true.
             if (Config.HMIClientMode)
             {
-                PDOSerialize.GetSlaveSmData(slid, smid, ref data, offset, len);
-                return;
+                return PDOSerialize.GetSlaveSmData(slid, smid, ref data, offset, len);
             }
             // Uninitialised unmanaged memory; the caller's array is overwritten with the whole
             // block, data.Length bytes, after the call.
@@ -58,6 +59,7 @@ namespace AlnoTo.Direct.EtherCAT
 
             System.Runtime.InteropServices.Marshal.Copy(dataPtr, data, 0, data.Length);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(dataPtr);
+            return true;
         }
         #endregion
 

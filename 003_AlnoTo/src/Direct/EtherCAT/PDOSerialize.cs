@@ -109,7 +109,7 @@ namespace AlnoTo.Direct.EtherCAT
 
             VELRETORInternal.Interface.TransferData(ref st50501);
         }
-        public static void GetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
+        public static bool GetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
         {
             s_50502 st50502 = new s_50502();
             st50502.Init();
@@ -123,8 +123,8 @@ namespace AlnoTo.Direct.EtherCAT
             bool b = VELRETORInternal.Interface.TransferData(ref st50502);
             if (!b)
             {
-                // On failure the caller's array is left unchanged and nothing tells the caller.
-                return;
+                // On failure the caller's array is left unchanged and false is returned.
+                return false;
             }
             // A shorter caller array receives only its own length of the transferred bytes;
             // otherwise the reference becomes the 1000-byte buffer.
@@ -136,6 +136,7 @@ namespace AlnoTo.Direct.EtherCAT
             {
                 data = st50502.data_Data;
             }
+            return true;
         }
     }
 }
