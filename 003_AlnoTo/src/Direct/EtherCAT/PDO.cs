@@ -15,14 +15,14 @@ namespace AlnoTo.Direct.EtherCAT
         /// 从slave的内部views
         /// </summary>
         /// <param name="slid"> 设置数据的slave的逻辑地址索引 </param>
-        public static void SetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
+        public static bool SetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
         {
             // In operator-panel client mode the request is sent as a message and the native
-            // library is not called.
+            // library is not called; false means the transfer failed. The native call has no
+            // status, so the local path returns true.
             if (Config.HMIClientMode)
             {
-                PDOSerialize.SetSlaveSmData(slid, smid, ref data, offset, len);
-                return;
+                return PDOSerialize.SetSlaveSmData(slid, smid, ref data, offset, len);
             }
             // data is copied to unmanaged memory and then back, so the caller's array reflects
             // anything the library wrote; data.Length, not len, sets the size of the block.
@@ -35,6 +35,7 @@ namespace AlnoTo.Direct.EtherCAT
             // Freed only after the copy back. An exception thrown by the native call would skip
             // this free.
             System.Runtime.InteropServices.Marshal.FreeHGlobal(dataPtr);
+            return true;
         }
         #endregion
  

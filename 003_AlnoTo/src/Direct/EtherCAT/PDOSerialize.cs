@@ -92,7 +92,7 @@ namespace AlnoTo.Direct.EtherCAT
                 Return_Data = 0;
             }
         }
-        public static void SetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
+        public static bool SetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
         {
             s_50501 st50501 = new s_50501();
             st50501.Init();
@@ -107,7 +107,8 @@ namespace AlnoTo.Direct.EtherCAT
                 st50501.data_Data = new byte[st50501.data_Head.Length];
                 Buffer.BlockCopy(data, 0, st50501.data_Data, 0, data.Length);
 
-            VELRETORInternal.Interface.TransferData(ref st50501);
+            // False when the transfer fails and the data was not written.
+            return VELRETORInternal.Interface.TransferData(ref st50501);
         }
         public static bool GetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
         {
