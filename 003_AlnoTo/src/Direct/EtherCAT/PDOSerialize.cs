@@ -80,8 +80,8 @@ namespace AlnoTo.Direct.EtherCAT
                 slid_Head.Length = 4;
                 smid_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 smid_Head.Length = 4;
-                // Set as d_in, although the method reads this field back after the transfer.
-                data_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                // d_out: the data comes back in this field, as in GetECatMemX.
+                data_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 data_Head.Length = 1000;  //data数值的长度，固定长度，尽量长，减少传输的次数，提高传输效率
                 offset_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 offset_Head.Length = 4;
