@@ -409,10 +409,6 @@ namespace AlnoTo.Direct.Service
             public InterfaceConfig.sParData NumbOfData_Head;    //!< Number of indexes
             public int NumbOfData;
             public InterfaceConfig.sParData OneDataLen_Head;    //!< Length of 1 data
-            /// <summary>
-            /// OneDataLen is sent as a field, but Init sets no header for it. Its OneDataLen_Head
-            /// stays at the default from construction.
-            /// </summary>
             public int OneDataLen;
             public InterfaceConfig.sParData Return_Head;        //!< int
             public int Return_Data;
@@ -429,6 +425,8 @@ namespace AlnoTo.Direct.Service
                 StartIndex_Head.Length = sizeof(int);  // NOTE: read from service side
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = sizeof(int);
+                OneDataLen_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                OneDataLen_Head.Length = sizeof(int);
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = sizeof(int);
                 Return_Data = -1;
@@ -480,6 +478,8 @@ namespace AlnoTo.Direct.Service
                 StartIndex_Head.Length = sizeof(int);  // NOTE: read from service side
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = sizeof(int);
+                OneDataLen_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                OneDataLen_Head.Length = sizeof(int);
                 Data_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 // These lengths must equal the SizeConst values above: 5120 and 1536.
                 Data_Head.Length = 5120;
