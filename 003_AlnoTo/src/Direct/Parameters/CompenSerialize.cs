@@ -98,13 +98,14 @@ namespace AlnoTo.Direct.Parameters
       public void Init()
       {
         MethodID.MethodID = CompenSerialize.M_GetComp;
-        MethodID.NumOfParams = 3;
+        MethodID.NumOfParams = 4;
         StartIndex_Head.Dir = InterfaceConfig.eDataDir.d_in;
         StartIndex_Head.Length = 4;
         NumbOfPoints_Head.Dir = InterfaceConfig.eDataDir.d_inout;
         NumbOfPoints_Head.Length = 2;
         Value_Head.Dir = InterfaceConfig.eDataDir.d_out;
-        Value_Head.Length = 4;
+        // The whole 280-float buffer, 1120 bytes.
+        Value_Head.Length = 280 * 4;
         Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
         Return_Head.Length = 4;
         Return_Data = 0;
