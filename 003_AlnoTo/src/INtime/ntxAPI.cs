@@ -572,9 +572,9 @@ namespace INtime
         public static Int32 LoadRtErrorString(UInt16 Status, ref String oString)
         {
             Int32 e = 0;
-            // The buffer is 200 bytes and its size is passed to the native call as 200 as well;
-            // the text is then read from it as UTF-16.
-            var ptr = Marshal.AllocHGlobal(200);
+            // The size passed to the native call is 200 characters, as in GetINtimeVersion, so
+            // the buffer takes 200 * 2 bytes; the text is then read from it as UTF-16.
+            var ptr = Marshal.AllocHGlobal(200 * 2);
             if (Is64Bit == true)
                 e = LoadRtErrorString64(Status, ptr, 200);
             else
