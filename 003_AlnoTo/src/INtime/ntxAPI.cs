@@ -510,10 +510,10 @@ namespace INtime
         /// A null netId is replaced with a 16-byte array because the ByValArray field is marshalled
         /// with a fixed size of 16.
         /// </summary>
-        public static UInt16 GetRtNodeInfo(IntPtr iLocation, NTXNODEINFO iNodeInfo)
+        public static UInt16 GetRtNodeInfo(IntPtr iLocation, ref NTXNODEINFO iNodeInfo)
         {
-            // Filling netId here only affects the local copy of the struct, since it was passed by
-            // value.
+            // The struct is passed by ref, so netId and the node info the native call fills in
+            // reach the caller.
             if(iNodeInfo.netId == null)
                 iNodeInfo.netId = new byte[16];
             if (Is64Bit == true)
@@ -572,9 +572,9 @@ namespace INtime
         public static Int32 LoadRtErrorString(UInt16 Status, ref String oString)
         {
             Int32 e = 0;
-            // The buffer is 200 bytes and its size is passed to the native call as 200 as well;
-            // the text is then read from it as UTF-16.
-            var ptr = Marshal.AllocHGlobal(200);
+            // The size passed to the native call is 200 characters, as in GetINtimeVersion, so
+            // the buffer takes 200 * 2 bytes; the text is then read from it as UTF-16.
+            var ptr = Marshal.AllocHGlobal(200 * 2);
             if (Is64Bit == true)
                 e = LoadRtErrorString64(Status, ptr, 200);
             else

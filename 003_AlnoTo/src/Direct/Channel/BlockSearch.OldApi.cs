@@ -63,11 +63,9 @@ namespace AlnoTo.Direct.Channel
         //  ch ist der logische Kanalindex
         //  SrchData ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchMST(byte ch, ChSearchDatas SrchData)
+        public static byte GetProgramSearchMST(byte ch, ref ChSearchDatas SrchData)
         {
-            // SrchData is passed by value, so the data filled in by the serializer goes into a
-            // local copy and the caller's struct is never updated; only the return code reaches
-            // the caller.
+            // SrchData is passed by ref, so the data filled in by the serializer reaches the caller.
             return BlockSearchSerialize.GetProgramSearchMST(ch, ref SrchData);
         }
         // gibt die Daten der Spindel SpPhyIndex zurück
@@ -75,10 +73,9 @@ namespace AlnoTo.Direct.Channel
         //  SpPhyIndex ist die phys. Spindelnummer  
         //  SpindleData ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchSpindleData(byte ch, int SpPhyIndex, ChSearchSpData SpindleData)
+        public static byte GetProgramSearchSpindleData(byte ch, int SpPhyIndex, ref ChSearchSpData SpindleData)
         {
-            // SpindleData is a value-type parameter, so the data read back stays in this local
-            // copy and the caller's struct is not changed.
+            // SpindleData is passed by ref, so the data read back reaches the caller's struct.
             return BlockSearchSerialize.GetProgramSearchSpindleData(ch, SpPhyIndex, ref SpindleData);
         }
 
@@ -86,10 +83,9 @@ namespace AlnoTo.Direct.Channel
         //  ch ist der logische Kanalindex
         //  Remain ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchRemainPath(byte ch, ChSearchRemainPath Remain)
+        public static byte GetProgramSearchRemainPath(byte ch, ref ChSearchRemainPath Remain)
         {
-            // Remain is passed by value; the filled path data is discarded when this method
-            // returns.
+            // Remain is passed by ref, so the filled path data reaches the caller.
             return BlockSearchSerialize.GetProgramSearchRemainPath(ch, ref Remain);
         }
 
@@ -254,7 +250,7 @@ namespace AlnoTo.Direct.Channel
         /// Copies the old layout into the current struct, calls the reader, and copies the result
         /// back, so both layouts share one transfer path.
         /// </summary>
-        public static byte GetProgramSearchMST(byte ch, ChSearchDatasOld SrchData)
+        public static byte GetProgramSearchMST(byte ch, ref ChSearchDatasOld SrchData)
         {
             ChSearchDatas pSrchData = new ChSearchDatas
             {
@@ -263,11 +259,9 @@ namespace AlnoTo.Direct.Channel
                 S = SrchData.S,
                 T = SrchData.T
             };
-            // The called overload takes its struct by value, so pSrchData is unchanged when it
-            // returns and the copy-back below restores the original values.
-            byte iRetVal = GetProgramSearchMST(ch, pSrchData);
-            // SrchData is itself a by-value parameter, so these assignments are not visible to the
-            // caller.
+            // The called overload fills pSrchData by ref; the copy-back below hands the result
+            // to the caller's SrchData.
+            byte iRetVal = GetProgramSearchMST(ch, ref pSrchData);
             SrchData.Mwordbits = pSrchData.Mwordbits;
             SrchData.M = pSrchData.M;
             SrchData.S = pSrchData.S;
@@ -433,28 +427,28 @@ namespace AlnoTo.Direct.Channel
         //  ch ist der logische Kanalindex
         //  SrchData ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchMST(byte ch, BlockSearch.ChSearchDatasOld SrchData)
+        public static byte GetProgramSearchMST(byte ch, ref BlockSearch.ChSearchDatasOld SrchData)
         {
             // Forwards to the adapter that converts the old M/S/T layout into the current one.
-            return BlockSearch.GetProgramSearchMST(ch, SrchData);
+            return BlockSearch.GetProgramSearchMST(ch, ref SrchData);
         }
         // gibt die Daten der Spindel SpPhyIndex zurück
         //  ch ist der logische Kanalindex
         //  SpPhyIndex ist die phys. Spindelnummer  
         //  SpindleData ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchSpindleData(byte ch, int SpPhyIndex, BlockSearch.ChSearchSpData SpindleData)
+        public static byte GetProgramSearchSpindleData(byte ch, int SpPhyIndex, ref BlockSearch.ChSearchSpData SpindleData)
         {
-            return BlockSearch.GetProgramSearchSpindleData(ch, SpPhyIndex, SpindleData);
+            return BlockSearch.GetProgramSearchSpindleData(ch, SpPhyIndex, ref SpindleData);
         }
 
         // gibt die Daten der Trajektorie zurück
         //  ch ist der logische Kanalindex
         //  Remain ist die Datenstruktur
         // Rückgabe fehlernummer
-        public static byte GetProgramSearchRemainPath(byte ch, BlockSearch.ChSearchRemainPath Remain)
+        public static byte GetProgramSearchRemainPath(byte ch, ref BlockSearch.ChSearchRemainPath Remain)
         {
-            return BlockSearch.GetProgramSearchRemainPath(ch, Remain);
+            return BlockSearch.GetProgramSearchRemainPath(ch, ref Remain);
         }
 
         // Interpreterdaten

@@ -80,8 +80,8 @@ namespace AlnoTo.Direct.EtherCAT
                 slid_Head.Length = 4;
                 smid_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 smid_Head.Length = 4;
-                // Set as d_in, although the method reads this field back after the transfer.
-                data_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                // d_out: the data comes back in this field, as in GetECatMemX.
+                data_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 data_Head.Length = 1000;  //data数值的长度，固定长度，尽量长，减少传输的次数，提高传输效率
                 offset_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 offset_Head.Length = 4;
@@ -92,7 +92,7 @@ namespace AlnoTo.Direct.EtherCAT
                 Return_Data = 0;
             }
         }
-        public static void SetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
+        public static bool SetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
         {
             s_50501 st50501 = new s_50501();
             st50501.Init();
@@ -107,9 +107,10 @@ namespace AlnoTo.Direct.EtherCAT
                 st50501.data_Data = new byte[st50501.data_Head.Length];
                 Buffer.BlockCopy(data, 0, st50501.data_Data, 0, data.Length);
 
-            VELRETORInternal.Interface.TransferData(ref st50501);
+            // False when the transfer fails and the data was not written.
+            return VELRETORInternal.Interface.TransferData(ref st50501);
         }
-        public static void GetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
+        public static bool GetSlaveSmData(int slid, int smid, ref byte[] data, int offset, int len)
         {
             s_50502 st50502 = new s_50502();
             st50502.Init();
@@ -123,8 +124,8 @@ namespace AlnoTo.Direct.EtherCAT
             bool b = VELRETORInternal.Interface.TransferData(ref st50502);
             if (!b)
             {
-                // On failure the caller's array is left unchanged and nothing tells the caller.
-                return;
+                // On failure the caller's array is left unchanged and false is returned.
+                return false;
             }
             // A shorter caller array receives only its own length of the transferred bytes;
             // otherwise the reference becomes the 1000-byte buffer.
@@ -136,6 +137,7 @@ namespace AlnoTo.Direct.EtherCAT
             {
                 data = st50502.data_Data;
             }
+            return true;
         }
     }
 }

@@ -144,10 +144,8 @@ namespace AlnoTo.Direct.Service
                 ArrayIndex_Head.Length = sizeof(int);
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = sizeof(int);
-                // RequestID_Head's direction and length are assigned a second time here. The later
-                // assignment is the one that is transmitted.
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                RequestID_Head.Length = sizeof(int);
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = sizeof(int);
                 Return_Data = -1;
             }
         }
@@ -236,8 +234,8 @@ namespace AlnoTo.Direct.Service
                 // The declared data length matches SizeConst. The full 5120-byte buffer is always
                 // sent, however many bytes the caller supplied.
                 Data_head.Length = 5120;
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                RequestID_Head.Length = sizeof(int);
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = sizeof(int);
                 Return_Data = -1;
             }
         }
@@ -278,8 +276,8 @@ namespace AlnoTo.Direct.Service
                 ArrayIndex_Head.Length = sizeof(int);
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = sizeof(int);
-                RequestID_Head.Dir = InterfaceConfig.eDataDir.d_ret;
-                RequestID_Head.Length = sizeof(int);
+                Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
+                Return_Head.Length = sizeof(int);
                 Return_Data = -1;
             }
         }
@@ -411,10 +409,6 @@ namespace AlnoTo.Direct.Service
             public InterfaceConfig.sParData NumbOfData_Head;    //!< Number of indexes
             public int NumbOfData;
             public InterfaceConfig.sParData OneDataLen_Head;    //!< Length of 1 data
-            /// <summary>
-            /// OneDataLen is sent as a field, but Init sets no header for it. Its OneDataLen_Head
-            /// stays at the default from construction.
-            /// </summary>
             public int OneDataLen;
             public InterfaceConfig.sParData Return_Head;        //!< int
             public int Return_Data;
@@ -431,6 +425,8 @@ namespace AlnoTo.Direct.Service
                 StartIndex_Head.Length = sizeof(int);  // NOTE: read from service side
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = sizeof(int);
+                OneDataLen_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                OneDataLen_Head.Length = sizeof(int);
                 Return_Head.Dir = InterfaceConfig.eDataDir.d_ret;
                 Return_Head.Length = sizeof(int);
                 Return_Data = -1;
@@ -482,6 +478,8 @@ namespace AlnoTo.Direct.Service
                 StartIndex_Head.Length = sizeof(int);  // NOTE: read from service side
                 NumbOfData_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 NumbOfData_Head.Length = sizeof(int);
+                OneDataLen_Head.Dir = InterfaceConfig.eDataDir.d_in;
+                OneDataLen_Head.Length = sizeof(int);
                 Data_Head.Dir = InterfaceConfig.eDataDir.d_out;
                 // These lengths must equal the SizeConst values above: 5120 and 1536.
                 Data_Head.Length = 5120;
