@@ -153,8 +153,8 @@ namespace AlnoTo.Direct.Common
             {
                 // The native side writes both paths into 260-character buffers (as the serialized
                 // record holds them), which are copied back into oServerPath and oClientPath.
-                var sbServer = new System.Text.StringBuilder(260);
-                var sbClient = new System.Text.StringBuilder(260);
+                System.Text.StringBuilder sbServer = new System.Text.StringBuilder(260);
+                System.Text.StringBuilder sbClient = new System.Text.StringBuilder(260);
                 bool result = SystemStartDLL.GetDirName(sbServer, sbClient);
                 oServerPath = sbServer.ToString();
                 oClientPath = sbClient.ToString();
