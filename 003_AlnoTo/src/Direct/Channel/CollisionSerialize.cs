@@ -137,7 +137,7 @@ namespace AlnoTo.Direct.Channel
             public void Init()
             {
                 MethodID.MethodID = CollisionSerialize.M_GetColl_Points;
-                MethodID.NumOfParams = 3;
+                MethodID.NumOfParams = 2;
 
                 chIdx_Head.Dir = InterfaceConfig.eDataDir.d_in;
                 chIdx_Head.Length = 4;
