@@ -173,8 +173,10 @@ namespace AlnoTo
             }
             catch (Exception tmpE)
             {
-                // RemapSuccess stays false in this case.
+                // The error is shown and the drive stays unmapped; the remap is over, so the
+                // timer may close the form once loading ends.
                 MessageBox.Show("VELRETORCommInit exception: " + tmpE);
+                RemapSuccess = true;
             }
         }
     }
