@@ -487,7 +487,11 @@ namespace AlnoTo.Service
                                         catch { continue; }
                                     }
                                     else
-                                    { try { oData[iTmpIndInd] = Convert.ToUInt32(testDataArr[firstItem]); } catch { } }
+                                    {
+                                        // SetData<uint> writes the four raw bytes, so a signed value is taken as its
+                                        // two's complement and a Single as its bit pattern.
+                                        try { oData[iTmpIndInd] = iNVDataType.DType == TypeCode.Single ? BitConverter.ToUInt32(BitConverter.GetBytes(Convert.ToSingle(testDataArr[firstItem])), 0) : unchecked((uint)Convert.ToInt64(testDataArr[firstItem])); } catch { }
+                                    }
                                     firstItem++;
 
                                     try { oCRCOK[iTmpIndInd] = Convert.ToByte(testDataArr[firstItem]); } catch { }
