@@ -87,6 +87,16 @@ namespace Tests
                     Assert.Equal(5 * System.Math.Sqrt(2), objects[2].Radius, 6);
                 }
 
+                // A point with an unreadable X after the polyline ends the reading, but the
+                // polyline and the element counts still come back.
+                File.WriteAllText(file, lw);
+                List<int> goodCounts = new List<int>();
+                dxf.GetAllDataFromDxf(file, dxf.GetLayerListFromDxf(file), trans, ref goodCounts);
+                File.WriteAllText(file, lw.Replace("0\nENDSEC", "0\nPOINT\n8\n0\n10\n1x\n20\n0\n0\nENDSEC"));
+                List<int> badCounts = new List<int>();
+                Assert.Equal(3, dxf.GetAllDataFromDxf(file, dxf.GetLayerListFromDxf(file), trans, ref badCounts).Count);
+                Assert.Equal(goodCounts, badCounts);
+
                 // A layer table cut off before its ENDSEC: reading the layers ends at the end of
                 // the file.
                 File.WriteAllText(file, "0\nSECTION\n2\nTABLES\n0\nLAYER\n2\nL1\n70\n0\n62\n3\n");

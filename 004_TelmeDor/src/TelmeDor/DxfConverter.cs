@@ -617,10 +617,11 @@ namespace TelmeDor
             int textCnt = 0;
             int ellipseCnt = 0;
             int leaderCnt = 0;
+            StreamReader ReadFromFile = null;
 
             try
             {
-                var ReadFromFile = new StreamReader(filename, Config.EncodingDefault, true, 512);
+                ReadFromFile = new StreamReader(filename, Config.EncodingDefault, true, 512);
                 int intCDXFCode = -1;
                 string strData = "";
 
@@ -2701,24 +2702,28 @@ namespace TelmeDor
                 }
 
                 ReadFromFile.Close();
-                // The counts are in a fixed order that callers index by position. circCnt is never
-                // increased, because circles are counted in arcCnt.
-                listElementsCt.Clear();
-                listElementsCt.Add(pointCnt);
-                listElementsCt.Add(lineCnt);
-                listElementsCt.Add(polylineCnt);
-                listElementsCt.Add(arcCnt);
-                listElementsCt.Add(ellipseCnt);
-                listElementsCt.Add(splineCnt);
-                listElementsCt.Add(pointsCnt);
-                listElementsCt.Add(circCnt);
-                listElementsCt.Add(textCnt);
-                listElementsCt.Add(solidCnt);
-                listElementsCt.Add(leaderCnt);
             }
             catch
             {
+                // A bad value ends the reading; the file is released all the same.
+                if (ReadFromFile != null) ReadFromFile.Close();
             }
+
+            // The counts are in a fixed order that callers index by position, and they are
+            // filled also when a bad value ends the reading. circCnt is never increased, because
+            // circles are counted in arcCnt.
+            listElementsCt.Clear();
+            listElementsCt.Add(pointCnt);
+            listElementsCt.Add(lineCnt);
+            listElementsCt.Add(polylineCnt);
+            listElementsCt.Add(arcCnt);
+            listElementsCt.Add(ellipseCnt);
+            listElementsCt.Add(splineCnt);
+            listElementsCt.Add(pointsCnt);
+            listElementsCt.Add(circCnt);
+            listElementsCt.Add(textCnt);
+            listElementsCt.Add(solidCnt);
+            listElementsCt.Add(leaderCnt);
 
             return retObjects;
         }
