@@ -1185,148 +1185,158 @@ namespace ServiceApps
                     int Height = PaintSize.Height;
                     // Command is read outside scopeLock. A Resize set by OnResize between this
                     // read and the case body is seen on the next pass.
-                    switch (Command)
+                    try
                     {
-                        case eCmd.Start:
-                            lock (scopeLock)
-                            {
-                                Oscilloscope.Start();
-                                startX = 0;
-                                countCikl = 0;
-                                measStop = false;
-                                Command = eCmd.NoOperation;
-                            }
-                            break;
-
-                        // Resize rebuilds the grid bitmap at the new client size. A 1x1 bitmap
-                        // stands in for a zero size because Bitmap rejects zero dimensions. The
-                        // markers drop their saved background because its pixels belong to the old
-                        // bitmap.
-                        case eCmd.Resize://tato metoda sa spusti, len ak som zmenil velkost okna aplikacie
-                            lock (scopeLock)
-                            {
-                                Oscilloscope.SetCtrlWidth(Width);
-                                if (netPicture != null)
-                                    netPicture.Dispose();
-
-                                if (Width > 0 && Height > 0)
+                        switch (Command)
+                        {
+                            case eCmd.Start:
+                                lock (scopeLock)
                                 {
-                                    netPicture = new Bitmap(Width, Height);
+                                    Oscilloscope.Start();
+                                    startX = 0;
+                                    countCikl = 0;
+                                    measStop = false;
+                                    Command = eCmd.NoOperation;
+                                }
+                                break;
+
+                            // Resize rebuilds the grid bitmap at the new client size. A 1x1 bitmap
+                            // stands in for a zero size because Bitmap rejects zero dimensions. The
+                            // markers drop their saved background because its pixels belong to the old
+                            // bitmap.
+                            case eCmd.Resize://tato metoda sa spusti, len ak som zmenil velkost okna aplikacie
+                                lock (scopeLock)
+                                {
+                                    Oscilloscope.SetCtrlWidth(Width);
+                                    if (netPicture != null)
+                                        netPicture.Dispose();
+
+                                    if (Width > 0 && Height > 0)
+                                    {
+                                        netPicture = new Bitmap(Width, Height);
+                                    }
+                                    else
+                                    {
+                                        netPicture = new Bitmap(1, 1);
+                                    }
+                                    markHorZ.ResPicture();
+                                    markHor1.ResPicture();
+                                    markVert.ResPicture();
+
+                                    // DrawNet repaints the grid only while netReDraw is set. Without
+                                    // this the new bitmap would stay empty.
+                                    netReDraw = true;
+                                    if (m_bmpOffscreen != null)
+                                        m_bmpOffscreen.Dispose();
+
+                                    m_bmpOffscreen = DrawNet(netPicture);
+                                    startX = 0;
+                                    Command = eCmd.NoOperation;
+                                }
+                                break;
+                            case eCmd.NoOperation:
+                                lock (scopeLock)
+                                {
+                                    if (m_bmpOffscreen != null)
+                                    {
+                                        if (reDraw)
+                                        {
+                                            startX = 0;
+                                            reDraw = false;
+                                        }
+
+                                        // Each NoOperation pass draws at most 100 columns and then
+                                        // repaints. This keeps the lock short and lets the curve
+                                        // appear in strips instead of in one blocking pass.
+                                        int iEndX = startX + 100;
+                                    
+                                        bool bSuccess = DrawAll(m_bmpOffscreen, DotsOnly, startX, ref iEndX , countCikl);
+                                        startX = iEndX;
+                                        // etalon1 is samples per pixel. For example, 0.01 s/div at
+                                        // 0.001 s base rate and 10 px/div gives 1, so one sample per
+                                        // pixel. Above 1, startX steps back 2 px so the next strip
+                                        // overlaps the previous one.
+                                        double etalon1 = SecPerDivX / (BaseSampleRate * PixelPerDiv);
+                                        if (etalon1 > 1)
+                                            startX -= 2;
+
+                                        // A failed draw while the device reports ready ends this page.
+                                        // Without this the loop would keep redrawing the same columns.
+                                        if (!bSuccess && Oscilloscope.GetReady() && Command == eCmd.NoOperation)
+                                        {
+                                             Command = eCmd.Wait;
+                                        }
+                                        // Below one sample per pixel, the last 1/etalon1 pixels cannot
+                                        // hold a whole sample. With etalon1 = 0.25 the page counts as
+                                        // finished 4 px before the right edge.
+                                        if ((iEndX >= m_bmpOffscreen.Width || (etalon1 < 1 && iEndX >= m_bmpOffscreen.Width - 1/etalon1)) && Command == eCmd.NoOperation)
+                                            Command = eCmd.Wait;
+                                    }
+                                }
+                                break;
+                            case eCmd.Wait:
+                                // In stopped mode the thread sleeps until Continue, Start or
+                                // KillThread sets the event. clearRdy is reset first so that the next
+                                // Continue call can signal again.
+                                if (measStop)
+                                {
+                                    {
+                                        clearRdy = false;
+                                        RefreshAllEvent.WaitOne();
+                                    }
                                 }
                                 else
                                 {
-                                    netPicture = new Bitmap(1, 1);
-                                }
-                                markHorZ.ResPicture();
-                                markHor1.ResPicture();
-                                markVert.ResPicture();
-
-                                // DrawNet repaints the grid only while netReDraw is set. Without
-                                // this the new bitmap would stay empty.
-                                netReDraw = true;
-                                if (m_bmpOffscreen != null)
-                                    m_bmpOffscreen.Dispose();
-
-                                m_bmpOffscreen = DrawNet(netPicture);
-                                startX = 0;
-                                Command = eCmd.NoOperation;
-                            }
-                            break;
-                        case eCmd.NoOperation:
-                            lock (scopeLock)
-                            {
-                                if (m_bmpOffscreen != null)
-                                {
-                                    if (reDraw)
+                                    lock (scopeLock)
                                     {
-                                        startX = 0;
-                                        reDraw = false;
-                                    }
+                                        // In running mode the view advances one page, measured in
+                                        // samples: width / px-per-div * s-per-div / base rate. For
+                                        // example, 800 px at 10 px/div, 0.01 s/div and 0.001 s gives
+                                        // 800 samples.
+                                        int offset = (int)(Width / PixelPerDiv * SecPerDivX / BaseSampleRate);
 
-                                    // Each NoOperation pass draws at most 100 columns and then
-                                    // repaints. This keeps the lock short and lets the curve
-                                    // appear in strips instead of in one blocking pass.
-                                    int iEndX = startX + 100;
-                                    
-                                    bool bSuccess = DrawAll(m_bmpOffscreen, DotsOnly, startX, ref iEndX , countCikl);
-                                    startX = iEndX;
-                                    // etalon1 is samples per pixel. For example, 0.01 s/div at
-                                    // 0.001 s base rate and 10 px/div gives 1, so one sample per
-                                    // pixel. Above 1, startX steps back 2 px so the next strip
-                                    // overlaps the previous one.
-                                    double etalon1 = SecPerDivX / (BaseSampleRate * PixelPerDiv);
-                                    if (etalon1 > 1)
-                                        startX -= 2;
-
-                                    // A failed draw while the device reports ready ends this page.
-                                    // Without this the loop would keep redrawing the same columns.
-                                    if (!bSuccess && Oscilloscope.GetReady() && Command == eCmd.NoOperation)
-                                    {
-                                         Command = eCmd.Wait;
+                                        OffsetX += offset;
+                                        // Once past the buffer length the offset wraps, and countCikl
+                                        // counts the wraps. DrawAll adds countCikl * NumberOfData to
+                                        // address data across the ring.
+                                        if ( OffsetX > NumberOfData)
+                                        {
+                                            OffsetX %= NumberOfData;
+                                            countCikl ++;
+                                        }
                                     }
-                                    // Below one sample per pixel, the last 1/etalon1 pixels cannot
-                                    // hold a whole sample. With etalon1 = 0.25 the page counts as
-                                    // finished 4 px before the right edge.
-                                    if ((iEndX >= m_bmpOffscreen.Width || (etalon1 < 1 && iEndX >= m_bmpOffscreen.Width - 1/etalon1)) && Command == eCmd.NoOperation)
-                                        Command = eCmd.Wait;
                                 }
-                            }
-                            break;
-                        case eCmd.Wait:
-                            // In stopped mode the thread sleeps until Continue, Start or
-                            // KillThread sets the event. clearRdy is reset first so that the next
-                            // Continue call can signal again.
-                            if (measStop)
-                            {
-                                {
-                                    clearRdy = false;
-                                    RefreshAllEvent.WaitOne();
-                                }
-                            }
-                            else
-                            {
                                 lock (scopeLock)
                                 {
-                                    // In running mode the view advances one page, measured in
-                                    // samples: width / px-per-div * s-per-div / base rate. For
-                                    // example, 800 px at 10 px/div, 0.01 s/div and 0.001 s gives
-                                    // 800 samples.
-                                    int offset = (int)(Width / PixelPerDiv * SecPerDivX / BaseSampleRate);
-
-                                    OffsetX += offset;
-                                    // Once past the buffer length the offset wraps, and countCikl
-                                    // counts the wraps. DrawAll adds countCikl * NumberOfData to
-                                    // address data across the ring.
-                                    if ( OffsetX > NumberOfData)
+                                    // KillThread may have run while this thread was waiting. In that
+                                    // case the bitmaps must not be touched again.
+                                    if (!fKillThread)
                                     {
-                                        OffsetX %= NumberOfData;
-                                        countCikl ++;
+
+                                        startX = 0;
+
+                                        // Only a Wait becomes NoOperation. A Resize or Start posted
+                                        // meanwhile must survive so it is handled next.
+                                        if (Command == eCmd.Wait)
+                                            Command = eCmd.NoOperation;
+                                        if (measStop)
+                                        {
+                                            if (m_bmpOffscreen != null)
+                                                m_bmpOffscreen.Dispose();
+                                            m_bmpOffscreen = DrawNet(netPicture);
+                                        }
                                     }
                                 }
-                            }
-                            lock (scopeLock)
-                            {
-                                // KillThread may have run while this thread was waiting. In that
-                                // case the bitmaps must not be touched again.
-                                if (!fKillThread)
-                                {
 
-                                    startX = 0;
-
-                                    // Only a Wait becomes NoOperation. A Resize or Start posted
-                                    // meanwhile must survive so it is handled next.
-                                    if (Command == eCmd.Wait)
-                                        Command = eCmd.NoOperation;
-                                    if (measStop)
-                                    {
-                                        if (m_bmpOffscreen != null)
-                                            m_bmpOffscreen.Dispose();
-                                        m_bmpOffscreen = DrawNet(netPicture);
-                                    }
-                                }
-                            }
-
-                            break;
+                                break;
+                        }
+                    }
+                    catch
+                    {
+                        // A pass that throws (the device not answering, say) ends its page, as a
+                        // failed draw does, so the thread waits for the next command instead of
+                        // ending.
+                        Command = eCmd.Wait;
                     }
                     if (!fKillThread)
                     { 
